@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses the base decision logic unchanged.
+/// </summary>
+public class AttackCannonDecide : AttackCharacterDecide
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The dragon uses the generic attack decision unchanged.
+/// </summary>
+public class AttackDragonDecide : AttackCharacterDecide
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses the base attack decide unchanged.
+/// </summary>
+public class AttackGreatHornDecide : AttackCharacterDecide
+{
+}

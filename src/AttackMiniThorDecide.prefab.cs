@@ -1,0 +1,55 @@
+using UnityEngine;
+
+/// <summary>
+/// Picks the special attack when an enemy unit or the enemy tower is within special range plus the
+/// interpolation margin.
+/// </summary>
+public class AttackMiniThorDecide : AttackCharacterDecide
+{
+  private float disSkillSpecail;
+  private float disAbleAttackSpecial;
+
+  public override void Init(BaseCharacterController controller) => base.Init(controller);
+
+  protected override bool IsAbleAttackSpecial()
+  {
+    float distTarget = this.DIS_MAX;
+    bool isAbleAttack = false;
+    // The special is offered only when the skill is available and auto attack is on.
+    if (!this.characterController.stateParameter.isAbleSkillSpecial || !this.characterController.stateParameter.isAttackAuto)
+      return isAbleAttack;
+    for (int index = 0; index < this.characterController.playerControllerOther.listCharacter.Count; ++index)
+    {
+      BaseCharacterController character = this.characterController.playerControllerOther.listCharacter[index];
+      if (!this.IsOvercomming(this.characterController, character))
+      {
+        this.GetDistInterpolate(this.characterController, character);
+        distTarget = this.GetDistTwoCharacter(this.characterController, character);
+        // Every enemy in range overwrites the target, so the last one in list order wins, not the
+        // nearest.
+        if ((double) Mathf.Abs(distTarget) <= (double) this.characterController.infoParameter.rangerAttackSpecial + (double) this.distInterpolateAttack)
+        {
+          // distMin is set from disAbleAttackSpecial, a field never assigned here, so it stays 0
+          // and the tower check below cannot pass once a unit was chosen.
+          this.distMin = this.disAbleAttackSpecial;
+          this.characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SPECIAL;
+          this.posTarget = this.characterController.playerControllerOther.listCharacter[index].publicInfo.pointByHit.position;
+          this.characterController.infoParameter.posTarget = this.posTarget;
+          isAbleAttack = true;
+        }
+      }
+    }
+    float distTower = this.characterController.mtrans.position.x - this.GetPosXAttackTower(this.characterController, this.characterController.towerControllerOther.mtrans.position.x);
+    float absDistTower = Mathf.Abs(distTower);
+    // The tower is chosen only when it is closer than distMin and also within special range.
+    if ((double) absDistTower < (double) this.distMin && (double) absDistTower < (double) this.characterController.infoParameter.rangerAttackSpecial + (double) this.distInterpolateAttack)
+    {
+      this.distMin = absDistTower;
+      this.posTarget = this.characterController.towerControllerOther.mtrans.position;
+      this.characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SPECIAL;
+      this.characterController.infoParameter.posTarget = this.posTarget;
+      isAbleAttack = true;
+    }
+    return isAbleAttack;
+  }
+}

@@ -1,0 +1,148 @@
+using UnityEngine;
+
+/// <summary>
+/// Attack decider for the spear girl: it picks the special, short or long attack and a target.
+/// </summary>
+public class AttackSpearGirlDecide : AttackCharacterDecide {
+
+    float rangeMinAttackLongSpider = 3;
+    #region Start Variable
+    public AttackSpearGirlDecide()
+    {
+
+    }
+    #endregion
+
+    #region DETECD ATTACK
+    protected override bool IsAbleAttack()
+    {
+        // distMin is a field shared with IsAbleAttackSpecial, so it is reset before each check.
+        float distMinOri = DIS_MAX;
+        float distMax = DIS_MAX;
+        bool isAttack = false;
+
+        distMin = distMinOri;
+
+        // The special attack takes priority; when it is possible, the normal selection is skipped.
+        if (IsAbleAttackSpecial())
+        {
+            isAttack = true;
+            return isAttack;
+        }
+        BaseCharacterController characterTemp;
+        for (int i = 0; i < characterController.playerControllerOther.listCharacter.Count; i++)
+        {
+            characterTemp = characterController.playerControllerOther.listCharacter[i];
+            // Units that IsOvercomming reports are skipped; that rule is set in the base decider.
+            if (IsOvercomming(characterController, characterTemp)) continue;
+
+            // Init Distance
+            distMax = characterController.mtrans.position.x - characterController.playerControllerOther.listCharacter[i].mtrans.position.x;
+            distMax = Mathf.Abs(distMax);
+
+            GetDistInterpolate(characterController, characterTemp);
+            // Detec Enemy & change distance if Distance Current < Distance Min
+            if (distMax > characterController.infoParameter.rangerAttackLong + distInterpolateAttack || distMax > distMin) continue;
+
+            // distMin is updated before the ground check, so a non-ground unit that is nearer
+            // still blocks farther ground units.
+            distMin = distMax;
+
+            if (characterTemp.infoParameter.isMoveGroud)
+            {
+                if (distMax < characterController.infoParameter.rangerAttackShort) // short range
+                {
+                    characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SHORT;
+                }
+                else // range far
+                {
+                    // Skip a close spider target
+                    if(characterTemp.idCharacter == 69 && distMax < rangeMinAttackLongSpider + distInterpolateAttack)
+                    {
+                        isAttack = false;
+                        continue;
+
+                    }
+                    characterController.infoParameter.typeAttack = TypeAttack.ATTACK_LONG;
+
+                }
+                posTarget = characterController.playerControllerOther.listCharacter[i].publicInfo.pointByHit.position;
+                isAttack = true;
+            }
+        }
+
+
+        // check distance to attack Tower
+        distMax = characterController.mtrans.position.x - GetPosXAttackTower(characterController, characterController.towerControllerOther.mtrans.position.x);
+        distMax = Mathf.Abs(distMax);
+        // Unlike units, the tower range gets no size margin.
+        if (distMax < distMin && distMax < characterController.infoParameter.rangerAttackLong)
+        {
+            distMin = distMax;
+            posTarget = characterController.towerControllerOther.mtrans.position;
+            characterController.infoParameter.typeAttack = TypeAttack.ATTACK_LONG;
+
+            isAttack = true;
+        }
+
+        characterController.infoParameter.posTarget = posTarget;
+
+        return isAttack;
+    }
+    #endregion
+
+    #region DETEC ATTACK SPECIAL
+    /// <summary>
+    /// Special attack check: it needs the skill ready and auto attack on, and only ground units or
+    /// the tower count.
+    /// </summary>
+    protected override bool IsAbleAttackSpecial()
+    {
+        // This also resets the shared distMin, so the nearest pick starts fresh.
+        float distMinOri = distMin = DIS_MAX;
+        float distMax = Mathf.Infinity;
+        bool isAttack = false;
+        if (!characterController.stateParameter.isAbleSkillSpecial ||
+            !characterController.stateParameter.isAttackAuto)
+        {
+            return isAttack;
+        }
+        BaseCharacterController characterTemp;
+        for (int i = 0; i < characterController.playerControllerOther.listCharacter.Count; i++)
+        {
+
+            // Init Distance
+            characterTemp = characterController.playerControllerOther.listCharacter[i];
+            if (!characterTemp.infoParameter.isMoveGroud) continue;
+            GetDistInterpolate(characterController, characterTemp);
+            
+            distMax = characterController.mtrans.position.x - characterController.playerControllerOther.listCharacter[i].mtrans.position.x;
+            distMax = Mathf.Abs(distMax);
+
+            // Detec Enemy & change distance if Distance Current < Distance Min
+            if (distMax > characterController.infoParameter.rangerAttackSpecial + distInterpolateAttack || distMax > distMin) continue;
+
+
+            distMin = distMax;
+            characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SPECIAL;
+            posTarget = characterController.playerControllerOther.listCharacter[i].publicInfo.pointByHit.position;
+            characterController.infoParameter.posTarget = posTarget;
+            isAttack = true;
+        }
+
+        // check distance to attack Tower
+        distMax = characterController.mtrans.position.x - GetPosXAttackTower(characterController, characterController.towerControllerOther.mtrans.position.x);
+        distMax = Mathf.Abs(distMax);
+        // posTarget is set for the tower here, but infoParameter.posTarget is only updated for
+        // units in this method.
+        if (distMax < distMin && distMax < characterController.infoParameter.rangerAttackSpecial)
+        {
+            distMin = distMax;
+            posTarget = characterController.towerControllerOther.mtrans.position;
+            characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SPECIAL;
+            isAttack = true;
+        }
+        return isAttack;
+    }
+    #endregion
+}

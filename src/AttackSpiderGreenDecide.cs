@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AttackSpiderGreenDecide : AttackCharacterDecide
+{
+    public AttackSpiderGreenDecide()
+    {
+
+    }
+}

@@ -1,0 +1,7 @@
+public class DieStateCharacter : BaseCharacterState
+{
+	public DieStateCharacter ()
+	{
+		
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class IntroBabyDragonState : IntroStateCharacter {
+    public IntroBabyDragonState() {
+    }
+
+    /// <summary>
+    /// The appear sound plays only for player id 0.
+    /// </summary>
+    public override void StartState() {
+        base.StartState();
+        if (characterController.idPlayer != 0) {
+            return;
+        }
+        AudioAssistant.Shot(StringHelper.BABY_DRAGON_APPEAR_SOUND);
+    }
+}

@@ -1,0 +1,15 @@
+public class IntroFireMageState : IntroStateCharacter
+{
+    /// <summary>
+    /// The appear sound plays only for player 0's units.
+    /// </summary>
+    public override void StartState()
+    {
+        base.StartState();
+        if (characterController.idPlayer != 0)
+        {
+            return;
+        }
+        AudioAssistant.Shot(StringHelper.FIRE_MAGE_APPEAR_SOUND);
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Golem intro: the appear sound plays only for player 0's units.
+/// </summary>
+public class IntroGolemState : IntroStateCharacter {
+	
+    public override void StartState()
+    {
+        base.StartState();
+        // Units of the other side come in silently.
+        if(characterController.idPlayer != 0)
+            return;
+        AudioAssistant.Shot(StringHelper.GOLEM_APPEAR_SOUND);
+    }
+
+}

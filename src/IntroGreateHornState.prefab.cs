@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class IntroGreateHornState : IntroStateCharacter
+{
+    public override void StartState()
+    {
+        base.StartState();
+
+        // The appear sound plays only for player 0.
+        if (characterController.idPlayer != 0) return;
+
+        AudioAssistant.Shot(StringHelper.TAUREN_APPEAR_SOUND);
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class IntroMinithorState : IntroStateCharacter
+{
+    public override void StartState()
+    {
+        base.StartState();
+
+        // The appear sound plays only for player 0.
+        if (characterController.idPlayer != 0) return;
+
+        AudioAssistant.Shot(StringHelper.MINITHOR_APPEAR_SOUND);
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Rogue intro: appear sound only for player 0.
+/// </summary>
+public class IntroRogueState : IntroStateCharacter {
+
+    public override void StartState()
+    {
+        base.StartState();
+        if(characterController.idPlayer != 0)
+            return;
+        AudioAssistant.Shot(StringHelper.ROGUE_APPEAR_SOUND);
+    }
+}

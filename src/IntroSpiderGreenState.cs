@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class IntroSpiderGreenState : IntroStateCharacter
+{
+    public IntroSpiderGreenState()
+    {
+
+    }
+}

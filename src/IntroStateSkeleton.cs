@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Skeleton intro: appear sound only for player 0.
+/// </summary>
+public class IntroStateSkeleton : IntroStateCharacter {
+	
+    public override void StartState()
+    {
+        base.StartState();
+        if(characterController.idPlayer != 0)
+            return;
+        AudioAssistant.Shot(StringHelper.SKELETON_APPEAR_SOUND);
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class VictoryDecide : BaseCharaterDecision
+{
+    public VictoryDecide()
+    {
+    }
+}
