@@ -235,6 +235,7 @@ public class DataController : MonoBehaviour
     }
     void InitDataAsset()
     {
+        DataConfig.BuildHash(shopdataController);
     }
 
     #region LEVEL_UP

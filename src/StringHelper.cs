@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 /// <summary>
 /// Strings shared across the game. Saved-setting keys are read back by their exact text, so
 /// changing a key's value loses data stored under the old one.
@@ -317,4 +318,44 @@ public static class StringHelper
         public const string DAILY_QUEST_RECEIVED = "DailyQuestReceived{0}";
 
         public const string KEY_TUTORIAL_LEVEL0 = "tutorialLevel0";
+
+        //Player index
+        /// <summary>
+        /// idPlayer of the player's side and of the enemy side, also their index in
+        /// SceneGameController.listPlayerController.
+        /// </summary>
+        public const int ID_PLAYER = 0;
+        public const int ID_ENEMY = 1;
+
+        /// <summary>
+        /// Short name of each passive skill for the skill lines of the hero screen; every passive
+        /// 0 to 23 has an entry.
+        /// </summary>
+        public static Dictionary<IndexParameterComboItem, string> IdItemComboName = new Dictionary<IndexParameterComboItem, string>()
+        {
+            {IndexParameterComboItem.HP, "血量"},
+            {IndexParameterComboItem.STRENG, "力量"},
+            {IndexParameterComboItem.SPEED_MOVE, "移速"},
+            {IndexParameterComboItem.RANGER, "范围"},
+            {IndexParameterComboItem.CRITICAL_HIT, "暴击"},
+            {IndexParameterComboItem.S1_DAMAGE, "技能1伤害"},
+            {IndexParameterComboItem.S1_KNOCK_BACK, "技能1击退"},
+            {IndexParameterComboItem.S1_STUNN, "技能1击晕"},
+            {IndexParameterComboItem.S2_DAMAGE, "技能2伤害"},
+            {IndexParameterComboItem.S2_KNOCK_BACK, "技能2击退"},
+            {IndexParameterComboItem.S2_STUN, "技能2击晕"},
+            {IndexParameterComboItem.SS_DAMAGE, "特殊技能伤害"},
+            {IndexParameterComboItem.SS_CRITICAL, "特殊技能暴击"},
+            {IndexParameterComboItem.SS_FROZEN, "特殊技能冰冻"},
+            {IndexParameterComboItem.SS_KNOCK_BACK, "特殊技能击退"},
+            {IndexParameterComboItem.SS_STUN, "特殊技能击晕"},
+            {IndexParameterComboItem.SS_DEBUFF, "特殊技能减攻"},
+            {IndexParameterComboItem.SS_UTIMATE, "特殊技能强化"},
+            {IndexParameterComboItem.DODGE, "闪避"},
+            {IndexParameterComboItem.REBORN, "复活"},
+            {IndexParameterComboItem.STRENG_AURA, "力量光环"},
+            {IndexParameterComboItem.SWARMS_ATTACK, "蛛群"},
+            {IndexParameterComboItem.DRAGONKINN, "龙族"},
+            {IndexParameterComboItem.RAPID_FIRE, "急速"},
+        };
 }

@@ -46,7 +46,7 @@ public class UIShowProcess : MonoBehaviour
         {
             case BaseDataUserID.ID_USER_DATA_PLAYER_EXP:
                 a = db.userController.GetQuantityItem((int) _typeShow);
-                b = db.userController.GetQuantityItem((int) BaseDataUserID.ID_USER_DATA_PLAYER_LEVEL);
+                b = db.userController.GetQuantityItem((int) BaseDataUserID.ID_USER_DATA_LEVEL);
                 // Example: 50 exp with a board value of 200 for the current level gives a fill of
                 // 0.25 and the text "25".
                 max = db.shopdataController.listDataExchange[3].exchangeBoard[b];

@@ -1,0 +1,8 @@
+/// <summary>
+/// Currency of a market price.
+/// </summary>
+public enum CoinOrGem
+{
+    COIN = 0,
+    GEM = 1,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Battle mode of a level design. Only TOWER battles are played.
+/// </summary>
+public enum TypeModeCampaign
+{
+    TOWER = 0,
+}
