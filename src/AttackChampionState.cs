@@ -239,13 +239,13 @@ public class AttackChampionState : AttackCharacterState {
         }
 
         if (e.Data.Name == nameAttack) {
-            if (typeAttack == TypeAttack.ATTACK_SHORT) {
+            if (typeAttack == (int)TypeAttack.ATTACK_SHORT) {
                 AttackShortEnforce();
             }
-            else if (typeAttack == TypeAttack.ATTACK_LONG) {
+            else if (typeAttack == (int)TypeAttack.ATTACK_LONG) {
                 AttackLongEnforce();
             }
-            else if (typeAttack == TypeAttack.ATTACK_SPECIAL) {
+            else if (typeAttack == (int)TypeAttack.ATTACK_SPECIAL) {
                 AttackSpecialEnforce();
             }
         }

@@ -98,13 +98,13 @@ public class AttackGolemState : AttackCharacterState {
         {
             switch(typeAttack)
             {
-                case TypeAttack.ATTACK_SHORT:
+                case (int)TypeAttack.ATTACK_SHORT:
                     AttackShortEnforce();
                     break;
-                case TypeAttack.ATTACK_LONG:
+                case (int)TypeAttack.ATTACK_LONG:
                     AttackLongEnforce();
                     break;
-                case TypeAttack.ATTACK_SPECIAL:
+                case (int)TypeAttack.ATTACK_SPECIAL:
                     AttackSpecialEnforce();
                     break;
                 default:

@@ -327,17 +327,17 @@ public class AttackIronManState : AttackCharacterState
         {
             switch (typeAttack)
             {
-                case TypeAttack.ATTACK_SHORT:
+                case (int)TypeAttack.ATTACK_SHORT:
                     {
                         AttackShortEnforce();
                         break;
                     }
-                case TypeAttack.ATTACK_LONG:
+                case (int)TypeAttack.ATTACK_LONG:
                     {
                         AttackLongEnforce();
                         break;
                     }
-                case TypeAttack.ATTACK_SPECIAL:
+                case (int)TypeAttack.ATTACK_SPECIAL:
                     {
                         AttackSpecialEnforce();
                         break;

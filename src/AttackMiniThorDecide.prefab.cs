@@ -13,7 +13,7 @@ public class AttackMiniThorDecide : AttackCharacterDecide
 
   protected override bool IsAbleAttackSpecial()
   {
-    float distTarget = this.DIS_MAX;
+    float distTarget = DIS_MAX;
     bool isAbleAttack = false;
     // The special is offered only when the skill is available and auto attack is on.
     if (!this.characterController.stateParameter.isAbleSkillSpecial || !this.characterController.stateParameter.isAttackAuto)

@@ -30,7 +30,7 @@ public class AttackSkyMageDecide : AttackCharacterDecide {
                 continue;
             // Ground movers are skipped; this fighter hits only non-ground units with unit
             // attacks.
-            if (controller.dataCharacter.typeMoveCharacter == TypeMoveCharacter.Type.GROUD)
+            if (controller.dataCharacter.typeMoveCharacter == TypeMoveCharacter.GROUND)
                 continue;
             // Distance comes from GetDistTwoCharacter rather than the plain x difference.
             distW = GetDistTwoCharacter(characterController, controller);
@@ -78,7 +78,7 @@ public class AttackSkyMageDecide : AttackCharacterDecide {
             BaseCharacterController controller = characterController.playerControllerOther.listCharacter[i];
             distW = GetDistTwoCharacter(characterController, controller);
 
-            if (controller.dataCharacter.typeMoveCharacter == TypeMoveCharacter.Type.GROUD)
+            if (controller.dataCharacter.typeMoveCharacter == TypeMoveCharacter.GROUND)
                 continue;
 
             // Updates distInterpolateAttack for this pair before the range check.

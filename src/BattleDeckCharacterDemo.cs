@@ -1,4 +1,3 @@
-using CardGame.UI;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -20,7 +20,7 @@ public class BuildUpSceneManager : BaseScene {
 
     public void GoToLobby()
     {
-        LoadScene(DataConfig.DataConfig.HASH_ID_SCENE[DataConfig.SceneName.LOBBY_SCENE]);
+        LoadScene(DataConfig.HASH_ID_SCENE[SceneName.LOBBY_SCENE]);
     }
 
     

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CardGame.Data;
-using CardGame.UI;
-using SleekRender.InAppPurchaser;
 using UnityEngine;
-using Utils;
 
 /// <summary>
 /// Drives the daily-quest panel: builds one view element per quest, refreshes claim state, and

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CardGame.Data;
 using UnityEngine;
 
 [CreateAssetMenu(menuName = "ScriptableObject/DailyQuest", fileName = "DailyQuest_1.asset")]

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CardGame.Data;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Sirenix.OdinInspector;
 using UnityEngine;
-using RalmeLia.ScreenController;
 
 /// <summary>
 /// Level layout asset. The Odin SerializedScriptableObject base lets fields that Unity cannot

@@ -5,4 +5,9 @@ public class DieDecide : BaseCharaterDecision
     public DieDecide()
     {
     }
+
+    public override bool IsDecide()
+    {
+        return false;
+    }
 }

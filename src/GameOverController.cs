@@ -93,7 +93,7 @@ public class GameOverController : MonoBehaviour
         // Stamina cost is the next level's quantityExp. If stamina is short, a stamina exchange
         // prompt opens instead of loading.
         int idLevelNext = GameMannager.currentLevelCampaignId + 1;
-        DesignLevel lvlById = DataController.Instance.shopdataController.GetChapterByIdLvl(idLevelNext).GetLvlById(idLevelNext);
+        LevelCampaign lvlById = DataController.Instance.shopdataController.GetChapterByIdLvl(idLevelNext).GetLvlById(idLevelNext);
         RewardCampaign nextLvlReward = lvlById.GetReward(GameMannager.levelDifficult);
         int stamina = DataController.Instance.userController.stamina;
 
@@ -144,7 +144,7 @@ public class GameOverController : MonoBehaviour
         // This reads the current level, not the next one. Its base coin, exp and gems are granted
         // once more, but card and item drops are not.
         int idLevelNext = GameMannager.currentLevelCampaignId;
-        DesignLevel lvlById = DataController.Instance.shopdataController.GetChapterByIdLvl(idLevelNext).GetLvlById(idLevelNext);
+        LevelCampaign lvlById = DataController.Instance.shopdataController.GetChapterByIdLvl(idLevelNext).GetLvlById(idLevelNext);
         RewardCampaign doubleReward = lvlById.GetReward(GameMannager.levelDifficult);
 
         DataController.Instance.userController.AddExp(doubleReward.quantityExp);

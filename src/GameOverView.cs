@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using Spine.Unity;
-using Lean.Touch;
 
 /// <summary>
 /// Result screen for a finished level: toggles win or lose panels, fills reward texts and icons,

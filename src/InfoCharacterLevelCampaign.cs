@@ -1,8 +1,5 @@
 using System;
-using DarkTonic.MasterAudio;
-using LocalDataControllers;
 using UnityEngine;
-using RalmeLia.ScreenController;
 
 /// <summary>
 /// Setup for one character placed in a campaign level.

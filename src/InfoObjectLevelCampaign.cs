@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using RalmeLia.ScreenController;
 
 /// <summary>
 /// Spawn settings for a group of characters in a campaign level.

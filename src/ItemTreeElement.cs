@@ -18,13 +18,13 @@ public class ItemTreeElement : MonoBehaviour
         border = GetComponent<Image>();
     }
 
-    public void SetData(int itemId, Sprite avatar, Sprite border, bool isFocusItem)
+    public void SetData(int itemId, Sprite avatar, Sprite border, bool isRoot)
     {
         this.itemId = itemId;
         this.border.sprite = border;
         this.avatar.sprite = avatar;
         // The exchange marker is shown on every entry except the focused item.
-        exchangeObj.SetActive(!isFocusItem);
+        exchangeObj.SetActive(!isRoot);
 
         gameObject.SetActive(true);
     }

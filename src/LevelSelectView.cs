@@ -283,7 +283,7 @@ public class LevelSelectView : MonoBehaviour
                 Sprite avatar = DataController.Instance.GetItemAvatar(id_equipment);
                 listRewards[i].SetDataItem(avatar);
                 // Index lookups that throw if the id is missing from the config tables.
-                DataItemInstance dataInstance = DataConfig.HASH_ID_ITEMS[id_equipment];
+                int dataInstance = DataConfig.HASH_ID_ITEMS[id_equipment];
                 Sprite bounder = DataController.Instance.GetBoarderItemOrCard(id_equipment, DataItemType.EQUIPMENT);
                 listRewards[i].SetBounder(bounder);
             }
@@ -292,7 +292,7 @@ public class LevelSelectView : MonoBehaviour
                 int id_equipment = rewarder.listCards[i - rewarder.listItems.Count].id;
                 Sprite avatar = DataController.Instance.GetAvatarHeroesByIDCards(id_equipment);
                 listRewards[i].SetDataCard(avatar);
-                DataCardInstance dataInstance = DataConfig.HASH_ID_CARDS[id_equipment];
+                int dataInstance = DataConfig.HASH_ID_CARDS[id_equipment];
                 Sprite bounder = DataController.Instance.GetBoarderItemOrCard(id_equipment, DataItemType.CARD_PIECE);
                 listRewards[i].SetBounder(bounder);
             }

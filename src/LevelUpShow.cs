@@ -53,7 +53,7 @@ public class LevelUpShow : MonoBehaviour {
         staminaBonus.DOText(string.Format("+ {0}", levelUpRewardData.GetQuantityOfValue(BaseDataUserID.ID_STAMINA)), 1, true, ScrambleMode.All);        
         ClearCharacterReward();
 
-        Sprite spriteSet = new Sprite();
+        Sprite spriteSet = null;
         for (int i = 0;i< levelUpRewardData.listIdCharacter.Count;i++) {
             spriteSet = DataController.Instance.GetAvatarHeroesByIDHeroes((int)levelUpRewardData.listIdCharacter[i]);
             listReward[i].sprite = spriteSet;

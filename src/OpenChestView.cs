@@ -97,7 +97,7 @@ public class OpenChestView : MonoBehaviour
         chestAnimation.AnimationState.AddAnimation(0, idle2, true, 0);
 
         // Stays on the previous sprite when the item type is neither card nor equipment.
-        Sprite avatar = new Sprite();
+        Sprite avatar = null;
         for (int i = 0; i < listData.Count; i++)
         {
             ChestItemData data = listData[i];

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using Lean.Touch;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

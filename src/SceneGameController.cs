@@ -3,7 +3,6 @@ using Com.LuisPedroFonseca.ProCamera2D;
 using DG.Tweening;
 using UnityEngine;
 using DG.Tweening.Plugins.Options;
-using UnityEngine.Analytics;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Random = UnityEngine.Random;

@@ -1,4 +1,4 @@
-using DataConfig;
+using Sirenix.OdinInspector;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
@@ -244,7 +244,7 @@ public class UpgradeView : MonoBehaviour
         element.transform.SetParent(content, false);
         scrollRect.AddChild(element.gameObject);
         listCardElement.Add(element);
-        int indexHeroItem = DataConfig.DataConfig.HASH_ID_HEORES[id];
+        int indexHeroItem = DataConfig.HASH_ID_HEORES[id];
         HeroesType role = (HeroesType)DataController.Instance.shopdataController.listDataHeroes[indexHeroItem].roleHero;
         Sprite roleLooking = DataController.Instance.dataResource.listRoleSprite[(int)role];
         element.SetUnChangableData(i, id, roleLooking);

@@ -5,4 +5,9 @@ public class VictoryDecide : BaseCharaterDecision
     public VictoryDecide()
     {
     }
+
+    public override bool IsDecide()
+    {
+        return false;
+    }
 }
