@@ -594,7 +594,7 @@ public class DataController : MonoBehaviour
 
     public AttributeCharacterShow GetBonusLevel(int idCharacter, int level)
     {
-        AttributeCharacterShow extraAttribute = new();
+        AttributeCharacterShow extraAttribute = new AttributeCharacterShow();
         int id = DataConfig.HASH_ID_HEORES[idCharacter];
         ShopDataCharacter heroes = shopdataController.listDataHeroes[id];
         float bonusRate = GetRateBonousLevel(level);
@@ -611,7 +611,7 @@ public class DataController : MonoBehaviour
     #region CALCUTING SKILL Active
     public AttributeCharacterShow GetBonusActiveSkills(int idHeroes, int star, int[] level, bool isAllStar = true)
     {
-        AttributeCharacterShow extraAttribute = new();
+        AttributeCharacterShow extraAttribute = new AttributeCharacterShow();
         int id = DataConfig.HASH_ID_HEORES[idHeroes];
         ShopDataCharacter heroes = shopdataController.listDataHeroes[id];
         // In all-star mode, the skills of every star below star are summed, each scaled by its own
@@ -620,7 +620,7 @@ public class DataController : MonoBehaviour
         {
             for (int i = 0; i < star; i++)
             {
-                ParameterActiveSkill parameterActiveSkill = new();
+                ParameterActiveSkill parameterActiveSkill = new ParameterActiveSkill();
                 parameterActiveSkill.parameter = heroes.listBonousActiveSkills[i].parameter;
                 parameterActiveSkill.idPassive = heroes.listBonousActiveSkills[i].idPassive;
                 parameterActiveSkill.parameter *= GetRateBonusLevelSkill(level[i]);
@@ -632,7 +632,7 @@ public class DataController : MonoBehaviour
         // bonus.
         if (star == 0) return extraAttribute;
 
-        ParameterActiveSkill parameterActiveSkillFinal = new();
+        ParameterActiveSkill parameterActiveSkillFinal = new ParameterActiveSkill();
         parameterActiveSkillFinal.parameter = heroes.listBonousActiveSkills[star - 1].parameter;
         parameterActiveSkillFinal.parameter *= GetRateBonusLevelSkill(level[star - 1]);
         GetBonusActiveSkill(heroes, parameterActiveSkillFinal, extraAttribute);
@@ -720,7 +720,7 @@ public class DataController : MonoBehaviour
     {
         int id = DataConfig.HASH_ID_HEORES[idHeroes];
         int countIndexAttribute = shopdataController.listDataItems[0].listAttribute.Length;
-        AttributeCharacterShow bonusAttribute = new();
+        AttributeCharacterShow bonusAttribute = new AttributeCharacterShow();
         // Every combo below the current star counts as fully equipped.
         for (int i = 0; i < star; i++)
         {
@@ -786,7 +786,7 @@ public class DataController : MonoBehaviour
 
     public AttributeCharacterShow GetBonusRarity(int idCharacter, int level)
     {
-        AttributeCharacterShow extraAttribute = new();
+        AttributeCharacterShow extraAttribute = new AttributeCharacterShow();
         int id = DataConfig.HASH_ID_HEORES[idCharacter];
         ShopDataCharacter heroes = shopdataController.listDataHeroes[id];
         float bonusRate = GetRateBonusRariry(level);

@@ -13,7 +13,7 @@ public class ShopDataCharacter
     [Header("Base")]
     public float health;
     public float moveSpeed;
-    public float manaCost;
+    public int manaCost;
     /// <summary>Coin cost of the first level-up; later levels grow from it.</summary>
     public float baseCoinPowerUp;
     [Header("Attacks")]
