@@ -1,0 +1,67 @@
+// Stand-in for UnityEngine's Time: frame time of the stand-in loop. Each frame is 1/60 s of real time and
+// 1/60 * timeScale of game time; the one fixed step per frame has the same (scaled) length.
+using System;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal const float FrameSeconds = 1f / 60f;
+        internal static double timeAsDouble, unscaledAsDouble, realtimeAsDouble, fixedAsDouble, levelLoadTime;
+        internal static bool inFixedStep;
+        static float scale = 1f;
+        static float frameDelta, frameUnscaled;
+        static int frames;
+
+        public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
+        public static float unscaledDeltaTime { get { return frameUnscaled; } }
+        public static float smoothDeltaTime { get { return frameDelta; } }
+        public static float fixedUnscaledDeltaTime { get { return FrameSeconds; } }
+
+        public static float fixedDeltaTime
+        {
+            get { return FrameSeconds * scale; }
+            set { }
+        }
+
+        public static float maximumDeltaTime { get; set; }
+
+        public static float time { get { return inFixedStep ? (float)fixedAsDouble : (float)timeAsDouble; } }
+        public static float fixedTime { get { return (float)fixedAsDouble; } }
+        public static float unscaledTime { get { return (float)unscaledAsDouble; } }
+        public static float realtimeSinceStartup { get { return (float)realtimeAsDouble; } }
+        public static float timeSinceLevelLoad { get { return (float)(timeAsDouble - levelLoadTime); } }
+        public static int frameCount { get { return frames; } }
+
+        public static float timeScale
+        {
+            get { return scale; }
+            set
+            {
+                if (value < 0f || value > 100f) { Debug.LogError("Time.timeScale is out of range. Needs to be between 0 and 100."); return; }
+                scale = value;
+            }
+        }
+
+        internal static void BeginFrame()
+        {
+            frames++;
+            frameUnscaled = FrameSeconds;
+            frameDelta = FrameSeconds * scale;
+            timeAsDouble += frameDelta;
+            unscaledAsDouble += frameUnscaled;
+            realtimeAsDouble += frameUnscaled;
+            if (scale > 0f) fixedAsDouble += frameDelta;
+        }
+
+        internal static void ResetAll()
+        {
+            timeAsDouble = unscaledAsDouble = realtimeAsDouble = fixedAsDouble = levelLoadTime = 0;
+            scale = 1f;
+            frameDelta = 0f;
+            frameUnscaled = 0f;
+            frames = 0;
+            inFixedStep = false;
+        }
+    }
+}

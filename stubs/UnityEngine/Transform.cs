@@ -1,0 +1,250 @@
+// Stand-in for UnityEngine's Transform: position, rotation and scale in a parent/child hierarchy
+// (world values composed from the parents), sibling order, child search and iteration.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Transform : Component, IEnumerable
+    {
+        internal Transform parentTransform;
+        internal readonly List<Transform> children = new List<Transform>();
+        internal Vector3 localPos = Vector3.zero;
+        internal Quaternion localRot = Quaternion.identity;
+        internal Vector3 localScl = Vector3.one;
+
+        public bool hasChanged { get; set; }
+
+        public Vector3 localPosition
+        {
+            get { return localPos; }
+            set { localPos = value; hasChanged = true; }
+        }
+
+        public Quaternion localRotation
+        {
+            get { return localRot; }
+            set { localRot = value.Normalized(); hasChanged = true; }
+        }
+
+        public Vector3 localScale
+        {
+            get { return localScl; }
+            set { localScl = value; hasChanged = true; }
+        }
+
+        public Vector3 position
+        {
+            get { return (object)parentTransform == null ? localPos : parentTransform.TransformPoint(localPos); }
+            set { localPos = (object)parentTransform == null ? value : parentTransform.InverseTransformPoint(value); hasChanged = true; }
+        }
+
+        public Quaternion rotation
+        {
+            get { return (object)parentTransform == null ? localRot : parentTransform.rotation * localRot; }
+            set { localRot = ((object)parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value).Normalized(); hasChanged = true; }
+        }
+
+        public Vector3 lossyScale
+        {
+            get { return (object)parentTransform == null ? localScl : Vector3.Scale(parentTransform.lossyScale, localScl); }
+        }
+
+        public Vector3 eulerAngles
+        {
+            get { return rotation.eulerAngles; }
+            set { rotation = Quaternion.Euler(value); }
+        }
+
+        public Vector3 localEulerAngles
+        {
+            get { return localRot.eulerAngles; }
+            set { localRotation = Quaternion.Euler(value); }
+        }
+
+        public Vector3 right
+        {
+            get { return rotation * Vector3.right; }
+            set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
+        }
+
+        public Vector3 up
+        {
+            get { return rotation * Vector3.up; }
+            set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
+        }
+
+        public Vector3 forward
+        {
+            get { return rotation * Vector3.forward; }
+            set { rotation = Quaternion.LookRotation(value); }
+        }
+
+        public Vector3 TransformPoint(Vector3 p)
+        {
+            Vector3 w = localRot * Vector3.Scale(localScl, p) + localPos;
+            return (object)parentTransform == null ? w : parentTransform.TransformPoint(w);
+        }
+
+        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
+
+        public Vector3 InverseTransformPoint(Vector3 p)
+        {
+            Vector3 l = (object)parentTransform == null ? p : parentTransform.InverseTransformPoint(p);
+            l = Quaternion.Inverse(localRot) * (l - localPos);
+            return new Vector3(Div(l.x, localScl.x), Div(l.y, localScl.y), Div(l.z, localScl.z));
+        }
+
+        static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
+
+        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
+        public Vector3 TransformVector(Vector3 v) { return TransformPoint(v) - TransformPoint(Vector3.zero); }
+
+        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
+        public void Translate(Vector3 translation, Space relativeTo)
+        {
+            if (relativeTo == Space.World) position += translation;
+            else position += TransformDirection(translation);
+        }
+
+        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
+        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
+        public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
+
+        public void Rotate(Vector3 eulers, Space relativeTo)
+        {
+            Quaternion q = Quaternion.Euler(eulers);
+            if (relativeTo == Space.Self) localRotation = localRot * q;
+            else rotation = q * rotation;
+        }
+
+        public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
+
+        public void Rotate(Vector3 axis, float angle, Space relativeTo)
+        {
+            Quaternion q = Quaternion.AngleAxis(angle, axis);
+            if (relativeTo == Space.Self) localRotation = localRot * q;
+            else rotation = q * rotation;
+        }
+
+        public void RotateAround(Vector3 point, Vector3 axis, float angle)
+        {
+            Quaternion q = Quaternion.AngleAxis(angle, axis);
+            position = point + q * (position - point);
+            rotation = q * rotation;
+        }
+
+        public void LookAt(Transform target) { LookAt(target.position); }
+        public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
+
+        public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
+
+        // ---- hierarchy ---------------------------------------------------------------------------------
+
+        public Transform parent
+        {
+            get { return (object)parentTransform == null || parentTransform.destroyed ? null : parentTransform; }
+            set { SetParent(value, true); }
+        }
+
+        public Transform root
+        {
+            get { Transform t = this; while ((object)t.parentTransform != null) t = t.parentTransform; return t; }
+        }
+
+        public void SetParent(Transform p) { SetParent(p, true); }
+
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (p == null) p = null;
+            if ((object)p == (object)parentTransform) return;
+            for (Transform a = p; (object)a != null; a = a.parentTransform)
+                if ((object)a == this) { Debug.LogError("Cannot make a transform a child of itself."); return; }
+            Vector3 wp = position; Quaternion wr = rotation; Vector3 ws = lossyScale;
+            if ((object)parentTransform != null) parentTransform.children.Remove(this);
+            parentTransform = p;
+            if ((object)p != null)
+            {
+                p.children.Add(this);
+                go.dontDestroyOnLoad = false;
+            }
+            if (worldPositionStays)
+            {
+                position = wp;
+                rotation = wr;
+                if ((object)p != null)
+                {
+                    Vector3 ps = p.lossyScale;
+                    localScl = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
+                }
+                else localScl = ws;
+            }
+            hasChanged = true;
+            Engine.SyncTree(go);
+        }
+
+        public int childCount { get { return children.Count; } }
+
+        public Transform GetChild(int index)
+        {
+            if (index < 0 || index >= children.Count) throw new UnityException("Transform child out of bounds");
+            return children[index];
+        }
+
+        public int GetSiblingIndex()
+        {
+            return (object)parentTransform == null ? Engine.RootIndex(this) : parentTransform.children.IndexOf(this);
+        }
+
+        public void SetSiblingIndex(int index)
+        {
+            if ((object)parentTransform == null) return;
+            List<Transform> list = parentTransform.children;
+            list.Remove(this);
+            if (index < 0) index = 0;
+            if (index > list.Count) index = list.Count;
+            list.Insert(index, this);
+        }
+
+        public void SetAsFirstSibling() { SetSiblingIndex(0); }
+        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
+
+        public void DetachChildren()
+        {
+            foreach (Transform c in children.ToArray()) c.SetParent(null, true);
+        }
+
+        public bool IsChildOf(Transform p)
+        {
+            for (Transform t = this; (object)t != null; t = t.parentTransform) if ((object)t == (object)p) return true;
+            return false;
+        }
+
+        public Transform Find(string n)
+        {
+            if (n == null) return null;
+            Transform t = this;
+            foreach (string part in n.Split('/'))
+            {
+                if (part.Length == 0) continue;
+                Transform found = null;
+                foreach (Transform c in t.children) if (!c.destroyed && c.go.name == part) { found = c; break; }
+                if (found == null) return null;
+                t = found;
+            }
+            return t;
+        }
+
+        public Transform FindChild(string n) { return Find(n); }
+
+        public IEnumerator GetEnumerator()
+        {
+            foreach (Transform c in children.ToArray()) yield return c;
+        }
+    }
+
+    public enum Space { World = 0, Self = 1 }
+}
