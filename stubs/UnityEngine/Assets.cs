@@ -80,6 +80,16 @@ namespace UnityEngine
         public int channels = 1;
         public int frequency = 44100;
         public int samples { get { return (int)(length * frequency); } }
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+        {
+            AudioClip c = new AudioClip();
+            c.name = name;
+            c.channels = channels;
+            c.frequency = frequency;
+            c.length = frequency > 0 ? (float)lengthSamples / frequency : 0f;
+            return c;
+        }
     }
 
     public class TextAsset : Object
