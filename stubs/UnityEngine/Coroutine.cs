@@ -92,7 +92,7 @@ namespace UnityEngine
         {
             while (!finished)
             {
-                if (stack.Count == 0) { finished = true; return; }
+                if (stack.Count == 0) { finished = true; ResumeWaiters(); return; }
                 IEnumerator top = stack.Peek();
                 bool moved;
                 try { moved = top.MoveNext(); }
@@ -110,6 +110,13 @@ namespace UnityEngine
                 SetWait(y);
                 return;
             }
+        }
+
+        // A routine waiting on this one (yield return StartCoroutine(...)) goes on in the same frame.
+        void ResumeWaiters()
+        {
+            foreach (Coroutine co in Engine.coroutines.ToArray())
+                if (!co.finished && co.wait == Wait.Routine && co.waitRoutine == this && co.waitFrame < Time.frameCount) co.Advance();
         }
 
         void SetWait(object y)
