@@ -164,6 +164,7 @@ namespace UnityEngine
             for (Transform a = p; (object)a != null; a = a.parentTransform)
                 if ((object)a == this) { Debug.LogError("Cannot make a transform a child of itself."); return; }
             Vector3 wp = position; Quaternion wr = rotation; Vector3 ws = lossyScale;
+            bool keptRoot = go.Root.dontDestroyOnLoad;
             if ((object)parentTransform != null) parentTransform.children.Remove(this);
             parentTransform = p;
             if ((object)p != null)
@@ -171,6 +172,7 @@ namespace UnityEngine
                 p.children.Add(this);
                 go.dontDestroyOnLoad = false;
             }
+            else go.dontDestroyOnLoad = keptRoot;   // a child taken out of a kept hierarchy stays kept
             if (worldPositionStays)
             {
                 position = wp;
