@@ -1,0 +1,20 @@
+// Stand-in for UnityEngine's RaycastHit2D: one hit of Physics2D.RaycastAll.
+namespace UnityEngine
+{
+    public struct RaycastHit2D
+    {
+        public Collider2D collider { get; internal set; }
+        public Vector2 point { get; internal set; }
+        public Vector2 normal { get; internal set; }
+        public float distance { get; internal set; }
+        public float fraction { get; internal set; }
+
+        public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
+
+        public static implicit operator bool(RaycastHit2D hit)
+        {
+            return hit.collider != null;
+        }
+    }
+}

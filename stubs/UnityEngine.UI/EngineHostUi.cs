@@ -1,0 +1,238 @@
+// Stand-in engine, host side (UI part of the EngineHost partial class): tapping objects by name as
+// a person taps the screen, and listing what the screen shows. Used by host/ and tests, never by
+// the game.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Text;
+using System.Text.RegularExpressions;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+    public static partial class EngineHost
+    {
+        /// <summary>
+        /// Taps the object called objectName. The active objects of that name are tried in hierarchy
+        /// order (roots in creation order, then children depth-first by sibling index); the first one
+        /// that takes the tap wins:
+        /// 1. an enabled Button: onClick runs when it is interactable and no CanvasGroup up the parents
+        ///    blocks (interactable or blocksRaycasts false); a blocked button takes nothing (next
+        ///    candidate);
+        /// 2. an enabled Toggle (same conditions): isOn flips; a toggle of a group that does not allow
+        ///    switch-off is set on;
+        /// 3. MonoBehaviours implementing IPointerDownHandler / IPointerUpHandler /
+        ///    IPointerClickHandler (not blocked by a CanvasGroup): down, up, click in that order;
+        /// 4. an enabled Collider2D: OnMouseDown, OnMouseUp, OnMouseUpAsButton of the object's enabled
+        ///    MonoBehaviours, those that define them.
+        /// Cases 1-3 are UI taps: EventSystem.IsPointerOverGameObject is true during the tap and the
+        /// next frame. Case 4 is a world tap: it is false. Returns whether anything took the tap.
+        /// </summary>
+        public static bool Tap(string objectName)
+        {
+            foreach (GameObject go in HierarchyOrder())
+            {
+                if (go == null || go.name != objectName || !go.activeInHierarchy) continue;
+                if (TryTap(go)) return true;
+            }
+            return false;
+        }
+
+        private static bool TryTap(GameObject go)
+        {
+            Button button = go.GetComponent<Button>();
+            if (button != null && button.enabled)
+            {
+                if (!button.CanPress()) return false;
+                UiPointer.BeginUiTap();
+                try { button.onClick.Invoke(); }
+                finally { UiPointer.EndUiTap(); }
+                return true;
+            }
+
+            Toggle toggle = go.GetComponent<Toggle>();
+            if (toggle != null && toggle.enabled)
+            {
+                if (!toggle.IsActive() || !toggle.IsInteractable()) return false;
+                UiPointer.BeginUiTap();
+                try
+                {
+                    ToggleGroup g = toggle.group;
+                    if (g != null && g.isActiveAndEnabled && !g.allowSwitchOff) toggle.isOn = true;
+                    else toggle.isOn = !toggle.isOn;
+                }
+                finally { UiPointer.EndUiTap(); }
+                return true;
+            }
+
+            List<MonoBehaviour> handlers = new List<MonoBehaviour>();
+            foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+            {
+                if (mb != null && mb.isActiveAndEnabled && (mb is IPointerClickHandler || mb is IPointerDownHandler || mb is IPointerUpHandler))
+                    handlers.Add(mb);
+            }
+            if (handlers.Count > 0)
+            {
+                if (!CanvasGroup.AllowsInteraction(go.transform)) return false;
+                UiPointer.BeginUiTap();
+                try
+                {
+                    PointerEventData data = new PointerEventData(EventSystem.current);
+                    Vector3 p = go.transform.position;
+                    data.position = new Vector2(p.x, p.y);
+                    data.pressPosition = data.position;
+                    data.pointerPress = go;
+                    data.rawPointerPress = go;
+                    data.pointerEnter = go;
+                    data.clickCount = 1;
+                    data.eligibleForClick = true;
+                    foreach (MonoBehaviour mb in handlers) { IPointerDownHandler h = mb as IPointerDownHandler; if (h != null) h.OnPointerDown(data); }
+                    foreach (MonoBehaviour mb in handlers) { IPointerUpHandler h = mb as IPointerUpHandler; if (h != null) h.OnPointerUp(data); }
+                    foreach (MonoBehaviour mb in handlers) { IPointerClickHandler h = mb as IPointerClickHandler; if (h != null) h.OnPointerClick(data); }
+                }
+                finally { UiPointer.EndUiTap(); }
+                return true;
+            }
+
+            bool hasCollider = false;
+            foreach (Collider2D c in go.GetComponents<Collider2D>())
+                if (c != null && c.enabled) hasCollider = true;
+            if (hasCollider)
+            {
+                UiPointer.Clear();
+                SendMouse(go, "OnMouseDown");
+                SendMouse(go, "OnMouseUp");
+                SendMouse(go, "OnMouseUpAsButton");
+                return true;
+            }
+            return false;
+        }
+
+        private static void SendMouse(GameObject go, string message)
+        {
+            foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+            {
+                if (mb == null || !mb.isActiveAndEnabled) continue;
+                MethodInfo m = FindNoArg(mb.GetType(), message);
+                if (m == null) continue;
+                try { m.Invoke(mb, new object[0]); }
+                catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException ?? e).Throw(); }
+            }
+        }
+
+        private static MethodInfo FindNoArg(Type t, string name)
+        {
+            for (Type k = t; k != null; k = k.BaseType)
+            {
+                MethodInfo m = k.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                if (m != null) return m;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// What the screen shows, one line per active object that shows something, indented two spaces
+        /// per hierarchy depth, after a first line "scene: NAME". An object's line is its name followed
+        /// by: "text" of an enabled Text or TextMeshProUGUI (rich-text tags removed, line breaks as
+        /// " / "); [button] or [button, disabled]; [toggle on|off]; [slider VALUE]; &lt;sprite&gt; of an
+        /// enabled Image with a sprite (and "fill F" when its fill is below 1); [tap] for an object with
+        /// an enabled Collider2D that handles OnMouseUpAsButton. Subtrees under an enabled CanvasGroup
+        /// with alpha 0 are left out.
+        /// </summary>
+        public static string Screen()
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append("scene: ").Append(ActiveScene).Append('\n');
+            foreach (Transform root in Roots())
+                Describe(root, 0, sb);
+            return sb.ToString();
+        }
+
+        private static void Describe(Transform t, int depth, StringBuilder sb)
+        {
+            GameObject go = t.gameObject;
+            if (go == null || !go.activeSelf) return;
+            foreach (CanvasGroup g in go.GetComponents<CanvasGroup>())
+                if (g != null && g.enabled && g.alpha <= 0f) return;
+
+            List<string> parts = new List<string>();
+            foreach (Graphic gr in go.GetComponents<Graphic>())
+            {
+                if (gr == null || !gr.enabled) continue;
+                Text text = gr as Text;
+                if (text != null) { parts.Add(Quote(text.text)); continue; }
+                TMPro.TMP_Text tmp = gr as TMPro.TMP_Text;
+                if (tmp != null) { parts.Add(Quote(tmp.text)); continue; }
+                Image img = gr as Image;
+                if (img != null && img.sprite != null)
+                {
+                    string s = "<" + img.sprite.name + ">";
+                    if (img.fillAmount < 1f) s += " fill " + img.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
+                    parts.Add(s);
+                }
+            }
+            Button b = go.GetComponent<Button>();
+            if (b != null && b.enabled) parts.Add(b.CanPress() ? "[button]" : "[button, disabled]");
+            Toggle tg = go.GetComponent<Toggle>();
+            if (tg != null && tg.enabled)
+                parts.Add("[toggle " + (tg.isOn ? "on" : "off") + (tg.IsInteractable() ? "" : ", disabled") + "]");
+            Slider sl = go.GetComponent<Slider>();
+            if (sl != null && sl.enabled) parts.Add("[slider " + sl.value.ToString("0.##", CultureInfo.InvariantCulture) + "]");
+            if (b == null)
+            {
+                bool col = false;
+                foreach (Collider2D c in go.GetComponents<Collider2D>()) if (c != null && c.enabled) col = true;
+                if (col)
+                {
+                    foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+                        if (mb != null && mb.enabled && FindNoArg(mb.GetType(), "OnMouseUpAsButton") != null) { parts.Add("[tap]"); break; }
+                }
+            }
+
+            if (parts.Count > 0)
+            {
+                sb.Append(' ', depth * 2).Append(go.name);
+                foreach (string p in parts) sb.Append(' ').Append(p);
+                sb.Append('\n');
+            }
+            for (int i = 0; i < t.childCount; i++)
+                Describe(t.GetChild(i), depth + 1, sb);
+        }
+
+        private static readonly Regex tagPattern = new Regex("<[^<>]*>");
+
+        private static string Quote(string s)
+        {
+            if (s == null) s = "";
+            s = tagPattern.Replace(s, "");
+            s = s.Replace("\r\n", " / ").Replace("\n", " / ");
+            return "\"" + s + "\"";
+        }
+
+        /// <summary>Root transforms of live objects, in creation order.</summary>
+        private static List<Transform> Roots()
+        {
+            List<Transform> roots = new List<Transform>();
+            foreach (Transform t in Registry.Live<Transform>())
+                if (t != null && t.parent == null) roots.Add(t);
+            return roots;
+        }
+
+        /// <summary>Every live object: roots in creation order, children depth-first by sibling index.</summary>
+        private static List<GameObject> HierarchyOrder()
+        {
+            List<GameObject> list = new List<GameObject>();
+            foreach (Transform r in Roots()) Walk(r, list);
+            return list;
+        }
+
+        private static void Walk(Transform t, List<GameObject> list)
+        {
+            list.Add(t.gameObject);
+            for (int i = 0; i < t.childCount; i++) Walk(t.GetChild(i), list);
+        }
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for UnityEngine's Font asset (a named placeholder; no glyphs) and the TextAnchor enum
+// used by UI.Text.alignment.
+namespace UnityEngine
+{
+    public class Font : Object
+    {
+        public Font() { }
+        public Font(string name) { this.name = name; }
+    }
+
+    public enum TextAnchor
+    {
+        UpperLeft, UpperCenter, UpperRight,
+        MiddleLeft, MiddleCenter, MiddleRight,
+        LowerLeft, LowerCenter, LowerRight
+    }
+}
