@@ -1,0 +1,10 @@
+// Stand-in for DG.Tweening.Plugins.Options: the options a text tween carries (rich text, scramble).
+namespace DG.Tweening.Plugins.Options
+{
+    public struct StringOptions
+    {
+        public bool richTextEnabled;
+        public ScrambleMode scrambleMode;
+        public char[] scrambledChars;
+    }
+}
