@@ -142,7 +142,7 @@ namespace DG.Tweening
             : base(target, duration, capture) { }
     }
 
-    // Advances the live tweens on the engine's tween step.
+    // Advances the live tweens on the engine's tween step; EngineHost.Reset drops them all.
     internal static class TweenManager
     {
         private static readonly List<Tween> live = new List<Tween>();
@@ -150,13 +150,19 @@ namespace DG.Tweening
         internal static void Add(Tween t)
         {
             live.Add(t);
-            // Re-subscribing (remove, then add) keeps exactly one subscription, even if the engine
-            // cleared its hooks meanwhile.
+            // Re-subscribing (remove, then add) keeps exactly one subscription each.
             FrameHooks.Tweens -= Tick;
             FrameHooks.Tweens += Tick;
+            FrameHooks.Reset -= Clear;
+            FrameHooks.Reset += Clear;
         }
 
-        internal static int LiveCount { get { return live.Count; } }
+        private static void Clear()
+        {
+            foreach (Tween t in live) t.killed = true;
+            live.Clear();
+            FrameHooks.Tweens -= Tick;
+        }
 
         private static void Tick(float scaledDelta, float unscaledDelta)
         {
@@ -167,11 +173,11 @@ namespace DG.Tweening
                 {
                     now[i].Step(scaledDelta, unscaledDelta);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    // A failing callback kills its tween; the others go on (the engine logs it).
                     now[i].killed = true;
-                    live.RemoveAll(x => x.killed);
-                    throw;
+                    Debug.LogException(e);
                 }
             }
             live.RemoveAll(x => x.killed);

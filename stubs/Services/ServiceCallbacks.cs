@@ -1,6 +1,6 @@
 // Plain stand-in plumbing for the outside services that are not rebuilt (ads): it delivers a
 // service's answer through the engine on a later frame (the tween step of the next frame, which runs
-// on unscaled time too), never inside the call that asked for it.
+// on unscaled time too), never inside the call that asked for it. EngineHost.Reset drops pending ones.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -22,6 +22,15 @@ internal static class ServiceCallbacks
         pending.Add(new Pending { stepsLeft = 2, action = action });
         FrameHooks.Tweens -= Tick;
         FrameHooks.Tweens += Tick;
+        FrameHooks.Reset -= Clear;
+        FrameHooks.Reset += Clear;
+    }
+
+    // EngineHost.Reset: answers not yet delivered are dropped.
+    private static void Clear()
+    {
+        pending.Clear();
+        FrameHooks.Tweens -= Tick;
     }
 
     private static void Tick(float scaledDelta, float unscaledDelta)
@@ -39,6 +48,10 @@ internal static class ServiceCallbacks
             else pending[i] = p;
         }
         if (pending.Count == 0) FrameHooks.Tweens -= Tick;
-        foreach (Action a in due) a();
+        foreach (Action a in due)
+        {
+            try { a(); }
+            catch (Exception e) { Debug.LogException(e); }
+        }
     }
 }

@@ -99,7 +99,8 @@ namespace Spine.Unity
         {
             if (this == null) { Unhook(); return; }
             if (!isActiveAndEnabled) return;
-            state.Update(deltaTime * timeScale);
+            try { state.Update(deltaTime * timeScale); }
+            catch (System.Exception e) { Debug.LogException(e); }
         }
     }
 }

@@ -92,7 +92,8 @@ namespace Spine.Unity
         {
             if (this == null) { Unhook(); return; }
             if (!isActiveAndEnabled || freeze) return;
-            AnimationState.Update(deltaTime * timeScale);
+            try { AnimationState.Update(deltaTime * timeScale); }
+            catch (System.Exception e) { Debug.LogException(e); }
         }
     }
 }
