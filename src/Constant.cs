@@ -1,0 +1,13 @@
+namespace Sample
+{
+    /// <summary>
+    /// Shared delegate types.
+    /// </summary>
+    public class Constant
+    {
+        /// <summary>
+        /// A popup callback without arguments.
+        /// </summary>
+        public delegate void SimpleMethod();
+    }
+}
