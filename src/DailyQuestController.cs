@@ -4,7 +4,6 @@ using CardGame.Data;
 using CardGame.UI;
 using SleekRender.InAppPurchaser;
 using UnityEngine;
-using Utils;
 
 /// <summary>
 /// Drives the daily-quest panel: builds one view element per quest, refreshes claim state, and

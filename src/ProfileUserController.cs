@@ -102,11 +102,45 @@ public class ProfileUserController
     #endregion
 
     #region ITEM STORE
+    /// <summary>
+    /// The count under an id. The owned-equipment quest counters (ProcessQuestTypeId.OWN_*_ITEM)
+    /// are not stored: they count the items of that rarity held now.
+    /// </summary>
     public int GetQuantityItem(int id)
     {
+        Rarity rarityOwned;
+        if (IsOwnItemQuest(id, out rarityOwned)) return CountItemsOfRarity(rarityOwned);
         int value;
         if (dicItems.TryGetValue(id, out value)) return value;
         return 0;
+    }
+
+    static bool IsOwnItemQuest(int id, out Rarity rarity)
+    {
+        rarity = Rarity.COMMON;
+        switch ((ProcessQuestTypeId)id)
+        {
+            case ProcessQuestTypeId.OWN_COMMON_ITEM: rarity = Rarity.COMMON; return true;
+            case ProcessQuestTypeId.OWN_NORMAL_ITEM: rarity = Rarity.NORMAL; return true;
+            case ProcessQuestTypeId.OWN_RARE_ITEM: rarity = Rarity.RARE; return true;
+            case ProcessQuestTypeId.OWN_EPIC_ITEM: rarity = Rarity.EPIC; return true;
+            case ProcessQuestTypeId.OWN_LEGENDARY_ITEM: rarity = Rarity.LEGENDARY; return true;
+        }
+        return false;
+    }
+
+    int CountItemsOfRarity(Rarity rarity)
+    {
+        ShopDataController data = GetShopData();
+        if (data == null || data.listDataItems == null) return 0;
+        int count = 0;
+        int value;
+        for (int i = 0; i < data.listDataItems.Count; i++)
+        {
+            if (data.listDataItems[i].theRarity != rarity) continue;
+            if (dicItems.TryGetValue(data.listDataItems[i].id, out value)) count += value;
+        }
+        return count;
     }
 
     public void AddQuantityItem(int id, int delta)
@@ -237,7 +271,7 @@ public class ProfileUserController
     /// </summary>
     public void AddNewTroopRarity(Rarity rarity, bool isAdd)
     {
-        AddQuantityItem(ID_QUEST_TROOP_COUNT, isAdd ? 1 : -1);
+        AddQuantityItem((int)ProcessQuestTypeId.TOTAL_TROOPS, isAdd ? 1 : -1);
     }
 
     /// <summary>
@@ -466,11 +500,6 @@ public class ProfileUserController
     public const int START_NUMBER_HEROES = 3;
 
     /// <summary>
-    /// Troop-count quest counter (ProcessQuestTypeId value of the "部队总数量" quest).
-    /// </summary>
-    public const int ID_QUEST_TROOP_COUNT = 2002;
-
-    /// <summary>
     /// A new player's profile. Balances: START_* above; level 1, 0 exp, VIP 0, crew 0, tower skill 0.
     /// Heroes: hero 60 (the tutorial's) and the first other heroes of listDataHeroes whose card
     /// starts at the lowest rarity, up to START_NUMBER_HEROES, each at its card's start rarity,
@@ -511,7 +540,7 @@ public class ProfileUserController
             listHeroes.Add(new HeroesInventory(idHero, GetStartRarity(idHero)));
             if (i < firstCrew.crew.Length) firstCrew.crew[i] = (IDHeroes)idHero;
         }
-        SetItemNoSave(ID_QUEST_TROOP_COUNT, listHeroes.Count);
+        SetItemNoSave((int)ProcessQuestTypeId.TOTAL_TROOPS, listHeroes.Count);
 
         ShopDataController data = GetShopData();
         if (data != null && data.listTowerUpgrade != null)

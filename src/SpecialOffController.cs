@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using SleekRender.InAppPurchaser;
 using UnityEngine;
-using Utils;
 
 /// <summary>
 /// Rotating special offer: shows one unbought pack, swaps it every 24 hours, and applies the pack

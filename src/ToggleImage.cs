@@ -39,7 +39,7 @@ public class ToggleImage : MonoBehaviour
     void OnValueChanged(bool isOn)
     {
         // Plays on every value change, including changes made from code.
-        AudioAssistant.Shot(Sample.StringHelper.SOUND_BUTTON);
+        AudioAssistant.Shot(StringHelper.SOUND_BUTTON);
         switch (changeType)
         {
             case ChangeType.CHANGE_IMAGE:
