@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CardGame.Data;
-using CardGame.UI;
-using SleekRender.InAppPurchaser;
 using UnityEngine;
 
 /// <summary>
