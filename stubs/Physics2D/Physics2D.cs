@@ -58,6 +58,7 @@ namespace UnityEngine
             if (hooked) return;
             hooked = true;
             FrameHooks.Physics += Step;
+            FrameHooks.Reset += ClearPairs;
         }
 
         // ---------- queries ----------
@@ -263,7 +264,7 @@ namespace UnityEngine
             return aMoves || bMoves;
         }
 
-        /// <summary>Forgets every tracked pair (no messages); used when the host resets the world.</summary>
+        /// <summary>Forgets every tracked pair (no messages); on EngineHost.Reset.</summary>
         internal static void ClearPairs()
         {
             pairs.Clear();
@@ -298,7 +299,8 @@ namespace UnityEngine
                 }
                 catch (TargetInvocationException e)
                 {
-                    Debug.LogError(messageNames[kind] + " in " + mb.GetType().Name + " on " + go.name + ": " + (e.InnerException ?? e));
+                    // As in the engine: the exception is logged and the step goes on.
+                    Engine.LogException(e.InnerException ?? e);
                 }
             }
         }

@@ -52,6 +52,7 @@ namespace UnityEngine.EventSystems
                 hooked = true;
                 // Tweens is raised once per frame (after coroutines): the frame after the tap ends it.
                 FrameHooks.Tweens += (scaled, unscaled) => { if (framesLeft > 0) framesLeft--; };
+                FrameHooks.Reset += Clear;
             }
             tapping = true;
             framesLeft = 1;

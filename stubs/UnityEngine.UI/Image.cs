@@ -21,15 +21,15 @@ namespace UnityEngine.UI
         }
 
         /// <summary>
-        /// Sizes the RectTransform to the sprite's pixel size. The stand-in's sprites are named blanks,
-        /// so this sets what the sprite knows (see ImageSize) and leaves the size alone without a sprite.
+        /// Sizes the RectTransform to the sprite's pixel rect. Named blank sprites have an empty rect:
+        /// then (and without a sprite or a RectTransform) the size is left as it is.
         /// </summary>
         public override void SetNativeSize()
         {
             if (m_Sprite == null) return;
             RectTransform rt = rectTransform;
-            Vector2 size;
-            if (rt != null && ImageSize.TryGet(m_Sprite, out size)) rt.sizeDelta = size;
+            Rect r = m_Sprite.rect;
+            if (rt != null && r.width > 0f && r.height > 0f) rt.sizeDelta = new Vector2(r.width, r.height);
         }
     }
 }
