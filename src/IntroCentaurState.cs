@@ -1,0 +1,12 @@
+public class IntroCentaurState : IntroStateCharacter
+{
+	public override void StartState ()
+	{
+		base.StartState ();
+		// The appear sound plays only for player 0.
+		if (characterController.idPlayer != 0) {
+			return;
+		}
+		AudioAssistant.Shot (CentaurController.CENTAUR_APPEAR_SOUND);
+	}
+}
