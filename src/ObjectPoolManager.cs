@@ -3,9 +3,10 @@ using UnityEngine;
 
 /// <summary>
 /// Pools of the battle: one unit pool and one projectile pool per hero id, and the in-game
-/// object pools (ice block, ice shard, effects) by index.
-/// The prefabs are registered by the scene code in the static dictionaries below before the
-/// battle starts (the scene controller adds this component and calls Init in its Start).
+/// object pools (ice block, ice shard, effects) by PropertiesInGameEnumFx index.
+/// Unit and projectile prefabs are registered by the scene code in the static dictionaries below
+/// before the battle starts (the scene controller adds this component and calls Init in its
+/// Start); in-game object prefabs are DataResourceInGame.listObjInGame.
 /// Spawned objects come back inactive; the caller places and activates them, and their
 /// OnDisable stores them back.
 /// </summary>
@@ -23,13 +24,6 @@ public class ObjectPoolManager : MonoBehaviour
     /// that shoot nothing have none.
     /// </summary>
     public static Dictionary<int, GameObject> dicPrefabWeapon = new Dictionary<int, GameObject>();
-
-    /// <summary>
-    /// In-game object prefab by index: 0 ice block (IceFrozenKing), 2 ice shard
-    /// (WeaponS2KingFrozenController), (int)PropertiesInGameEnumFx.FX_BOOM_SPIDER_GREEN_EXPLOSION
-    /// the green spider's blast (ExplosionGreenSpider).
-    /// </summary>
-    public static Dictionary<int, GameObject> dicPrefabObjInGame = new Dictionary<int, GameObject>();
 
     public Dictionary<int, Pool> dicPoolCharacter = new Dictionary<int, Pool>();
 
@@ -69,11 +63,12 @@ public class ObjectPoolManager : MonoBehaviour
             AddPool(dicPoolWeapon, dicPrefabWeapon, id);
         }
 
-        foreach (KeyValuePair<int, GameObject> pair in dicPrefabObjInGame)
-            AddPool(dicPoolObjectInGame, dicPrefabObjInGame, pair.Key);
+        List<GameObject> listObjInGame = GetListObjInGame(DataController.Instance != null ? DataController.Instance.dataResourceIngame : null);
+        for (int i = 0; i < listObjInGame.Count; i++)
+            dicPoolObjectInGame[i] = new Pool(listObjInGame[i], null);
 
         if (!dicPoolObjectInGame.ContainsKey(INDEX_OBJ_ICE_BLOCK))
-            AddPool(dicPoolObjectInGame, dicPrefabObjInGame, INDEX_OBJ_ICE_BLOCK);
+            dicPoolObjectInGame[INDEX_OBJ_ICE_BLOCK] = new Pool(null, null);
     }
 
     /// <summary>
@@ -134,12 +129,24 @@ public class ObjectPoolManager : MonoBehaviour
     }
 
     /// <summary>
-    /// An inactive in-game object of the given index. The prefabs are the ones registered in
-    /// dicPrefabObjInGame; the data argument is the battle resources the callers hand over.
+    /// An inactive in-game object of the given index (PropertiesInGameEnumFx), a copy of
+    /// dataResource.listObjInGame[index].
     /// </summary>
     public GameObject SpawnObjInGame(int index, DataResourceInGame dataResource)
     {
-        Pool pool = GetPool(dicPoolObjectInGame, dicPrefabObjInGame, index);
+        Pool pool;
+        if (!dicPoolObjectInGame.TryGetValue(index, out pool))
+        {
+            pool = new Pool(null, null);
+            dicPoolObjectInGame[index] = pool;
+        }
+
+        if (pool.prefab == null)
+        {
+            List<GameObject> listObjInGame = GetListObjInGame(dataResource);
+            if (index >= 0 && index < listObjInGame.Count)
+                pool.prefab = listObjInGame[index];
+        }
 
         GameObject obj = pool.Take() as GameObject;
         if (obj != null)
@@ -150,6 +157,13 @@ public class ObjectPoolManager : MonoBehaviour
             Debug.LogError("ObjectPoolManager: no in-game prefab for index " + index);
 
         return obj;
+    }
+
+    private static List<GameObject> GetListObjInGame(DataResourceInGame dataResource)
+    {
+        if (dataResource == null || dataResource.listObjInGame == null)
+            return new List<GameObject>();
+        return dataResource.listObjInGame;
     }
 
     private Pool GetPool(Dictionary<int, Pool> dicPool, Dictionary<int, GameObject> dicPrefab, int key)
