@@ -82,7 +82,6 @@ public class Pool
             GameObject obj = parent != null
                 ? UnityEngine.Object.Instantiate(prefab, parent)
                 : UnityEngine.Object.Instantiate(prefab);
-            obj.name = prefab.name;
             if (prepare != null)
                 prepare(obj);
             if (obj.activeSelf)
