@@ -1,0 +1,193 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Pools of the battle: one unit pool and one projectile pool per hero id, and the in-game
+/// object pools (ice block, ice shard, effects) by PropertiesInGameEnumFx index.
+/// Unit and projectile prefabs are registered by the scene code in the static dictionaries below
+/// before the battle starts (the scene controller adds this component and calls Init in its
+/// Start); in-game object prefabs are DataResourceInGame.listObjInGame.
+/// Spawned objects come back inactive; the caller places and activates them, and their
+/// OnDisable stores them back.
+/// </summary>
+public class ObjectPoolManager : MonoBehaviour
+{
+    public static ObjectPoolManager instance;
+
+    /// <summary>
+    /// Unit prefab by hero id: root with the hero's BaseCharacterController subclass.
+    /// </summary>
+    public static Dictionary<int, GameObject> dicPrefabCharacter = new Dictionary<int, GameObject>();
+
+    /// <summary>
+    /// Projectile prefab by hero id: root with the hero's BaseWeaponController subclass. Heroes
+    /// that shoot nothing have none.
+    /// </summary>
+    public static Dictionary<int, GameObject> dicPrefabWeapon = new Dictionary<int, GameObject>();
+
+    public Dictionary<int, Pool> dicPoolCharacter = new Dictionary<int, Pool>();
+
+    public Dictionary<int, Pool> dicPoolWeapon = new Dictionary<int, Pool>();
+
+    public Dictionary<int, Pool> dicPoolObjectInGame = new Dictionary<int, Pool>();
+
+    /// <summary>
+    /// Index of the ice block pool, the one IceFrozenKing.OnDisable always uses.
+    /// </summary>
+    private const int INDEX_OBJ_ICE_BLOCK = 0;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    /// <summary>
+    /// heroIds: the ids of both sides (-1 and repeats skipped). Every key an OnDisable can use
+    /// exists afterwards.
+    /// </summary>
+    public void Init(List<int> heroIds)
+    {
+        instance = this;
+
+        dicPoolCharacter = new Dictionary<int, Pool>();
+        dicPoolWeapon = new Dictionary<int, Pool>();
+        dicPoolObjectInGame = new Dictionary<int, Pool>();
+
+        for (int i = 0; i < heroIds.Count; i++)
+        {
+            int id = heroIds[i];
+            if (id == -1 || dicPoolCharacter.ContainsKey(id))
+                continue;
+
+            AddPool(dicPoolCharacter, dicPrefabCharacter, id);
+            AddPool(dicPoolWeapon, dicPrefabWeapon, id);
+        }
+
+        List<GameObject> listObjInGame = GetListObjInGame(DataController.Instance != null ? DataController.Instance.dataResourceIngame : null);
+        for (int i = 0; i < listObjInGame.Count; i++)
+            dicPoolObjectInGame[i] = new Pool(listObjInGame[i], null);
+
+        if (!dicPoolObjectInGame.ContainsKey(INDEX_OBJ_ICE_BLOCK))
+            dicPoolObjectInGame[INDEX_OBJ_ICE_BLOCK] = new Pool(null, null);
+    }
+
+    /// <summary>
+    /// An inactive unit of the hero with InitConstant(heroId) run.
+    /// </summary>
+    public BaseCharacterController SpawnCharacter(int heroId)
+    {
+        Pool pool = GetPool(dicPoolCharacter, dicPrefabCharacter, heroId);
+
+        BaseCharacterController character = pool.Take() as BaseCharacterController;
+        if (character != null)
+            return character;
+
+        GameObject obj = pool.Create(delegate (GameObject newObj)
+        {
+            // Set before the copy is switched off: OnDisable looks up the pool by this id.
+            BaseCharacterController newCharacter = newObj.GetComponent<BaseCharacterController>();
+            if (newCharacter != null)
+                newCharacter.idCharacter = heroId;
+        });
+
+        if (obj == null)
+        {
+            Debug.LogError("ObjectPoolManager: no unit prefab for hero " + heroId);
+            return null;
+        }
+
+        character = obj.GetComponent<BaseCharacterController>();
+        character.InitConstant(heroId);
+        return character;
+    }
+
+    /// <summary>
+    /// An inactive projectile of the hero's weapon with InitConstant(heroId) run.
+    /// </summary>
+    public BaseWeaponController SpawnWeapon(int heroId)
+    {
+        Pool pool = GetPool(dicPoolWeapon, dicPrefabWeapon, heroId);
+
+        BaseWeaponController weapon = pool.Take() as BaseWeaponController;
+        if (weapon != null)
+            return weapon;
+
+        GameObject obj = pool.Create(delegate (GameObject newObj)
+        {
+            BaseWeaponController newWeapon = newObj.GetComponent<BaseWeaponController>();
+            if (newWeapon != null)
+                newWeapon.InitConstant(heroId);
+        });
+
+        if (obj == null)
+        {
+            Debug.LogError("ObjectPoolManager: no weapon prefab for hero " + heroId);
+            return null;
+        }
+
+        return obj.GetComponent<BaseWeaponController>();
+    }
+
+    /// <summary>
+    /// An inactive in-game object of the given index (PropertiesInGameEnumFx), a copy of
+    /// dataResource.listObjInGame[index].
+    /// </summary>
+    public GameObject SpawnObjInGame(int index, DataResourceInGame dataResource)
+    {
+        Pool pool;
+        if (!dicPoolObjectInGame.TryGetValue(index, out pool))
+        {
+            pool = new Pool(null, null);
+            dicPoolObjectInGame[index] = pool;
+        }
+
+        if (pool.prefab == null)
+        {
+            List<GameObject> listObjInGame = GetListObjInGame(dataResource);
+            if (index >= 0 && index < listObjInGame.Count)
+                pool.prefab = listObjInGame[index];
+        }
+
+        GameObject obj = pool.Take() as GameObject;
+        if (obj != null)
+            return obj;
+
+        obj = pool.Create(null);
+        if (obj == null)
+            Debug.LogError("ObjectPoolManager: no in-game prefab for index " + index);
+
+        return obj;
+    }
+
+    private static List<GameObject> GetListObjInGame(DataResourceInGame dataResource)
+    {
+        if (dataResource == null || dataResource.listObjInGame == null)
+            return new List<GameObject>();
+        return dataResource.listObjInGame;
+    }
+
+    private Pool GetPool(Dictionary<int, Pool> dicPool, Dictionary<int, GameObject> dicPrefab, int key)
+    {
+        Pool pool;
+        if (!dicPool.TryGetValue(key, out pool))
+            pool = AddPool(dicPool, dicPrefab, key);
+        else if (pool.prefab == null)
+        {
+            // Registered after Init: pick it up now.
+            GameObject prefab;
+            if (dicPrefab.TryGetValue(key, out prefab))
+                pool.prefab = prefab;
+        }
+
+        return pool;
+    }
+
+    private Pool AddPool(Dictionary<int, Pool> dicPool, Dictionary<int, GameObject> dicPrefab, int key)
+    {
+        GameObject prefab;
+        dicPrefab.TryGetValue(key, out prefab);
+        Pool pool = new Pool(prefab, null);
+        dicPool[key] = pool;
+        return pool;
+    }
+}
