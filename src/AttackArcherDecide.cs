@@ -7,6 +7,7 @@ using UnityEngine;
 public class AttackArcherDecide : AttackCharacterDecide
 {
 	private float distS3;
+	private float distX;
 	private float distMinAttackS3Sky = 1f;
 	private float distMinAttackS3Ground = 3f;
 	private float rangerAttackSpecial;

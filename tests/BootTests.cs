@@ -1,7 +1,3 @@
 using Xunit;
 
-public class BootTests
-{
-    [Fact]
-    public void Placeholder() { Assert.True(true); }
-}
+[assembly: CollectionBehavior(DisableTestParallelization = true)]

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class BuildUpScene
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class GamePlayScene
+{
+    public static void Build()
+    {
+    }
+}

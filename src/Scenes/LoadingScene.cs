@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class LoadingScene
+{
+    public static void Build()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class MainMenuScene
+{
+    public static void Build()
+    {
+    }
+}
