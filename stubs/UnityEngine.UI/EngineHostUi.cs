@@ -154,7 +154,7 @@ namespace UnityEngine
         private static void Describe(Transform t, int depth, StringBuilder sb)
         {
             GameObject go = t.gameObject;
-            if (go == null || !go.activeSelf) return;
+            if (go == null || !go.activeInHierarchy) return;
             foreach (CanvasGroup g in go.GetComponents<CanvasGroup>())
                 if (g != null && g.enabled && g.alpha <= 0f) return;
 
