@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// Starts the game as the host does, on a settings file of the test's own, and waits for what a
+/// person would wait for.
+/// </summary>
+public static class TestGame
+{
+    /// <summary>Fresh settings file, the game's scenes, the first scene; with tutorialDone the boot
+    /// goes on to the main menu, else to the tutorial battle. Returns once that scene runs.</summary>
+    public static void Start(bool tutorialDone = true)
+    {
+        string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".json");
+        EngineHost.Reset(prefs);
+        UnityEngine.Random.InitState(1);
+        GameScenes.RegisterAll();
+        if (tutorialDone)
+        {
+            PlayerPrefs.SetInt("tutorialLevel0", 1);
+        }
+        EngineHost.Start(GameScenes.First);
+        WaitForScene(tutorialDone ? GameMannager.nameSceneStart : GameMannager.nameSceneGamePlay);
+    }
+
+    public static void WaitForScene(string name, float maxSeconds = 30f)
+    {
+        WaitUntil(() => EngineHost.ActiveScene == name, maxSeconds);
+        EngineHost.Step(2);
+    }
+
+    public static void WaitUntil(Func<bool> condition, float maxSeconds = 30f)
+    {
+        int frames = (int)(maxSeconds * 60);
+        for (int i = 0; i < frames && !condition(); i++)
+        {
+            EngineHost.Step();
+        }
+        if (!condition())
+        {
+            throw new TimeoutException("condition not met within " + maxSeconds + " s; scene " + EngineHost.ActiveScene);
+        }
+    }
+
+    public static void Tap(string name)
+    {
+        if (!EngineHost.Tap(name))
+        {
+            throw new InvalidOperationException("nothing to tap named " + name + "\n" + EngineHost.Screen());
+        }
+        EngineHost.Step();
+    }
+
+    public static ProfileUserController Profile
+    {
+        get { return DataController.Instance.userController; }
+    }
+}
