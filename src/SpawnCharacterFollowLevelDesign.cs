@@ -107,8 +107,8 @@ public class SpawnCharacterFollowLevelDesign : MonoBehaviour
         if (timeEnd < playerController.timeCurrentFromSpawnTower)
         {
             StopAllCoroutines();
-            ChangeNextStateSpawn();
             isStart = false;
+            ChangeNextStateSpawn();
         }
     }
 
