@@ -14,6 +14,10 @@ public static class TestGame
     {
         string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".json");
         EngineHost.Reset(prefs);
+        // Statics outlive the objects that set them: the destroyed DataController of the last run
+        // would still take the level-up rewards.
+        DataController.OnlevelUp = null;
+        GameMannager.isWillShowAnim = false;
         UnityEngine.Random.InitState(1);
         GameScenes.RegisterAll();
         if (tutorialDone)

@@ -9,8 +9,18 @@ public static class GameScenes
     public const string First = "LoadingStartScreen";
     public static readonly string Loading = StringHelper.NAME_SCENE_LOADING;
 
+    /// <summary>Unit and tower layers of the two sides (PublicInfoCharacter.layerAttack masks them).</summary>
+    public const int LayerPlayerUnit = 8, LayerEnemyUnit = 9, LayerPlayerTower = 10, LayerEnemyTower = 11;
+
     public static void RegisterAll()
     {
+        EngineHost.AddTag(StringHelper.TAG_CHARACTER);
+        EngineHost.AddTag(StringHelper.TAG_TOWER);
+        EngineHost.AddTag(StringHelper.TAG_FLATFORM);
+        EngineHost.AddLayer("PlayerUnit", LayerPlayerUnit);
+        EngineHost.AddLayer("EnemyUnit", LayerEnemyUnit);
+        EngineHost.AddLayer("PlayerTower", LayerPlayerTower);
+        EngineHost.AddLayer("EnemyTower", LayerEnemyTower);
         EngineHost.RegisterScene(First, BootScene.Build);
         EngineHost.RegisterScene(Loading, LoadingScene.Build);
         EngineHost.RegisterScene(DataConfig.HASH_ID_SCENE[SceneName.LOBBY_SCENE], MainMenuScene.Build);
