@@ -11,7 +11,7 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         [SerializeField] private RigidbodyType2D m_BodyType = RigidbodyType2D.Dynamic;
-        [SerializeField] private Vector2 m_Velocity;
+        private Vector2 m_Velocity; // runtime state: a clone starts at rest
         public float gravityScale = 1f;
         public float mass = 1f;
         public bool simulated = true;

@@ -27,8 +27,10 @@ namespace UnityEngine
         /// 3. MonoBehaviours implementing IPointerDownHandler / IPointerUpHandler /
         ///    IPointerClickHandler (not blocked by a CanvasGroup): down, up, click in that order;
         /// 4. an enabled Collider2D: OnMouseDown, OnMouseUp, OnMouseUpAsButton of the object's enabled
-        ///    MonoBehaviours, those that define them.
-        /// Cases 1-3 are UI taps: EventSystem.IsPointerOverGameObject is true during the tap and the
+        ///    MonoBehaviours, those that define them;
+        /// 5. an enabled raycast-target Graphic (e.g. a button's label): the tap goes up the parents to
+        ///    the nearest one with a case 1-3 handler (event bubbling).
+        /// Cases 1-3 and 5 are UI taps: EventSystem.IsPointerOverGameObject is true during the tap and the
         /// next frame. Case 4 is a world tap: it is false. Returns whether anything took the tap.
         /// </summary>
         public static bool Tap(string objectName)
@@ -43,20 +45,52 @@ namespace UnityEngine
 
         private static bool TryTap(GameObject go)
         {
+            int ui = TryTapUi(go);
+            if (ui >= 0) return ui == 1;
+
+            bool hasCollider = false;
+            foreach (Collider2D c in go.GetComponents<Collider2D>())
+                if (c != null && c.enabled) hasCollider = true;
+            if (hasCollider)
+            {
+                UiPointer.Clear();
+                SendMouse(go, "OnMouseDown");
+                SendMouse(go, "OnMouseUp");
+                SendMouse(go, "OnMouseUpAsButton");
+                return true;
+            }
+
+            // A raycast-target graphic without its own handler passes the tap up to the nearest parent
+            // that handles it (a label inside a button), as the engine's event bubbling does.
+            bool target = false;
+            foreach (Graphic g in go.GetComponents<Graphic>())
+                if (g != null && g.enabled && g.raycastTarget) target = true;
+            if (!target) return false;
+            for (Transform p = go.transform.parent; p != null; p = p.parent)
+            {
+                ui = TryTapUi(p.gameObject);
+                if (ui >= 0) return ui == 1;
+            }
+            return false;
+        }
+
+        // 1: a UI handler took the tap; 0: the object has a UI handler that is blocked; -1: none.
+        private static int TryTapUi(GameObject go)
+        {
             Button button = go.GetComponent<Button>();
             if (button != null && button.enabled)
             {
-                if (!button.CanPress()) return false;
+                if (!button.CanPress()) return 0;
                 UiPointer.BeginUiTap();
                 try { button.onClick.Invoke(); }
                 finally { UiPointer.EndUiTap(); }
-                return true;
+                return 1;
             }
 
             Toggle toggle = go.GetComponent<Toggle>();
             if (toggle != null && toggle.enabled)
             {
-                if (!toggle.IsActive() || !toggle.IsInteractable()) return false;
+                if (!toggle.IsActive() || !toggle.IsInteractable()) return 0;
                 UiPointer.BeginUiTap();
                 try
                 {
@@ -65,7 +99,7 @@ namespace UnityEngine
                     else toggle.isOn = !toggle.isOn;
                 }
                 finally { UiPointer.EndUiTap(); }
-                return true;
+                return 1;
             }
 
             List<MonoBehaviour> handlers = new List<MonoBehaviour>();
@@ -76,7 +110,7 @@ namespace UnityEngine
             }
             if (handlers.Count > 0)
             {
-                if (!CanvasGroup.AllowsInteraction(go.transform)) return false;
+                if (!CanvasGroup.AllowsInteraction(go.transform)) return 0;
                 UiPointer.BeginUiTap();
                 try
                 {
@@ -94,21 +128,10 @@ namespace UnityEngine
                     foreach (MonoBehaviour mb in handlers) { IPointerClickHandler h = mb as IPointerClickHandler; if (h != null) h.OnPointerClick(data); }
                 }
                 finally { UiPointer.EndUiTap(); }
-                return true;
+                return 1;
             }
 
-            bool hasCollider = false;
-            foreach (Collider2D c in go.GetComponents<Collider2D>())
-                if (c != null && c.enabled) hasCollider = true;
-            if (hasCollider)
-            {
-                UiPointer.Clear();
-                SendMouse(go, "OnMouseDown");
-                SendMouse(go, "OnMouseUp");
-                SendMouse(go, "OnMouseUpAsButton");
-                return true;
-            }
-            return false;
+            return -1;
         }
 
         private static void SendMouse(GameObject go, string message)
