@@ -163,7 +163,7 @@ namespace UnityEngine
         /// " / "); [button] or [button, disabled]; [toggle on|off]; [slider VALUE]; &lt;sprite&gt; of an
         /// enabled Image with a sprite (and "fill F" when its fill is below 1); [tap] for an object with
         /// an enabled Collider2D that handles OnMouseUpAsButton. Subtrees under an enabled CanvasGroup
-        /// with alpha 0 are left out.
+        /// with alpha 0 or a disabled Canvas are left out.
         /// </summary>
         public static string Screen()
         {
@@ -180,6 +180,8 @@ namespace UnityEngine
             if (go == null || !go.activeInHierarchy) return;
             foreach (CanvasGroup g in go.GetComponents<CanvasGroup>())
                 if (g != null && g.enabled && g.alpha <= 0f) return;
+            foreach (Canvas cv in go.GetComponents<Canvas>())
+                if (cv != null && !cv.enabled) return;
 
             List<string> parts = new List<string>();
             foreach (Graphic gr in go.GetComponents<Graphic>())
