@@ -2,21 +2,16 @@ using UnityEngine;
 
 /// <summary>
 /// The battle's prefabs and in-game assets (towers, maps, in-game objects), in place of Unity's
-/// DataResourceInGame asset, and the battle's layers.
+/// DataResourceInGame asset, and the layers of the two sides.
 /// </summary>
 public static class BattlePrefabs
 {
-    static readonly string[] layerUnits = { "HeroMine", "HeroEnemy" };
-    static readonly string[] layerTowers = { "TowerMine", "TowerEnemy" };
+    public static int LayerUnit(int side) { return side == 0 ? GameScenes.LayerPlayerUnit : GameScenes.LayerEnemyUnit; }
 
-    public static int LayerUnit(int side) { return EngineHost.AddLayer(layerUnits[side]); }
-
-    public static int LayerTower(int side) { return EngineHost.AddLayer(layerTowers[side]); }
+    public static int LayerTower(int side) { return side == 0 ? GameScenes.LayerPlayerTower : GameScenes.LayerEnemyTower; }
 
     public static DataResourceInGame DataResourceInGame()
     {
-        foreach (string tag in new[] { StringHelper.TAG_CHARACTER, StringHelper.TAG_TOWER, StringHelper.TAG_FLATFORM })
-            EngineHost.AddTag(tag);
         DataResourceInGame data = ScriptableObject.CreateInstance<DataResourceInGame>();
         data.listPrefabTower.Add(Tower("TowerMine", 0, 3000f));
         data.listPrefabTower.Add(Tower("TowerEnemy1", 1, 1500f));

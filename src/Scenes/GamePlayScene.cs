@@ -52,24 +52,14 @@ public static class GamePlayScene
 
     static T Ui<T>(string name, Transform parent) where T : Component
     {
-        GameObject go = new GameObject(name, typeof(RectTransform));
-        go.transform.SetParent(parent, false);
-        return go.AddComponent<T>();
-    }
-
-    static Button Btn(string name, Transform parent, string label)
-    {
-        Button b = Ui<Button>(name, parent);
-        b.gameObject.AddComponent<Image>();
-        Ui<Text>("Label", b.transform).text = label;
-        return b;
+        return CommonScene.Node(name, parent, typeof(T)).GetComponent<T>();
     }
 
     static Sprite Icon(string name) { return new Sprite { name = name }; }
 
     static UIBattlerController BuildHud()
     {
-        GameObject canvas = new GameObject("BattleHUD", typeof(RectTransform), typeof(Canvas));
+        GameObject canvas = CommonScene.NewCanvas("BattleHUD", null).gameObject;
         Transform t = canvas.transform;
         Ui<RectTransform>("GameplayLayer", t);
         UIBattlerController hud = canvas.AddComponent<UIBattlerController>();
@@ -95,7 +85,7 @@ public static class GamePlayScene
             hud.listElementInfoPlayer.Add(EngineHost.FillFields(Ui<UIElementInfoPlayer>(bar, t)));
 
         UIMagicSkill skill = Ui<UIMagicSkill>("TowerSkillPanel", t);
-        skill.btSkill = Btn("TowerSkill", skill.transform, "技能");
+        skill.btSkill = CommonScene.NewButton("TowerSkill", skill.transform, "技能");
         EngineHost.FillFields(skill);
         skill.listIconSkill = new[] { Icon("skill_fire"), Icon("skill_recovery"), Icon("skill_charge") };
         skill.listFx = new[] { Child("FxFire", skill.transform), Child("FxRecovery", skill.transform), Child("FxCharge", skill.transform) };
@@ -110,18 +100,13 @@ public static class GamePlayScene
 
         hud.objMaskInGame = Ui<Image>("InGameMask", t).gameObject;
         hud.objMaskInGame.SetActive(false);
-        hud.btnPause = Btn("Pause", t, "暂停");
-        hud.btWinLevel = Btn("WinLevel", t, "Win");
+        hud.btnPause = CommonScene.NewButton("Pause", t, "暂停");
+        hud.btWinLevel = CommonScene.NewButton("WinLevel", t, "Win");
         hud.btWinLevel.gameObject.SetActive(false);
-        SetPrivate(hud, "pauserManager", BuildPause(t, hud.btnPause.GetComponent<Image>()));
-        SetPrivate(hud, "overControllerPrefab", BuildGameOver());
+        CommonScene.Set(hud, "pauserManager", BuildPause(t, hud.btnPause.GetComponent<Image>()));
+        CommonScene.Set(hud, "overControllerPrefab", BuildGameOver());
         hud.objCanvasTutorial = BuildTutorial();
         return hud;
-    }
-
-    static void SetPrivate(object target, string field, object value)
-    {
-        target.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(target, value);
     }
 
     static PauseManager BuildPause(Transform parent, Image imgPause)
@@ -129,14 +114,14 @@ public static class GamePlayScene
         GameObject panel = Ui<RectTransform>("PausePanel", parent).gameObject;
         panel.AddComponent<BackObj>();
         PauseManager pause = panel.AddComponent<PauseManager>();
-        SetPrivate(pause, "btnQuit", Btn("PauseQuit", panel.transform, "退出"));
-        SetPrivate(pause, "btnResume", Btn("PauseResume", panel.transform, "继续"));
-        SetPrivate(pause, "btnRetry", Btn("PauseRetry", panel.transform, "重试"));
-        SetPrivate(pause, "sldSFX", Ui<Slider>("SfxVolume", panel.transform));
-        SetPrivate(pause, "sldSound", Ui<Slider>("MusicVolume", panel.transform));
-        SetPrivate(pause, "imgPause", imgPause);
-        SetPrivate(pause, "sprPauseOn", Icon("pause_on"));
-        SetPrivate(pause, "sprPauseOff", Icon("pause_off"));
+        CommonScene.Set(pause, "btnQuit", CommonScene.NewButton("PauseQuit", panel.transform, "退出"));
+        CommonScene.Set(pause, "btnResume", CommonScene.NewButton("PauseResume", panel.transform, "继续"));
+        CommonScene.Set(pause, "btnRetry", CommonScene.NewButton("PauseRetry", panel.transform, "重试"));
+        CommonScene.Set(pause, "sldSFX", Ui<Slider>("SfxVolume", panel.transform));
+        CommonScene.Set(pause, "sldSound", Ui<Slider>("MusicVolume", panel.transform));
+        CommonScene.Set(pause, "imgPause", imgPause);
+        CommonScene.Set(pause, "sprPauseOn", Icon("pause_on"));
+        CommonScene.Set(pause, "sprPauseOff", Icon("pause_off"));
         panel.SetActive(false);
         return pause;
     }
@@ -149,7 +134,7 @@ public static class GamePlayScene
         Transform lose = Ui<RectTransform>("LosePanel", root.transform);
         CanvasGroup info = Ui<CanvasGroup>("WinInfo", win);
         Transform nextGroup = Ui<RectTransform>("NextGroup", info.transform);
-        Button restart = Btn("Restart", info.transform, "重新开始");
+        Button restart = CommonScene.NewButton("Restart", info.transform, "重新开始");
         GameObject[] stars = new GameObject[3];
         Animation[] starAnims = new Animation[3];
         for (int i = 0; i < 3; i++)
@@ -161,9 +146,9 @@ public static class GamePlayScene
         EngineHost.FillFields(reward.GetComponent<RewardItemElement>());
         object[] fields =
         {
-            "objWin", win.gameObject, "objLose", lose.gameObject, "btnNext", Btn("Next", nextGroup, "下一关"),
-            "btnRestart", restart, "btnMenu", Btn("Menu", info.transform, "主菜单"),
-            "btnQuit", Btn("LoseMenu", lose, "主菜单"), "btnPlayAgain", Btn("PlayAgain", lose, "再来一次"),
+            "objWin", win.gameObject, "objLose", lose.gameObject, "btnNext", CommonScene.NewButton("Next", nextGroup, "下一关"),
+            "btnRestart", restart, "btnMenu", CommonScene.NewButton("Menu", info.transform, "主菜单"),
+            "btnQuit", CommonScene.NewButton("LoseMenu", lose, "主菜单"), "btnPlayAgain", CommonScene.NewButton("PlayAgain", lose, "再来一次"),
             "txtCoin", Ui<Text>("Coin", info.transform), "txtExp", Ui<Text>("Exp", info.transform),
             "txtGem", Ui<Text>("Gem", info.transform), "elementReward", reward.GetComponent<RewardItemElement>(),
             "transElementParent", Ui<RectTransform>("Rewards", info.transform), "starListObject", stars,
@@ -174,7 +159,7 @@ public static class GamePlayScene
             "loseBoomEffect", Ui<RectTransform>("LoseBoom", lose).gameObject
         };
         for (int i = 0; i < fields.Length; i += 2)
-            SetPrivate(view, (string)fields[i], fields[i + 1]);
+            CommonScene.Set(view, (string)fields[i], fields[i + 1]);
         return root.GetComponent<GameOverController>();
     }
 
@@ -190,7 +175,7 @@ public static class GamePlayScene
         GameObject root = EngineHost.NewPrefab("TutorialCanvas", typeof(RectTransform), typeof(Canvas), typeof(UITutorialLevel0));
         UITutorialLevel0 tut = root.GetComponent<UITutorialLevel0>();
         tut.canvasUI = root.GetComponent<Canvas>();
-        tut.btTutorial = Btn("TutorialNext", root.transform, "继续");
+        tut.btTutorial = CommonScene.NewButton("TutorialNext", root.transform, "继续");
         tut.objNPC = Ui<RectTransform>("NPC", root.transform).gameObject;
         tut.objTxt = Ui<RectTransform>("NPCBubble", tut.objNPC.transform).gameObject;
         tut.txtNPC = Ui<Text>("NPCText", tut.objTxt.transform);
