@@ -93,7 +93,14 @@ public class GameOverController : MonoBehaviour
         // Stamina cost is the next level's quantityExp. If stamina is short, a stamina exchange
         // prompt opens instead of loading.
         int idLevelNext = GameMannager.currentLevelCampaignId + 1;
-        LevelCampaign lvlById = DataController.Instance.shopdataController.GetChapterByIdLvl(idLevelNext).GetLvlById(idLevelNext);
+        ChapterCampaign chapterNext = DataController.Instance.shopdataController.GetChapterByIdLvl(idLevelNext);
+        // After the last level there is no next one: back to the menu.
+        if (chapterNext == null)
+        {
+            OnClickGoToMainMenu();
+            return;
+        }
+        LevelCampaign lvlById = chapterNext.GetLvlById(idLevelNext);
         RewardCampaign nextLvlReward = lvlById.GetReward(GameMannager.levelDifficult);
         int stamina = DataController.Instance.userController.stamina;
 

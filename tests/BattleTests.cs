@@ -1,19 +1,18 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
-using Xunit.Abstractions;
 
 public class BattleTests
 {
-    readonly ITestOutputHelper output;
-    public BattleTests(ITestOutputHelper output) { this.output = output; }
+    const string Card = "Card(Clone)";
 
     /// <summary>Sets the level as the ready panel does and loads the battle through the loading scene.</summary>
     static SceneCampaignController StartLevel(int level, LevelDifficult diff = LevelDifficult.NORMAL)
     {
         TestGame.Start();
-        LevelCampaign lvl = DataController.Instance.shopdataController.GetChapterByIdLvl(level).GetLvlById(level);
-        GameMannager.currentLevelReward = lvl.GetReward(diff);
+        GameMannager.currentLevelReward = Level(level).GetReward(diff);
         GameMannager.currentLevelCampaignId = level;
         GameMannager.levelDifficult = diff;
         GameMannager.LoadSceneWithLoading(GameMannager.nameSceneGamePlay);
@@ -21,22 +20,116 @@ public class BattleTests
         return (SceneCampaignController)SceneGameController.instance;
     }
 
+    static LevelCampaign Level(int id)
+    {
+        return DataController.Instance.shopdataController.GetChapterByIdLvl(id).GetLvlById(id);
+    }
+
+    static PlayerController Side(int i) { return SceneGameController.instance.listPlayerController[i]; }
+
+    static string Text(string name) { return EngineHost.FindAny(name).GetComponent<Text>().text; }
+
+    /// <summary>Summons every few seconds until the battle ends.</summary>
+    static void PlayUntilEnd(SceneCampaignController scene, float maxSeconds = 200f)
+    {
+        for (float t = 0; t < maxSeconds && !scene.isEndGame; t += 2f)
+        {
+            EngineHost.Tap(Card);
+            EngineHost.Wait(2f);
+        }
+        Assert.True(scene.isEndGame);
+    }
+
+    static void NoExceptions()
+    {
+        Assert.DoesNotContain(EngineHost.Errors, e => e.Contains("Exception"));
+    }
+
     [Fact]
-    public void Scratch()
+    public void Job29_SetupBuildsTowersPlayersPoolsAndHud()
+    {
+        SceneCampaignController scene = StartLevel(9);
+        Assert.Equal("03:00", Text("Timer"));
+        Assert.IsType<MineController>(Side(0));
+        Assert.IsType<PlayerCampaignController>(Side(1));
+        Assert.Equal(new[] { 0, 1 }, scene.listTowerActiveController.Select(t => t.idTower));
+        Assert.Equal(new[] { 2500f, 4000f }, scene.listTowerEnemy.Select(t => t.hpMax));
+        Assert.True(scene.listTowerEnemy.All(t => t.isShield));
+        Assert.Equal(new[] { 60, 50, 56, 61 }, scene.listAllIDHeroes);
+        Assert.Equal(6, scene.uiBattleController.listElementCardBattle.Count);
+        Assert.Equal("icon_hero_rogue", scene.uiBattleController.listElementCardBattle[0].imgAvatar.sprite.name);
+        Assert.NotNull(GameObject.FindWithTag(StringHelper.TAG_FLATFORM));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job31_CardSpendsManaSpawnsAtTowerAndCoolsDown()
     {
         SceneCampaignController scene = StartLevel(0);
-        for (int i = 0; i < 40; i++)
-        {
-            EngineHost.Wait(3f);
-            EngineHost.Tap("Card(Clone)");
-            var mine = scene.listPlayerController[0]; var en = scene.listPlayerController[1];
-            output.WriteLine(i*3 + "s mana " + mine.currentMana + " mine " + string.Join(",", mine.listCharacter.Select(c => c.idCharacter + "@" + c.mtrans.position.x.ToString("0.0") + ":" + c.infoParameter.hp + ":" + c.stateController.currentState.GetType().Name))
-              + " | enemy " + string.Join(",", en.listCharacter.Select(c => c.idCharacter + "@" + c.mtrans.position.x.ToString("0.0") + ":" + c.infoParameter.hp+ ":" + c.stateController.currentState.GetType().Name))
-              + " | towers " + string.Join(",", scene.listTowerActiveController.Select(t => t.hpCurrent)) + " end " + scene.isEndGame);
-            if (scene.isEndGame) break;
-        }
+        Assert.False(EngineHost.Tap(Card));
+        EngineHost.Wait(6f);
+        float mana = Side(0).currentMana;
+        Assert.True(EngineHost.Tap(Card));
+        BaseCharacterController rogue = Side(0).listCharacter.Single();
+        Assert.Equal(60, rogue.idCharacter);
+        Assert.Equal(mana - 30, Side(0).currentMana, 3);
+        Assert.InRange(rogue.mtrans.position.x - scene.listTowerActiveController[0].pointSpawn.position.x, -0.11f, 0.11f);
+        UIElementCardBattle card = scene.uiBattleController.listElementCardBattle[0];
+        EngineHost.Step();
+        Assert.True(card.imgCountDownner.fillAmount > 0f);
+        Assert.NotNull(card.imgAvatar.material);
+        EngineHost.Wait(3f);
+        Assert.False(EngineHost.Tap(Card));
+        Assert.Single(Side(0).listCharacter);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job34_WavesFollowTheDesignAndTheTowerChainHandsOver()
+    {
+        SceneCampaignController scene = StartLevel(1);
+        EngineHost.Wait(5.5f);
+        Assert.Equal(new[] { 61 }, Side(1).listCharacter.Select(c => c.idCharacter));
+        EngineHost.Wait(11f);
+        Assert.Contains(56, Side(1).listCharacter.Select(c => c.idCharacter));
+
+        scene = StartLevel(9);
+        TowerController first = scene.listTowerEnemy[0], boss = scene.listTowerEnemy[1];
+        first.AddHp(-5000);
+        Assert.Equal(first.hpMax, first.hpCurrent);
+        TestGame.WaitUntil(() => scene.bossController != null, 30f);
+        scene.bossController.AddHP(-100000);
+        EngineHost.Step();
+        Assert.False(first.isShield || boss.isShield);
+        first.AddHp(-first.hpMax);
+        Assert.Same(boss, scene.listTowerActiveController[1]);
+        Assert.False(first.gameObject.activeSelf);
+        Assert.False(scene.isEndGame);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job36_WinGivesStarsRewardsAndQuestsThenNextLevel()
+    {
+        SceneCampaignController scene = StartLevel(0);
+        ProfileUserController profile = TestGame.Profile;
+        int coin = profile.coin, gem = profile.gem, stamina = profile.stamina;
+        RewardCampaign reward = GameMannager.currentLevelReward;
+        PlayUntilEnd(scene);
         EngineHost.Wait(5f);
-        output.WriteLine(EngineHost.Screen());
-        output.WriteLine(string.Join("\n", EngineHost.Errors));
+        Assert.InRange(profile.GetStarLevel(StringHelper.keyLevelId(0, LevelDifficult.NORMAL)), 1, 3);
+        Assert.Equal(coin + reward.quantityCoin, profile.coin);
+        Assert.Equal(gem + reward.quantityDiamond, profile.gem);
+        Assert.Equal(1, profile.GetQuantityItem(1012));
+        Assert.Equal(1, profile.GetQuantityItem(1000));
+
+        TestGame.Tap("Restart(Clone)");
+        EngineHost.Step(2);
+        Assert.Equal(coin + 2 * reward.quantityCoin, profile.coin);
+        TestGame.Tap("Next");
+        TestGame.WaitForScene(GameMannager.nameSceneGamePlay);
+        Assert.Equal(1, GameMannager.currentLevelCampaignId);
+        Assert.Equal(stamina - Level(1).GetReward(LevelDifficult.NORMAL).quantityExp, profile.stamina);
+        NoExceptions();
     }
 }
