@@ -8,24 +8,40 @@ using UnityEngine;
 /// </summary>
 public static class TestGame
 {
+    static string prefsFile;
+
     /// <summary>Fresh settings file, the game's scenes, the first scene; with tutorialDone the boot
     /// goes on to the main menu, else to the tutorial battle. Returns once that scene runs.</summary>
     public static void Start(bool tutorialDone = true)
     {
-        string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".json");
-        EngineHost.Reset(prefs);
-        // Statics outlive the objects that set them: the destroyed DataController of the last run
-        // would still take the level-up rewards.
-        DataController.OnlevelUp = null;
-        GameMannager.isWillShowAnim = false;
-        UnityEngine.Random.InitState(1);
-        GameScenes.RegisterAll();
+        prefsFile = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".json");
+        Open();
         if (tutorialDone)
         {
             PlayerPrefs.SetInt("tutorialLevel0", 1);
         }
         EngineHost.Start(GameScenes.First);
         WaitForScene(tutorialDone ? GameMannager.nameSceneStart : GameMannager.nameSceneGamePlay);
+    }
+
+    /// <summary>Starts the program again on the same settings file, as a second run of the host
+    /// does; returns once the scene the saved tutorial flag picks runs.</summary>
+    public static void Restart()
+    {
+        Open();
+        EngineHost.Start(GameScenes.First);
+        WaitForScene(PlayerPrefManager.IsFirstTimePlay() ? GameMannager.nameSceneGamePlay : GameMannager.nameSceneStart);
+    }
+
+    static void Open()
+    {
+        EngineHost.Reset(prefsFile);
+        // Statics outlive the objects that set them: the destroyed DataController of the last run
+        // would still take the level-up rewards.
+        DataController.OnlevelUp = null;
+        GameMannager.isWillShowAnim = false;
+        UnityEngine.Random.InitState(1);
+        GameScenes.RegisterAll();
     }
 
     public static void WaitForScene(string name, float maxSeconds = 30f)
