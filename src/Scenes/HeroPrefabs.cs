@@ -71,6 +71,7 @@ public static class HeroPrefabs
         Body(root.GetComponent<BoxCollider2D>(), 0.8f, 1.6f);
         PublicInfoCharacter publicInfo = BuildPublicInfo(root.GetComponent<PublicInfoCharacter>());
         publicInfo.aniSkeleton.skeletonDataAsset = Resources.Load<SkeletonDataAsset>("Spine/" + skeletonNames[index]);
+        HeroParts.AddUnitParts(id, root);
         return root;
     }
 
@@ -110,6 +111,7 @@ public static class HeroPrefabs
         box.isTrigger = true;
         box.size = new Vector2(0.4f, 0.2f);
         EngineHost.FillFields((MonoBehaviour)root.GetComponent(weaponType));
+        HeroParts.AddWeaponParts(id, root);
         return root;
     }
 }

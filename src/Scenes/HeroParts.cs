@@ -1,0 +1,86 @@
+using UnityEngine;
+
+/// <summary>
+/// Each hero's own children in place of its prefab's: effect objects, points, hitboxes and the
+/// weapons it carries (HeroPrefabs calls it on every unit and weapon it builds).
+/// </summary>
+public static class HeroParts
+{
+    public static void AddUnitParts(int id, GameObject root)
+    {
+        EngineHost.FillFields(root.GetComponent<BaseCharacterController>());
+        Transform t = root.transform;
+        switch (id - HeroPrefabs.FIRST_ID)
+        {
+            case 9:
+                root.GetComponent<GolemController>().pointAttackS3.localPosition = new Vector3(-1.75f, 0.8f, 0f);
+                break;
+            case 12:
+                WeaponSkyMageController ray = Hitbox<WeaponSkyMageController>(t, "SkyMageRay", 0f, 4f);
+                ray.box2D = ray.GetComponent<BoxCollider2D>();
+                root.GetComponent<SkyMageController>().weaponController = ray;
+                break;
+            case 18:
+                root.GetComponent<GreatHornController>().weaponGreatHornController = Hitbox<WeaponGreatHornController>(t, "Horn", 0f, 1.2f);
+                break;
+            case 19:
+                ObjectPoolManager.dicPrefabWeapon[id] = SpiderToxic(id);
+                break;
+            case 20:
+                Transform axe = root.GetComponent<PublicInfoAxe>().transAttackThrowAxe;
+                Trigger(axe.gameObject, 1.2f).enabled = false;
+                axe.gameObject.AddComponent<WeaponAxeController>();
+                break;
+            case 21:
+                FxS3StaticController fx = Child(t, "FxS3Static").AddComponent<FxS3StaticController>();
+                for (int i = 0; i < 3; i++)
+                    fx.listTransFX.Add(Child(fx.transform, "Fx" + i).transform);
+                root.GetComponent<FrozenKingController>().objFxS3Static = fx;
+                break;
+            case 22:
+                root.GetComponent<IronManController>().transPosS3.localPosition = new Vector3(-1f, 0.8f, 0f);
+                break;
+        }
+    }
+
+    public static void AddWeaponParts(int id, GameObject root)
+    {
+    }
+
+    static GameObject Child(Transform parent, string name)
+    {
+        GameObject o = new GameObject(name);
+        o.transform.SetParent(parent, false);
+        return o;
+    }
+
+    static BoxCollider2D Trigger(GameObject o, float width)
+    {
+        BoxCollider2D box = o.AddComponent<BoxCollider2D>();
+        box.isTrigger = true;
+        box.size = new Vector2(width, 1.6f);
+        box.offset = new Vector2(-width / 2f, 0.8f);
+        return box;
+    }
+
+    static T Hitbox<T>(Transform parent, string name, float x, float width) where T : Component
+    {
+        GameObject o = Child(parent, name);
+        o.transform.localPosition = new Vector3(x, 0f, 0f);
+        Trigger(o, width);
+        return o.AddComponent<T>();
+    }
+
+    /// <summary>The poison area: no trigger on the root, a child that checks what it touches.</summary>
+    static GameObject SpiderToxic(int id)
+    {
+        GameObject root = EngineHost.NewPrefab("WeaponSpider", typeof(Rigidbody2D), typeof(WeaponToxicSpider));
+        root.GetComponent<Rigidbody2D>().gravityScale = 0f;
+        WeaponToxicSpider toxic = root.GetComponent<WeaponToxicSpider>();
+        EngineHost.FillFields(toxic);
+        GameObject check = Child(root.transform, "CheckCollision");
+        Trigger(check, 2.5f);
+        check.AddComponent<WeaponCheckCollision>().weaponToxic = toxic;
+        return root;
+    }
+}
