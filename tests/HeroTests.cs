@@ -56,6 +56,7 @@ public class HeroTests
             hero.infoParameter.damageShort = 1; hero.infoParameter.damageLong = 100; hero.infoParameter.damageSpecial = 10000;
             hero.towerControllerOther.hpMax = 1e5f;
             var started = new SortedSet<int>();
+            var fk = hero as FrozenKingController; if (fk != null) trace += " fx=" + fk.objFxS3Static.numberFx + "/" + fk.objFxS3Static.listTransFX.Count + " " + fk.objFxS3Static.listTransFX[0].position;
             var dmg = new float[3]; trace = "";
             float last = -1;
             for (int f = 0; f < 60 * 25; f++)
@@ -71,7 +72,7 @@ public class HeroTests
                 if (hero.stateController.currentState == st) started.Add(ty);
                 float d = before - after;
                 if (d > 0) dmg[d < 10 ? 0 : d < 1000 ? 1 : 2] += d;
-                if (only != 0 && f % 10 == 0) foreach (var w in UnityEngine.Object.FindObjectsOfType<BaseWeaponController>()) if (w.isFire) trace += "\n w " + f + " " + w.name + " " + w.transform.position + " v=" + (w.rig2d != null ? w.rig2d.velocity.ToString() : "") + " box=" + (w.box2D != null && w.box2D.enabled);
+                if (only != 0 && f % 10 == 0) foreach (var w in UnityEngine.Object.FindObjectsOfType<BaseWeaponController>()) if (w.gameObject.activeInHierarchy) trace += "\n w " + f + " " + w.name + " " + w.transform.position + " v=" + (w.rig2d != null ? w.rig2d.velocity.ToString() : "") + " box=" + (w.box2D != null && w.box2D.enabled) + " fire=" + w.isFire + " en=" + w.enabled + " tgt=" + hero.infoParameter.posTarget;
                 if (f % 120 == 0) trace += " " + hero.stateController.currentState.GetType().Name.Replace("State","") + "@" + hero.mtrans.position.x.ToString("0.0") + "/" + dummy.mtrans.position.x.ToString("0.0") + ":" + ty;
             }
             report.Add(trace); report.Add(id + " " + HeroPrefabs.skeletonNames[id - 50] + " started=" + string.Join(",", started) + " S=" + dmg[0] + " L=" + dmg[1] + " X=" + dmg[2] + " R=" + hero.infoParameter.rangerAttackShort + "/" + hero.infoParameter.rangerAttackLong + "/" + hero.infoParameter.rangerAttackSpecial + " y=" + hero.mtrans.position.y + " alive=" + hero.gameObject.activeSelf + " errs=" + string.Join(" | ", EngineHost.Errors.Distinct().Take(3).Select(e => e.Length > 300 ? e.Substring(0, 300) : e)));

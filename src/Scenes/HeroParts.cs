@@ -34,7 +34,10 @@ public static class HeroParts
             case 21:
                 FxS3StaticController fx = Child(t, "FxS3Static").AddComponent<FxS3StaticController>();
                 for (int i = 0; i < 3; i++)
+                {
                     fx.listTransFX.Add(Child(fx.transform, "Fx" + i).transform);
+                    fx.listTransFX[i].localPosition = new Vector3(0.6f * i - 0.6f, 2.4f + 0.3f * (i % 2), 0f);
+                }
                 root.GetComponent<FrozenKingController>().objFxS3Static = fx;
                 break;
             case 22:
@@ -45,6 +48,11 @@ public static class HeroParts
 
     public static void AddWeaponParts(int id, GameObject root)
     {
+        if (root.GetComponent<WeaponS3KingFrozenController>() != null)
+        {
+            root.GetComponent<Rigidbody2D>().gravityScale = 0f;
+            Trigger(root, 6f);
+        }
     }
 
     static GameObject Child(Transform parent, string name)
@@ -56,7 +64,7 @@ public static class HeroParts
 
     static BoxCollider2D Trigger(GameObject o, float width)
     {
-        BoxCollider2D box = o.AddComponent<BoxCollider2D>();
+        BoxCollider2D box = o.GetComponent<BoxCollider2D>() ?? o.AddComponent<BoxCollider2D>();
         box.isTrigger = true;
         box.size = new Vector2(width, 1.6f);
         box.offset = new Vector2(-width / 2f, 0.8f);
