@@ -28,7 +28,7 @@ public static class HeroParts
                 break;
             case 20:
                 Transform axe = root.GetComponent<PublicInfoAxe>().transAttackThrowAxe;
-                Trigger(axe.gameObject, 1.2f).enabled = false;
+                Trigger(axe.gameObject, 2.2f).enabled = false;
                 axe.gameObject.AddComponent<WeaponAxeController>();
                 break;
             case 21:
