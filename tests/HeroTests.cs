@@ -55,15 +55,15 @@ public class HeroTests
             dummy.mtrans.position = hero.mtrans.position + new Vector3(6f, 0, 0);
             hero.infoParameter.damageShort = 1; hero.infoParameter.damageLong = 100; hero.infoParameter.damageSpecial = 10000;
             hero.towerControllerOther.hpMax = 1e5f;
-            var started = new SortedSet<int>();
+            var started = new SortedSet<int>(); bool asked = false;
             var fk = hero as FrozenKingController; if (fk != null) trace += " fx=" + fk.objFxS3Static.numberFx + "/" + fk.objFxS3Static.listTransFX.Count + " " + fk.objFxS3Static.listTransFX[0].position;
             var dmg = new float[3]; trace = "";
             float last = -1;
-            for (int f = 0; f < 60 * 25; f++)
+            for (int f = 0; f < 60 * 40; f++)
             {
                 dummy.infoParameter.hp = 1e5f; dummy.infoParameter.hpMax = 1e5f; hero.towerControllerOther.hpCurrent = 1e5f;
-                dummy.infoParameter.damageShort = dummy.infoParameter.damageLong = dummy.infoParameter.damageSpecial = 0;
-                if (f == 60 * 8) { hero.ChargeFullTimeSkillSpecial(); hero.RequestActiveSkillSpecial(0); }
+                dummy.infoParameter.speed = 0.35f; dummy.infoParameter.damageShort = dummy.infoParameter.damageLong = dummy.infoParameter.damageSpecial = 0;
+                if (f % 300 == 299) { hero.ChargeFullTimeSkillSpecial(); hero.RequestActiveSkillSpecial(0); }
                 float before = dummy.infoParameter.hp + hero.towerControllerOther.hpCurrent;
                 EngineHost.Step();
                 float after = (dummy.infoParameter.hp) + hero.towerControllerOther.hpCurrent;
