@@ -7,11 +7,14 @@ using Xunit.Abstractions;
 
 public class HeroTests
 {
+    const int Warrior = 56;
     readonly ITestOutputHelper output;
-    public HeroTests(ITestOutputHelper o) { output = o; }
+
+    public HeroTests(ITestOutputHelper output) { this.output = output; }
 
     static PlayerController Side(int i) { return SceneGameController.instance.listPlayerController[i]; }
 
+    /// <summary>Level 1 loaded as the battle tests do; the enemy's own waves are stopped.</summary>
     static void StartBattle()
     {
         TestGame.Start();
@@ -20,8 +23,10 @@ public class HeroTests
         GameMannager.levelDifficult = LevelDifficult.NORMAL;
         GameMannager.LoadSceneWithLoading(GameMannager.nameSceneGamePlay);
         TestGame.WaitForScene(GameMannager.nameSceneGamePlay);
+        Side(1).isEndgame = true;
     }
 
+    /// <summary>The player's summon of a hero at level 1 (the card path without the card).</summary>
     static BaseCharacterController Summon(int id)
     {
         PlayerController p = Side(0);
@@ -31,54 +36,93 @@ public class HeroTests
         return p.listCharacter.Last();
     }
 
+    /// <summary>A wave's spawn of a hero (the AI side attacks and uses its special on its own).</summary>
     static BaseCharacterController Wave(int id)
     {
-        ((PlayerCampaignController)Side(1)).SpawnCharacter(id, ScriptableObject.CreateInstance<InfoCharacterLevelCampaign>());
-        return Side(1).listCharacter.Last();
+        PlayerCampaignController p = (PlayerCampaignController)Side(1);
+        p.isEndgame = false;
+        p.SpawnCharacter(id, ScriptableObject.CreateInstance<InfoCharacterLevelCampaign>());
+        p.isEndgame = true;
+        return p.listCharacter.Last();
     }
 
-    [Fact]
-    public void Probe()
+    /// <summary>
+    /// The hero against a slow, harmless, unkillable warrior that walks in from 9 units away; the
+    /// special is readied every 5 s (and asked for on the player's side). Short hits are worth 1,
+    /// long 100, special 10000, so each frame's loss of the target (and enemy tower) tells which
+    /// attack landed: returns the damage per band.
+    /// </summary>
+    static float[] Fight(int id, bool byWave, out BaseCharacterController hero, float seconds = 40f)
     {
-        var report = new List<string>();
-        int only = int.Parse(Environment.GetEnvironmentVariable("HERO") ?? "0");
-        for (int id = 50; id < 75; id++) if (only == 0 || only == id)
+        StartBattle();
+        EngineHost.Errors.Clear();
+        hero = byWave ? Wave(id) : Summon(id);
+        BaseCharacterController target = byWave ? Summon(Warrior) : Wave(Warrior);
+        target.mtrans.position = hero.mtrans.position + new Vector3(byWave ? -9f : 9f, 0f, 0f);
+        hero.infoParameter.damageShort = 1;
+        hero.infoParameter.damageLong = 100;
+        hero.infoParameter.damageSpecial = 10000;
+        TowerController tower = hero.towerControllerOther;
+        tower.hpMax = 1e5f;
+        var bands = new float[3];
+        for (int f = 0; f < seconds * 60; f++)
         {
-            string trace = "";
-            try {
-            StartBattle();
-            EngineHost.Errors.Clear();
-            ((PlayerCampaignController)Side(1)).isEndgame = false;
-            BaseCharacterController hero = Summon(id);
-            BaseCharacterController dummy = Wave(56);
-            Side(1).isEndgame = true;
-            dummy.mtrans.position = hero.mtrans.position + new Vector3(6f, 0, 0);
-            hero.infoParameter.damageShort = 1; hero.infoParameter.damageLong = 100; hero.infoParameter.damageSpecial = 10000;
-            hero.towerControllerOther.hpMax = 1e5f;
-            var started = new SortedSet<int>(); bool asked = false;
-            var fk = hero as FrozenKingController; if (fk != null) trace += " fx=" + fk.objFxS3Static.numberFx + "/" + fk.objFxS3Static.listTransFX.Count + " " + fk.objFxS3Static.listTransFX[0].position;
-            var dmg = new float[3]; trace = "";
-            float last = -1;
-            for (int f = 0; f < 60 * 40; f++)
+            target.infoParameter.hp = target.infoParameter.hpMax = tower.hpCurrent = 1e5f;
+            target.infoParameter.speed = 0.35f;
+            target.infoParameter.damageShort = target.infoParameter.damageLong = target.infoParameter.damageSpecial = 0;
+            if (f % 300 == 299)
             {
-                dummy.infoParameter.hp = 1e5f; dummy.infoParameter.hpMax = 1e5f; hero.towerControllerOther.hpCurrent = 1e5f;
-                dummy.infoParameter.speed = 0.35f; dummy.infoParameter.damageShort = dummy.infoParameter.damageLong = dummy.infoParameter.damageSpecial = 0;
-                if (f % 300 == 299) { hero.ChargeFullTimeSkillSpecial(); hero.RequestActiveSkillSpecial(0); }
-                float before = dummy.infoParameter.hp + hero.towerControllerOther.hpCurrent;
-                EngineHost.Step();
-                float after = (dummy.infoParameter.hp) + hero.towerControllerOther.hpCurrent;
-                var st = hero.GetComponent<AttackCharacterState>();
-                int ty = (int)typeof(AttackCharacterState).GetField("typeAttack", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(st);
-                if (hero.stateController.currentState == st) started.Add(ty);
-                float d = before - after;
-                if (d > 0) dmg[d < 10 ? 0 : d < 1000 ? 1 : 2] += d;
-                if (only != 0 && f % 10 == 0) foreach (var w in UnityEngine.Object.FindObjectsOfType<BaseWeaponController>()) if (w.gameObject.activeInHierarchy) trace += "\n w " + f + " " + w.name + " " + w.transform.position + " v=" + (w.rig2d != null ? w.rig2d.velocity.ToString() : "") + " box=" + (w.box2D != null && w.box2D.enabled) + " fire=" + w.isFire + " en=" + w.enabled + " tgt=" + hero.infoParameter.posTarget;
-                var pa = hero.publicInfo as PublicInfoAxe; if (only != 0 && pa != null && f % 5 == 0 && pa.boxThrowAxe2D.enabled) trace += "\n axe " + f + " " + pa.transAttackThrowAxe.position + " sc=" + hero.mtrans.localScale.x + " d=" + dummy.mtrans.position;
-                if (f % 120 == 0) trace += " " + hero.stateController.currentState.GetType().Name.Replace("State","") + "@" + hero.mtrans.position.x.ToString("0.0") + "/" + dummy.mtrans.position.x.ToString("0.0") + ":" + ty;
+                hero.ChargeFullTimeSkillSpecial();
+                if (!byWave)
+                    hero.RequestActiveSkillSpecial(0);
             }
-            report.Add(trace); report.Add(id + " " + HeroPrefabs.skeletonNames[id - 50] + " started=" + string.Join(",", started) + " S=" + dmg[0] + " L=" + dmg[1] + " X=" + dmg[2] + " R=" + hero.infoParameter.rangerAttackShort + "/" + hero.infoParameter.rangerAttackLong + "/" + hero.infoParameter.rangerAttackSpecial + " y=" + hero.mtrans.position.y + " alive=" + hero.gameObject.activeSelf + " errs=" + string.Join(" | ", EngineHost.Errors.Distinct().Take(3).Select(e => e.Length > 300 ? e.Substring(0, 300) : e)));
-            } catch (Exception e) { report.Add(trace); report.Add(id + " " + HeroPrefabs.skeletonNames[id - 50] + " THROW " + e.GetType().Name + " " + e.StackTrace.Split('\n')[0]); }
+            EngineHost.Step();
+            float lost = 2e5f - target.infoParameter.hp - tower.hpCurrent;
+            if (lost > 0)
+                bands[lost < 10 ? 0 : lost < 1000 ? 1 : 2] += lost;
         }
-        output.WriteLine(string.Join("\n", report));
+        return bands;
+    }
+
+    /// <summary>
+    /// Bands each hero's attacks must land in, from its code: S short, L long, X special. Not
+    /// listed: attacks that hit with another attack's damage (Knight's dash, ArcaneMage's long
+    /// shot and MiniThor's rockets hit for the short damage) or deal none (Warrior's and Knight's
+    /// specials only guard).
+    /// </summary>
+    static readonly string[] expected =
+    {
+        "SLX", "SX", "LX", "SX", "SLX", "SX", "S", "S", "SX", "SX", "SX", "SLX", "SX", "LX", "SX",
+        "SX", "SX", "S", "SX", "SX", "SX", "SX", "SLX", "SX", "SX"
+    };
+
+    [Fact]
+    public void Job32_EveryHeroSummonedOrSentLandsEachAttackAndDiesIntoItsPool()
+    {
+        var failures = new List<string>();
+        for (int id = HeroPrefabs.FIRST_ID; id < HeroPrefabs.FIRST_ID + 25; id++)
+        {
+            var seen = new float[3];
+            BaseCharacterController hero = null;
+            foreach (bool byWave in new[] { false, true })
+            {
+                float[] bands = Fight(id, byWave, out hero);
+                for (int b = 0; b < 3; b++)
+                    seen[b] += bands[b];
+                string errors = string.Join(" | ", EngineHost.Errors.Where(e => e.Contains("Exception")).Distinct());
+                if (errors.Length > 0)
+                    failures.Add(id + (byWave ? " wave: " : " summon: ") + errors);
+            }
+            string got = (seen[0] > 0 ? "S" : "") + (seen[1] > 0 ? "L" : "") + (seen[2] > 0 ? "X" : "");
+            output.WriteLine(id + " " + HeroPrefabs.skeletonNames[id - HeroPrefabs.FIRST_ID] + " " + got + " " + string.Join("/", seen));
+            if (expected[id - HeroPrefabs.FIRST_ID].Any(c => got.IndexOf(c) < 0))
+                failures.Add(id + " " + HeroPrefabs.skeletonNames[id - HeroPrefabs.FIRST_ID] + ": wants " + expected[id - HeroPrefabs.FIRST_ID] + ", got " + got);
+
+            hero.AddHP(-1e6f);
+            EngineHost.Wait(3f);
+            if (hero.gameObject.activeSelf || ObjectPoolManager.instance.SpawnCharacter(id) != hero)
+                failures.Add(id + ": not back in its pool after dying");
+        }
+        Assert.True(failures.Count == 0, string.Join("\n", failures));
     }
 }

@@ -48,6 +48,8 @@ public static class HeroParts
 
     public static void AddWeaponParts(int id, GameObject root)
     {
+        if (root.GetComponent<RocketMiniThorController>() != null)
+            root.GetComponent<Rigidbody2D>().gravityScale = 0f;
         if (root.GetComponent<WeaponS3KingFrozenController>() != null)
         {
             root.GetComponent<Rigidbody2D>().gravityScale = 0f;
