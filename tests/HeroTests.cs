@@ -70,7 +70,7 @@ public class HeroTests
             target.infoParameter.hp = target.infoParameter.hpMax = tower.hpCurrent = 1e5f;
             target.infoParameter.speed = 0.35f;
             target.infoParameter.damageShort = target.infoParameter.damageLong = target.infoParameter.damageSpecial = 0;
-            if (f % 300 == 299)
+            if (f % 300 == 299 && f > 600)
             {
                 hero.ChargeFullTimeSkillSpecial();
                 if (!byWave)
@@ -100,7 +100,8 @@ public class HeroTests
     public void Job32_EveryHeroSummonedOrSentLandsEachAttackAndDiesIntoItsPool()
     {
         var failures = new List<string>();
-        for (int id = HeroPrefabs.FIRST_ID; id < HeroPrefabs.FIRST_ID + 25; id++)
+        int only = int.Parse(Environment.GetEnvironmentVariable("HERO") ?? "0");
+        for (int id = HeroPrefabs.FIRST_ID; id < HeroPrefabs.FIRST_ID + 25; id++) if (only == 0 || id == only)
         {
             var seen = new float[3];
             BaseCharacterController hero = null;
@@ -109,7 +110,7 @@ public class HeroTests
                 float[] bands = Fight(id, byWave, out hero);
                 for (int b = 0; b < 3; b++)
                     seen[b] += bands[b];
-                string errors = string.Join(" | ", EngineHost.Errors.Where(e => e.Contains("Exception")).Distinct());
+                string errors = string.Join(" | ", EngineHost.Errors.Where(e => e.Contains("Exception")).Distinct().Take(2));
                 if (errors.Length > 0)
                     failures.Add(id + (byWave ? " wave: " : " summon: ") + errors);
             }

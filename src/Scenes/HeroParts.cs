@@ -81,15 +81,15 @@ public static class HeroParts
         return o.AddComponent<T>();
     }
 
-    /// <summary>The poison area: no trigger on the root, a child that checks what it touches.</summary>
+    /// <summary>The poison area: no body or trigger on the root (its touches would reach the root's
+    /// weapon), a child that checks what it touches.</summary>
     static GameObject SpiderToxic(int id)
     {
-        GameObject root = EngineHost.NewPrefab("WeaponSpider", typeof(Rigidbody2D), typeof(WeaponToxicSpider));
-        root.GetComponent<Rigidbody2D>().gravityScale = 0f;
+        GameObject root = EngineHost.NewPrefab("WeaponSpider", typeof(WeaponToxicSpider));
         WeaponToxicSpider toxic = root.GetComponent<WeaponToxicSpider>();
         EngineHost.FillFields(toxic);
         GameObject check = Child(root.transform, "CheckCollision");
-        Trigger(check, 2.5f);
+        Trigger(check, 2.5f).offset = new Vector2(1.25f, 0.8f);
         check.AddComponent<WeaponCheckCollision>().weaponToxic = toxic;
         return root;
     }
