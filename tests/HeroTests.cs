@@ -14,7 +14,7 @@ public class HeroTests
 
     static PlayerController Side(int i) { return SceneGameController.instance.listPlayerController[i]; }
 
-    /// <summary>Level 1 loaded as the battle tests do; the enemy's own waves are stopped.</summary>
+    /// <summary>The first level loaded as the battle tests do; the enemy's own waves are stopped.</summary>
     static void StartBattle()
     {
         TestGame.Start();
@@ -27,10 +27,10 @@ public class HeroTests
     }
 
     /// <summary>The player's summon of a hero at level 1 (the card path without the card).</summary>
-    static BaseCharacterController Summon(int id)
+    static BaseCharacterController Summon(int id, int star = 0)
     {
         PlayerController p = Side(0);
-        p.dicDataCharacter[id] = p.GetParameterCharacter(id, 1, 0, 0, new[] { 0, 0, 0, 0 }, new ComboSkillState());
+        p.dicDataCharacter[id] = p.GetParameterCharacter(id, 1, star, 0, new[] { 0, 0, 0, 0 }, new ComboSkillState());
         p.currentMana = 10000;
         p.RequestSpawnHeroes(id, 0);
         return p.listCharacter.Last();
@@ -100,8 +100,7 @@ public class HeroTests
     public void Job32_EveryHeroSummonedOrSentLandsEachAttackAndDiesIntoItsPool()
     {
         var failures = new List<string>();
-        int only = int.Parse(Environment.GetEnvironmentVariable("HERO") ?? "0");
-        for (int id = HeroPrefabs.FIRST_ID; id < HeroPrefabs.FIRST_ID + 25; id++) if (only == 0 || id == only)
+        for (int id = HeroPrefabs.FIRST_ID; id < HeroPrefabs.FIRST_ID + 25; id++)
         {
             var seen = new float[3];
             BaseCharacterController hero = null;
@@ -125,5 +124,80 @@ public class HeroTests
                 failures.Add(id + ": not back in its pool after dying");
         }
         Assert.True(failures.Count == 0, string.Join("\n", failures));
+    }
+
+    /// <summary>Steps until the unit's hp changes; returns the change (0 if none in the time).</summary>
+    static float NextHit(BaseCharacterController unit, float seconds = 5f)
+    {
+        float hp = unit.infoParameter.hp;
+        for (int f = 0; f < seconds * 60 && unit.infoParameter.hp == hp; f++)
+            EngineHost.Step();
+        return unit.infoParameter.hp - hp;
+    }
+
+    [Fact]
+    public void Rules_CriticalKnockBackStunAndDamageOverTime()
+    {
+        StartBattle();
+        BaseCharacterController target = Wave(Warrior);
+        target.infoParameter.hp = target.infoParameter.hpMax = 1e6f;
+        target.stateParameter.isAttackAuto = false;
+
+        BaseCharacterController archer = Summon(50, 4);
+        target.mtrans.position = archer.mtrans.position + new Vector3(2f, 0f, 0f);
+        archer.infoParameter.damageShort = 10;
+        var hits = new HashSet<float>();
+        for (int i = 0; i < 12; i++)
+            hits.Add(NextHit(target));
+        Assert.Contains(-10f, hits);
+        Assert.Contains(-20f, hits);
+        archer.AddHP(-1e6f);
+
+        BaseCharacterController wolf = Summon(64);
+        target.mtrans.position = wolf.mtrans.position + new Vector3(1.5f, 0f, 0f);
+        target.stateParameter.isStun = true;
+        target.rig2d.velocity = Vector2.zero;
+        float x = target.mtrans.position.x;
+        NextHit(target);
+        Assert.Equal(x + 0.2f, target.mtrans.position.x, 3);
+        target.stateParameter.isStun = false;
+        wolf.AddHP(-1e6f);
+        EngineHost.Wait(1f);
+
+        BaseCharacterState state = target.stateController.currentState;
+        target.characterBehaviorController.Stun(1f);
+        EngineHost.Wait(0.9f);
+        Assert.True(target.stateParameter.isStun);
+        Assert.Same(state, target.stateController.currentState);
+        EngineHost.Wait(0.2f);
+        Assert.False(target.stateParameter.isStun);
+
+        target.infoParameter.hp = 1000f;
+        target.TakeDamageOverTime(3f, 1f, 10f);
+        EngineHost.Wait(0.5f);
+        Assert.Equal(990f, target.infoParameter.hp);
+        EngineHost.Wait(3f);
+        Assert.Equal(970f, target.infoParameter.hp);
+    }
+
+    [Fact]
+    public void Rules_AuraDodgeAndRecovery()
+    {
+        StartBattle();
+        BaseCharacterController warrior = Summon(Warrior, 4);
+        float damage = warrior.infoParameter.damageShort;
+        BaseCharacterController hunter = Summon(54, 4);
+        Assert.True(warrior.infoParameter.damageShort > damage);
+        hunter.AddHP(-1e6f);
+        EngineHost.Wait(3f);
+        Assert.Equal(damage, warrior.infoParameter.damageShort, 3);
+
+        float hp = warrior.infoParameter.hp;
+        for (int i = 0; i < 100; i++)
+            warrior.AddHP(-1f);
+        Assert.InRange(hp - warrior.infoParameter.hp, 1f, 99f);
+
+        warrior.RecoveryHP();
+        Assert.Equal(warrior.infoParameter.hpMax, warrior.infoParameter.hp);
     }
 }
