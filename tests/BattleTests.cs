@@ -132,4 +132,149 @@ public class BattleTests
         Assert.Equal(stamina - Level(1).GetReward(LevelDifficult.NORMAL).quantityExp, profile.stamina);
         NoExceptions();
     }
+
+    [Fact]
+    public void Job30_ManaRisesToTheCapAndTheUpgradeRaisesIt()
+    {
+        StartLevel(0);
+        TestGame.Tap("UpgradeMana");
+        Assert.Equal(100, Side(0).currentMaxMana);
+        EngineHost.Wait(9f);
+        float mana = Side(0).currentMana;
+        TestGame.Tap("UpgradeMana");
+        Assert.Equal(150, Side(0).currentMaxMana);
+        Assert.Equal(mana - 40, Side(0).currentMana, 1);
+        Assert.Equal("最高: 150", Text("txtMaxCurrent"));
+        EngineHost.Wait(30f);
+        Assert.Equal(150f, Side(0).currentMana);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job33_TapOnAUnitFiresItsSpecial()
+    {
+        StartLevel(0);
+        EngineHost.Wait(6f);
+        TestGame.Tap(Card);
+        BaseCharacterController rogue = Side(0).listCharacter[0];
+        TestGame.WaitUntil(() => rogue.stateParameter.isAbleSkillSpecial, 30f);
+        Vector3 p = rogue.mtrans.position;
+        EngineHost.Touch(p.x + 3f, p.y + 0.8f);
+        EngineHost.Step(2);
+        Assert.True(rogue.stateParameter.isAbleSkillSpecial);
+        p = rogue.mtrans.position;
+        EngineHost.Touch(p.x, p.y + 0.8f);
+        EngineHost.Step(2);
+        Assert.False(rogue.stateParameter.isAbleSkillSpecial);
+        Assert.IsAssignableFrom<AttackCharacterState>(rogue.stateController.currentState);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job35_TowerSkillChargesAndFires()
+    {
+        TestGame.Start();
+        TestGame.Profile.idSkillBuilder = (int)CardSpecialSkill.FIRE;
+        StartLevel(0);
+        EngineHost.Wait(20f);
+        BaseCharacterController enemy = Side(1).listCharacter[0];
+        Assert.False(EngineHost.Tap("TowerSkill"));
+        EngineHost.Wait(12f);
+        float hp = enemy.infoParameter.hp;
+        Assert.True(EngineHost.Tap("TowerSkill"));
+        Assert.Equal(hp - 300f, enemy.infoParameter.hp);
+        Assert.False(Side(0).skillBuilder.isAbleToActiveSkill);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job37_PauseStopsTimeAndResumesRetriesOrQuits()
+    {
+        StartLevel(0);
+        EngineHost.Wait(2f);
+        TestGame.Tap("Pause");
+        Assert.Equal(0f, Time.timeScale);
+        string timer = Text("Timer");
+        EngineHost.Wait(3f);
+        Assert.Equal(timer, Text("Timer"));
+        EngineHost.FindAny("MusicVolume").GetComponent<Slider>().value = 0.25f;
+        Assert.Equal(0.25f, AudioAssistant.instance.musicVolume);
+        TestGame.Tap("PauseResume");
+        Assert.Equal(1f, Time.timeScale);
+        EngineHost.Back();
+        TestGame.Tap("Pause");
+        EngineHost.Back();
+        Assert.Equal(1f, Time.timeScale);
+        TestGame.Tap("Pause");
+        TestGame.Tap("PauseRetry");
+        TestGame.WaitForScene(GameMannager.nameSceneGamePlay);
+        Assert.Equal(1f, Time.timeScale);
+        TestGame.Tap("Pause");
+        TestGame.Tap("PauseQuit");
+        TestGame.WaitForScene(GameMannager.nameSceneStart);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job38_TutorialBattleRunsItsStepsAndSetsTheFlag()
+    {
+        TestGame.Start(tutorialDone: false);
+        SceneCampaignController scene = (SceneCampaignController)SceneGameController.instance;
+        EngineHost.Wait(1.5f);
+        Assert.True(scene.isTut);
+        Assert.False(EngineHost.FindAny("Pause").activeInHierarchy);
+        TestGame.Tap("TutorialNext");
+        TestGame.Tap("TutorialNext");
+        TestGame.WaitUntil(() => Time.timeScale == 0f);
+        TestGame.Tap(Card);
+        BaseCharacterController rogue = Side(0).listCharacter.Single();
+        TestGame.WaitUntil(() => Time.timeScale == 0f, 60f);
+        TestGame.Tap("TutorialNext");
+        Vector3 p = rogue.mtrans.position;
+        EngineHost.Touch(p.x, p.y + 0.8f);
+        TestGame.WaitUntil(() => Time.timeScale == 0f, 60f);
+        TestGame.Tap("UpgradeMana");
+        TestGame.WaitUntil(() => Time.timeScale == 0f, 60f);
+        Assert.Equal(0, PlayerPrefs.GetInt("tutorialLevel0"));
+        TestGame.Tap("TowerSkill");
+        EngineHost.Step(2);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(1, PlayerPrefs.GetInt("tutorialLevel0"));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job39_TimeOutLoses()
+    {
+        SceneCampaignController scene = StartLevel(30);
+        Assert.Equal("03:30", Text("Timer"));
+        TowerController mine = scene.listTowerActiveController[0];
+        mine.hpMax = mine.hpCurrent = 1e6f;
+        EngineHost.Wait(209f);
+        Assert.False(scene.isEndGame);
+        EngineHost.Wait(5f);
+        Assert.True(scene.isEndGame);
+        Assert.True(EngineHost.FindAny("LoseMenu").activeInHierarchy);
+        TestGame.Tap("LoseMenu");
+        TestGame.WaitForScene(GameMannager.nameSceneStart);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job40_HitsShowDamageNumbersAndBarsFollowHp()
+    {
+        SceneCampaignController scene = StartLevel(0);
+        TestGame.WaitUntil(() => scene.listTowerActiveController[0].hpCurrent < 3000f, 120f);
+        UIElementInfoPlayer bar = scene.uiBattleController.listElementInfoPlayer[0];
+        Assert.Equal(scene.listTowerActiveController[0].hpCurrent / 3000f, bar.transHP.localScale.x, 3);
+        EngineHost.Tap(Card);
+        BaseCharacterController rogue = Side(0).listCharacter[0];
+        TestGame.WaitUntil(() => rogue.infoParameter.hp < rogue.infoParameter.hpMax, 60f);
+        Assert.True(rogue.publicInfo.objAllHp.activeSelf);
+        Assert.Equal(rogue.infoParameter.hp / rogue.infoParameter.hpMax, rogue.publicInfo.objFillHp.transform.localScale.x, 3);
+        GameObject number = EngineHost.FindAny("DamageNumber(Clone)");
+        Assert.True(number.activeSelf);
+        Assert.Matches("^[0-9]+$", number.GetComponent<Text>().text);
+        NoExceptions();
+    }
 }
