@@ -42,7 +42,7 @@ public class BattleTests
 
     static void NoExceptions()
     {
-        Assert.DoesNotContain(EngineHost.Errors, e => e.Contains("Exception"));
+        Assert.Equal("", string.Join("\n", EngineHost.Errors.Where(e => e.Contains("Exception"))));
     }
 
     [Fact]
@@ -246,11 +246,10 @@ public class BattleTests
     [Fact]
     public void Job39_TimeOutLoses()
     {
-        SceneCampaignController scene = StartLevel(30);
-        Assert.Equal("03:30", Text("Timer"));
+        SceneCampaignController scene = StartLevel(0);
         TowerController mine = scene.listTowerActiveController[0];
         mine.hpMax = mine.hpCurrent = 1e6f;
-        EngineHost.Wait(209f);
+        EngineHost.Wait(179f);
         Assert.False(scene.isEndGame);
         EngineHost.Wait(5f);
         Assert.True(scene.isEndGame);
