@@ -9,9 +9,10 @@ public class BattleTests
     const string Card = "Card(Clone)";
 
     /// <summary>Sets the level as the ready panel does and loads the battle through the loading scene.</summary>
-    static SceneCampaignController StartLevel(int level, LevelDifficult diff = LevelDifficult.NORMAL)
+    static SceneCampaignController StartLevel(int level, LevelDifficult diff = LevelDifficult.NORMAL, CardSpecialSkill skill = CardSpecialSkill.FIRE)
     {
         TestGame.Start();
+        TestGame.Profile.idSkillBuilder = (int)skill;
         GameMannager.currentLevelReward = Level(level).GetReward(diff);
         GameMannager.currentLevelCampaignId = level;
         GameMannager.levelDifficult = diff;
@@ -173,8 +174,6 @@ public class BattleTests
     [Fact]
     public void Job35_TowerSkillChargesAndFires()
     {
-        TestGame.Start();
-        TestGame.Profile.idSkillBuilder = (int)CardSpecialSkill.FIRE;
         StartLevel(0);
         EngineHost.Wait(20f);
         BaseCharacterController enemy = Side(1).listCharacter[0];
@@ -274,6 +273,49 @@ public class BattleTests
         GameObject number = EngineHost.FindAny("DamageNumber(Clone)");
         Assert.True(number.activeSelf);
         Assert.Matches("^[0-9]+$", number.GetComponent<Text>().text);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void ResultRules_LoseGivesNothingAndNextAfterTheLastLevelGoesToTheMenu()
+    {
+        SceneCampaignController scene = StartLevel(0);
+        int coin = TestGame.Profile.coin;
+        scene.listTowerActiveController[0].AddHp(-5000f);
+        EngineHost.Wait(5f);
+        Assert.Equal(coin, TestGame.Profile.coin);
+        Assert.Equal(0, TestGame.Profile.GetStarLevel(StringHelper.keyLevelId(0, LevelDifficult.NORMAL)));
+        Assert.Equal(StringHelper.keyLevelId(0, LevelDifficult.NORMAL), PlayerPrefs.GetString("LastLevelLose"));
+
+        int last = DataController.Instance.shopdataController.listChapterCampaign.Last().listLevelsCampaign.Last().id;
+        scene = StartLevel(last);
+        scene.listTowerEnemy.ForEach(t => t.SetShield(false));
+        scene.listTowerEnemy.ForEach(t => t.AddHp(-1e6f));
+        EngineHost.Wait(5f);
+        Assert.True(TestGame.Profile.GetStarLevel(StringHelper.keyLevelId(last, LevelDifficult.NORMAL)) > 0);
+        TestGame.Tap("Next");
+        TestGame.WaitForScene(GameMannager.nameSceneStart);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void TowerSkillRules_RecoveryHealsAndChargeReadiesSpecials()
+    {
+        foreach (CardSpecialSkill skill in new[] { CardSpecialSkill.RECOVERY, CardSpecialSkill.CHARGE })
+        {
+            StartLevel(0, LevelDifficult.NORMAL, skill);
+            EngineHost.Wait(6f);
+            TestGame.Tap(Card);
+            BaseCharacterController rogue = Side(0).listCharacter[0];
+            Side(0).skillBuilder.ActivetSkillLateMinute(0f);
+            EngineHost.Step(2);
+            rogue.AddHP(-50f);
+            TestGame.Tap("TowerSkill");
+            if (skill == CardSpecialSkill.RECOVERY)
+                Assert.Equal(rogue.infoParameter.hpMax, rogue.infoParameter.hp);
+            else
+                Assert.True(rogue.stateParameter.isAbleSkillSpecial);
+        }
         NoExceptions();
     }
 }
