@@ -1,8 +1,264 @@
+using System;
+using System.Reflection;
+using Spine.Unity;
+using TMPro;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using UnityEngine.UI.Extensions;
 
+/// <summary>
+/// The build-up scene: the zone list (battle deck, heroes, towers, inventory) and one zone each.
+/// </summary>
 public static class BuildUpScene
 {
     public static void Build()
     {
+        CommonScene.AddEverywhere();
+        new GameObject("EventBuildUpManager", typeof(EventBuildUpManager));
+        Transform root = Ui("BuildUp", null, typeof(Canvas)).transform;
+        BuildUpSceneManager scene = Ui("BuildUpSceneManager", root).AddComponent<BuildUpSceneManager>();
+        scene.BackBtn = Btn("Back", root, "返回");
+        GameObject[] zones = { Deck(root), Heroes(root), Towers(root), Inventory(root) };
+        string[] names = { "ZoneDeck", "ZoneHeroes", "ZoneTowers", "ZoneInventory" };
+        string[] labels = { "战斗卡组", "英雄升级", "塔升级", "仓库" };
+
+        GameObject menu = Ui("MainDeckMenu", root, typeof(MainDeckMenuController), typeof(MainDeckMenuView), typeof(MainDeckMenuData));
+        Transform list = Ui("ZoneList", menu.transform).transform;
+        for (int i = 0; i < zones.Length; i++)
+        {
+            BuildUpElement e = Btn(names[i], list, labels[i]).gameObject.AddComponent<BuildUpElement>();
+            e.index = i;
+            Set(e, "namer", e.GetComponentInChildren<Text>(), "imageShow", e.GetComponent<Image>());
+        }
+        Button home = Btn("Home", menu.transform, "主页");
+        home.gameObject.SetActive(false);
+        Set(menu.GetComponent<MainDeckMenuView>(), "content", list, "listOfZone", zones,
+            "tittle", Label("Title", menu.transform, "升级").gameObject, "homeBtn", home, "baseSceneObj", scene);
+    }
+
+    static GameObject Deck(Transform root)
+    {
+        GameObject z = Zone(root, "BattleDeck", "CloseDeck", typeof(BattleDeckController), typeof(BattleDeckView));
+        BattleDeckView v = z.GetComponent<BattleDeckView>();
+        UICardElement card = Prefab<UICardElement>("Card", typeof(Image), typeof(Button));
+        Label("Selected", card.transform, "");
+        Set(card, "onColor", Color.white, "offColor", Color.gray);
+        BattleDeckCharacterDemo demo = EngineHost.FillFields(Prefab<BattleDeckCharacterDemo>("DeckSlot", typeof(Image), typeof(Button)));
+
+        Transform pointerHome = Ui("PointerHome", z.transform).transform;
+        GameObject p = Ui("Pointer", pointerHome, typeof(Image), typeof(Button), typeof(CanvasGroup), typeof(Pointer));
+        Button[] crews = new Button[ProfileUserController.NUMBER_CREW];
+        GameObject[] marks = new GameObject[crews.Length];
+        for (int i = 0; i < crews.Length; i++)
+        {
+            crews[i] = Btn("Crew" + (i + 1), z.transform, "队伍 " + (i + 1));
+            marks[i] = Label("Current", crews[i].transform, "当前").gameObject;
+        }
+        Set(v, "slotCard", EngineHost.NewPrefab("CardSlot", typeof(RectTransform)).transform, "characterDemoItem", demo,
+            "cardElement", card, "SwapDeckBtns", marks, "SwapDeckButtons", crews,
+            "pointerCanvasGroup", p.GetComponent<CanvasGroup>(), "pointerTransform", p.transform, "cardPoniterParent", pointerHome,
+            "pointerName", Label("PointerName", p.transform, ""), "pointerManaCost", Label("PointerMana", p.transform, ""),
+            "pointerLevel", Label("PointerLevel", p.transform, ""), "pointerRace", Ui("PointerRace", p.transform, typeof(Image)).GetComponent<Image>(),
+            "outterGlowRarity", p.GetComponent<Image>());
+        EngineHost.FillFields(v);
+        Number(v.battleDeckSlot, v.cardCollectionSlot);
+        return z;
+    }
+
+    static GameObject Heroes(Transform root)
+    {
+        GameObject z = Zone(root, "HeroUpgrade", "CloseHeroes", typeof(UpgradeController), typeof(UpgradeView),
+            typeof(PowerUpView), typeof(SkillUpgradeView), typeof(SkillPopUp));
+        Transform t = z.transform;
+        UpgradeView v = z.GetComponent<UpgradeView>();
+
+        UpgradeCardElement card = EngineHost.FillFields(Prefab<UpgradeCardElement>("HeroCard", typeof(Button)));
+        Set(card, "listShouldBeGrayScale", new[] { Get<Image>(card, "avatar") });
+        SlotItem slot = EngineHost.FillFields(Prefab<SlotItem>("ItemSlot", typeof(Image), typeof(Button)));
+        SkillGroup group = Prefab<SkillGroup>("SkillGroup");
+        Set(group, "itemsSlot", slot);
+        EngineHost.FillFields(group);
+        Rename(group, "ApplyButton", "Apply", "btnUpgrade", "SkillUp");
+
+        HeroesUpgradeDemo demo = EngineHost.FillFields(Ui("HeroDemo", t, typeof(Image), typeof(Button), typeof(HeroesUpgradeDemo)).GetComponent<HeroesUpgradeDemo>());
+        HorizontalScrollSnap scroll = Ui("HeroScroll", t, typeof(HorizontalScrollSnap)).GetComponent<HorizontalScrollSnap>();
+        scroll.content = Ui("HeroCards", scroll.transform).transform;
+        Transform tabs = Ui("Tabs", t, typeof(ToggleGroup)).transform;
+        Toggle status = Tab("StatusTab", tabs, "属性");
+        Toggle skill = Tab("SkillTab", tabs, "技能");
+        status.SetIsOnWithoutNotify(false);
+        GameObject sheet = Ui("Status", t);
+        RectTransform skills = (RectTransform)Ui("Skills", t).transform;
+        Button evolve = Btn("EvolveOrFind", t, "");
+        GameObject popUpSkill = Popup("SkillPopup", t, "CloseSkillPopup");
+        Set(v, "starObject", EngineHost.NewPrefab("Star", typeof(RectTransform), typeof(Image)), "upgradeNFindBtn", evolve,
+            "upgradeNFindTxt", evolve.GetComponentInChildren<Text>(), "demoCharacter", demo, "scrollRect", scroll,
+            "cardElement", card, "content", scroll.content, "nextBtn", Btn("NextHero", t, ">").gameObject,
+            "prevBtn", Btn("PrevHero", t, "<").gameObject, "toggleStatus", status, "toggleSkill", skill,
+            "statusText", Ui("StatusText", sheet.transform, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>(),
+            "statusRec", sheet.transform, "statusGameobject", sheet, "skillRec", skills, "powerUpBtn", Btn("PowerUp", t, "升级"),
+            "skillGroup", group, "skillGroupParent", skills, "popUpSkill", popUpSkill, "powerUpgrade", Btn("SkillUpgrade", t, "技能升级"));
+        EngineHost.FillFields(v);
+
+        PowerUpView power = z.GetComponent<PowerUpView>();
+        GameObject powerObj = Popup("PowerUpPanel", t, "ClosePowerUp");
+        Set(power, "powerUpObj", powerObj);
+        FillUnder(power, powerObj.transform);
+        Rename(power, "minusBtn", "LevelMinus", "plusBtn", "LevelPlus", "upgradeBtn", "LevelUp");
+
+        SkillUpgradeView skillView = z.GetComponent<SkillUpgradeView>();
+        SkillUpgradeElement row = EngineHost.FillFields(Prefab<SkillUpgradeElement>("SkillRow", typeof(Image), typeof(Button)));
+        Get<Button>(row, "btnUpgrade").gameObject.AddComponent<Image>();
+        Rename(row, "btnUpgrade", "SkillRowUp");
+        Set(row, "colorOn", Color.white, "colorOff", Color.gray, "colorOnBackground", Color.yellow);
+        Set(skillView, "skillElement", row);
+        FillUnder(skillView, popUpSkill.transform);
+
+        SkillPopUp items = z.GetComponent<SkillPopUp>();
+        GameObject itemObj = Popup("ItemPopup", t, "CloseItemPopup");
+        Set(items, "skillViewObj", itemObj,
+            "accquireElement", EngineHost.FillFields(Prefab<LevelAccquireElement>("LevelSource", typeof(Button))),
+            "itemTrees", EngineHost.FillFields(Prefab<ItemTreeElement>("TreeItem", typeof(Image), typeof(Button))),
+            "itemFusions", EngineHost.FillFields(Prefab<ItemFusionElement>("FusionPart", typeof(Button))));
+        FillUnder(items, itemObj.transform);
+        Rename(items, "equipButton", "Equip", "fusionBtn", "Fuse", "centerItemButton", "CenterItem");
+        Move(items, Get<GameObject>(items, "levelAccquireObj").transform, "levelStoreItemPanel");
+        Move(items, Get<GameObject>(items, "fusionObj").transform, "fusionPanel", "centerItemBorder", "centerItemAvatar",
+            "centerItemButton", "fusionBtn", "txtCostFusion", "horizontalLine");
+        Number(scroll.content, skills, Get<Transform>(items, "levelStoreItemPanel"), Get<Transform>(items, "focusPanel"),
+            Get<Transform>(items, "fusionPanel"), Get<Transform>(skillView, "skillPanel"));
+        return z;
+    }
+
+    static GameObject Towers(Transform root)
+    {
+        GameObject z = Zone(root, "TowerUpgrade", "CloseTowers", typeof(TowerUpgradeController), typeof(TowerUpgradeView));
+        TowerElement e = EngineHost.FillFields(Prefab<TowerElement>("Tower"));
+        Rename(e, "upgradeBtn", "TowerUp", "helpBtn", "TowerHelp");
+        TowerUpgradeView v = z.GetComponent<TowerUpgradeView>();
+        Set(v, "element", e);
+        EngineHost.FillFields(v);
+        Number(Get<Transform>(v, "content"));
+        return z;
+    }
+
+    static GameObject Inventory(Transform root)
+    {
+        GameObject z = Zone(root, "Inventory", "CloseInventory");
+        InventoryCardElement card = EngineHost.FillFields(Prefab<InventoryCardElement>("InvHero"));
+        InventoryItemElement item = EngineHost.FillFields(Prefab<InventoryItemElement>("InvItem"));
+        GameObject cell = EngineHost.NewPrefab("ItemCell", typeof(RectTransform));
+        GameObject[] pages = new GameObject[2];
+        for (int i = 0; i < pages.Length; i++)
+        {
+            pages[i] = Ui(i == 0 ? "InventoryHeroes" : "InventoryItems", z.transform, typeof(InventoryController), typeof(InventoryView));
+            pages[i].GetComponent<InventoryController>().inventoryTypeShow = i == 0 ? InventoryShow.CHARACTER : InventoryShow.ITEM;
+            InventoryView v = pages[i].GetComponent<InventoryView>();
+            Set(v, "elementCard", card, "elementItem", item, "elementItemSlot", cell);
+            EngineHost.FillFields(v);
+            Number(Get<Transform>(v, "heroPanel"), Get<Transform>(v, "itemPanel"));
+        }
+        pages[1].SetActive(false);
+        Btn("HeroesTab", z.transform, "英雄", () => { pages[1].SetActive(false); pages[0].SetActive(true); });
+        Btn("ItemsTab", z.transform, "物品", () => { pages[0].SetActive(false); pages[1].SetActive(true); });
+        return z;
+    }
+
+    /// <summary>A zone: hidden, closed by back or by its close button (BackObj).</summary>
+    static GameObject Zone(Transform root, string name, string close, params Type[] types)
+    {
+        GameObject z = Popup(name, root, close);
+        foreach (Type type in types) z.AddComponent(type);
+        return z;
+    }
+
+    static GameObject Popup(string name, Transform parent, string close)
+    {
+        GameObject g = Ui(name, parent);
+        g.SetActive(false);
+        Btn(close, g.transform, "关闭", g.AddComponent<BackObj>().Hide);
+        return g;
+    }
+
+    static GameObject Ui(string name, Transform parent, params Type[] types)
+    {
+        Type[] all = new Type[types.Length + 1];
+        all[0] = typeof(RectTransform);
+        types.CopyTo(all, 1);
+        GameObject g = new GameObject(name, all);
+        if (parent != null) g.transform.SetParent(parent, false);
+        return g;
+    }
+
+    static T Prefab<T>(string name, params Type[] types) where T : Component
+    {
+        GameObject g = EngineHost.NewPrefab(name, typeof(RectTransform));
+        foreach (Type type in types) g.AddComponent(type);
+        return g.AddComponent<T>();
+    }
+
+    static Button Btn(string name, Transform parent, string label, UnityAction click = null)
+    {
+        Button b = Ui(name, parent, typeof(Image), typeof(Button)).GetComponent<Button>();
+        Label("Label", b.transform, label);
+        if (click != null) b.onClick.AddListener(click);
+        return b;
+    }
+
+    static Toggle Tab(string name, Transform group, string label)
+    {
+        Toggle t = Ui(name, group, typeof(Toggle)).GetComponent<Toggle>();
+        Label("Label", t.transform, label);
+        t.group = group.GetComponent<ToggleGroup>();
+        return t;
+    }
+
+    static Text Label(string name, Transform parent, string text)
+    {
+        Text t = Ui(name, parent, typeof(Text)).GetComponent<Text>();
+        t.text = text;
+        return t;
+    }
+
+    static void Number(params Transform[] lists)
+    {
+        foreach (Transform t in lists) t.gameObject.AddComponent<BuildUpNames>();
+    }
+
+    /// <summary>FillFields, with the new blank children put under another object.</summary>
+    static void FillUnder(Component c, Transform under)
+    {
+        int first = c.transform.childCount;
+        EngineHost.FillFields(c);
+        while (c.transform.childCount > first)
+        {
+            c.transform.GetChild(first).SetParent(under, false);
+        }
+    }
+
+    static void Move(object o, Transform under, params string[] fields)
+    {
+        foreach (string f in fields) Get<Component>(o, f).transform.SetParent(under, false);
+    }
+
+    static void Rename(object o, params string[] fieldAndName)
+    {
+        for (int i = 0; i < fieldAndName.Length; i += 2) Get<Component>(o, fieldAndName[i]).gameObject.name = fieldAndName[i + 1];
+    }
+
+    static void Set(object o, params object[] fieldAndValue)
+    {
+        for (int i = 0; i < fieldAndValue.Length; i += 2) Field(o, (string)fieldAndValue[i]).SetValue(o, fieldAndValue[i + 1]);
+    }
+
+    static T Get<T>(object o, string field) where T : class
+    {
+        return Field(o, field).GetValue(o) as T;
+    }
+
+    static FieldInfo Field(object o, string name)
+    {
+        return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
     }
 }
