@@ -245,6 +245,7 @@ public class UpgradeController : MonoBehaviour
             PopUpManager.instance.AskForExchangeCoin();
             return;
         }
+        userData.AddCoin(-dataItem.getFusionCost);
         // Takes away every component before adding the fused item. The coin check above is the
         // only check made here; component quantities are not checked in this method.
         foreach (ComponentItem item in dataItem.listComponents)

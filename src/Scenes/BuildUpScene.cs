@@ -84,10 +84,8 @@ public static class BuildUpScene
         HeroesUpgradeDemo demo = EngineHost.FillFields(Ui("HeroDemo", t, typeof(Image), typeof(Button), typeof(HeroesUpgradeDemo)).GetComponent<HeroesUpgradeDemo>());
         HorizontalScrollSnap scroll = Ui("HeroScroll", t, typeof(HorizontalScrollSnap)).GetComponent<HorizontalScrollSnap>();
         scroll.content = Ui("HeroCards", scroll.transform).transform;
-        Transform tabs = Ui("Tabs", t, typeof(ToggleGroup)).transform;
-        Toggle status = Tab("StatusTab", tabs, "属性");
-        Toggle skill = Tab("SkillTab", tabs, "技能");
-        status.SetIsOnWithoutNotify(false);
+        Toggle status = Tab("StatusTab", t, "属性");
+        Toggle skill = Tab("SkillTab", t, "技能");
         GameObject sheet = Ui("Status", t);
         RectTransform skills = (RectTransform)Ui("Skills", t).transform;
         Button evolve = Btn("EvolveOrFind", t, "");
@@ -206,11 +204,12 @@ public static class BuildUpScene
         return b;
     }
 
-    static Toggle Tab(string name, Transform group, string label)
+    /// <summary>A tab toggle, off until the view turns it on.</summary>
+    static Toggle Tab(string name, Transform parent, string label)
     {
-        Toggle t = Ui(name, group, typeof(Toggle)).GetComponent<Toggle>();
+        Toggle t = Ui(name, parent, typeof(Toggle)).GetComponent<Toggle>();
         Label("Label", t.transform, label);
-        t.group = group.GetComponent<ToggleGroup>();
+        t.SetIsOnWithoutNotify(false);
         return t;
     }
 

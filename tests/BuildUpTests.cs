@@ -1,0 +1,228 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Jobs 19-28: the build-up scene as the program builds it, driven by taps.</summary>
+public class BuildUpTests
+{
+    const string BuildUp = "02 BuildUp";
+    const int Archer = 50, Dragon = 51, Warrior = 56, Rogue = 60;
+
+    static ProfileUserController P { get { return TestGame.Profile; } }
+
+    /// <summary>From the lobby, with the profile set up first, into the build-up scene.</summary>
+    static void Open(Action<ProfileUserController> setUp = null, string zone = null)
+    {
+        TestGame.Start();
+        if (setUp != null) setUp(P);
+        GameMannager.LoadSceneWithLoading(BuildUp);
+        TestGame.WaitForScene(BuildUp);
+        if (zone != null)
+        {
+            TestGame.Tap(zone);
+            EngineHost.Wait(0.5f);
+        }
+    }
+
+    static void Tap(params string[] names)
+    {
+        foreach (string n in names)
+        {
+            TestGame.Tap(n);
+            EngineHost.Wait(0.3f);
+        }
+    }
+
+    static GameObject Obj(string name) { return EngineHost.FindAny(name); }
+
+    static string Txt(string name, string child = null)
+    {
+        Transform t = Obj(name).transform;
+        return (child == null ? t : t.Find(child)).GetComponent<Text>().text;
+    }
+
+    static bool Shows(string text) { return EngineHost.Screen().Contains(text); }
+
+    [Fact]
+    public void Job19_ZonesOpenAndCloseHomeAndBackLeave()
+    {
+        Open();
+        string[] zones = { "ZoneDeck", "BattleDeck", "CloseDeck", "ZoneHeroes", "HeroUpgrade", "CloseHeroes",
+            "ZoneTowers", "TowerUpgrade", "CloseTowers", "ZoneInventory", "Inventory", "CloseInventory" };
+        for (int i = 0; i < zones.Length; i += 3)
+        {
+            Tap(zones[i]);
+            Assert.True(Obj(zones[i + 1]).activeSelf);
+            Assert.False(Obj("ZoneList").activeSelf);
+            Assert.True(Obj("Home").activeSelf);
+            Tap(zones[i + 2]);
+            Assert.False(Obj(zones[i + 1]).activeSelf);
+            Assert.True(Obj("ZoneList").activeSelf);
+            Assert.False(Obj("Home").activeSelf);
+        }
+        Tap("ZoneTowers");
+        EngineHost.Back();
+        EngineHost.Step(2);
+        Assert.Equal(BuildUp, EngineHost.ActiveScene);
+        Assert.True(Obj("ZoneList").activeSelf);
+
+        Tap("ZoneInventory", "Home");
+        TestGame.WaitForScene(GameMannager.nameSceneStart);
+        GameMannager.LoadSceneWithLoading(BuildUp);
+        TestGame.WaitForScene(BuildUp);
+        Tap("Back");
+        TestGame.WaitForScene(GameMannager.nameSceneStart);
+        GameMannager.LoadSceneWithLoading(BuildUp);
+        TestGame.WaitForScene(BuildUp);
+        EngineHost.Back();
+        TestGame.WaitForScene(GameMannager.nameSceneStart);
+    }
+
+    [Fact]
+    public void Job20_BattleDeckAddReplaceSwapRemoveAndCrews()
+    {
+        Open(p => p.AddNewHero(new HeroesInventory(Dragon, 3)), "ZoneDeck");
+        Assert.Equal("已选中", Txt("Card0", "Selected"));
+        Tap("Card0");
+        Assert.Equal(IDHeroes.NONE, P.GetCurrentHeroDeck().crew[0]);
+        Assert.Equal("", Txt("Card0", "Selected"));
+        Tap("Card3", "DeckSlot1");
+        Tap("DeckSlot1", "DeckSlot2");
+        Tap("Card0", "Pointer");
+        Assert.Equal(new[] { Rogue, Warrior, Dragon, -1, -1, -1 }, Array.ConvertAll(P.GetCurrentHeroDeck().crew, c => (int)c));
+        Assert.Equal("", Txt("Card1", "Selected"));
+
+        Tap("Crew2");
+        Assert.Equal(1, P.CurrentGroup);
+        Assert.True(Obj("Crew2").transform.Find("Current").gameObject.activeSelf);
+        Tap("Card1", "Pointer");
+        ProfileUserController saved = new ProfileUserController(DataController.Instance.shopdataController);
+        Assert.Equal(1, saved.CurrentGroup);
+        Assert.Equal(Archer, (int)saved.GetHeroCrew(1).crew[0]);
+        Assert.Equal(Dragon, (int)saved.GetHeroCrew(0).crew[2]);
+        Tap("Crew1");
+        Assert.Equal(0, P.CurrentGroup);
+    }
+
+    [Fact]
+    public void Job21_HeroBrowserShowsStatsAndLockedHeroes()
+    {
+        Open(null, "ZoneHeroes");
+        Assert.Equal("弓箭手", Txt("nameCharacter"));
+        Assert.Equal("等级 1", Txt("HeroCard0", "level"));
+        string sheet = Obj("StatusText").GetComponent<TMPro.TextMeshProUGUI>().text;
+        Assert.Contains(">40<", sheet);
+        Assert.Contains(">260<", sheet);
+        Tap("NextHero");
+        EngineHost.Wait(0.3f);
+        Assert.Equal("幼龙", Txt("nameCharacter"));
+        Assert.Equal("未解锁", Txt("HeroCard1", "level"));
+        Assert.Equal("0/80", Txt("pieceShow"));
+        Assert.Equal("发现", Txt("upgradeNFindTxt"));
+        Assert.False(Obj("PowerUp").GetComponent<Button>().interactable);
+        Assert.Equal(Color.black, Obj("HeroDemo").GetComponentInChildren<Spine.Unity.SkeletonGraphic>().color);
+        Tap("HeroCard10");
+        Assert.Equal("流氓", Txt("nameCharacter"));
+        Assert.True(Obj("PowerUp").GetComponent<Button>().interactable);
+    }
+
+    [Fact]
+    public void Job22_LevelUpSpendsCoinsForTheChosenLevel()
+    {
+        Open(null, "ZoneHeroes");
+        Tap("PowerUp", "LevelPlus", "LevelPlus", "LevelMinus");
+        Assert.Equal("lvl : 3", Txt("lvlTo"));
+        Assert.Equal("260 / 2000", Txt("costNTotal"));
+        Tap("LevelUp");
+        Assert.Equal(3, P.GetHeroInventory(Archer).level);
+        Assert.Equal(1740, P.coin);
+        Assert.Equal("等级 3", Txt("HeroCard0", "level"));
+    }
+
+    [Fact]
+    public void Job23_EvolveAndUnlockWithPieces()
+    {
+        Open(p => { p.AddQuantityItem(100, 25); p.AddQuantityItem(101, 80); }, "ZoneHeroes");
+        Assert.Equal("进化", Txt("upgradeNFindTxt"));
+        Tap("EvolveOrFind");
+        Assert.Equal(2, P.GetHeroInventory(Archer).levelRarity);
+        Assert.Equal(5, P.GetQuantityItem(100));
+        Assert.Equal("发现", Txt("upgradeNFindTxt"));
+        Tap("HeroCard1", "EvolveOrFind");
+        Assert.True(P.IsThisHeroUnlocked(Dragon));
+        Assert.Equal(0, P.GetQuantityItem(101));
+        Assert.Equal("等级 1", Txt("HeroCard1", "level"));
+    }
+
+    [Fact]
+    public void Job24_EquipAFullComboAndApplyIt()
+    {
+        int[] row = { 200, 201, 202, 204, 205, 206 };
+        Open(p => { foreach (int id in row) p.AddQuantityItem(id, 1); }, "ZoneHeroes");
+        for (int i = 0; i < row.Length; i++)
+        {
+            Tap("ItemSlot" + i);
+            Assert.True(Obj("ItemPopup").activeSelf);
+            Tap("Equip");
+            Assert.Equal(0, P.GetQuantityItem(row[i]));
+        }
+        Assert.True(P.GetHeroCurrentCombo(Archer).itemsState.TrueForAll(b => b));
+        Tap("Apply");
+        Assert.Equal(1, P.GetHeroInventory(Archer).star);
+    }
+
+    [Fact]
+    public void Job25_FuseAnItemFromItsRecipe()
+    {
+        Open(p => { p.AddQuantityItem(207, 3); p.AddQuantityItem(208, 1); }, "ZoneHeroes");
+        Tap("ItemSlot6");
+        Assert.Equal("3/2", Txt("FusionPart0", "informationText"));
+        Tap("Fuse");
+        Assert.Equal(1, P.GetQuantityItem(211));
+        Assert.Equal(1, P.GetQuantityItem(207));
+        Assert.Equal(0, P.GetQuantityItem(208));
+        Assert.Equal(2000 - DataController.Instance.shopdataController.listDataItems[DataConfig.HASH_ID_ITEMS[211]].getFusionCost, P.coin);
+        Assert.False(Obj("Fuse").GetComponent<Button>().interactable);
+    }
+
+    [Fact]
+    public void Job26_SkillUpgradePaysAndRaisesTheSkill()
+    {
+        Open(p => { p.AddStar(Archer); p.PowerUpCharacter(Archer, 3, 0); }, "ZoneHeroes");
+        Tap("SkillUpgrade");
+        Assert.True(Obj("SkillPopup").activeSelf);
+        Tap("SkillRowUp");
+        Assert.Equal(2, P.GetListLevelSkill(Archer)[0]);
+        Assert.Equal(1800, P.coin);
+    }
+
+    [Fact]
+    public void Job27_TowerUpgradeSpendsCoinsAndCountsQuests()
+    {
+        Open(null, "ZoneTowers");
+        Tap("TowerUp");
+        Assert.Equal(2, P.GetTowerUpgradeInven(P.listTowerUpgrader[0].id).level);
+        Assert.Equal(1000, P.coin);
+        Assert.Equal(1, P.GetQuantityItem(1007));
+        Assert.Equal(1, P.GetQuantityItem(2004));
+        Assert.Equal("2 /50", Txt("Tower0", "levelInfor"));
+        Assert.Equal("2500", Txt("Tower0", "coinCost"));
+        Tap("TowerUp");
+        Assert.True(Shows("没有足够的金币"));
+        Assert.Equal(2, P.GetTowerUpgradeInven(P.listTowerUpgrader[0].id).level);
+    }
+
+    [Fact]
+    public void Job28_InventoryShowsPiecesAndItems()
+    {
+        Open(p => { p.AddQuantityItem(100, 5); p.AddQuantityItem(203, 3); }, "ZoneInventory");
+        Assert.Equal("5/20", Txt("InvHero0", "txtAmount"));
+        Assert.Equal(0.25f, Obj("InvHero0").GetComponentInChildren<Slider>().value, 3);
+        Tap("ItemsTab");
+        GameObject item = Obj("InventoryItems").transform.Find("itemPanel").GetChild(3).GetChild(0).gameObject;
+        Assert.True(item.activeSelf);
+        Assert.Equal("3", item.transform.Find("txtAmount").GetComponent<Text>().text);
+        Assert.False(Obj("InventoryItems").transform.Find("itemPanel").GetChild(0).GetChild(0).gameObject.activeSelf);
+    }
+}
