@@ -119,7 +119,7 @@ public class BuildUpTests
         Assert.Equal("幼龙", Txt("nameCharacter"));
         Assert.Equal("未解锁", Txt("HeroCard1", "level"));
         Assert.Equal("0/80", Txt("pieceShow"));
-        Assert.Equal("发现", Txt("upgradeNFindTxt"));
+        Assert.Equal("发现", Txt("EvolveOrFind", "Label"));
         Assert.False(Obj("PowerUp").GetComponent<Button>().interactable);
         Assert.Equal(Color.black, Obj("HeroDemo").GetComponentInChildren<Spine.Unity.SkeletonGraphic>().color);
         Tap("HeroCard10");
@@ -144,11 +144,11 @@ public class BuildUpTests
     public void Job23_EvolveAndUnlockWithPieces()
     {
         Open(p => { p.AddQuantityItem(100, 25); p.AddQuantityItem(101, 80); }, "ZoneHeroes");
-        Assert.Equal("进化", Txt("upgradeNFindTxt"));
+        Assert.Equal("进化", Txt("EvolveOrFind", "Label"));
         Tap("EvolveOrFind");
         Assert.Equal(2, P.GetHeroInventory(Archer).levelRarity);
         Assert.Equal(5, P.GetQuantityItem(100));
-        Assert.Equal("发现", Txt("upgradeNFindTxt"));
+        Assert.Equal("发现", Txt("EvolveOrFind", "Label"));
         Tap("HeroCard1", "EvolveOrFind");
         Assert.True(P.IsThisHeroUnlocked(Dragon));
         Assert.Equal(0, P.GetQuantityItem(101));
@@ -224,5 +224,49 @@ public class BuildUpTests
         Assert.True(item.activeSelf);
         Assert.Equal("3", item.transform.Find("txtAmount").GetComponent<Text>().text);
         Assert.False(Obj("InventoryItems").transform.Find("itemPanel").GetChild(0).GetChild(0).gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void HeroUpgradesAreRefusedWithoutCoinsPiecesOrPlayerLevel()
+    {
+        Open(p => { p.AddCoin(50 - p.coin); p.AddQuantityItem(207, 2); p.AddQuantityItem(208, 1); p.AddQuantityItem(211, 1); }, "ZoneHeroes");
+        Tap("PowerUp", "LevelUp");
+        Assert.True(Shows("没有足够的金币"));
+        Assert.Equal(1, P.GetHeroInventory(Archer).level);
+        Tap("PopupOk", "EvolveOrFind");
+        Assert.True(Shows("我在哪能发现卡片"));
+        Assert.Equal(1, P.GetHeroInventory(Archer).levelRarity);
+        Tap("PopupOk", "ItemSlot6");
+        Assert.False(Obj("Equip").GetComponent<Button>().interactable);
+        Tap("Fuse");
+        Assert.True(Shows("是否打开交易所"));
+        Assert.Equal(2, P.GetQuantityItem(207));
+        Assert.Equal(1, P.GetQuantityItem(211));
+        Tap("PopupNo", "CloseItemPopup");
+        P.PowerUpCharacter(Archer, 10, 0);
+        Tap("PowerUp");
+        Assert.True(Shows("人物等级不能高于玩家"));
+        Assert.False(Obj("PowerUpPanel").activeSelf);
+    }
+
+    [Fact]
+    public void TowersStopAtThePlayerLevelCap()
+    {
+        Open(p => { p.AddCoin(20000); for (int i = 1; i < 10; i++) p.LevelUpTowerPower(p.listTowerUpgrader[0].id); }, "ZoneTowers");
+        Tap("TowerUp");
+        Assert.True(Shows("你的建组无法继续升级"));
+        Assert.Equal(10, P.listTowerUpgrader[0].level);
+        Assert.Equal(22000, P.coin);
+    }
+
+    [Fact]
+    public void DeckIgnoresEmptySlotsAndRefusesASeventhHero()
+    {
+        Open(p => { for (int id = Dragon; id <= 54; id++) p.AddNewHero(new HeroesInventory(id, 1)); }, "ZoneDeck");
+        Tap("DeckSlot5", "Card3", "Pointer", "Card4", "Pointer", "Card5", "Pointer");
+        Assert.DoesNotContain(IDHeroes.NONE, P.GetCurrentHeroDeck().crew);
+        Tap("Card6", "Pointer");
+        Assert.False(P.GetCurrentHeroDeck().IsCrewContainThis((IDHeroes)54));
+        Assert.Equal("", Txt("Card6", "Selected"));
     }
 }

@@ -91,7 +91,7 @@ public static class BuildUpScene
         Button evolve = Btn("EvolveOrFind", t, "");
         GameObject popUpSkill = Popup("SkillPopup", t, "CloseSkillPopup");
         Set(v, "starObject", EngineHost.NewPrefab("Star", typeof(RectTransform), typeof(Image)), "upgradeNFindBtn", evolve,
-            "upgradeNFindTxt", evolve.GetComponentInChildren<Text>(), "demoCharacter", demo, "scrollRect", scroll,
+            "upgradeNFindTxt", evolve.GetComponentInChildren<Text>(true), "demoCharacter", demo, "scrollRect", scroll,
             "cardElement", card, "content", scroll.content, "nextBtn", Btn("NextHero", t, ">").gameObject,
             "prevBtn", Btn("PrevHero", t, "<").gameObject, "toggleStatus", status, "toggleSkill", skill,
             "statusText", Ui("StatusText", sheet.transform, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>(),
