@@ -1,0 +1,321 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class BattleTests
+{
+    const string Card = "Card(Clone)";
+
+    /// <summary>Sets the level as the ready panel does and loads the battle through the loading scene.</summary>
+    static SceneCampaignController StartLevel(int level, LevelDifficult diff = LevelDifficult.NORMAL, CardSpecialSkill skill = CardSpecialSkill.FIRE)
+    {
+        TestGame.Start();
+        TestGame.Profile.idSkillBuilder = (int)skill;
+        GameMannager.currentLevelReward = Level(level).GetReward(diff);
+        GameMannager.currentLevelCampaignId = level;
+        GameMannager.levelDifficult = diff;
+        GameMannager.LoadSceneWithLoading(GameMannager.nameSceneGamePlay);
+        TestGame.WaitForScene(GameMannager.nameSceneGamePlay);
+        return (SceneCampaignController)SceneGameController.instance;
+    }
+
+    static LevelCampaign Level(int id)
+    {
+        return DataController.Instance.shopdataController.GetChapterByIdLvl(id).GetLvlById(id);
+    }
+
+    static PlayerController Side(int i) { return SceneGameController.instance.listPlayerController[i]; }
+
+    static string Text(string name) { return EngineHost.FindAny(name).GetComponent<Text>().text; }
+
+    /// <summary>Summons every few seconds until the battle ends.</summary>
+    static void PlayUntilEnd(SceneCampaignController scene, float maxSeconds = 200f)
+    {
+        for (float t = 0; t < maxSeconds && !scene.isEndGame; t += 2f)
+        {
+            EngineHost.Tap(Card);
+            EngineHost.Wait(2f);
+        }
+        Assert.True(scene.isEndGame);
+    }
+
+    static void NoExceptions()
+    {
+        Assert.Equal("", string.Join("\n", EngineHost.Errors.Where(e => e.Contains("Exception"))));
+    }
+
+    [Fact]
+    public void Job29_SetupBuildsTowersPlayersPoolsAndHud()
+    {
+        SceneCampaignController scene = StartLevel(9);
+        Assert.Equal("03:00", Text("Timer"));
+        Assert.IsType<MineController>(Side(0));
+        Assert.IsType<PlayerCampaignController>(Side(1));
+        Assert.Equal(new[] { 0, 1 }, scene.listTowerActiveController.Select(t => t.idTower));
+        Assert.Equal(new[] { 2500f, 4000f }, scene.listTowerEnemy.Select(t => t.hpMax));
+        Assert.True(scene.listTowerEnemy.All(t => t.isShield));
+        Assert.Equal(new[] { 60, 50, 56, 61 }, scene.listAllIDHeroes);
+        Assert.Equal(6, scene.uiBattleController.listElementCardBattle.Count);
+        Assert.Equal("icon_hero_rogue", scene.uiBattleController.listElementCardBattle[0].imgAvatar.sprite.name);
+        Assert.NotNull(GameObject.FindWithTag(StringHelper.TAG_FLATFORM));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job31_CardSpendsManaSpawnsAtTowerAndCoolsDown()
+    {
+        SceneCampaignController scene = StartLevel(0);
+        Assert.False(EngineHost.Tap(Card));
+        EngineHost.Wait(6f);
+        float mana = Side(0).currentMana;
+        Assert.True(EngineHost.Tap(Card));
+        BaseCharacterController rogue = Side(0).listCharacter.Single();
+        Assert.Equal(60, rogue.idCharacter);
+        Assert.Equal(mana - 30, Side(0).currentMana, 3);
+        Assert.InRange(rogue.mtrans.position.x - scene.listTowerActiveController[0].pointSpawn.position.x, -0.11f, 0.11f);
+        UIElementCardBattle card = scene.uiBattleController.listElementCardBattle[0];
+        EngineHost.Step();
+        Assert.True(card.imgCountDownner.fillAmount > 0f);
+        Assert.NotNull(card.imgAvatar.material);
+        EngineHost.Wait(3f);
+        Assert.False(EngineHost.Tap(Card));
+        Assert.Single(Side(0).listCharacter);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job34_WavesFollowTheDesignAndTheTowerChainHandsOver()
+    {
+        SceneCampaignController scene = StartLevel(1);
+        EngineHost.Wait(5.5f);
+        Assert.Equal(new[] { 61 }, Side(1).listCharacter.Select(c => c.idCharacter));
+        EngineHost.Wait(11f);
+        Assert.Contains(56, Side(1).listCharacter.Select(c => c.idCharacter));
+
+        scene = StartLevel(9);
+        TowerController first = scene.listTowerEnemy[0], boss = scene.listTowerEnemy[1];
+        first.AddHp(-5000);
+        Assert.Equal(first.hpMax, first.hpCurrent);
+        TestGame.WaitUntil(() => scene.bossController != null, 30f);
+        scene.bossController.AddHP(-100000);
+        EngineHost.Step();
+        Assert.False(first.isShield || boss.isShield);
+        first.AddHp(-first.hpMax);
+        Assert.Same(boss, scene.listTowerActiveController[1]);
+        Assert.False(first.gameObject.activeSelf);
+        Assert.False(scene.isEndGame);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job36_WinGivesStarsRewardsAndQuestsThenNextLevel()
+    {
+        SceneCampaignController scene = StartLevel(0);
+        ProfileUserController profile = TestGame.Profile;
+        int coin = profile.coin, gem = profile.gem, stamina = profile.stamina;
+        RewardCampaign reward = GameMannager.currentLevelReward;
+        PlayUntilEnd(scene);
+        EngineHost.Wait(5f);
+        Assert.InRange(profile.GetStarLevel(StringHelper.keyLevelId(0, LevelDifficult.NORMAL)), 1, 3);
+        Assert.Equal(coin + reward.quantityCoin, profile.coin);
+        Assert.Equal(gem + reward.quantityDiamond, profile.gem);
+        Assert.Equal(1, profile.GetQuantityItem(1012));
+        Assert.Equal(1, profile.GetQuantityItem(1000));
+
+        TestGame.Tap("Restart(Clone)");
+        EngineHost.Step(2);
+        Assert.Equal(coin + 2 * reward.quantityCoin, profile.coin);
+        TestGame.Tap("Next");
+        TestGame.WaitForScene(GameMannager.nameSceneGamePlay);
+        Assert.Equal(1, GameMannager.currentLevelCampaignId);
+        Assert.Equal(stamina - Level(1).GetReward(LevelDifficult.NORMAL).quantityExp, profile.stamina);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job30_ManaRisesToTheCapAndTheUpgradeRaisesIt()
+    {
+        StartLevel(0);
+        TestGame.Tap("UpgradeMana");
+        Assert.Equal(100, Side(0).currentMaxMana);
+        EngineHost.Wait(9f);
+        float mana = Side(0).currentMana;
+        TestGame.Tap("UpgradeMana");
+        Assert.Equal(150, Side(0).currentMaxMana);
+        Assert.Equal(mana - 40, Side(0).currentMana, 1);
+        Assert.Equal("最高: 150", Text("txtMaxCurrent"));
+        EngineHost.Wait(30f);
+        Assert.Equal(150f, Side(0).currentMana);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job33_TapOnAUnitFiresItsSpecial()
+    {
+        StartLevel(0);
+        EngineHost.Wait(6f);
+        TestGame.Tap(Card);
+        BaseCharacterController rogue = Side(0).listCharacter[0];
+        TestGame.WaitUntil(() => rogue.stateParameter.isAbleSkillSpecial, 30f);
+        Vector3 p = rogue.mtrans.position;
+        EngineHost.Touch(p.x + 3f, p.y + 0.8f);
+        EngineHost.Step(2);
+        Assert.True(rogue.stateParameter.isAbleSkillSpecial);
+        p = rogue.mtrans.position;
+        EngineHost.Touch(p.x, p.y + 0.8f);
+        EngineHost.Step(2);
+        Assert.False(rogue.stateParameter.isAbleSkillSpecial);
+        Assert.IsAssignableFrom<AttackCharacterState>(rogue.stateController.currentState);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job35_TowerSkillChargesAndFires()
+    {
+        StartLevel(0);
+        EngineHost.Wait(20f);
+        BaseCharacterController enemy = Side(1).listCharacter[0];
+        Assert.False(EngineHost.Tap("TowerSkill"));
+        EngineHost.Wait(12f);
+        float hp = enemy.infoParameter.hp;
+        Assert.True(EngineHost.Tap("TowerSkill"));
+        Assert.Equal(hp - 300f, enemy.infoParameter.hp);
+        Assert.False(Side(0).skillBuilder.isAbleToActiveSkill);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job37_PauseStopsTimeAndResumesRetriesOrQuits()
+    {
+        StartLevel(0);
+        EngineHost.Wait(2f);
+        TestGame.Tap("Pause");
+        Assert.Equal(0f, Time.timeScale);
+        string timer = Text("Timer");
+        EngineHost.Wait(3f);
+        Assert.Equal(timer, Text("Timer"));
+        EngineHost.FindAny("MusicVolume").GetComponent<Slider>().value = 0.25f;
+        Assert.Equal(0.25f, AudioAssistant.instance.musicVolume);
+        TestGame.Tap("PauseResume");
+        Assert.Equal(1f, Time.timeScale);
+        EngineHost.Back();
+        TestGame.Tap("Pause");
+        EngineHost.Back();
+        Assert.Equal(1f, Time.timeScale);
+        TestGame.Tap("Pause");
+        TestGame.Tap("PauseRetry");
+        TestGame.WaitForScene(GameMannager.nameSceneGamePlay);
+        Assert.Equal(1f, Time.timeScale);
+        TestGame.Tap("Pause");
+        TestGame.Tap("PauseQuit");
+        TestGame.WaitForScene(GameMannager.nameSceneStart);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job38_TutorialBattleRunsItsStepsAndSetsTheFlag()
+    {
+        TestGame.Start(tutorialDone: false);
+        SceneCampaignController scene = (SceneCampaignController)SceneGameController.instance;
+        EngineHost.Wait(1.5f);
+        Assert.True(scene.isTut);
+        Assert.False(EngineHost.FindAny("Pause").activeInHierarchy);
+        TestGame.Tap("TutorialNext");
+        TestGame.Tap("TutorialNext");
+        TestGame.WaitUntil(() => Time.timeScale == 0f);
+        TestGame.Tap(Card);
+        BaseCharacterController rogue = Side(0).listCharacter.Single();
+        TestGame.WaitUntil(() => Time.timeScale == 0f, 60f);
+        TestGame.Tap("TutorialNext");
+        Vector3 p = rogue.mtrans.position;
+        EngineHost.Touch(p.x, p.y + 0.8f);
+        TestGame.WaitUntil(() => Time.timeScale == 0f, 60f);
+        TestGame.Tap("UpgradeMana");
+        TestGame.WaitUntil(() => Time.timeScale == 0f, 60f);
+        Assert.Equal(0, PlayerPrefs.GetInt("tutorialLevel0"));
+        TestGame.Tap("TowerSkill");
+        EngineHost.Step(2);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(1, PlayerPrefs.GetInt("tutorialLevel0"));
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job39_TimeOutLoses()
+    {
+        SceneCampaignController scene = StartLevel(0);
+        TowerController mine = scene.listTowerActiveController[0];
+        mine.hpMax = mine.hpCurrent = 1e6f;
+        EngineHost.Wait(179f);
+        Assert.False(scene.isEndGame);
+        EngineHost.Wait(5f);
+        Assert.True(scene.isEndGame);
+        Assert.True(EngineHost.FindAny("LoseMenu").activeInHierarchy);
+        TestGame.Tap("LoseMenu");
+        TestGame.WaitForScene(GameMannager.nameSceneStart);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void Job40_HitsShowDamageNumbersAndBarsFollowHp()
+    {
+        SceneCampaignController scene = StartLevel(0);
+        TestGame.WaitUntil(() => scene.listTowerActiveController[0].hpCurrent < 3000f, 120f);
+        UIElementInfoPlayer bar = scene.uiBattleController.listElementInfoPlayer[0];
+        Assert.Equal(scene.listTowerActiveController[0].hpCurrent / 3000f, bar.transHP.localScale.x, 3);
+        EngineHost.Tap(Card);
+        BaseCharacterController rogue = Side(0).listCharacter[0];
+        TestGame.WaitUntil(() => rogue.infoParameter.hp < rogue.infoParameter.hpMax, 60f);
+        Assert.True(rogue.publicInfo.objAllHp.activeSelf);
+        Assert.Equal(rogue.infoParameter.hp / rogue.infoParameter.hpMax, rogue.publicInfo.objFillHp.transform.localScale.x, 3);
+        GameObject number = EngineHost.FindAny("DamageNumber(Clone)");
+        Assert.True(number.activeSelf);
+        Assert.Matches("^[0-9]+$", number.GetComponent<Text>().text);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void ResultRules_LoseGivesNothingAndNextAfterTheLastLevelGoesToTheMenu()
+    {
+        SceneCampaignController scene = StartLevel(0);
+        int coin = TestGame.Profile.coin;
+        scene.listTowerActiveController[0].AddHp(-5000f);
+        EngineHost.Wait(5f);
+        Assert.Equal(coin, TestGame.Profile.coin);
+        Assert.Equal(0, TestGame.Profile.GetStarLevel(StringHelper.keyLevelId(0, LevelDifficult.NORMAL)));
+        Assert.Equal(StringHelper.keyLevelId(0, LevelDifficult.NORMAL), PlayerPrefs.GetString("LastLevelLose"));
+
+        int last = DataController.Instance.shopdataController.listChapterCampaign.Last().listLevelsCampaign.Last().id;
+        scene = StartLevel(last);
+        scene.listTowerEnemy.ForEach(t => t.SetShield(false));
+        scene.listTowerEnemy.ForEach(t => t.AddHp(-1e6f));
+        EngineHost.Wait(5f);
+        Assert.True(TestGame.Profile.GetStarLevel(StringHelper.keyLevelId(last, LevelDifficult.NORMAL)) > 0);
+        TestGame.Tap("Next");
+        TestGame.WaitForScene(GameMannager.nameSceneStart);
+        NoExceptions();
+    }
+
+    [Fact]
+    public void TowerSkillRules_RecoveryHealsAndChargeReadiesSpecials()
+    {
+        foreach (CardSpecialSkill skill in new[] { CardSpecialSkill.RECOVERY, CardSpecialSkill.CHARGE })
+        {
+            StartLevel(0, LevelDifficult.NORMAL, skill);
+            EngineHost.Wait(6f);
+            TestGame.Tap(Card);
+            BaseCharacterController rogue = Side(0).listCharacter[0];
+            Side(0).skillBuilder.ActivetSkillLateMinute(0f);
+            EngineHost.Step(2);
+            rogue.AddHP(-50f);
+            TestGame.Tap("TowerSkill");
+            if (skill == CardSpecialSkill.RECOVERY)
+                Assert.Equal(rogue.infoParameter.hpMax, rogue.infoParameter.hp);
+            else
+                Assert.True(rogue.stateParameter.isAbleSkillSpecial);
+        }
+        NoExceptions();
+    }
+}
