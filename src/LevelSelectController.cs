@@ -293,8 +293,6 @@ public class LevelSelectController : MonoBehaviour
 
     public void OnClickRaidButton()
     {
-        // Cleared again when the exp text tween in LevelSelectRaidView finishes.
-        GameMannager.isWillShowAnim = true;
         var data = GameMannager.currentLevelReward;
         int stamina = data.quantityExp;
 
@@ -304,6 +302,8 @@ public class LevelSelectController : MonoBehaviour
         }
         else
         {
+            // Cleared again when the exp text tween in LevelSelectRaidView finishes.
+            GameMannager.isWillShowAnim = true;
             dataUser.AddStamina(-stamina);
 
             dataUser.AddCoin(data.quantityCoin);

@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
@@ -40,19 +38,6 @@ public static class LobbyPanels
         return b;
     }
 
-    /// <summary>Sets a serialized field (public or private) as the scene file would.</summary>
-    public static void Set(object target, string field, object value)
-    {
-        for (Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f == null) continue;
-            f.SetValue(target, value);
-            return;
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
-    }
-
     /// <summary>A panel that the back key and its close button hide.</summary>
     static GameObject Popup(Transform parent, string name, string closeName)
     {
@@ -78,37 +63,37 @@ public static class LobbyPanels
         {
             Node(chapters, "ChapterSlot" + (i + 1)).transform.localPosition = new Vector3(4f * Mathf.Cos(i * 0.7f), 4f * Mathf.Sin(i * 0.7f), 0f);
         }
-        Set(view, "chapterPanel", chapters);
+        CommonScene.Set(view, "chapterPanel", chapters);
         GameObject book = Popup(r, "Book", "CloseBook");
         Transform b = book.transform;
         ToggleGroup modes = book.AddComponent<ToggleGroup>();
-        Set(view, "bookObj", book);
-        Set(view, "chapterName", Label(b, "ChapterName", ""));
-        Set(view, "storyImg", Add<Image>(b, "Story"));
-        Set(view, "storyText", Label(b, "StoryText", ""));
-        Set(view, "toggNormal", Mode(b, "Normal", "普通", modes));
-        Set(view, "toggElite", Mode(b, "Elite", "精英", modes));
-        Set(view, "previousBtn", Btn(b, "Prev", "上一章"));
-        Set(view, "nextBtn", Btn(b, "Next", "下一章"));
-        Set(view, "levelPanel", Node(b, "Levels").transform);
-        Set(view, "glowFocus", Label(b, "Focus", "<<").gameObject);
-        Set(view, "expReward", Label(b, "RewardExp", ""));
-        Set(view, "coinReward", Label(b, "RewardCoin", ""));
+        CommonScene.Set(view, "bookObj", book);
+        CommonScene.Set(view, "chapterName", Label(b, "ChapterName", ""));
+        CommonScene.Set(view, "storyImg", Add<Image>(b, "Story"));
+        CommonScene.Set(view, "storyText", Label(b, "StoryText", ""));
+        CommonScene.Set(view, "toggNormal", Mode(b, "Normal", "普通", modes));
+        CommonScene.Set(view, "toggElite", Mode(b, "Elite", "精英", modes));
+        CommonScene.Set(view, "previousBtn", Btn(b, "Prev", "上一章"));
+        CommonScene.Set(view, "nextBtn", Btn(b, "Next", "下一章"));
+        CommonScene.Set(view, "levelPanel", Node(b, "Levels").transform);
+        CommonScene.Set(view, "glowFocus", Label(b, "Focus", "<<").gameObject);
+        CommonScene.Set(view, "expReward", Label(b, "RewardExp", ""));
+        CommonScene.Set(view, "coinReward", Label(b, "RewardCoin", ""));
         GameObject gem = Node(b, "RewardGemRow");
-        Set(view, "objectGem", gem);
-        Set(view, "gemReward", Label(gem.transform, "RewardGem", ""));
-        Set(view, "rewardPanel", Node(b, "Rewards").transform);
-        Set(view, "playBtn", Btn(b, "Play", "出战"));
-        Set(view, "btnRaid", Btn(b, "Raid", "扫荡"));
-        Set(view, "chapterElement", ChapterElement());
-        Set(view, "levelElement", LevelElement());
-        Set(view, "rewardElement", EngineHost.FillFields(EngineHost.NewPrefab("Reward", typeof(RewardElement)).GetComponent<RewardElement>()));
+        CommonScene.Set(view, "objectGem", gem);
+        CommonScene.Set(view, "gemReward", Label(gem.transform, "RewardGem", ""));
+        CommonScene.Set(view, "rewardPanel", Node(b, "Rewards").transform);
+        CommonScene.Set(view, "playBtn", Btn(b, "Play", "出战"));
+        CommonScene.Set(view, "btnRaid", Btn(b, "Raid", "扫荡"));
+        CommonScene.Set(view, "chapterElement", ChapterElement());
+        CommonScene.Set(view, "levelElement", LevelElement());
+        CommonScene.Set(view, "rewardElement", EngineHost.FillFields(EngineHost.NewPrefab("Reward", typeof(RewardElement)).GetComponent<RewardElement>()));
         EngineHost.FillFields(view);
 
         LevelReadyView ready = root.GetComponent<LevelReadyView>();
         Transform p = Popup(r, "ReadyPanel", "CloseReady").transform;
-        Set(ready, "readyGameObject", p.gameObject);
-        Set(ready, "parentCard", Node(p, "Crew").transform);
+        CommonScene.Set(ready, "readyGameObject", p.gameObject);
+        CommonScene.Set(ready, "parentCard", Node(p, "Crew").transform);
         List<Button> decks = new List<Button>();
         List<GameObject> marks = new List<GameObject>();
         for (int i = 1; i <= ProfileUserController.NUMBER_CREW; i++)
@@ -117,26 +102,26 @@ public static class LobbyPanels
             decks.Add(deck);
             marks.Add(Label(deck.transform, "Deck" + i + "Chosen", "✓").gameObject);
         }
-        Set(ready, "listDecks", decks);
-        Set(ready, "listImageDeck", marks);
-        Set(ready, "parentSkill", Node(p, "Skills").transform);
-        Set(ready, "btnStart", Btn(p, "Start", "开始"));
-        Set(ready, "imgAvatar", EngineHost.NewPrefab("Hero", typeof(Image)).GetComponent<Image>());
-        Set(ready, "btnChooseSkill", SkillButton());
+        CommonScene.Set(ready, "listDecks", decks);
+        CommonScene.Set(ready, "listImageDeck", marks);
+        CommonScene.Set(ready, "parentSkill", Node(p, "Skills").transform);
+        CommonScene.Set(ready, "btnStart", Btn(p, "Start", "开始"));
+        CommonScene.Set(ready, "imgAvatar", EngineHost.NewPrefab("Hero", typeof(Image)).GetComponent<Image>());
+        CommonScene.Set(ready, "btnChooseSkill", SkillButton());
         EngineHost.FillFields(ready);
 
         LevelSelectRaidView raid = root.GetComponent<LevelSelectRaidView>();
         Transform q = Popup(r, "RaidPanel", "CloseRaid").transform;
-        Set(raid, "raidObject", q.gameObject);
-        Set(raid, "txtCoinBonus", Label(q, "RaidCoin", ""));
-        Set(raid, "txtExpBonus", Label(q, "RaidExp", ""));
-        Set(raid, "txtStaminaCost", Label(q, "RaidStamina", ""));
-        Set(raid, "transElementParent", Node(q, "RaidDrops").transform);
-        Set(raid, "btnRaid", Btn(q, "RaidAgain", "再次扫荡"));
+        CommonScene.Set(raid, "raidObject", q.gameObject);
+        CommonScene.Set(raid, "txtCoinBonus", Label(q, "RaidCoin", ""));
+        CommonScene.Set(raid, "txtExpBonus", Label(q, "RaidExp", ""));
+        CommonScene.Set(raid, "txtStaminaCost", Label(q, "RaidStamina", ""));
+        CommonScene.Set(raid, "transElementParent", Node(q, "RaidDrops").transform);
+        CommonScene.Set(raid, "btnRaid", Btn(q, "RaidAgain", "再次扫荡"));
         SkeletonGraphic banner = Add<SkeletonGraphic>(q, "RaidBanner");
         banner.skeletonDataAsset = Resources.Load<SkeletonDataAsset>("Spine/UiBanner");
-        Set(raid, "raidGraphic", banner);
-        Set(raid, "elementReward", EngineHost.FillFields(EngineHost.NewPrefab("RaidDrop", typeof(RewardItemElement)).GetComponent<RewardItemElement>()));
+        CommonScene.Set(raid, "raidGraphic", banner);
+        CommonScene.Set(raid, "elementReward", EngineHost.FillFields(EngineHost.NewPrefab("RaidDrop", typeof(RewardItemElement)).GetComponent<RewardItemElement>()));
         return root;
     }
 
@@ -155,7 +140,7 @@ public static class LobbyPanels
         GameObject go = EngineHost.NewPrefab("Chapter", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(ChapterElement), typeof(LobbyTapName));
         Named(go, "Chapter", true);
         ChapterElement c = go.GetComponent<ChapterElement>();
-        Set(c, "fadedColor", new Color(.25f, .25f, .25f, 1f));
+        CommonScene.Set(c, "fadedColor", new Color(.25f, .25f, .25f, 1f));
         return EngineHost.FillFields(c);
     }
 
@@ -164,11 +149,11 @@ public static class LobbyPanels
         GameObject go = EngineHost.NewPrefab("Level", typeof(Button), typeof(LevelElement), typeof(LobbyTapName));
         Named(go, "Level", false);
         LevelElement e = go.GetComponent<LevelElement>();
-        Set(e, "levelName", Label(go.transform, "LevelName", ""));
-        Set(e, "staminaCost", Label(go.transform, "StaminaCost", ""));
+        CommonScene.Set(e, "levelName", Label(go.transform, "LevelName", ""));
+        CommonScene.Set(e, "staminaCost", Label(go.transform, "StaminaCost", ""));
         Transform stars = Node(go.transform, "Stars").transform;
-        Set(e, "starPanel", stars);
-        Set(e, "starObj", Label(stars, "Star", "★").gameObject);
+        CommonScene.Set(e, "starPanel", stars);
+        CommonScene.Set(e, "starObj", Label(stars, "Star", "★").gameObject);
         return EngineHost.FillFields(e);
     }
 
@@ -177,7 +162,7 @@ public static class LobbyPanels
         GameObject go = EngineHost.NewPrefab("Skill", typeof(Button), typeof(SkillChooseButton), typeof(LobbyTapName));
         Named(go, "Skill", false);
         SkillChooseButton s = go.GetComponent<SkillChooseButton>();
-        Set(s, "highLightObject", Label(go.transform, "SkillChosen", "✓").gameObject);
+        CommonScene.Set(s, "highLightObject", Label(go.transform, "SkillChosen", "✓").gameObject);
         return EngineHost.FillFields(s);
     }
 

@@ -13,18 +13,18 @@ public static class MainMenuScene
         new GameObject("MainMenuEvents", typeof(EventMainMenuManager), typeof(ExchangeManager));
         GameObject lobby = new GameObject("Lobby");
         Transform l = lobby.transform;
-        Transform ui = LobbyPanels.Add<Canvas>(l, "LobbyCanvas").transform;
+        Transform ui = CommonScene.NewCanvas("LobbyCanvas", l).transform;
         GameObject menu = new GameObject("MainMenu", typeof(MainMenuSceneManager), typeof(MainMenuSceneController));
         MainMenuSceneManager manager = menu.GetComponent<MainMenuSceneManager>();
 
-        LobbyPanels.Set(manager, "goToCampaignBtn", Spot(l, "CampaignButton", "战役"));
-        LobbyPanels.Set(manager, "goToBuildUp", Badge<BuildUpNotice>(Spot(l, "BuildUpButton", "兵营"), "BuildUpBadge"));
-        LobbyPanels.Set(manager, "goToShop", Badge<ShopNotice>(Spot(l, "MarketButton", "黑市"), "MarketBadge", "objectNotice"));
-        LobbyPanels.Set(manager, "goToOpenChest", Badge<OpenChestNotice>(Spot(l, "ChestButton", "宝箱"), "ChestBadge"));
-        LobbyPanels.Set(manager, "goToDailyQuest", Badge<DailyQuestNotification>(LobbyPanels.Btn(ui, "DailyQuestButton", "每日任务"), "DailyQuestBadge"));
-        LobbyPanels.Set(manager, "goToProcessQuest", LobbyPanels.Btn(ui, "ProcessQuestButton", "成就"));
-        LobbyPanels.Set(manager, "gotoStarterPackBtn", LobbyPanels.Btn(LobbyPanels.Node(ui, "StarterPackGroup").transform, "StarterPackButton", "新手礼包", manager, "GoToStarterPack"));
-        LobbyPanels.Set(manager, "gotoSpecialOffer", LobbyPanels.Btn(LobbyPanels.Node(ui, "SpecialOfferGroup").transform, "SpecialOfferButton", "特惠礼包", manager, "GoToSpecialOffer"));
+        CommonScene.Set(manager, "goToCampaignBtn", Spot(l, "CampaignButton", "战役"));
+        CommonScene.Set(manager, "goToBuildUp", Badge<BuildUpNotice>(Spot(l, "BuildUpButton", "兵营"), "BuildUpBadge"));
+        CommonScene.Set(manager, "goToShop", Badge<ShopNotice>(Spot(l, "MarketButton", "黑市"), "MarketBadge", "objectNotice"));
+        CommonScene.Set(manager, "goToOpenChest", Badge<OpenChestNotice>(Spot(l, "ChestButton", "宝箱"), "ChestBadge"));
+        CommonScene.Set(manager, "goToDailyQuest", Badge<DailyQuestNotification>(LobbyPanels.Btn(ui, "DailyQuestButton", "每日任务"), "DailyQuestBadge"));
+        CommonScene.Set(manager, "goToProcessQuest", LobbyPanels.Btn(ui, "ProcessQuestButton", "成就"));
+        CommonScene.Set(manager, "gotoStarterPackBtn", LobbyPanels.Btn(LobbyPanels.Node(ui, "StarterPackGroup").transform, "StarterPackButton", "新手礼包", manager, "GoToStarterPack"));
+        CommonScene.Set(manager, "gotoSpecialOffer", LobbyPanels.Btn(LobbyPanels.Node(ui, "SpecialOfferGroup").transform, "SpecialOfferButton", "特惠礼包", manager, "GoToSpecialOffer"));
         Badge<HeroesUpgradeNotice>(LobbyPanels.Btn(ui, "HeroesButton", "英雄", manager, "GoToBuildUp"), "HeroesBadge");
         Badge<TowerUpNotice>(LobbyPanels.Btn(ui, "TowersButton", "基地", manager, "GoToBuildUp"), "TowersBadge");
 
@@ -39,19 +39,19 @@ public static class MainMenuScene
         LobbyPanels.Btn(ui, "FreeHeroButton", "免费英雄").gameObject.AddComponent<VideoDailyReward>();
         LobbyPanels.Node(ui, "FreeGem");
         Button video = LobbyPanels.Btn(ui, "VideoRewardButton", "看视频领奖励");
-        LobbyPanels.Set(video.gameObject.AddComponent<LobbyVideoRewardButton>(), "txtShowTime", LobbyPanels.Label(video.transform, "VideoRewardTime", ""));
+        CommonScene.Set(video.gameObject.AddComponent<LobbyVideoRewardButton>(), "txtShowTime", LobbyPanels.Label(video.transform, "VideoRewardTime", ""));
         ShopPanels.AddToLobby(ui);
 
         MainMenuSceneController controller = menu.GetComponent<MainMenuSceneController>();
-        LobbyPanels.Set(controller, "lobbyObj", lobby);
-        LobbyPanels.Set(controller, "levelSelectInstance", LobbyPanels.LevelSelect());
-        LobbyPanels.Set(controller, "dailyObj", ShopPanels.DailyLogin());
-        LobbyPanels.Set(controller, "beginDailyObject", ShopPanels.BeginDaily());
-        LobbyPanels.Set(controller, "openChestObj", ShopPanels.OpenChest());
-        LobbyPanels.Set(controller, "marketObjInstance", ShopPanels.Market());
-        LobbyPanels.Set(controller, "starterPackInstance", ShopPanels.StarterPack());
-        LobbyPanels.Set(controller, "dailyQuestInstance", ShopPanels.DailyQuest());
-        LobbyPanels.Set(controller, "processQuestInstance", ShopPanels.ProcessQuest());
+        CommonScene.Set(controller, "lobbyObj", lobby);
+        CommonScene.Set(controller, "levelSelectInstance", LobbyPanels.LevelSelect());
+        CommonScene.Set(controller, "dailyObj", ShopPanels.DailyLogin());
+        CommonScene.Set(controller, "beginDailyObject", ShopPanels.BeginDaily());
+        CommonScene.Set(controller, "openChestObj", ShopPanels.OpenChest());
+        CommonScene.Set(controller, "marketObjInstance", ShopPanels.Market());
+        CommonScene.Set(controller, "starterPackInstance", ShopPanels.StarterPack());
+        CommonScene.Set(controller, "dailyQuestInstance", ShopPanels.DailyQuest());
+        CommonScene.Set(controller, "processQuestInstance", ShopPanels.ProcessQuest());
     }
 
     /// <summary>A lobby building: a ButtonObject (with its BoxCollider2D) tapped in the world.</summary>
@@ -64,7 +64,7 @@ public static class MainMenuScene
 
     static C Badge<T, C>(C host, string name, string field) where T : LobbyNotification where C : Component
     {
-        LobbyPanels.Set(host.gameObject.AddComponent<T>(), field, LobbyPanels.Label(host.transform, name, "!", false).gameObject);
+        CommonScene.Set(host.gameObject.AddComponent<T>(), field, LobbyPanels.Label(host.transform, name, "!", false).gameObject);
         return host;
     }
 
@@ -85,6 +85,6 @@ public static class MainMenuScene
 
     static void Exchange(Transform parent, string name, UnitExchange unit)
     {
-        LobbyPanels.Set(LobbyPanels.Btn(parent, name, "+").gameObject.AddComponent<ShowExchange>(), "_exchangeUnit", unit);
+        CommonScene.Set(LobbyPanels.Btn(parent, name, "+").gameObject.AddComponent<ShowExchange>(), "_exchangeUnit", unit);
     }
 }

@@ -1,0 +1,256 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class LobbyTests
+{
+    static ProfileUserController P { get { return TestGame.Profile; } }
+
+    static GameObject Find(string name)
+    {
+        return EngineHost.FindAny(name);
+    }
+
+    static bool Shown(string name)
+    {
+        GameObject go = Find(name);
+        return go != null && go.activeInHierarchy;
+    }
+
+    static string TextOf(string name)
+    {
+        return Find(name).GetComponent<Text>().text;
+    }
+
+    static string Key(int level, LevelDifficult diff)
+    {
+        return StringHelper.keyLevelId(level, diff);
+    }
+
+    /// <summary>The lobby, the map open on chapter 1 (stars set first, as a played save would hold).</summary>
+    static void OpenChapter1(params int[] normalStars)
+    {
+        TestGame.Start();
+        for (int i = 0; i < normalStars.Length; i++) P.SetStarLevel(Key(i, LevelDifficult.NORMAL), normalStars[i]);
+        TestGame.Tap("CampaignButton");
+        TestGame.Tap("Chapter1");
+        EngineHost.Step();
+    }
+
+    [Fact]
+    public void LobbyShowsProfileAndBadgesOpensBuildUpThroughLoadingAndBackAsksToQuit()
+    {
+        TestGame.Start();
+        EngineHost.Wait(1.5f);
+        Assert.Equal(P.coin.ToString(), TextOf("Coin"));
+        Assert.Equal(P.stamina.ToString(), TextOf("Stamina"));
+        Assert.True(Shown("ChestBadge"));
+        Assert.True(Shown("FreeHeroButton"));
+        Assert.False(Shown("FreeGem"));
+
+        EngineHost.Back();
+        Assert.Equal("退出", TextOf("PopupTitle"));
+        TestGame.Tap("PopupNo");
+        Assert.False(EngineHost.QuitRequested);
+        EngineHost.Back();
+        TestGame.Tap("PopupYes");
+        Assert.True(EngineHost.QuitRequested);
+
+        TestGame.Tap("BuildUpButton");
+        TestGame.WaitForScene(StringHelper.NAME_SCENE_LOADING);
+        TestGame.WaitForScene(DataConfig.HASH_ID_SCENE[SceneName.BUILD_UP_SCENE]);
+        Assert.Equal("00 MainMenu", BaseScene.namePrevScene);
+    }
+
+    [Fact]
+    public void ExchangeTradesGemsForCoinsAtTheDaysPrice()
+    {
+        TestGame.Start();
+        int gem = P.gem, coin = P.coin;
+        TestGame.Tap("AddCoinButton");
+        Assert.Equal("兑换", TextOf("PopupTitle"));
+        TestGame.Tap("PopupYes");
+        Assert.Equal(gem - 10, P.gem);
+        Assert.Equal(coin + 1000, P.coin);
+        Assert.Equal("兑换成功", TextOf("PopupTitle"));
+        TestGame.Tap("PopupOk");
+        TestGame.Tap("AddCoinButton");
+        TestGame.Tap("PopupYes");
+        Assert.Equal(gem - 30, P.gem);
+        Assert.Equal(coin + 3000, P.coin);
+    }
+
+    [Fact]
+    public void CampaignMapOpensChaptersUpToTheCurrentOneAndListsLevelsWithStars()
+    {
+        OpenChapter1(3, 2);
+        Assert.True(Shown("Book"));
+        Assert.Equal("第1章 新黎明", TextOf("ChapterName"));
+        Assert.Equal(3, Find("Level1").transform.Find("Stars").Cast<Transform>().Count(s => s.gameObject.activeSelf));
+        Assert.Equal(2, Find("Level2").transform.Find("Stars").Cast<Transform>().Count(s => s.gameObject.activeSelf));
+        Assert.True(Shown("Level3"));
+        Assert.False(Shown("Level4"));
+        Assert.Equal("第1 - 3关", Find("Level3").GetComponentInChildren<Text>().text);
+        Assert.Same(Find("Level3").transform, Find("Focus").transform.parent);
+
+        TestGame.Tap("Level1");
+        EngineHost.Wait(0.5f);
+        Assert.Equal("120", TextOf("RewardCoin"));
+        Assert.False(Shown("RewardGemRow"));
+        Assert.Equal(2, Object.FindObjectsOfType<RewardElement>().Count(r => r.gameObject.activeInHierarchy));
+        Assert.True(Shown("Raid"));
+
+        TestGame.Tap("Elite");
+        Assert.False(Find("Normal").GetComponent<Toggle>().isOn);
+        Assert.True(Shown("Level1"));
+        Assert.False(Shown("Level2"));
+        Assert.True(Shown("RewardGemRow"));
+        Assert.Equal(3, Object.FindObjectsOfType<RewardElement>().Count(r => r.gameObject.activeInHierarchy));
+
+        TestGame.Tap("CloseBook");
+        TestGame.Tap("Chapter2");
+        Assert.False(Shown("Book"));
+        TestGame.Tap("CloseMap");
+        Assert.True(Shown("CampaignButton"));
+    }
+
+    [Fact]
+    public void ReadyPanelSetsDeckAndSkillAndStartSpendsStaminaAndLoadsTheBattle()
+    {
+        OpenChapter1(3);
+        TestGame.Tap("Play");
+        Assert.True(Shown("ReadyPanel"));
+        TestGame.Tap("Deck2");
+        Assert.Equal(1, P.CurrentGroup);
+        Assert.True(Shown("Deck2Chosen"));
+        Assert.False(Find("Start").GetComponent<Button>().interactable);
+        TestGame.Tap("Deck1");
+        TestGame.Tap("Skill2");
+        Assert.Equal(1, P.idSkillBuilder);
+        int stamina = P.stamina;
+        TestGame.Tap("Start");
+        Assert.Equal(stamina - 5, P.stamina);
+        Assert.Equal(1, GameMannager.currentLevelCampaignId);
+        Assert.Equal(LevelDifficult.NORMAL, GameMannager.levelDifficult);
+        Assert.Equal(135, GameMannager.currentLevelReward.quantityCoin);
+        TestGame.WaitForScene(StringHelper.NAME_SCENE_LOADING);
+        TestGame.WaitForScene(GameMannager.nameSceneGamePlay);
+    }
+
+    [Fact]
+    public void RaidOfAThreeStarLevelPaysCoinsExpAndRolledDrops()
+    {
+        OpenChapter1(3, 3);
+        TestGame.Tap("Level1");
+        int stamina = P.stamina, coin = P.coin;
+        Random.InitState(7);
+        TestGame.Tap("Raid");
+        Assert.True(Shown("RaidPanel"));
+        Assert.Equal(stamina - 5, P.stamina);
+        Assert.Equal(coin + 120, P.coin);
+        Assert.Equal(5, P.GetQuantityItem((int)BaseDataUserID.ID_USER_DATA_PLAYER_EXP));
+        int granted = P.GetQuantityItem(200) + P.GetQuantityItem(201);
+        EngineHost.Wait(1.5f);
+        Assert.Equal("+ 120", TextOf("RaidCoin"));
+        Assert.Equal(granted, Object.FindObjectsOfType<RewardItemElement>().Count(r => r.gameObject.activeInHierarchy));
+        Assert.False(GameMannager.isWillShowAnim);
+    }
+
+    [Fact]
+    public void ExpCrossingALevelShowsLevelUpWithItsRewardsInTheProfile()
+    {
+        OpenChapter1(3);
+        P.AddQuantityItem((int)BaseDataUserID.ID_USER_DATA_PLAYER_EXP, 18);
+        TestGame.Tap("Level1");
+        int stamina = P.stamina, coin = P.coin, gem = P.gem;
+        TestGame.Tap("Raid");
+        Assert.Equal(2, P.LevelUser);
+        Assert.Equal(stamina - 5 + 12, P.stamina);
+        Assert.Equal(coin + 120 + 1000, P.coin);
+        Assert.Equal(gem + 10, P.gem);
+        Assert.True(P.IsThisHeroUnlocked(61));
+        Assert.False(Shown("LevelUpBoard"));
+        EngineHost.Wait(2f);
+        Assert.True(Shown("LevelUpBoard"));
+        Assert.Equal("2", TextOf("LevelUpLevel"));
+        Assert.Equal("+ 12", TextOf("LevelUpStamina"));
+    }
+
+    [Fact]
+    public void LobbyVideoGivesGemsOrCoinsAndStartsTheFifteenMinuteCountdown()
+    {
+        TestGame.Start();
+        EngineHost.Wait(1.1f);
+        Assert.Equal("免费", TextOf("VideoRewardTime"));
+        int gem = P.gem, coin = P.coin;
+        Random.InitState(3);
+        TestGame.Tap("VideoRewardButton");
+        EngineHost.Step(2);
+        Assert.True(P.gem == gem + 30 && P.coin == coin || P.coin == coin + 7500 && P.gem == gem);
+        Assert.Equal("奖励", TextOf("PopupTitle"));
+        Assert.StartsWith("00:14:5", TextOf("VideoRewardTime"));
+        gem = P.gem;
+        coin = P.coin;
+        TestGame.Tap("VideoRewardButton");
+        EngineHost.Step(2);
+        Assert.Equal(gem + coin, P.gem + P.coin);
+    }
+
+    [Fact]
+    public void FreeHeroVideoComesBackThroughTheAdBridgeAndAddsAPoint()
+    {
+        TestGame.Start();
+        TestGame.Tap("FreeHeroButton");
+        EngineHost.Step(2);
+        Assert.Equal(1, P.GetQuantityItem(1014));
+        Assert.Equal("恭喜!", TextOf("PopupTitle"));
+        Assert.True(Shown("Popup"));
+    }
+
+    [Fact]
+    public void TooLittleStaminaAsksToExchangeForStartAndRaidAndKeepsLevelUpFree()
+    {
+        OpenChapter1(3);
+        P.AddStamina(-P.stamina + 2);
+        TestGame.Tap("Level1");
+        TestGame.Tap("Raid");
+        Assert.False(Shown("RaidPanel"));
+        Assert.False(GameMannager.isWillShowAnim);
+        Assert.Equal("没有足够的体力!", TextOf("PopupTitle"));
+        TestGame.Tap("PopupNo");
+        TestGame.Tap("Play");
+        TestGame.Tap("Start");
+        Assert.Equal("00 MainMenu", EngineHost.ActiveScene);
+        TestGame.Tap("PopupYes");
+        int gem = P.gem;
+        TestGame.Tap("PopupYes");
+        Assert.Equal(32, P.stamina);
+        Assert.Equal(gem - 10, P.gem);
+        Assert.Equal(1, P.GetQuantityItem((int)DailyQuestTypeId.EXCHANGE_STAMINA));
+
+        P.AddGem(-P.gem);
+        TestGame.Tap("PopupOk");
+        TestGame.Tap("CloseMap");
+        TestGame.Tap("AddStaminaButton");
+        TestGame.Tap("PopupYes");
+        Assert.Equal("没有足够的宝石!", TextOf("PopupTitle"));
+        Assert.Equal(32, P.stamina);
+    }
+
+    [Fact]
+    public void ChaptersUnlockWhenAllLevelsOfTheLastAreClearedAndNextFollows()
+    {
+        OpenChapter1(Enumerable.Repeat(3, 10).ToArray());
+        Assert.True(Shown("Level10"));
+        Assert.True(Shown("Next"));
+        Assert.False(Shown("Prev"));
+        TestGame.Tap("Next");
+        Assert.Equal("第2章 征战", TextOf("ChapterName"));
+        Assert.True(Shown("Prev"));
+        Assert.False(Shown("Next"));
+        TestGame.Tap("CloseBook");
+        TestGame.Tap("Chapter2");
+        Assert.True(Shown("Book"));
+    }
+}
