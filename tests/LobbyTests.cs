@@ -178,7 +178,7 @@ public class LobbyTests
     }
 
     [Fact]
-    public void LobbyVideoGivesGemsOrCoinsAndStartsTheFifteenMinuteCountdown()
+    public void LobbyVideoGivesCoinsOnThisSeedAndStartsTheFifteenMinuteCountdown()
     {
         TestGame.Start();
         EngineHost.Wait(1.1f);
@@ -187,7 +187,8 @@ public class LobbyTests
         Random.InitState(3);
         TestGame.Tap("VideoRewardButton");
         EngineHost.Step(2);
-        Assert.True(P.gem == gem + 30 && P.coin == coin || P.coin == coin + 7500 && P.gem == gem);
+        Assert.Equal(gem, P.gem);
+        Assert.Equal(coin + 7500, P.coin);
         Assert.Equal("奖励", TextOf("PopupTitle"));
         Assert.StartsWith("00:14:5", TextOf("VideoRewardTime"));
         gem = P.gem;
