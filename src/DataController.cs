@@ -256,7 +256,7 @@ public class DataController : MonoBehaviour
 
     public void ShowSpeciallOffer()
     {
-        SpecialPack.SetActive(false);
+        SpecialPack.SetActive(true);
         UnityEngine.UI.Text[] texts = SpecialPack.GetComponentsInChildren<UnityEngine.UI.Text>();
 
     }

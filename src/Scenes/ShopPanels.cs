@@ -1,4 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Spine.Unity;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The lobby's shop and reward panels (prefabs the lobby instantiates, and the panels that live under
@@ -6,19 +11,148 @@ using UnityEngine;
 /// </summary>
 public static class ShopPanels
 {
-    public static GameObject DailyLogin() { return EngineHost.NewPrefab("DailyLogin"); }
-    public static GameObject BeginDaily() { return EngineHost.NewPrefab("BeginDaily"); }
-    public static GameObject OpenChest() { return EngineHost.NewPrefab("OpenChest"); }
-    public static GameObject Market() { return EngineHost.NewPrefab("Market"); }
-    public static GameObject StarterPack() { return EngineHost.NewPrefab("StarterPack"); }
-    public static GameObject DailyQuest() { return EngineHost.NewPrefab("DailyQuest"); }
-    public static GameObject ProcessQuest() { return EngineHost.NewPrefab("ProcessQuest"); }
+    public static GameObject DailyLogin()
+    {
+        GameObject day = EngineHost.NewPrefab("DailyDay");
+        EngineHost.FillFields(day.AddComponent<DailyElement>());
+        GameObject p = Panel("DailyLogin", "每日登录");
+        DailyLoginView view = p.AddComponent<DailyLoginView>();
+        p.AddComponent<DailyLoginController>();
+        Set(view, "elementData", day.GetComponent<DailyElement>());
+        Set(view, "collectBtn", Btn(p.transform, "DailyCollect", "领取"));
+        Set(view, "canvas", p.GetComponent<Canvas>());
+        EngineHost.FillFields(view);
+        return p;
+    }
+
+    public static GameObject BeginDaily()
+    {
+        GameObject day = EngineHost.NewPrefab("BeginDay");
+        EngineHost.FillFields(day.AddComponent<BeginDayElement>());
+        Set(day.GetComponent<BeginDayElement>(), "grayMate", new Material { name = "gray" });
+        GameObject p = Panel("BeginDaily", "新手七日登录");
+        BeginDailyView view = p.AddComponent<BeginDailyView>();
+        Set(view, "dayElement", day.GetComponent<BeginDayElement>());
+        EngineHost.FillFields(view);
+        Set(p.AddComponent<BeginDailyController>(), "canvas", p.GetComponent<Canvas>());
+        return p;
+    }
+
+    public static GameObject OpenChest()
+    {
+        GameObject chest = EngineHost.NewPrefab("Chest");
+        ChestElement ce = chest.AddComponent<ChestElement>();
+        Button one = Btn(chest.transform, "ChestOne", ""), ten = Btn(chest.transform, "ChestTen", "");
+        Set(ce, "btnUpper", one);
+        Set(ce, "txtButtonUpper", one.GetComponentInChildren<Text>());
+        Set(ce, "btnDowner", ten);
+        Set(ce, "txtButtonLower", ten.GetComponentInChildren<Text>());
+        UIShowBaseData keys = Label(chest.transform, "ChestKeys", "0").gameObject.AddComponent<UIShowBaseData>();
+        Set(ce, "keyShowAmount", keys);
+        EngineHost.FillFields(ce);
+        Label(ce.transform, "txtWarranty", "十连必得稀有");
+
+        GameObject reward = EngineHost.NewPrefab("ChestReward");
+        EngineHost.FillFields(reward.AddComponent<RewardChestElement>());
+
+        GameObject p = Panel("OpenChest", "埋宝之地");
+        OpenChestView view = p.AddComponent<OpenChestView>();
+        Set(p.AddComponent<OpenChestController>(), "thisCanvas", p.GetComponent<Canvas>());
+        Set(view, "chestObject", ce);
+        Set(view, "rewardChestElement", reward.GetComponent<RewardChestElement>());
+        GameObject rewardPanel = Node("ChestRewardPanel", p.transform);
+        Set(view, "gameObjRewardPanel", rewardPanel);
+        view.chestAnimation = Node("ChestAnimation", rewardPanel.transform).AddComponent<SkeletonGraphic>();
+        view.commonSkeletonData = Resources.Load<SkeletonDataAsset>("Spine/ChestCommon");
+        view.mysterySkeletonData = Resources.Load<SkeletonDataAsset>("Spine/ChestMystery");
+        Set(view, "chestPosition", view.chestAnimation.transform);
+        Set(view, "transRewardParent", Node("ChestRewards", rewardPanel.transform).transform);
+        GameObject buttons = Node("ChestRewardButtons", rewardPanel.transform);
+        Set(view, "allButtonPanel", buttons);
+        Btn(buttons.transform, "ChestRewardOk", "确定").onClick.AddPersistentListener(rewardPanel, "SetActive", false);
+        rewardPanel.SetActive(false);
+        EngineHost.FillFields(view);
+        Names(p, view, "transChestParent", "ChestOne", "ChestTen");
+        return p;
+    }
+
+    public static GameObject Market()
+    {
+        GameObject cell = EngineHost.NewPrefab("MarketSlot", typeof(Animation));
+        MarketElement me = cell.AddComponent<MarketElement>();
+        Set(me, "btnBuy", Btn(cell.transform, "MarketBuy", "购买"));
+        EngineHost.FillFields(me);
+        GameObject p = Panel("Market", "黑市");
+        MarketView view = p.AddComponent<MarketView>();
+        Set(view, "marketElement", me);
+        Set(view, "btnUpdate", Btn(p.transform, "MarketRefresh", ""));
+        EngineHost.FillFields(view);
+        Set(p.AddComponent<MarketController>(), "thisCanvas", p.GetComponent<Canvas>());
+        Names(p, view, "contentElement", "MarketBuy");
+        return p;
+    }
+
+    public static GameObject StarterPack()
+    {
+        GameObject p = Panel("StarterPack", "新手礼包");
+        Label(p.transform, "StarterPackInfo", "首周特惠: 金币, 宝石, 英雄卡");
+        return p;
+    }
+
+    public static GameObject DailyQuest()
+    {
+        GameObject row = EngineHost.NewPrefab("QuestRow");
+        DailyQuestUIElement qe = row.AddComponent<DailyQuestUIElement>();
+        Button claim = Btn(row.transform, "QuestClaim", "");
+        Set(qe, "btnComplete", claim);
+        Set(qe, "txtComplete", claim.GetComponentInChildren<Text>());
+        Set(qe, "btnWatchVideo", Btn(row.transform, "QuestVideo", "看视频"));
+        Set(qe, "itemRewarder", Rewarder());
+        EngineHost.FillFields(qe);
+        GameObject p = Panel("DailyQuest", "每日任务");
+        DailQuestView view = p.AddComponent<DailQuestView>();
+        Set(view, "elementUI", qe);
+        Set(view, "btnCompleteAllButton", Btn(p.transform, "QuestCompleteAll", "全部完成"));
+        EngineHost.FillFields(view);
+        Set(p.AddComponent<DailyQuestController>(), "canvasGroup", p.GetComponent<Canvas>());
+        return p;
+    }
+
+    public static GameObject ProcessQuest()
+    {
+        GameObject row = EngineHost.NewPrefab("ProcessRow");
+        ProcessQuestElement pe = row.AddComponent<ProcessQuestElement>();
+        Button claim = Btn(row.transform, "ProcessClaim", "");
+        Set(pe, "btnComplete", claim);
+        Set(pe, "txtComplete", claim.GetComponentInChildren<Text>());
+        Set(pe, "itemRewarder", Rewarder());
+        EngineHost.FillFields(pe);
+        GameObject p = Panel("ProcessQuest", "成就");
+        ProcessQuestView view = p.AddComponent<ProcessQuestView>();
+        Set(view, "processElement", pe);
+        EngineHost.FillFields(view);
+        Set(p.AddComponent<ProcessQuestController>(), "canvasGroup", p.GetComponent<Canvas>());
+        Names(p, view, "parentElement", "ProcessClaim");
+        return p;
+    }
 
     /// <summary>The special-offer panel kept under the DataController (DataController.SpecialPack).</summary>
     public static GameObject BuildSpecialPack(Transform parent)
     {
-        GameObject go = new GameObject("SpecialPack");
-        go.transform.SetParent(parent, false);
+        GameObject go = Node("SpecialPack", parent, typeof(Canvas), typeof(BackObj));
+        Label(go.transform, "SpecialPackTitle", "特别优惠");
+        Btn(go.transform, "SpecialOfferClose", "关闭").onClick.AddPersistentListener(go.GetComponent<BackObj>(), "Hide");
+        SpecialOfferView view = go.AddComponent<SpecialOfferView>();
+        go.AddComponent<SpecialOffController>();
+        Set(view, "btnBuy", Btn(go.transform, "SpecialOfferBuy", "购买"));
+        Set(view, "showTodayToggle", Node("SpecialOfferNotToday", go.transform).AddComponent<Toggle>());
+        Label(view.transform.Find("SpecialOfferNotToday"), "NotTodayText", "今日不再显示");
+        Set(view, "spr3in1", new Sprite { name = "pack_3in1" });
+        Set(view, "spr4in1", new Sprite { name = "pack_4in1" });
+        GameObject[] banners = new GameObject[3];
+        for (int i = 0; i < 3; i++) banners[i] = Node("SpecialBanner" + i, go.transform);
+        Set(view, "listGameObjectBanner", banners);
+        EngineHost.FillFields(view);
         go.SetActive(false);
         return go;
     }
@@ -26,14 +160,172 @@ public static class ShopPanels
     /// <summary>The rate-us popup kept under the DataController (DataController.popUpRate).</summary>
     public static GameObject BuildRatePopup(Transform parent)
     {
-        GameObject go = new GameObject("RatePopUp");
-        go.transform.SetParent(parent, false);
+        GameObject go = Node("RatePopUp", parent, typeof(Canvas), typeof(BackObj));
+        Label(go.transform, "RateTitle", "给我们评分");
+        RatePopUp rate = go.AddComponent<RatePopUp>();
+        Set(rate, "btnSubmit", Btn(go.transform, "RateSubmit", "提交"));
+        Set(rate, "packageName", "com.rocket.battle.royal");
+        List<StarRateButton> stars = new List<StarRateButton>();
+        for (int i = 1; i <= 5; i++)
+        {
+            StarRateButton star = Btn(go.transform, "RateStar" + i, "").gameObject.AddComponent<StarRateButton>();
+            Set(star, "starObject", Label(star.transform, "Star" + i + "On", "★").gameObject);
+            stars.Add(star);
+        }
+        Set(rate, "listStarButton", stars);
         go.SetActive(false);
         return go;
     }
 
-    /// <summary>Shop objects that stand in the lobby scene itself (gem shop, shop buttons and notices).</summary>
+    /// <summary>
+    /// Shop objects that stand in the lobby scene itself (gem shop, shop buttons and notices). Call
+    /// after the MainMenuSceneManager exists: its null shop-button fields get the buttons made here;
+    /// buttons it already has get the badges.
+    /// </summary>
     public static void AddToLobby(Transform lobbyCanvas)
     {
+        MainMenuSceneManager m = UnityEngine.Object.FindObjectOfType<MainMenuSceneManager>();
+        ButtonObject market = WorldButton(m, "goToShop", "ShopButton", "黑市");
+        Badge(market.gameObject.AddComponent<ShopNotice>(), "objectNotice", "ShopBadge");
+        ButtonObject chest = WorldButton(m, "goToOpenChest", "ChestButton", "埋宝之地");
+        Badge(chest.gameObject.AddComponent<OpenChestNotice>(), "noticeObject", "ChestBadge");
+        Button quest = UiButton(m, "goToDailyQuest", lobbyCanvas, "DailyQuestButton", "每日任务");
+        Badge(quest.gameObject.AddComponent<DailyQuestNotification>(), "noticeObject", "DailyQuestBadge");
+        UiButton(m, "goToProcessQuest", lobbyCanvas, "ProcessQuestButton", "成就");
+
+        GameObject swapper = Node("PackSwapper", lobbyCanvas);
+        Button starter = UiButton(m, "gotoStarterPackBtn", Node("StarterPackGroup", swapper.transform).transform, "StarterPackButton", "新手礼包");
+        Button special = UiButton(m, "gotoSpecialOffer", Node("SpecialOfferGroup", swapper.transform).transform, "SpecialOfferButton", "特别优惠");
+        if (m != null && starter.onClick.GetPersistentEventCount() == 0 && special.onClick.GetPersistentEventCount() == 0)
+        {
+            starter.onClick.AddPersistentListener(m, "GoToStarterPack");
+            special.onClick.AddPersistentListener(m, "GoToSpecialOffer");
+        }
+        Set(swapper.AddComponent<PackSwaper>(), "listPack", new[] { starter.transform.parent.gameObject, special.transform.parent.gameObject });
+        Btn(lobbyCanvas, "RateUsButton", "评分").onClick.AddPersistentListener(DataController.Instance, "ShowPopupRate");
+
+        GameObject shop = Node("GemShop", lobbyCanvas, typeof(RectTransform), typeof(InAppData), typeof(InAppView), typeof(InAppShop));
+        shop.GetComponent<InAppData>().gemDatas = GemPacks();
+        InAppView view = shop.GetComponent<InAppView>();
+        GameObject window = Node("GemShopWindow", shop.transform, typeof(BackObj));
+        Label(window.transform, "GemShopTitle", "宝石商店");
+        Set(view, "WindowObject", window);
+        Set(view, "parentGemItem", Node("GemGrid", window.transform, typeof(RectTransform), typeof(GridLayoutGroup)).transform);
+        Btn(window.transform, "GemShopClose", "关闭").onClick.AddPersistentListener(view, "SetWindownOnOff", false);
+        Btn(window.transform, "FreeGemsButton", "免费宝石").gameObject.AddComponent<OpenShop>();
+        GameObject item = EngineHost.NewPrefab("GemItem", typeof(Image), typeof(Button));
+        GemItem gem = item.AddComponent<GemItem>();
+        Set(gem, "btnBuy", item.GetComponent<Button>());
+        Set(gem, "txtPrice", Label(item.transform, "GemPrice", "购买"));
+        EngineHost.FillFields(gem);
+        Set(view, "gemItem", gem);
+        window.SetActive(false);
+        Btn(lobbyCanvas, "GemShopButton", "宝石商店").onClick.AddPersistentListener(view, "SetWindownOnOff", true);
     }
+
+    /// <summary>The store's gem packs (there is no store: these are the shop's own offers).</summary>
+    static GemData[] GemPacks()
+    {
+        return new[]
+        {
+            Gem("gems.first", 300, 0, 0, true),
+            Gem("gems.small", 100, 0, 0, false),
+            Gem("gems.medium", 550, 0, 0, false),
+            Gem("gems.large", 1200, 20, 0, false),
+            Gem("gems.huge", 2500, 50, 0, false),
+            Gem("daily.gems", 50, 0, 30, false),
+            Gem("daily.stamina", 0, 30, 30, false),
+            new GemData { id = "daily.quest", isDaily = true, dailyDay = 30, isRewardAtDailyQuest = true, typeAddDailyQuest = DailyQuestTypeId.BUY_MONTHLY_PACK },
+        };
+    }
+
+    static GemData Gem(string id, int gems, int stamina, int days, bool once)
+    {
+        return new GemData { id = id, amountGem = gems, amountStamina = stamina, isDaily = days > 0, dailyDay = days, isOnlyBuyOnce = once };
+    }
+
+    static ButtonObject WorldButton(MainMenuSceneManager m, string field, string name, string label)
+    {
+        ButtonObject b = m != null ? (ButtonObject)Get(m, field) : null;
+        if (b != null) return b;
+        GameObject go = Node(name, null, typeof(BoxCollider2D), typeof(SpriteRenderer));
+        Label(go.transform, name + "Text", label);
+        b = go.AddComponent<ButtonObject>();
+        if (m != null) Set(m, field, b);
+        return b;
+    }
+
+    static Button UiButton(MainMenuSceneManager m, string field, Transform parent, string name, string label)
+    {
+        Button b = m != null ? (Button)Get(m, field) : null;
+        if (b != null) return b;
+        b = Btn(parent, name, label);
+        if (m != null) Set(m, field, b);
+        return b;
+    }
+
+    static void Badge(Component notice, string field, string name)
+    {
+        GameObject badge = Node(name, notice.transform);
+        Label(badge.transform, name + "Text", "!");
+        badge.SetActive(false);
+        Set(notice, field, badge);
+    }
+
+    static DailyQuestItemRewarder Rewarder()
+    {
+        GameObject r = EngineHost.NewPrefab("QuestReward");
+        return EngineHost.FillFields(r.AddComponent<DailyQuestItemRewarder>());
+    }
+
+    /// <summary>A popup prefab: its canvas, a title, and a close button that hides it as back does.</summary>
+    static GameObject Panel(string name, string title)
+    {
+        GameObject p = EngineHost.NewPrefab(name, typeof(RectTransform), typeof(Canvas), typeof(BackObj));
+        Label(p.transform, name + "Title", title);
+        Btn(p.transform, name + "Close", "关闭").onClick.AddPersistentListener(p.GetComponent<BackObj>(), "Hide");
+        return p;
+    }
+
+    static void Names(GameObject panel, Component view, string contentField, params string[] names)
+    {
+        ShopSlotNames n = panel.AddComponent<ShopSlotNames>();
+        n.content = (Transform)Get(view, contentField);
+        n.names = names;
+    }
+
+    static GameObject Node(string name, Transform parent, params Type[] types)
+    {
+        GameObject go = new GameObject(name, types);
+        if (parent != null) go.transform.SetParent(parent, false);
+        return go;
+    }
+
+    static Text Label(Transform parent, string name, string text)
+    {
+        Text t = Node(name, parent).AddComponent<Text>();
+        t.text = text;
+        return t;
+    }
+
+    static Button Btn(Transform parent, string name, string label)
+    {
+        GameObject go = Node(name, parent, typeof(Image));
+        Label(go.transform, name + "Text", label);
+        return go.AddComponent<Button>();
+    }
+
+    static FieldInfo Field(object o, string name)
+    {
+        for (Type t = o.GetType(); t != null; t = t.BaseType)
+        {
+            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+            if (f != null) return f;
+        }
+        throw new MissingFieldException(o.GetType().Name, name);
+    }
+
+    static object Get(object o, string name) { return Field(o, name).GetValue(o); }
+
+    static void Set(object o, string name, object value) { Field(o, name).SetValue(o, value); }
 }
