@@ -4,6 +4,7 @@ using System.Reflection;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
+using static CommonScene;
 
 /// <summary>
 /// The lobby's shop and reward panels (prefabs the lobby instantiates, and the panels that live under
@@ -14,12 +15,15 @@ public static class ShopPanels
     public static GameObject DailyLogin()
     {
         GameObject day = EngineHost.NewPrefab("DailyDay");
-        EngineHost.FillFields(day.AddComponent<DailyElement>());
+        DailyElement de = day.AddComponent<DailyElement>();
+        Set(de, "receivedObj", Label("DayReceived", day.transform, "已领取").gameObject);
+        Set(de, "glowObj", Label("DayToday", day.transform, "今天").gameObject);
+        EngineHost.FillFields(de);
         GameObject p = Panel("DailyLogin", "每日登录");
         DailyLoginView view = p.AddComponent<DailyLoginView>();
         p.AddComponent<DailyLoginController>();
-        Set(view, "elementData", day.GetComponent<DailyElement>());
-        Set(view, "collectBtn", Btn(p.transform, "DailyCollect", "领取"));
+        Set(view, "elementData", de);
+        Set(view, "collectBtn", NewButton("DailyCollect", p.transform, "领取"));
         Set(view, "canvas", p.GetComponent<Canvas>());
         EngineHost.FillFields(view);
         return p;
@@ -28,11 +32,13 @@ public static class ShopPanels
     public static GameObject BeginDaily()
     {
         GameObject day = EngineHost.NewPrefab("BeginDay");
-        EngineHost.FillFields(day.AddComponent<BeginDayElement>());
-        Set(day.GetComponent<BeginDayElement>(), "grayMate", new Material { name = "gray" });
+        BeginDayElement be = day.AddComponent<BeginDayElement>();
+        Set(be, "getObj", Label("BeginDayGet", day.transform, "领取").gameObject);
+        Set(be, "grayMate", new Material { name = "gray" });
+        EngineHost.FillFields(be);
         GameObject p = Panel("BeginDaily", "新手七日登录");
         BeginDailyView view = p.AddComponent<BeginDailyView>();
-        Set(view, "dayElement", day.GetComponent<BeginDayElement>());
+        Set(view, "dayElement", be);
         EngineHost.FillFields(view);
         Set(p.AddComponent<BeginDailyController>(), "canvas", p.GetComponent<Canvas>());
         return p;
@@ -42,15 +48,15 @@ public static class ShopPanels
     {
         GameObject chest = EngineHost.NewPrefab("Chest");
         ChestElement ce = chest.AddComponent<ChestElement>();
-        Button one = Btn(chest.transform, "ChestOne", ""), ten = Btn(chest.transform, "ChestTen", "");
+        Button one = NewButton("ChestOne", chest.transform, ""), ten = NewButton("ChestTen", chest.transform, "");
         Set(ce, "btnUpper", one);
         Set(ce, "txtButtonUpper", one.GetComponentInChildren<Text>());
         Set(ce, "btnDowner", ten);
         Set(ce, "txtButtonLower", ten.GetComponentInChildren<Text>());
-        UIShowBaseData keys = Label(chest.transform, "ChestKeys", "0").gameObject.AddComponent<UIShowBaseData>();
+        UIShowBaseData keys = Label("ChestKeys", chest.transform, "0").gameObject.AddComponent<UIShowBaseData>();
         Set(ce, "keyShowAmount", keys);
         EngineHost.FillFields(ce);
-        Label(ce.transform, "txtWarranty", "十连必得稀有");
+        Label("txtWarranty", ce.transform, "十连必得稀有");
 
         GameObject reward = EngineHost.NewPrefab("ChestReward");
         EngineHost.FillFields(reward.AddComponent<RewardChestElement>());
@@ -69,7 +75,7 @@ public static class ShopPanels
         Set(view, "transRewardParent", Node("ChestRewards", rewardPanel.transform).transform);
         GameObject buttons = Node("ChestRewardButtons", rewardPanel.transform);
         Set(view, "allButtonPanel", buttons);
-        Btn(buttons.transform, "ChestRewardOk", "确定").onClick.AddPersistentListener(rewardPanel, "SetActive", false);
+        NewButton("ChestRewardOk", buttons.transform, "确定").onClick.AddPersistentListener(rewardPanel, "SetActive", false);
         rewardPanel.SetActive(false);
         EngineHost.FillFields(view);
         Names(p, view, "transChestParent", "ChestOne", "ChestTen");
@@ -80,12 +86,12 @@ public static class ShopPanels
     {
         GameObject cell = EngineHost.NewPrefab("MarketSlot", typeof(Animation));
         MarketElement me = cell.AddComponent<MarketElement>();
-        Set(me, "btnBuy", Btn(cell.transform, "MarketBuy", "购买"));
+        Set(me, "btnBuy", NewButton("MarketBuy", cell.transform, "购买"));
         EngineHost.FillFields(me);
         GameObject p = Panel("Market", "黑市");
         MarketView view = p.AddComponent<MarketView>();
         Set(view, "marketElement", me);
-        Set(view, "btnUpdate", Btn(p.transform, "MarketRefresh", ""));
+        Set(view, "btnUpdate", NewButton("MarketRefresh", p.transform, ""));
         EngineHost.FillFields(view);
         Set(p.AddComponent<MarketController>(), "thisCanvas", p.GetComponent<Canvas>());
         Names(p, view, "contentElement", "MarketBuy");
@@ -95,7 +101,7 @@ public static class ShopPanels
     public static GameObject StarterPack()
     {
         GameObject p = Panel("StarterPack", "新手礼包");
-        Label(p.transform, "StarterPackInfo", "首周特惠: 金币, 宝石, 英雄卡");
+        Label("StarterPackInfo", p.transform, "首周特惠: 金币, 宝石, 英雄卡");
         return p;
     }
 
@@ -103,16 +109,16 @@ public static class ShopPanels
     {
         GameObject row = EngineHost.NewPrefab("QuestRow");
         DailyQuestUIElement qe = row.AddComponent<DailyQuestUIElement>();
-        Button claim = Btn(row.transform, "QuestClaim", "");
+        Button claim = NewButton("QuestClaim", row.transform, "");
         Set(qe, "btnComplete", claim);
         Set(qe, "txtComplete", claim.GetComponentInChildren<Text>());
-        Set(qe, "btnWatchVideo", Btn(row.transform, "QuestVideo", "看视频"));
+        Set(qe, "btnWatchVideo", NewButton("QuestVideo", row.transform, "看视频"));
         Set(qe, "itemRewarder", Rewarder());
         EngineHost.FillFields(qe);
         GameObject p = Panel("DailyQuest", "每日任务");
         DailQuestView view = p.AddComponent<DailQuestView>();
         Set(view, "elementUI", qe);
-        Set(view, "btnCompleteAllButton", Btn(p.transform, "QuestCompleteAll", "全部完成"));
+        Set(view, "btnCompleteAllButton", NewButton("QuestCompleteAll", p.transform, "全部完成"));
         EngineHost.FillFields(view);
         Set(p.AddComponent<DailyQuestController>(), "canvasGroup", p.GetComponent<Canvas>());
         return p;
@@ -122,7 +128,7 @@ public static class ShopPanels
     {
         GameObject row = EngineHost.NewPrefab("ProcessRow");
         ProcessQuestElement pe = row.AddComponent<ProcessQuestElement>();
-        Button claim = Btn(row.transform, "ProcessClaim", "");
+        Button claim = NewButton("ProcessClaim", row.transform, "");
         Set(pe, "btnComplete", claim);
         Set(pe, "txtComplete", claim.GetComponentInChildren<Text>());
         Set(pe, "itemRewarder", Rewarder());
@@ -140,13 +146,13 @@ public static class ShopPanels
     public static GameObject BuildSpecialPack(Transform parent)
     {
         GameObject go = Node("SpecialPack", parent, typeof(Canvas), typeof(BackObj));
-        Label(go.transform, "SpecialPackTitle", "特别优惠");
-        Btn(go.transform, "SpecialOfferClose", "关闭").onClick.AddPersistentListener(go.GetComponent<BackObj>(), "Hide");
+        Label("SpecialPackTitle", go.transform, "特别优惠");
+        NewButton("SpecialOfferClose", go.transform, "关闭").onClick.AddPersistentListener(go.GetComponent<BackObj>(), "Hide");
         SpecialOfferView view = go.AddComponent<SpecialOfferView>();
         go.AddComponent<SpecialOffController>();
-        Set(view, "btnBuy", Btn(go.transform, "SpecialOfferBuy", "购买"));
+        Set(view, "btnBuy", NewButton("SpecialOfferBuy", go.transform, "购买"));
         Set(view, "showTodayToggle", Node("SpecialOfferNotToday", go.transform).AddComponent<Toggle>());
-        Label(view.transform.Find("SpecialOfferNotToday"), "NotTodayText", "今日不再显示");
+        Label("NotTodayText", view.transform.Find("SpecialOfferNotToday"), "今日不再显示");
         Set(view, "spr3in1", new Sprite { name = "pack_3in1" });
         Set(view, "spr4in1", new Sprite { name = "pack_4in1" });
         GameObject[] banners = new GameObject[3];
@@ -161,15 +167,15 @@ public static class ShopPanels
     public static GameObject BuildRatePopup(Transform parent)
     {
         GameObject go = Node("RatePopUp", parent, typeof(Canvas), typeof(BackObj));
-        Label(go.transform, "RateTitle", "给我们评分");
+        Label("RateTitle", go.transform, "给我们评分");
         RatePopUp rate = go.AddComponent<RatePopUp>();
-        Set(rate, "btnSubmit", Btn(go.transform, "RateSubmit", "提交"));
+        Set(rate, "btnSubmit", NewButton("RateSubmit", go.transform, "提交"));
         Set(rate, "packageName", "com.rocket.battle.royal");
         List<StarRateButton> stars = new List<StarRateButton>();
         for (int i = 1; i <= 5; i++)
         {
-            StarRateButton star = Btn(go.transform, "RateStar" + i, "").gameObject.AddComponent<StarRateButton>();
-            Set(star, "starObject", Label(star.transform, "Star" + i + "On", "★").gameObject);
+            StarRateButton star = NewButton("RateStar" + i, go.transform, "").gameObject.AddComponent<StarRateButton>();
+            Set(star, "starObject", Label("Star" + i + "On", star.transform, "★").gameObject);
             stars.Add(star);
         }
         Set(rate, "listStarButton", stars);
@@ -178,49 +184,37 @@ public static class ShopPanels
     }
 
     /// <summary>
-    /// Shop objects that stand in the lobby scene itself (gem shop, shop buttons and notices). Call
-    /// after the MainMenuSceneManager exists: its null shop-button fields get the buttons made here;
-    /// buttons it already has get the badges.
+    /// Shop objects that stand in the lobby scene itself: the gem shop, the rate-us button, and the
+    /// swapper that shows the lobby's starter-pack and special-offer button groups in turn (call
+    /// after the MainMenuSceneManager has its buttons).
     /// </summary>
     public static void AddToLobby(Transform lobbyCanvas)
     {
         MainMenuSceneManager m = UnityEngine.Object.FindObjectOfType<MainMenuSceneManager>();
-        ButtonObject market = WorldButton(m, "goToShop", "ShopButton", "黑市");
-        Badge(market.gameObject.AddComponent<ShopNotice>(), "objectNotice", "ShopBadge");
-        ButtonObject chest = WorldButton(m, "goToOpenChest", "ChestButton", "埋宝之地");
-        Badge(chest.gameObject.AddComponent<OpenChestNotice>(), "noticeObject", "ChestBadge");
-        Button quest = UiButton(m, "goToDailyQuest", lobbyCanvas, "DailyQuestButton", "每日任务");
-        Badge(quest.gameObject.AddComponent<DailyQuestNotification>(), "noticeObject", "DailyQuestBadge");
-        UiButton(m, "goToProcessQuest", lobbyCanvas, "ProcessQuestButton", "成就");
-
-        GameObject swapper = Node("PackSwapper", lobbyCanvas);
-        Button starter = UiButton(m, "gotoStarterPackBtn", Node("StarterPackGroup", swapper.transform).transform, "StarterPackButton", "新手礼包");
-        Button special = UiButton(m, "gotoSpecialOffer", Node("SpecialOfferGroup", swapper.transform).transform, "SpecialOfferButton", "特别优惠");
-        if (m != null && starter.onClick.GetPersistentEventCount() == 0 && special.onClick.GetPersistentEventCount() == 0)
+        if (m != null)
         {
-            starter.onClick.AddPersistentListener(m, "GoToStarterPack");
-            special.onClick.AddPersistentListener(m, "GoToSpecialOffer");
+            GameObject[] groups = { ((Button)Get(m, "gotoStarterPackBtn")).transform.parent.gameObject, ((Button)Get(m, "gotoSpecialOffer")).transform.parent.gameObject };
+            Set(Node("PackSwapper", lobbyCanvas).AddComponent<PackSwaper>(), "listPack", groups);
         }
-        Set(swapper.AddComponent<PackSwaper>(), "listPack", new[] { starter.transform.parent.gameObject, special.transform.parent.gameObject });
-        Btn(lobbyCanvas, "RateUsButton", "评分").onClick.AddPersistentListener(DataController.Instance, "ShowPopupRate");
+        NewButton("RateUsButton", lobbyCanvas, "评分").onClick.AddPersistentListener(DataController.Instance, "ShowPopupRate");
 
-        GameObject shop = Node("GemShop", lobbyCanvas, typeof(RectTransform), typeof(InAppData), typeof(InAppView), typeof(InAppShop));
+        GameObject shop = Node("GemShop", lobbyCanvas, typeof(InAppData), typeof(InAppView), typeof(InAppShop));
         shop.GetComponent<InAppData>().gemDatas = GemPacks();
         InAppView view = shop.GetComponent<InAppView>();
         GameObject window = Node("GemShopWindow", shop.transform, typeof(BackObj));
-        Label(window.transform, "GemShopTitle", "宝石商店");
+        Label("GemShopTitle", window.transform, "宝石商店");
         Set(view, "WindowObject", window);
-        Set(view, "parentGemItem", Node("GemGrid", window.transform, typeof(RectTransform), typeof(GridLayoutGroup)).transform);
-        Btn(window.transform, "GemShopClose", "关闭").onClick.AddPersistentListener(view, "SetWindownOnOff", false);
-        Btn(window.transform, "FreeGemsButton", "免费宝石").gameObject.AddComponent<OpenShop>();
+        Set(view, "parentGemItem", Node("GemGrid", window.transform, typeof(GridLayoutGroup)).transform);
+        NewButton("GemShopClose", window.transform, "关闭").onClick.AddPersistentListener(view, "SetWindownOnOff", false);
+        NewButton("FreeGemsButton", window.transform, "免费宝石").gameObject.AddComponent<OpenShop>();
         GameObject item = EngineHost.NewPrefab("GemItem", typeof(Image), typeof(Button));
         GemItem gem = item.AddComponent<GemItem>();
         Set(gem, "btnBuy", item.GetComponent<Button>());
-        Set(gem, "txtPrice", Label(item.transform, "GemPrice", "购买"));
+        Set(gem, "txtPrice", Label("GemPrice", item.transform, "购买"));
         EngineHost.FillFields(gem);
         Set(view, "gemItem", gem);
         window.SetActive(false);
-        Btn(lobbyCanvas, "GemShopButton", "宝石商店").onClick.AddPersistentListener(view, "SetWindownOnOff", true);
+        NewButton("GemShopButton", lobbyCanvas, "宝石商店").onClick.AddPersistentListener(view, "SetWindownOnOff", true);
     }
 
     /// <summary>The store's gem packs (there is no store: these are the shop's own offers).</summary>
@@ -244,34 +238,6 @@ public static class ShopPanels
         return new GemData { id = id, amountGem = gems, amountStamina = stamina, isDaily = days > 0, dailyDay = days, isOnlyBuyOnce = once };
     }
 
-    static ButtonObject WorldButton(MainMenuSceneManager m, string field, string name, string label)
-    {
-        ButtonObject b = m != null ? (ButtonObject)Get(m, field) : null;
-        if (b != null) return b;
-        GameObject go = Node(name, null, typeof(BoxCollider2D), typeof(SpriteRenderer));
-        Label(go.transform, name + "Text", label);
-        b = go.AddComponent<ButtonObject>();
-        if (m != null) Set(m, field, b);
-        return b;
-    }
-
-    static Button UiButton(MainMenuSceneManager m, string field, Transform parent, string name, string label)
-    {
-        Button b = m != null ? (Button)Get(m, field) : null;
-        if (b != null) return b;
-        b = Btn(parent, name, label);
-        if (m != null) Set(m, field, b);
-        return b;
-    }
-
-    static void Badge(Component notice, string field, string name)
-    {
-        GameObject badge = Node(name, notice.transform);
-        Label(badge.transform, name + "Text", "!");
-        badge.SetActive(false);
-        Set(notice, field, badge);
-    }
-
     static DailyQuestItemRewarder Rewarder()
     {
         GameObject r = EngineHost.NewPrefab("QuestReward");
@@ -282,8 +248,8 @@ public static class ShopPanels
     static GameObject Panel(string name, string title)
     {
         GameObject p = EngineHost.NewPrefab(name, typeof(RectTransform), typeof(Canvas), typeof(BackObj));
-        Label(p.transform, name + "Title", title);
-        Btn(p.transform, name + "Close", "关闭").onClick.AddPersistentListener(p.GetComponent<BackObj>(), "Hide");
+        Label(name + "Title", p.transform, title);
+        NewButton(name + "Close", p.transform, "关闭").onClick.AddPersistentListener(p.GetComponent<BackObj>(), "Hide");
         return p;
     }
 
@@ -292,27 +258,6 @@ public static class ShopPanels
         ShopSlotNames n = panel.AddComponent<ShopSlotNames>();
         n.content = (Transform)Get(view, contentField);
         n.names = names;
-    }
-
-    static GameObject Node(string name, Transform parent, params Type[] types)
-    {
-        GameObject go = new GameObject(name, types);
-        if (parent != null) go.transform.SetParent(parent, false);
-        return go;
-    }
-
-    static Text Label(Transform parent, string name, string text)
-    {
-        Text t = Node(name, parent).AddComponent<Text>();
-        t.text = text;
-        return t;
-    }
-
-    static Button Btn(Transform parent, string name, string label)
-    {
-        GameObject go = Node(name, parent, typeof(Image));
-        Label(go.transform, name + "Text", label);
-        return go.AddComponent<Button>();
     }
 
     static FieldInfo Field(object o, string name)
@@ -327,5 +272,4 @@ public static class ShopPanels
 
     static object Get(object o, string name) { return Field(o, name).GetValue(o); }
 
-    static void Set(object o, string name, object value) { Field(o, name).SetValue(o, value); }
 }

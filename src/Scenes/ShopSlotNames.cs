@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Scene tooling for the stand-in host: list cells cloned from one prefab share their names, so the
-/// named objects inside the i-th cell of content get the suffix i (e.g. MarketBuy3) to be tapped
+/// named objects inside the i-th (0-based) cell of content get the suffix i + 1 (e.g. MarketBuy3 in the third cell) to be tapped
 /// by name.
 /// </summary>
 public class ShopSlotNames : MonoBehaviour
@@ -16,7 +16,7 @@ public class ShopSlotNames : MonoBehaviour
         {
             foreach (Transform t in content.GetChild(i).GetComponentsInChildren<Transform>(true))
             {
-                if (System.Array.IndexOf(names, t.name) >= 0) t.name += i;
+                if (System.Array.IndexOf(names, t.name) >= 0) t.name += i + 1;
             }
         }
     }
