@@ -55,8 +55,8 @@ public static class ShopPanels
         Set(ce, "txtButtonLower", ten.GetComponentInChildren<Text>());
         UIShowBaseData keys = Label("ChestKeys", chest.transform, "0").gameObject.AddComponent<UIShowBaseData>();
         Set(ce, "keyShowAmount", keys);
+        Set(ce, "txtWarranty", Label("ChestWarranty", chest.transform, "十连必得稀有"));
         EngineHost.FillFields(ce);
-        Label("txtWarranty", ce.transform, "十连必得稀有");
 
         GameObject reward = EngineHost.NewPrefab("ChestReward");
         EngineHost.FillFields(reward.AddComponent<RewardChestElement>());
