@@ -49,6 +49,10 @@ public class LobbyTests
         Assert.True(Shown("FreeHeroButton"));
         Assert.False(Shown("FreeGem"));
 
+        Assert.True(Shown("DailyLoginClose"));
+        for (int i = 0; i < 5 && BackObj.IsAnyPopUpOpen(); i++) EngineHost.Back();
+        Assert.False(Shown("DailyLoginClose") || Shown("BeginDailyClose"));
+        Assert.False(Find("Popup").activeSelf);
         EngineHost.Back();
         Assert.Equal("退出", TextOf("PopupTitle"));
         TestGame.Tap("PopupNo");
