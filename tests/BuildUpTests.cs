@@ -15,6 +15,8 @@ public class BuildUpTests
     static void Open(Action<ProfileUserController> setUp = null, string zone = null)
     {
         TestGame.Start();
+        TestGame.ClosePopups();
+        P.AddCoin(2000 - P.coin);
         if (setUp != null) setUp(P);
         GameMannager.LoadSceneWithLoading(BuildUp);
         TestGame.WaitForScene(BuildUp);
@@ -75,6 +77,7 @@ public class BuildUpTests
         TestGame.WaitForScene(GameMannager.nameSceneStart);
         GameMannager.LoadSceneWithLoading(BuildUp);
         TestGame.WaitForScene(BuildUp);
+        TestGame.ClosePopups();
         EngineHost.Back();
         TestGame.WaitForScene(GameMannager.nameSceneStart);
     }

@@ -44,6 +44,16 @@ public static class TestGame
         GameScenes.RegisterAll();
     }
 
+    /// <summary>Closes the popups a new day opens over the lobby (logins, offer) with the back key,
+    /// as a person does before going on.</summary>
+    public static void ClosePopups()
+    {
+        for (int i = 0; i < 10 && BackObj.IsAnyPopUpOpen(); i++)
+        {
+            EngineHost.Back();
+        }
+    }
+
     public static void WaitForScene(string name, float maxSeconds = 30f)
     {
         WaitUntil(() => EngineHost.ActiveScene == name, maxSeconds);
