@@ -14,6 +14,10 @@ public static class TestGame
     /// goes on to the main menu, else to the tutorial battle. Returns once that scene runs.</summary>
     public static void Start(bool tutorialDone = true)
     {
+        if (prefsFile != null)
+        {
+            File.Delete(prefsFile);
+        }
         prefsFile = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".json");
         Open();
         if (tutorialDone)
