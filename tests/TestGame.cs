@@ -14,6 +14,10 @@ public static class TestGame
     /// goes on to the main menu, else to the tutorial battle. Returns once that scene runs.</summary>
     public static void Start(bool tutorialDone = true)
     {
+        if (prefsFile != null)
+        {
+            File.Delete(prefsFile);
+        }
         prefsFile = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".json");
         Open();
         if (tutorialDone)
@@ -42,6 +46,16 @@ public static class TestGame
         GameMannager.isWillShowAnim = false;
         UnityEngine.Random.InitState(1);
         GameScenes.RegisterAll();
+    }
+
+    /// <summary>Closes the popups a new day opens over the lobby (logins, offer) with the back key,
+    /// as a person does before going on.</summary>
+    public static void ClosePopups()
+    {
+        for (int i = 0; i < 10 && BackObj.IsAnyPopUpOpen(); i++)
+        {
+            EngineHost.Back();
+        }
     }
 
     public static void WaitForScene(string name, float maxSeconds = 30f)
