@@ -7,7 +7,7 @@ using Xunit.Abstractions;
 
 public class HeroTests
 {
-    const int Warrior = 56;
+    const int Warrior = 56, Bat = 52;
     readonly ITestOutputHelper output;
 
     public HeroTests(ITestOutputHelper output) { this.output = output; }
@@ -47,17 +47,18 @@ public class HeroTests
     }
 
     /// <summary>
-    /// The hero against a slow, harmless, unkillable warrior that walks in from 9 units away; the
+    /// The hero against a slow, harmless, unkillable target (a warrior on the ground, a bat in the
+    /// air: some long attacks only aim at flyers) that walks in from 9 units away; the
     /// special is readied every 5 s (and asked for on the player's side). Short hits are worth 1,
     /// long 100, special 10000, so each frame's loss of the target (and enemy tower) tells which
     /// attack landed: returns the damage per band.
     /// </summary>
-    static float[] Fight(int id, bool byWave, out BaseCharacterController hero, float seconds = 40f)
+    static float[] Fight(int id, bool byWave, int targetId, out BaseCharacterController hero, float seconds = 40f)
     {
         StartBattle();
         EngineHost.Errors.Clear();
         hero = byWave ? Wave(id) : Summon(id);
-        BaseCharacterController target = byWave ? Summon(Warrior) : Wave(Warrior);
+        BaseCharacterController target = byWave ? Summon(targetId) : Wave(targetId);
         target.mtrans.position = hero.mtrans.position + new Vector3(byWave ? -9f : 9f, 0f, 0f);
         hero.infoParameter.damageShort = 1;
         hero.infoParameter.damageLong = 100;
@@ -92,8 +93,8 @@ public class HeroTests
     /// </summary>
     static readonly string[] expected =
     {
-        "SLX", "SX", "LX", "SX", "SLX", "SX", "S", "S", "SX", "SX", "SX", "SLX", "SX", "LX", "SX",
-        "SX", "SX", "S", "SX", "SX", "SX", "SX", "SLX", "SX", "SX"
+        "SLX", "SX", "SLX", "SX", "SLX", "SX", "S", "S", "SX", "SX", "SX", "SLX", "SX", "LX", "SX",
+        "SX", "SX", "S", "SX", "SX", "SX", "SX", "SLX", "SX", "SLX"
     };
 
     [Fact]
@@ -104,14 +105,15 @@ public class HeroTests
         {
             var seen = new float[3];
             BaseCharacterController hero = null;
+            foreach (int targetId in new[] { Warrior, Bat })
             foreach (bool byWave in new[] { false, true })
             {
-                float[] bands = Fight(id, byWave, out hero);
+                float[] bands = Fight(id, byWave, targetId, out hero);
                 for (int b = 0; b < 3; b++)
                     seen[b] += bands[b];
                 string errors = string.Join(" | ", EngineHost.Errors.Where(e => e.Contains("Exception")).Distinct().Take(2));
                 if (errors.Length > 0)
-                    failures.Add(id + (byWave ? " wave: " : " summon: ") + errors);
+                    failures.Add(id + (byWave ? " wave vs " : " summon vs ") + targetId + ": " + errors);
             }
             string got = (seen[0] > 0 ? "S" : "") + (seen[1] > 0 ? "L" : "") + (seen[2] > 0 ? "X" : "");
             output.WriteLine(id + " " + HeroPrefabs.skeletonNames[id - HeroPrefabs.FIRST_ID] + " " + got + " " + string.Join("/", seen));
