@@ -202,4 +202,21 @@ public class HeroTests
         warrior.RecoveryHP();
         Assert.Equal(warrior.infoParameter.hpMax, warrior.infoParameter.hp);
     }
+
+    [Fact]
+    public void Rules_FrozenKingsSpecialKillLeavesAnIceBlockOnItsSide()
+    {
+        StartBattle();
+        BaseCharacterController king = Wave(71);
+        BaseCharacterController victim = Summon(Warrior);
+        victim.mtrans.position = king.mtrans.position - new Vector3(4f, 0f, 0f);
+        victim.infoParameter.damageShort = 0;
+        victim.infoParameter.hp = 1f;
+        king.ChargeFullTimeSkillSpecial();
+        TestGame.WaitUntil(() => Side(1).listCharacter.Any(c => c is IceFrozenKing), 20f);
+        IceFrozenKing ice = (IceFrozenKing)Side(1).listCharacter.First(c => c is IceFrozenKing);
+        Assert.False(victim.gameObject.activeSelf && !victim.stateParameter.isDie);
+        Assert.Equal(ice.dataCharacter.health, ice.infoParameter.hp);
+        Assert.DoesNotContain(EngineHost.Errors, e => e.Contains("Exception"));
+    }
 }
