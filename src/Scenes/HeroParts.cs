@@ -24,7 +24,7 @@ public static class HeroParts
                 root.GetComponent<GreatHornController>().weaponGreatHornController = Hitbox<WeaponGreatHornController>(t, "Horn", 0f, 1.2f);
                 break;
             case 19:
-                ObjectPoolManager.dicPrefabWeapon[id] = SpiderToxic(id);
+                ObjectPoolManager.dicPrefabWeapon[id] = SpiderToxic();
                 break;
             case 20:
                 Transform axe = root.GetComponent<PublicInfoAxe>().transAttackThrowAxe;
@@ -83,7 +83,7 @@ public static class HeroParts
 
     /// <summary>The poison area: no body or trigger on the root (its touches would reach the root's
     /// weapon), a child that checks what it touches.</summary>
-    static GameObject SpiderToxic(int id)
+    static GameObject SpiderToxic()
     {
         GameObject root = EngineHost.NewPrefab("WeaponSpider", typeof(WeaponToxicSpider));
         WeaponToxicSpider toxic = root.GetComponent<WeaponToxicSpider>();
