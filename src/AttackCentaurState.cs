@@ -18,11 +18,6 @@ public class AttackCentaurState : AttackCharacterState
 	/// </summary>
 	private float extraRangerS2 = 1f;
 
-	public override void Init (BaseCharacterController characterController)
-	{
-		base.Init (characterController);
-	}
-
 	public override void AttackShort ()
 	{
 		base.AttackShort ();

@@ -30,11 +30,6 @@ public class AudioAssistant : MonoBehaviour
     /// </summary>
     public string currentMusic = string.Empty;
 
-    /// <summary>
-    /// Name of the last sound effect played.
-    /// </summary>
-    public string lastShot = string.Empty;
-
     private Dictionary<string, AudioClip> dicClips;
 
     void Awake()
@@ -71,7 +66,6 @@ public class AudioAssistant : MonoBehaviour
     void PlayShot(string clipName)
     {
         AudioClip clip = GetClip(clipName);
-        lastShot = clipName;
         if (sfxVolume <= 0f) return;
         sfxSource.PlayOneShot(clip, sfxVolume);
     }
@@ -89,12 +83,6 @@ public class AudioAssistant : MonoBehaviour
         musicSource.loop = true;
         musicSource.volume = musicVolume;
         musicSource.Play();
-    }
-
-    public void StopMusic()
-    {
-        currentMusic = string.Empty;
-        musicSource.Stop();
     }
 
     public void ChangeMusicVolume(float value)

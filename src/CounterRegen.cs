@@ -20,23 +20,15 @@ public class CounterRegen : MonoBehaviour
     private float timeToTick;
 
     /// <summary>
-    /// Makes a counter from DataController's counter prefab, under parent (the scene root when
-    /// null).
+    /// Makes a counter from DataController's counter prefab, under parent; without one it outlives
+    /// scene loads (an owner kept across scenes keeps its timer) and stops with its owner.
     /// </summary>
     public static CounterRegen CreateACounter(string prefsKey, TimeSpan period, Action<int> onElapsed, Transform parent)
     {
-        CounterRegen counter = null;
-        DataController dataController = DataController.Instance;
-        if (dataController != null && dataController.counterObject != null)
-        {
-            counter = dataController.GetCounter();
-        }
-        else
-        {
-            counter = new GameObject("CounterRegen").AddComponent<CounterRegen>();
-        }
+        CounterRegen counter = DataController.Instance.GetCounter();
         counter.gameObject.name = "CounterRegen " + prefsKey;
         if (parent != null) counter.transform.SetParent(parent, false);
+        else DontDestroyOnLoad(counter.gameObject);
         counter.gameObject.SetActive(true);
         counter.Init(prefsKey, period, onElapsed);
         return counter;

@@ -57,17 +57,15 @@ public class DataResouce : ScriptableObject
     }
 
     /// <summary>
-    /// rarity is a Rarity value (1-based). 0, a locked hero, has no frame and gives null.
+    /// rarity is a Rarity value (1-based).
     /// </summary>
     public Sprite GetBorderRarity(int rarity)
     {
-        if (rarity <= 0) return null;
         return listBorderRarity[rarity - 1];
     }
 
     public Sprite GetNewBorderRarity(int rarity)
     {
-        if (rarity <= 0) return null;
         return listNewBorderRarity[rarity - 1];
     }
 

@@ -27,11 +27,6 @@ public class Pool
         this.parent = parent;
     }
 
-    public int CountStored
-    {
-        get { return listStored.Count; }
-    }
-
     public void Store(object obj)
     {
         if (isCreating || IsDestroyed(obj))

@@ -16,7 +16,6 @@ public class ProfileUserController
 
     public const string KEY_PROFILE = "UserProfile";
     public const int NUMBER_CREW = 3;
-    public const int NUMBER_SLOT_CREW = 6;
 
     /// <summary>
     /// Hero id that the tutorial battle summons; it is always in a new player's first crew.
@@ -33,13 +32,6 @@ public class ProfileUserController
     private ShopDataController shopData;
 
     private static readonly JsonSerializerOptions jsonOptions = new JsonSerializerOptions { IncludeFields = true };
-
-    /// <summary>
-    /// Reads the profile with the shop data of the running DataController.
-    /// </summary>
-    public ProfileUserController() : this(DataController.Instance != null ? DataController.Instance.shopdataController : null)
-    {
-    }
 
     /// <summary>
     /// Reads the saved profile; without one, makes a new player's profile from the shop data and
@@ -322,7 +314,7 @@ public class ProfileUserController
     public void EquipItem(int heroId, Int2 slot, int itemId)
     {
         HeroesInventory hero = FindHero(heroId);
-        if (hero == null || slot == null) return;
+        if (hero == null) return;
         hero.EquipItem(slot);
         SetItemNoSave(itemId, GetQuantityItem(itemId) - 1);
         Save();

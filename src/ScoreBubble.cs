@@ -19,24 +19,13 @@ public class ScoreBubble : MonoBehaviour
 
     public static void Bubbling(string text, Vector3 worldPos, int style)
     {
-        ScoreBubble bubble;
-        DataController dataController = DataController.Instance;
-        if (dataController != null && dataController.bubbleObject != null)
-        {
-            bubble = dataController.GetBubble();
-        }
-        else
-        {
-            bubble = new GameObject("ScoreBubble").AddComponent<ScoreBubble>();
-        }
+        ScoreBubble bubble = DataController.Instance.GetBubble();
         bubble.gameObject.SetActive(true);
         bubble.Show(text, worldPos, style);
     }
 
     void Show(string text, Vector3 worldPos, int style)
     {
-        if (txtShow == null) txtShow = GetComponentInChildren<Text>();
-        if (txtShow == null) txtShow = gameObject.AddComponent<Text>();
         txtShow.text = text;
         if (style == 1) txtShow.color = colorStatGain;
         else if (style == 2) txtShow.color = colorCollected;

@@ -203,15 +203,9 @@ public class TowerController : MonoBehaviour
 
     private void TowerDie()
     {
-        SceneGameController scene = SceneGameController.instance;
-        if (scene == null)
-            return;
-
-        SceneCampaignController campaign = scene as SceneCampaignController;
+        SceneCampaignController campaign = SceneGameController.instance as SceneCampaignController;
         if (campaign != null)
             campaign.SetTowerDie(idTower);
-        else
-            scene.EndGame(idTower);
     }
 
     private void SendUpdateInfo()
