@@ -106,6 +106,7 @@ public class BuildUpTests
         Assert.Equal(Dragon, (int)saved.GetHeroCrew(0).crew[2]);
         Tap("Crew1");
         Assert.Equal(0, P.CurrentGroup);
+        Assert.Equal("BabyDragon", Obj("DeckSlot2").GetComponentInChildren<Text>().text);
     }
 
     [Fact]
@@ -173,6 +174,7 @@ public class BuildUpTests
         Assert.True(P.GetHeroCurrentCombo(Archer).itemsState.TrueForAll(b => b));
         Tap("Apply");
         Assert.Equal(1, P.GetHeroInventory(Archer).star);
+        Assert.True(Shows("Star(Clone) <star>"));
     }
 
     [Fact]
@@ -195,7 +197,7 @@ public class BuildUpTests
         Open(p => { p.AddStar(Archer); p.PowerUpCharacter(Archer, 3, 0); }, "ZoneHeroes");
         Tap("SkillUpgrade");
         Assert.True(Obj("SkillPopup").activeSelf);
-        Tap("SkillRowUp");
+        Tap("SkillRowUp0");
         Assert.Equal(2, P.GetListLevelSkill(Archer)[0]);
         Assert.Equal(1800, P.coin);
     }
@@ -204,14 +206,14 @@ public class BuildUpTests
     public void Job27_TowerUpgradeSpendsCoinsAndCountsQuests()
     {
         Open(null, "ZoneTowers");
-        Tap("TowerUp");
+        Tap("TowerUp0");
         Assert.Equal(2, P.GetTowerUpgradeInven(P.listTowerUpgrader[0].id).level);
         Assert.Equal(1000, P.coin);
         Assert.Equal(1, P.GetQuantityItem(1007));
         Assert.Equal(1, P.GetQuantityItem(2004));
         Assert.Equal("2 /50", Txt("Tower0", "levelInfor"));
         Assert.Equal("2500", Txt("Tower0", "coinCost"));
-        Tap("TowerUp");
+        Tap("TowerUp0");
         Assert.True(Shows("没有足够的金币"));
         Assert.Equal(2, P.GetTowerUpgradeInven(P.listTowerUpgrader[0].id).level);
     }
@@ -256,7 +258,7 @@ public class BuildUpTests
     public void TowersStopAtThePlayerLevelCap()
     {
         Open(p => { p.AddCoin(20000); for (int i = 1; i < 10; i++) p.LevelUpTowerPower(p.listTowerUpgrader[0].id); }, "ZoneTowers");
-        Tap("TowerUp");
+        Tap("TowerUp0");
         Assert.True(Shows("你的建组无法继续升级"));
         Assert.Equal(10, P.listTowerUpgrader[0].level);
         Assert.Equal(22000, P.coin);

@@ -45,6 +45,7 @@ public static class BuildUpScene
         Label("Selected", card.transform, "");
         Set(card, "onColor", Color.white, "offColor", Color.gray);
         BattleDeckCharacterDemo demo = EngineHost.FillFields(Prefab<BattleDeckCharacterDemo>("DeckSlot", typeof(Image), typeof(Button)));
+        SpineName(demo);
 
         Transform pointerHome = Ui("PointerHome", z.transform).transform;
         GameObject p = Ui("Pointer", pointerHome, typeof(Image), typeof(Button), typeof(CanvasGroup), typeof(Pointer));
@@ -76,12 +77,16 @@ public static class BuildUpScene
         UpgradeCardElement card = EngineHost.FillFields(Prefab<UpgradeCardElement>("HeroCard", typeof(Button)));
         Set(card, "listShouldBeGrayScale", new[] { Get<Image>(card, "avatar") });
         SlotItem slot = EngineHost.FillFields(Prefab<SlotItem>("ItemSlot", typeof(Image), typeof(Button)));
+        Look(slot, "fadeItem", "fade", "plusObject", "plus");
         SkillGroup group = Prefab<SkillGroup>("SkillGroup");
         Set(group, "itemsSlot", slot);
         EngineHost.FillFields(group);
         Rename(group, "ApplyButton", "Apply", "btnUpgrade", "SkillUp");
+        Look(group, "orbGameObject", "orb");
+        Move(group, Get<GameObject>(group, "skillObject").transform, "nameSkillAndPercent", "txtLevelAndPrice", "btnUpgrade");
 
         HeroesUpgradeDemo demo = EngineHost.FillFields(Ui("HeroDemo", t, typeof(Image), typeof(Button), typeof(HeroesUpgradeDemo)).GetComponent<HeroesUpgradeDemo>());
+        SpineName(demo);
         HorizontalScrollSnap scroll = Ui("HeroScroll", t, typeof(HorizontalScrollSnap)).GetComponent<HorizontalScrollSnap>();
         scroll.content = Ui("HeroCards", scroll.transform).transform;
         Toggle status = Tab("StatusTab", t, "属性");
@@ -90,7 +95,9 @@ public static class BuildUpScene
         RectTransform skills = (RectTransform)Ui("Skills", t).transform;
         Button evolve = Btn("EvolveOrFind", t, "");
         GameObject popUpSkill = Popup("SkillPopup", t, "CloseSkillPopup");
-        Set(v, "starObject", EngineHost.NewPrefab("Star", typeof(RectTransform), typeof(Image)), "upgradeNFindBtn", evolve,
+        GameObject star = EngineHost.NewPrefab("Star", typeof(RectTransform), typeof(Image));
+        star.GetComponent<Image>().sprite = new Sprite { name = "star" };
+        Set(v, "starObject", star, "upgradeNFindBtn", evolve,
             "upgradeNFindTxt", evolve.GetComponentInChildren<Text>(true), "demoCharacter", demo, "scrollRect", scroll,
             "cardElement", card, "content", scroll.content, "nextBtn", Btn("NextHero", t, ">").gameObject,
             "prevBtn", Btn("PrevHero", t, "<").gameObject, "toggleStatus", status, "toggleSkill", skill,
@@ -126,6 +133,8 @@ public static class BuildUpScene
             "centerItemButton", "fusionBtn", "txtCostFusion", "horizontalLine");
         Number(scroll.content, skills, Get<Transform>(items, "levelStoreItemPanel"), Get<Transform>(items, "focusPanel"),
             Get<Transform>(items, "fusionPanel"), Get<Transform>(skillView, "skillPanel"));
+        skills.GetComponent<BuildUpNames>().inner = new[] { "SkillUp" };
+        Get<Transform>(skillView, "skillPanel").GetComponent<BuildUpNames>().inner = new[] { "SkillRowUp" };
         return z;
     }
 
@@ -138,6 +147,7 @@ public static class BuildUpScene
         Set(v, "element", e);
         EngineHost.FillFields(v);
         Number(Get<Transform>(v, "content"));
+        Get<Transform>(v, "content").GetComponent<BuildUpNames>().inner = new[] { "TowerUp", "TowerHelp" };
         return z;
     }
 
@@ -218,6 +228,23 @@ public static class BuildUpScene
         Text t = Ui(name, parent, typeof(Text)).GetComponent<Text>();
         t.text = text;
         return t;
+    }
+
+    /// <summary>The hero's name under a skeleton, as BuildUpSpineName shows it.</summary>
+    static void SpineName(CharacterDemoItem demo)
+    {
+        BuildUpSpineName n = Ui("Hero", demo.graphicSpine.transform, typeof(Text), typeof(BuildUpSpineName)).GetComponent<BuildUpSpineName>();
+        n.spine = demo.graphicSpine;
+        n.label = n.GetComponent<Text>();
+    }
+
+    /// <summary>Gives the marker objects in these fields an image of that name, so that they show.</summary>
+    static void Look(object o, params string[] fieldAndSprite)
+    {
+        for (int i = 0; i < fieldAndSprite.Length; i += 2)
+        {
+            Get<GameObject>(o, fieldAndSprite[i]).AddComponent<Image>().sprite = new Sprite { name = fieldAndSprite[i + 1] };
+        }
     }
 
     static void Number(params Transform[] lists)
