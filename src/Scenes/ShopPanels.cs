@@ -33,7 +33,7 @@ public static class ShopPanels
     {
         GameObject day = EngineHost.NewPrefab("BeginDay");
         BeginDayElement be = day.AddComponent<BeginDayElement>();
-        Set(be, "getObj", Label("BeginDayGet", day.transform, "领取").gameObject);
+        Set(be, "getObj", Label("BeginDayGot", day.transform, "已领取").gameObject);
         Set(be, "grayMate", new Material { name = "gray" });
         EngineHost.FillFields(be);
         GameObject p = Panel("BeginDaily", "新手七日登录");
