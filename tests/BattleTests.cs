@@ -6,7 +6,7 @@ using Xunit;
 
 public class BattleTests
 {
-    const string Card = "Card(Clone)";
+    const string Card = "Card1";
 
     /// <summary>Sets the level as the ready panel does and loads the battle through the loading scene.</summary>
     static SceneCampaignController StartLevel(int level, LevelDifficult diff = LevelDifficult.NORMAL, CardSpecialSkill skill = CardSpecialSkill.FIRE)

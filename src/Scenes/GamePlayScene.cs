@@ -70,6 +70,7 @@ public static class GamePlayScene
         cardUi.btSpawnHeroes = card.GetComponent<Button>();
         EngineHost.FillFields(cardUi).materialGray = gray;
         cardUi.spriteNoCardImg = Icon("no_card");
+        card.AddComponent<LobbyTapName>().prefix = "Card";
         hud.objElementCardBattle = card;
         hud.transParentCard = Ui<RectTransform>("Cards", t);
 
