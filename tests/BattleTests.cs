@@ -82,6 +82,9 @@ public class BattleTests
         EngineHost.Wait(3f);
         Assert.False(EngineHost.Tap(Card));
         Assert.Single(Side(0).listCharacter);
+        EngineHost.Wait(5f);
+        Assert.True(EngineHost.Tap("Card2"));
+        Assert.Equal(50, Side(0).listCharacter.Last().idCharacter);
         NoExceptions();
     }
 
