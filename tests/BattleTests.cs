@@ -6,7 +6,7 @@ using Xunit;
 
 public class BattleTests
 {
-    const string Card = "Card(Clone)";
+    const string Card = "Card1";
 
     /// <summary>Sets the level as the ready panel does and loads the battle through the loading scene.</summary>
     static SceneCampaignController StartLevel(int level, LevelDifficult diff = LevelDifficult.NORMAL, CardSpecialSkill skill = CardSpecialSkill.FIRE)
@@ -82,6 +82,9 @@ public class BattleTests
         EngineHost.Wait(3f);
         Assert.False(EngineHost.Tap(Card));
         Assert.Single(Side(0).listCharacter);
+        EngineHost.Wait(5f);
+        Assert.True(EngineHost.Tap("Card2"));
+        Assert.Equal(50, Side(0).listCharacter.Last().idCharacter);
         NoExceptions();
     }
 
