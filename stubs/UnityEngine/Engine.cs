@@ -259,7 +259,7 @@ namespace UnityEngine
                     if (!c.destroyed) deadComponents++;
                     c.destroyed = true;
                     MonoBehaviour mb = c as MonoBehaviour;
-                    if (mb != null) { StopCoroutinesOf(mb); deadBehaviours++; }
+                    if ((object)mb != null) { StopCoroutinesOf(mb); deadBehaviours++; }
                 }
             }
             foreach (InvokeTimer t in invokes) if (t.owner.destroyed) t.cancelled = true;
