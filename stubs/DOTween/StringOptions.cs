@@ -3,8 +3,5 @@ namespace DG.Tweening.Plugins.Options
 {
     public struct StringOptions
     {
-        public bool richTextEnabled;
-        public ScrambleMode scrambleMode;
-        public char[] scrambledChars;
     }
 }

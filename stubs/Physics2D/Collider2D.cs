@@ -57,14 +57,6 @@ namespace UnityEngine
             Rigidbody2D b = attachedRigidbody;
             return b == null || b.simulated;
         }
-
-        /// <summary>Whether the world point lies inside this collider's box.</summary>
-        public bool OverlapPoint(Vector2 point)
-        {
-            Vector2 min, max;
-            GetBox(out min, out max);
-            return point.x >= min.x && point.x <= max.x && point.y >= min.y && point.y <= max.y;
-        }
     }
 
     public class BoxCollider2D : Collider2D

@@ -13,7 +13,7 @@
 //    messages also reach disabled scripts. The method may take a Collider2D or nothing.
 // Non-trigger pairs have no effect (no collision response, no OnCollision* messages).
 //
-// Queries (OverlapBoxAll, RaycastAll, OverlapPointAll) see participating colliders whose layer is in
+// Queries (OverlapBoxAll, RaycastAll) see participating colliders whose layer is in
 // the mask (1 << gameObject.layer) and whose transform z lies within [minDepth, maxDepth];
 // triggers included. The box angle is ignored (axis-aligned).
 using System;
@@ -26,7 +26,6 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
 
         public static Vector2 gravity = new Vector2(0f, -9.81f);
 
@@ -61,21 +60,9 @@ namespace UnityEngine
             FrameHooks.Reset += ClearPairs;
         }
 
-        // ---------- queries ----------
-
-        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle)
-        {
-            return OverlapBoxAll(point, size, angle, DefaultRaycastLayers, float.NegativeInfinity, float.PositiveInfinity);
-        }
-
         public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask)
         {
             return OverlapBoxAll(point, size, angle, layerMask, float.NegativeInfinity, float.PositiveInfinity);
-        }
-
-        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask, float minDepth)
-        {
-            return OverlapBoxAll(point, size, angle, layerMask, minDepth, float.PositiveInfinity);
         }
 
         /// <summary>Colliders whose box overlaps the axis-aligned box centred on point (angle ignored).</summary>
@@ -93,27 +80,9 @@ namespace UnityEngine
             return result.ToArray();
         }
 
-        public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = DefaultRaycastLayers, float minDepth = float.NegativeInfinity, float maxDepth = float.PositiveInfinity)
-        {
-            List<Collider2D> result = new List<Collider2D>();
-            foreach (Collider2D c in Candidates(layerMask, minDepth, maxDepth))
-                if (c.OverlapPoint(point)) result.Add(c);
-            return result.ToArray();
-        }
-
-        public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction)
-        {
-            return RaycastAll(origin, direction, float.PositiveInfinity, DefaultRaycastLayers, float.NegativeInfinity, float.PositiveInfinity);
-        }
-
         public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance)
         {
             return RaycastAll(origin, direction, distance, DefaultRaycastLayers, float.NegativeInfinity, float.PositiveInfinity);
-        }
-
-        public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance, int layerMask)
-        {
-            return RaycastAll(origin, direction, distance, layerMask, float.NegativeInfinity, float.PositiveInfinity);
         }
 
         /// <summary>

@@ -8,13 +8,6 @@ namespace UnityEngine
         public Vector2 normal { get; internal set; }
         public float distance { get; internal set; }
         public float fraction { get; internal set; }
-
-        public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
-
-        public static implicit operator bool(RaycastHit2D hit)
-        {
-            return hit.collider != null;
-        }
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
         [SerializeField] private RigidbodyType2D m_BodyType = RigidbodyType2D.Dynamic;
         private Vector2 m_Velocity; // runtime state: a clone starts at rest
         public float gravityScale = 1f;
-        public float mass = 1f;
         public bool simulated = true;
 
         public Rigidbody2D()
@@ -29,13 +28,6 @@ namespace UnityEngine
                 m_BodyType = value;
                 if (value == RigidbodyType2D.Static) m_Velocity = Vector2.zero;
             }
-        }
-
-        /// <summary>Kinematic body type (set false: Dynamic).</summary>
-        public bool isKinematic
-        {
-            get { return m_BodyType == RigidbodyType2D.Kinematic; }
-            set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
         }
 
         /// <summary>World units per second. A Static body keeps zero.</summary>

@@ -33,25 +33,7 @@ namespace Spine
         public event TrackEntryEventDelegate Event;
 
         public Animation Animation { get { return animation; } }
-        public bool Loop { get { return loop; } set { loop = value; } }
-        public int TrackIndex { get { return trackIndex; } }
-        /// <summary>Seconds this entry has played (counting loops).</summary>
-        public float TrackTime { get { return trackTime; } set { trackTime = value; } }
-        /// <summary>The current time within the animation.</summary>
-        public float AnimationTime
-        {
-            get
-            {
-                float d = animation.Duration;
-                if (d <= 0f) return 0f;
-                if (loop) return trackTime % d;
-                return Math.Min(trackTime, d);
-            }
-        }
         public float TimeScale { get { return timeScale; } set { timeScale = value; } }
-        public float Delay { get { return delay; } }
-        public TrackEntry Next { get { return next; } }
-        public bool IsComplete { get { return completedOnce; } }
 
         internal void RaiseStart() { if (Start != null) Start(this); }
         internal void RaiseInterrupt() { if (Interrupt != null) Interrupt(this); }

@@ -15,9 +15,6 @@ namespace Spine
 
         public EventData Data { get { return data; } }
 
-        /// <summary>The event's time within its animation, in seconds.</summary>
-        public float Time { get { return time; } }
-
         public override string ToString() { return data != null ? data.name : "<event>"; }
     }
 }

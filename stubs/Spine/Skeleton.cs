@@ -41,8 +41,6 @@ namespace Spine
             R = color.r; G = color.g; B = color.b; A = color.a;
         }
 
-        public Color GetColor() { return new Color(R, G, B, A); }
-
         /// <summary>Puts the bones back to their setup offsets (they never move here).</summary>
         public void SetToSetupPose()
         {
@@ -66,8 +64,6 @@ namespace Spine
         }
 
         public BoneData Data { get { return data; } }
-        public Skeleton Skeleton { get { return skeleton; } }
-        public Bone Parent { get { return parent; } }
 
         public void SetToSetupPose() { x = data.X; y = data.Y; rotation = data.Rotation; }
 

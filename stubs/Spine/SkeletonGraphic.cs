@@ -16,19 +16,14 @@ namespace Spine.Unity
         public bool freeze;
         public Color color = Color.white;
 
-        private Skeleton skeletonObj;
         private AnimationState stateObj;
         private bool valid;
-        private bool hooked;
+
+        public SkeletonGraphic() { SkeletonTick.Hook(); }
 
         public AnimationState AnimationState
         {
             get { EnsureInitialized(); return stateObj; }
-        }
-
-        public Skeleton Skeleton
-        {
-            get { EnsureInitialized(); return skeletonObj; }
         }
 
         private void EnsureInitialized()
@@ -41,7 +36,6 @@ namespace Spine.Unity
         {
             if (valid && !overwrite) return;
             SkeletonData data = skeletonDataAsset != null ? skeletonDataAsset.GetSkeletonData(false) : null;
-            skeletonObj = new Skeleton(data);
             valid = data != null;
             if (stateObj == null)
                 stateObj = new AnimationState(data);
@@ -62,38 +56,6 @@ namespace Spine.Unity
         protected virtual void Awake()
         {
             Initialize(false);
-        }
-
-        protected virtual void OnEnable()
-        {
-            if (hooked) return;
-            FrameHooks.Animation += Tick;
-            hooked = true;
-        }
-
-        protected virtual void OnDisable()
-        {
-            Unhook();
-        }
-
-        protected virtual void OnDestroy()
-        {
-            Unhook();
-        }
-
-        private void Unhook()
-        {
-            if (!hooked) return;
-            FrameHooks.Animation -= Tick;
-            hooked = false;
-        }
-
-        private void Tick(float deltaTime)
-        {
-            if (this == null) { Unhook(); return; }
-            if (!isActiveAndEnabled || freeze) return;
-            try { AnimationState.Update(deltaTime * timeScale); }
-            catch (System.Exception e) { Debug.LogException(e); }
         }
     }
 }

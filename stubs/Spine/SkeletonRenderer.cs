@@ -18,8 +18,6 @@ namespace Spine.Unity
             get { EnsureInitialized(); return skeletonObj; }
         }
 
-        public Skeleton Skeleton { get { return skeleton; } }
-
 
         protected void EnsureInitialized()
         {

@@ -10,7 +10,6 @@ namespace TMPro
     {
         [SerializeField] private string m_text = "";
         [SerializeField] private float m_fontSize = 36f;
-        [SerializeField] private bool m_isRichText = true;
 
         public virtual string text
         {
@@ -22,17 +21,6 @@ namespace TMPro
         {
             get { return m_fontSize; }
             set { m_fontSize = value; }
-        }
-
-        public bool richText
-        {
-            get { return m_isRichText; }
-            set { m_isRichText = value; }
-        }
-
-        public void SetText(string value)
-        {
-            text = value;
         }
     }
 

@@ -31,21 +31,6 @@ namespace UnityEngine.UI.Extensions
             set { m_OnSelectionPageChangedEvent = value; }
         }
 
-        /// <summary>The page children (content's children, in sibling order).</summary>
-        public GameObject[] ChildObjects
-        {
-            get
-            {
-                Transform c = Container;
-                GameObject[] result = new GameObject[c.childCount];
-                for (int i = 0; i < result.Length; i++) result[i] = c.GetChild(i).gameObject;
-                return result;
-            }
-        }
-
-        /// <summary>Number of pages.</summary>
-        public int ChildCount { get { return Container.childCount; } }
-
         /// <summary>The current page (StartingScreen until a page is chosen).</summary>
         public int CurrentPage
         {

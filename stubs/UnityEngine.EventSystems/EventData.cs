@@ -5,23 +5,17 @@ namespace UnityEngine.EventSystems
     public class BaseEventData
     {
         public EventSystem currentInputModuleSystem;
-        public GameObject selectedObject;
-        public bool used;
 
         public BaseEventData(EventSystem eventSystem)
         {
             currentInputModuleSystem = eventSystem;
         }
-
-        public void Use() { used = true; }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public int pointerId;
         public Vector2 position;
         public Vector2 pressPosition;
-        public Vector2 delta;
         public int clickCount;
         public GameObject pointerPress;
         public GameObject pointerEnter;

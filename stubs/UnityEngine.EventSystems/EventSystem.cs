@@ -22,12 +22,6 @@ namespace UnityEngine.EventSystems
             set { assigned = value; }
         }
 
-        /// <summary>Whether the pointer (any id) is over a UI element: see the file comment.</summary>
-        public bool IsPointerOverGameObject()
-        {
-            return UiPointer.OverUi;
-        }
-
         /// <summary>Whether the pointer / touch with this id is over a UI element: see the file comment.</summary>
         public bool IsPointerOverGameObject(int pointerId)
         {

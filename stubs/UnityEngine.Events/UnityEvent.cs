@@ -26,7 +26,6 @@ namespace UnityEngine.Events
         protected override Type[] EventTypes { get { return types; } }
 
         public void AddListener(UnityAction<T0> call) { AddRuntime(call); }
-        public void RemoveListener(UnityAction<T0> call) { RemoveRuntime(call); }
 
         public void Invoke(T0 arg0)
         {

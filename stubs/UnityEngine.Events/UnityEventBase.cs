@@ -141,31 +141,10 @@ namespace UnityEngine.Events
             if (runtimeListeners != null) runtimeListeners.Clear();
         }
 
-        public int GetPersistentEventCount()
-        {
-            return persistentCalls == null ? 0 : persistentCalls.Count;
-        }
-
         /// <summary>Stand-in API: serialized call of target.method() or target.method(eventArgs...).</summary>
         public void AddPersistentListener(Object target, string method)
         {
             AddCall(target, method, PersistentListenerMode.Void, c => { }, true);
-        }
-
-        /// <summary>Stand-in API: serialized call of target.method(argument).</summary>
-        public void AddPersistentListener(Object target, string method, int argument)
-        {
-            AddCall(target, method, PersistentListenerMode.Int, c => c.intArgument = argument, false);
-        }
-
-        public void AddPersistentListener(Object target, string method, float argument)
-        {
-            AddCall(target, method, PersistentListenerMode.Float, c => c.floatArgument = argument, false);
-        }
-
-        public void AddPersistentListener(Object target, string method, string argument)
-        {
-            AddCall(target, method, PersistentListenerMode.String, c => c.stringArgument = argument, false);
         }
 
         public void AddPersistentListener(Object target, string method, bool argument)

@@ -13,8 +13,6 @@ namespace UnityEngine
         public bool overrideSorting;
         public string sortingLayerName = "Default";
         public int sortingOrder;
-        public float planeDistance = 100f;
-        public float scaleFactor = 1f;
     }
 
     public class CanvasGroup : Behaviour
@@ -46,40 +44,14 @@ namespace UnityEngine
             }
             return true;
         }
-
-        /// <summary>False when an enabled CanvasGroup on t or a parent has alpha 0 (fully transparent).</summary>
-        internal static bool Visible(Transform t)
-        {
-            for (Transform k = t; k != null; k = k.parent)
-            {
-                bool stop = false;
-                foreach (CanvasGroup g in k.GetComponents<CanvasGroup>())
-                {
-                    if (g == null || !g.enabled) continue;
-                    if (g.alpha <= 0f) return false;
-                    if (g.ignoreParentGroups) stop = true;
-                }
-                if (stop) break;
-            }
-            return true;
-        }
     }
 }
 
 namespace UnityEngine.UI
 {
-    public class CanvasScaler : UnityEngine.EventSystems.UIBehaviour
-    {
-        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-
-        public ScaleMode uiScaleMode = ScaleMode.ConstantPixelSize;
-        public Vector2 referenceResolution = new Vector2(800f, 600f);
-        public float matchWidthOrHeight;
-    }
 
     /// <summary>Marks a Canvas as tappable (the stand-in's taps go by name and do not need it).</summary>
     public class GraphicRaycaster : UnityEngine.EventSystems.UIBehaviour
     {
-        public bool ignoreReversedGraphics = true;
     }
 }

@@ -6,7 +6,6 @@ namespace UnityEngine.UI
     {
         [SerializeField] private Sprite m_Sprite;
         [SerializeField] private float m_FillAmount = 1f;
-        public bool preserveAspect;
 
         public Sprite sprite
         {

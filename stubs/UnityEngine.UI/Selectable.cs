@@ -7,22 +7,14 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour
     {
-        public enum Transition { None, ColorTint, SpriteSwap, Animation }
 
         [SerializeField] private bool m_Interactable = true;
         [SerializeField] private Graphic m_TargetGraphic;
-        public Transition transition = Transition.ColorTint;
 
         public bool interactable
         {
             get { return m_Interactable; }
             set { m_Interactable = value; }
-        }
-
-        public Graphic targetGraphic
-        {
-            get { return m_TargetGraphic; }
-            set { m_TargetGraphic = value; }
         }
 
         /// <summary>The target graphic as an Image (set: becomes the target graphic).</summary>

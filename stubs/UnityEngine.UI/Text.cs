@@ -8,7 +8,6 @@ namespace UnityEngine.UI
         [SerializeField] private Font m_Font;
         [SerializeField] private int m_FontSize = 14;
         [SerializeField] private TextAnchor m_Alignment = TextAnchor.UpperLeft;
-        [SerializeField] private bool m_RichText = true;
 
         public virtual string text
         {
@@ -32,12 +31,6 @@ namespace UnityEngine.UI
         {
             get { return m_Alignment; }
             set { m_Alignment = value; }
-        }
-
-        public bool supportRichText
-        {
-            get { return m_RichText; }
-            set { m_RichText = value; }
         }
     }
 }

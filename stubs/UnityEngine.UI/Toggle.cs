@@ -124,22 +124,5 @@ namespace UnityEngine.UI
                 if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false);
             }
         }
-
-        public bool AnyTogglesOn()
-        {
-            return AnyOtherOn(null);
-        }
-
-        public void SetAllTogglesOff(bool sendCallback = true)
-        {
-            bool old = allowSwitchOff;
-            allowSwitchOff = true;
-            foreach (Toggle t in List.ToArray())
-            {
-                if (t == null) continue;
-                if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false);
-            }
-            allowSwitchOff = old;
-        }
     }
 }

@@ -9,13 +9,6 @@ namespace UnityEngine
     {
         public bool orthographic = true;
         public float orthographicSize = 5f;
-        public float fieldOfView = 60f;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
-        public float depth;
-        public int cullingMask = -1;
-        public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
         public static Camera main
@@ -29,17 +22,6 @@ namespace UnityEngine
         }
 
         public static Camera current { get { return main; } }
-
-        public static Camera[] allCameras
-        {
-            get { return Registry.Live<Camera>().FindAll(c => c.isActiveAndEnabled).ToArray(); }
-        }
-
-        public static int allCamerasCount { get { return allCameras.Length; } }
-
-        public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
-        public float aspect { get { return (float)Screen.width / Screen.height; } set { } }
 
         float UnitsPerPixel { get { return 2f * orthographicSize / Screen.height; } }
 
@@ -56,26 +38,5 @@ namespace UnityEngine
             float u = UnitsPerPixel;
             return new Vector3((p.x - c.x) / u + Screen.width / 2f, (p.y - c.y) / u + Screen.height / 2f, p.z - c.z);
         }
-
-        public Vector3 ScreenToViewportPoint(Vector3 p) { return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z); }
-        public Vector3 ViewportToScreenPoint(Vector3 p) { return new Vector3(p.x * Screen.width, p.y * Screen.height, p.z); }
-        public Vector3 ViewportToWorldPoint(Vector3 p) { return ScreenToWorldPoint(ViewportToScreenPoint(p)); }
-        public Vector3 WorldToViewportPoint(Vector3 p) { return ScreenToViewportPoint(WorldToScreenPoint(p)); }
-
-        public Ray ScreenPointToRay(Vector3 p)
-        {
-            Vector3 w = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
-            return new Ray(w, transform.forward);
-        }
-    }
-
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-
-    public struct Ray
-    {
-        public Vector3 origin;
-        public Vector3 direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
     }
 }

@@ -6,8 +6,6 @@ namespace UnityEngine
 {
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
-        public static bool developerConsoleVisible { get; set; }
 
         internal static void WriteLine(string line)
         {
@@ -18,12 +16,7 @@ namespace UnityEngine
         static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 
         public static void Log(object message) { WriteLine(Text(message)); }
-        public static void Log(object message, Object context) { WriteLine(Text(message)); }
-        public static void LogFormat(string format, params object[] args) { WriteLine(string.Format(format, args)); }
-        public static void LogFormat(Object context, string format, params object[] args) { WriteLine(string.Format(format, args)); }
         public static void LogWarning(object message) { WriteLine("Warning: " + Text(message)); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
 
         public static void LogError(object message)
         {
@@ -31,25 +24,7 @@ namespace UnityEngine
             EngineHost.Errors.Add(t);
             WriteLine(t);
         }
-
-        public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception exception) { Engine.LogException(exception); }
-        public static void LogException(Exception exception, Object context) { Engine.LogException(exception); }
-
-        public static void LogAssertion(object message) { LogError("Assertion failed: " + Text(message)); }
-        public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) LogError("Assertion failed: " + Text(message)); }
-
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest) { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
-        public static void Break() { }
-        public static void ClearDeveloperConsole() { }
     }
 }

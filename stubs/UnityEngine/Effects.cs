@@ -11,19 +11,6 @@ namespace UnityEngine
         public struct MainModule
         {
             internal ParticleSystem owner;
-            public float duration { get { return owner.duration; } set { owner.duration = value; } }
-            public bool loop { get { return owner.loop; } set { owner.loop = value; } }
-            public bool playOnAwake { get { return owner.playOnAwake; } set { owner.playOnAwake = value; } }
-            public float simulationSpeed { get { return owner.simulationSpeed; } set { owner.simulationSpeed = value; } }
-            public bool useUnscaledTime { get { return owner.useUnscaledTime; } set { owner.useUnscaledTime = value; } }
-            public MinMaxGradient startColor { get { return owner.startColor; } set { owner.startColor = value; } }
-        }
-
-        public struct MinMaxGradient
-        {
-            public Color color;
-            public MinMaxGradient(Color color) { this.color = color; }
-            public static implicit operator MinMaxGradient(Color color) { return new MinMaxGradient(color); }
         }
 
         public float duration = 5f;
@@ -31,18 +18,13 @@ namespace UnityEngine
         public bool playOnAwake = true;
         public float simulationSpeed = 1f;
         public bool useUnscaledTime;
-        public MinMaxGradient startColor = new MinMaxGradient(Color.white);
 
         bool playing, paused, started;
         float elapsed;
 
         public MainModule main { get { MainModule m; m.owner = this; return m; } }
         public bool isPlaying { get { Begin(); return playing && !paused; } }
-        public bool isPaused { get { return paused; } }
-        public bool isStopped { get { Begin(); return !playing; } }
-        public bool isEmitting { get { return isPlaying; } }
         public float time { get { return elapsed; } set { elapsed = value; } }
-        public int particleCount { get { return isPlaying ? 1 : 0; } }
 
         void Begin()
         {
@@ -69,8 +51,6 @@ namespace UnityEngine
             playing = false; paused = false; elapsed = 0f;
             if (withChildren) foreach (ParticleSystem p in Children()) p.Stop(false, stopBehavior);
         }
-
-        public void Pause() { Pause(true); }
         public void Pause(bool withChildren)
         {
             paused = true;
@@ -79,9 +59,6 @@ namespace UnityEngine
 
         public void Clear() { Clear(true); }
         public void Clear(bool withChildren) { }
-
-        public void Simulate(float t) { Simulate(t, true, true, true); }
-        public void Simulate(float t, bool withChildren) { Simulate(t, withChildren, true, true); }
         public void Simulate(float t, bool withChildren, bool restart) { Simulate(t, withChildren, restart, true); }
         public void Simulate(float t, bool withChildren, bool restart, bool fixedTimeStep)
         {
@@ -92,8 +69,6 @@ namespace UnityEngine
             Advance(t);
             if (withChildren) foreach (ParticleSystem p in Children()) p.Simulate(t, false, restart, fixedTimeStep);
         }
-
-        public void Emit(int count) { }
 
         IEnumerable<ParticleSystem> Children()
         {
@@ -130,22 +105,20 @@ namespace UnityEngine
         }
     }
 
-    public enum ParticleSystemStopBehavior { StopEmittingAndClear = 0, StopEmitting = 1 }
+    public enum ParticleSystemStopBehavior { StopEmitting = 1 }
 
     public sealed class AnimationClip : Object
     {
         public float length = 1f;
         public WrapMode wrapMode;
-        public bool legacy = true;
     }
 
-    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
+    public enum WrapMode { Loop = 2 }
 
     // Legacy clip player: Play starts the default clip (or a named one); a clip plays for its length.
     public sealed class Animation : Behaviour
     {
         public AnimationClip clip;
-        public bool playAutomatically = true;
         public WrapMode wrapMode;
         public AnimationClip[] clips = new AnimationClip[0];
 
@@ -155,7 +128,6 @@ namespace UnityEngine
         public bool isPlaying { get { return current != null && (endTime < 0 || Time.timeAsDouble < endTime); } }
 
         public bool Play() { return Play(clip != null ? clip.name : "default"); }
-        public bool Play(PlayMode mode) { return Play(); }
 
         public bool Play(string animation)
         {
@@ -166,13 +138,7 @@ namespace UnityEngine
             return true;
         }
 
-        public bool IsPlaying(string name) { return isPlaying && current == name; }
-
         public void Stop() { current = null; }
-        public void Stop(string name) { if (current == name) current = null; }
-        public void Rewind() { if (current != null) Play(current); }
-        public void CrossFade(string animation) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength) { Play(animation); }
 
         AnimationClip Find(string n)
         {
@@ -182,19 +148,12 @@ namespace UnityEngine
         }
     }
 
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-
     public sealed class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
         public bool loop;
-        public bool mute;
         public bool playOnAwake = true;
-        public float spatialBlend;
-        public int priority = 128;
-        public bool ignoreListenerPause;
 
         double startTime = -1;
         public float time { get { return isPlaying ? (float)(Time.unscaledAsDouble - startTime) : 0f; } set { } }
@@ -213,13 +172,8 @@ namespace UnityEngine
         internal int lastPlayed;
 
         public void Play() { startTime = Time.unscaledAsDouble; lastPlayed++; }
-        public void Play(ulong delay) { Play(); }
-        public void PlayDelayed(float delay) { Play(); }
-        public void PlayOneShot(AudioClip shot) { PlayOneShot(shot, 1f); }
         public void PlayOneShot(AudioClip shot, float volumeScale) { lastOneShot = shot; lastPlayed++; }
         public void Stop() { startTime = -1; }
-        public void Pause() { startTime = -1; }
-        public void UnPause() { }
 
         internal AudioClip lastOneShot;
     }

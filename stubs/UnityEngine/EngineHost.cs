@@ -20,16 +20,12 @@ namespace UnityEngine
 
         public static string ActiveScene { get { return Engine.activeScene; } }
 
-        public static int FrameCount { get { return Time.frameCount; } }
-
         // Registers a scene builder; registration order gives the build index. Kept across Reset.
         public static void RegisterScene(string name, Action build)
         {
             if (!Engine.sceneOrder.Contains(name)) Engine.sceneOrder.Add(name);
             Engine.scenes[name] = build;
         }
-
-        public static bool HasScene(string name) { return Engine.scenes.ContainsKey(name); }
 
         // Loads the first scene at once (builder, Awake/OnEnable); Start runs in the first frame.
         public static void Start(string firstScene)
@@ -132,24 +128,10 @@ namespace UnityEngine
         // Tag, layer and sorting-layer names besides the built-in ones.
         public static void AddTag(string tag) { Tags.names.Add(tag); }
 
-        public static int AddLayer(string name)
-        {
-            int existing = LayerMask.NameToLayer(name);
-            if (existing >= 0) return existing;
-            for (int i = 8; i < 32; i++)
-                if (LayerMask.names[i] == null) { LayerMask.names[i] = name; return i; }
-            throw new InvalidOperationException("No free layer for " + name);
-        }
-
         public static void AddLayer(string name, int index)
         {
             if (index < 0 || index > 31) throw new ArgumentOutOfRangeException("index");
             LayerMask.names[index] = name;
-        }
-
-        public static void AddSortingLayer(string name)
-        {
-            if (!SortingLayer.names.Contains(name)) SortingLayer.names.Add(name);
         }
 
         // Any live object of the scene (or kept across loads) with that name, active or not; null if none.

@@ -339,16 +339,7 @@ namespace UnityEngine
                 if (!g.destroyed && g.activeInHierarchy && g.tagName == tag) list.Add(g);
             return list.ToArray();
         }
-
-        public static GameObject CreatePrimitive(PrimitiveType type) { return new GameObject(type.ToString()); }
-
-        public SceneManagement.Scene scene
-        {
-            get { return InPrefabSpace ? default(SceneManagement.Scene) : SceneManagement.SceneManager.GetActiveScene(); }
-        }
     }
-
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
     public class MissingReferenceException : Exception
     {

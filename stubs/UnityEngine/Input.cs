@@ -19,16 +19,8 @@ namespace UnityEngine
         static Vector3 mouse;
         static readonly List<Touch> touches = new List<Touch>();
         static bool releaseTouches;
-
-        public static bool multiTouchEnabled { get; set; }
-        public static bool simulateMouseWithTouches { get; set; }
-        public static bool touchSupported { get { return true; } }
-        public static bool anyKey { get { return held.Count > 0 || mouseHeld[0] || mouseHeld[1] || mouseHeld[2]; } }
-        public static bool anyKeyDown { get { return down.Count > 0 || mouseDown[0] || mouseDown[1] || mouseDown[2]; } }
         public static Vector3 mousePosition { get { return mouse; } }
-        public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
         public static int touchCount { get { return touches.Count; } }
-        public static Vector3 acceleration { get { return Vector3.zero; } }
 
         public static Touch GetTouch(int index)
         {
@@ -37,25 +29,8 @@ namespace UnityEngine
         }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool GetKeyDown(string name) { KeyCode k; return TryKey(name, out k) && down.Contains(k); }
-        public static bool GetKey(string name) { KeyCode k; return TryKey(name, out k) && held.Contains(k); }
-        public static bool GetKeyUp(string name) { KeyCode k; return TryKey(name, out k) && up.Contains(k); }
-        public static bool GetButtonDown(string name) { return name == "Cancel" ? down.Contains(KeyCode.Escape) : name == "Fire1" && mouseDown[0]; }
-        public static bool GetButton(string name) { return name == "Cancel" ? held.Contains(KeyCode.Escape) : name == "Fire1" && mouseHeld[0]; }
-        public static bool GetButtonUp(string name) { return name == "Cancel" ? up.Contains(KeyCode.Escape) : name == "Fire1" && mouseUp[0]; }
-        public static float GetAxis(string name) { return 0f; }
-        public static float GetAxisRaw(string name) { return 0f; }
-
-        static bool TryKey(string name, out KeyCode k)
-        {
-            return Enum.TryParse(name.Replace(" ", ""), true, out k) || (name == "escape" && (k = KeyCode.Escape) == KeyCode.Escape);
-        }
 
         public static bool GetMouseButtonDown(int button) { return button >= 0 && button < 3 && mouseDown[button]; }
-        public static bool GetMouseButton(int button) { return button >= 0 && button < 3 && mouseHeld[button]; }
-        public static bool GetMouseButtonUp(int button) { return button >= 0 && button < 3 && mouseUp[button]; }
 
         // ---- fed by the host ---------------------------------------------------------------------------
 
@@ -121,15 +96,9 @@ namespace UnityEngine
         public int fingerId;
         public Vector2 position;
         public Vector2 rawPosition;
-        public Vector2 deltaPosition;
-        public float deltaTime;
         public int tapCount;
         public TouchPhase phase;
-        public float pressure;
-        public float radius;
-        public TouchType type;
     }
 
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
-    public enum TouchType { Direct = 0, Indirect = 1, Stylus = 2 }
+    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3 }
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's tags, layers (LayerMask) and sorting layers (SortingLayer): fixed tables of
-// the built-in names plus the names the host registers (EngineHost.AddTag / AddLayer / AddSortingLayer).
+// the built-in names plus the names the host registers (EngineHost.AddTag / AddLayer).
 using System;
 using System.Collections.Generic;
 
@@ -29,25 +29,6 @@ namespace UnityEngine
 
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
         public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
-
-        public static int NameToLayer(string layerName)
-        {
-            for (int i = 0; i < 32; i++) if (names[i] != null && names[i] == layerName) return i;
-            return -1;
-        }
-
-        public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? (names[layer] ?? "") : ""; }
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string n in layerNames)
-            {
-                int l = NameToLayer(n);
-                if (l >= 0) mask |= 1 << l;
-            }
-            return mask;
-        }
     }
 
     public struct SortingLayer
@@ -59,20 +40,5 @@ namespace UnityEngine
         public int id { get { return index; } }
         public string name { get { return names[index]; } }
         public int value { get { return index; } }
-
-        public static SortingLayer[] layers
-        {
-            get
-            {
-                SortingLayer[] a = new SortingLayer[names.Count];
-                for (int i = 0; i < a.Length; i++) a[i].index = i;
-                return a;
-            }
-        }
-
-        public static int NameToID(string name) { int i = names.IndexOf(name); return i < 0 ? 0 : i; }
-        public static string IDToName(int id) { return id >= 0 && id < names.Count ? names[id] : "<unknown layer>"; }
-        public static int GetLayerValueFromName(string name) { return NameToID(name); }
-        public static bool IsValid(int id) { return id >= 0 && id < names.Count; }
     }
 }

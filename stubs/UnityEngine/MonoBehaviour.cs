@@ -26,8 +26,6 @@ namespace UnityEngine
             }
         }
 
-        public bool useGUILayout { get; set; }
-
         internal override void OnEnabledChanged() { Engine.Sync(this); }
 
         public static void print(object message) { Debug.Log(message); }
@@ -50,24 +48,6 @@ namespace UnityEngine
             return co;
         }
 
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = MessageSet.FindMethod(GetType(), methodName, value == null ? 0 : 1);
-            if (m == null) m = MessageSet.FindMethod(GetType(), methodName, -1);
-            if (m == null)
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-                return null;
-            }
-            object[] args = m.GetParameters().Length == 0 ? null : new object[] { value };
-            IEnumerator e = (IEnumerator)m.Invoke(this, args);
-            Coroutine co = StartCoroutine(e);
-            co.methodName = methodName;
-            return co;
-        }
-
         public void StopCoroutine(Coroutine routine)
         {
             if (routine != null && routine.owner == this) routine.Stop();
@@ -78,12 +58,6 @@ namespace UnityEngine
             if (routine == null) return;
             foreach (Coroutine co in Engine.coroutines.ToArray())
                 if (co.owner == this && !co.finished && co.root == routine) co.Stop();
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine co in Engine.coroutines.ToArray())
-                if (co.owner == this && !co.finished && co.methodName == methodName) co.Stop();
         }
 
         public void StopAllCoroutines()
@@ -105,26 +79,9 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.InvokeTimer { owner = this, method = methodName, time = Time.timeAsDouble + Math.Max(0f, time), repeat = repeatRate });
         }
 
-        public void CancelInvoke()
-        {
-            foreach (Engine.InvokeTimer t in Engine.invokes) if (t.owner == this) t.cancelled = true;
-        }
-
         public void CancelInvoke(string methodName)
         {
             foreach (Engine.InvokeTimer t in Engine.invokes) if (t.owner == this && t.method == methodName) t.cancelled = true;
-        }
-
-        public bool IsInvoking()
-        {
-            foreach (Engine.InvokeTimer t in Engine.invokes) if (t.owner == this && !t.cancelled) return true;
-            return false;
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            foreach (Engine.InvokeTimer t in Engine.invokes) if (t.owner == this && !t.cancelled && t.method == methodName) return true;
-            return false;
         }
     }
 

@@ -7,20 +7,12 @@ namespace UnityEngine
     public sealed class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100f, 100f);
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
 
         public Vector2 anchoredPosition
         {
             get { return new Vector2(localPos.x, localPos.y); }
             set { localPosition = new Vector3(value.x, value.y, localPos.z); }
-        }
-
-        public Vector3 anchoredPosition3D
-        {
-            get { return localPos; }
-            set { localPosition = value; }
         }
 
         public Rect rect
@@ -48,33 +40,6 @@ namespace UnityEngine
                 sizeDelta = value - min;
                 anchoredPosition = min + Vector2.Scale(sizeDelta, pivot);
             }
-        }
-
-        public enum Axis { Horizontal = 0, Vertical = 1 }
-        public enum Edge { Left = 0, Right = 1, Top = 2, Bottom = 3 }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            if (axis == Axis.Horizontal) sizeDelta = new Vector2(size, sizeDelta.y);
-            else sizeDelta = new Vector2(sizeDelta.x, size);
-        }
-
-        public void GetWorldCorners(Vector3[] corners)
-        {
-            Rect r = rect;
-            corners[0] = TransformPoint(new Vector3(r.xMin, r.yMin, 0f));
-            corners[1] = TransformPoint(new Vector3(r.xMin, r.yMax, 0f));
-            corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax, 0f));
-            corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin, 0f));
-        }
-
-        public void GetLocalCorners(Vector3[] corners)
-        {
-            Rect r = rect;
-            corners[0] = new Vector3(r.xMin, r.yMin, 0f);
-            corners[1] = new Vector3(r.xMin, r.yMax, 0f);
-            corners[2] = new Vector3(r.xMax, r.yMax, 0f);
-            corners[3] = new Vector3(r.xMax, r.yMin, 0f);
         }
     }
 
@@ -107,13 +72,6 @@ namespace UnityEngine
             Vector3 l = rect == null ? w : rect.InverseTransformPoint(w);
             localPoint = new Vector2(l.x, l.y);
             return true;
-        }
-
-        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
-        {
-            Vector2 l;
-            ScreenPointToLocalPointInRectangle(rect, screenPoint, cam, out l);
-            return rect.rect.Contains(l);
         }
     }
 }

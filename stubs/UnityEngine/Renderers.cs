@@ -6,17 +6,8 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        public bool enabled = true;
         public int sortingOrder;
-        public int sortingLayerID;
         public Material sharedMaterial;
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-
-        public string sortingLayerName
-        {
-            get { return SortingLayer.IDToName(sortingLayerID); }
-            set { sortingLayerID = SortingLayer.NameToID(value); }
-        }
 
         public Material material
         {
@@ -33,11 +24,7 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
-        public bool flipY;
         public Vector2 size = Vector2.one;
-        public SpriteDrawMode drawMode;
-        public SpriteMaskInteraction maskInteraction;
 
         internal override Vector3 lossySize()
         {
@@ -46,9 +33,4 @@ namespace UnityEngine
             return new Vector3(b.x * s.x, b.y * s.y, 0f);
         }
     }
-
-    public sealed class MeshRenderer : Renderer { }
-
-    public enum SpriteDrawMode { Simple = 0, Sliced = 1, Tiled = 2 }
-    public enum SpriteMaskInteraction { None = 0, VisibleInsideMask = 1, VisibleOutsideMask = 2 }
 }

@@ -11,16 +11,6 @@ namespace UnityEngine
 
         public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
 
-        public static ScriptableObject CreateInstance(string className)
-        {
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type t = a.GetType(className);
-                if (t != null) return CreateInstance(t);
-            }
-            return null;
-        }
-
         public static ScriptableObject CreateInstance(Type type)
         {
             ScriptableObject so = CreateRaw(type);

@@ -15,8 +15,6 @@ namespace UnityEngine
 
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
         public static float unscaledDeltaTime { get { return frameUnscaled; } }
-        public static float smoothDeltaTime { get { return frameDelta; } }
-        public static float fixedUnscaledDeltaTime { get { return FrameSeconds; } }
 
         public static float fixedDeltaTime
         {
@@ -24,13 +22,7 @@ namespace UnityEngine
             set { }
         }
 
-        public static float maximumDeltaTime { get; set; }
-
         public static float time { get { return inFixedStep ? (float)fixedAsDouble : (float)timeAsDouble; } }
-        public static float fixedTime { get { return (float)fixedAsDouble; } }
-        public static float unscaledTime { get { return (float)unscaledAsDouble; } }
-        public static float realtimeSinceStartup { get { return (float)realtimeAsDouble; } }
-        public static float timeSinceLevelLoad { get { return (float)(timeAsDouble - levelLoadTime); } }
         public static int frameCount { get { return frames; } }
 
         public static float timeScale
