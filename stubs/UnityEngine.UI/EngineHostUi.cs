@@ -162,7 +162,8 @@ namespace UnityEngine
         /// by: "text" of an enabled Text or TextMeshProUGUI (rich-text tags removed, line breaks as
         /// " / "); [button] or [button, disabled]; [toggle on|off]; [slider VALUE]; &lt;sprite&gt; of an
         /// enabled Image with a sprite (and "fill F" when its fill is below 1); [tap] for an object with
-        /// an enabled Collider2D that handles OnMouseUpAsButton. Subtrees under an enabled CanvasGroup
+        /// an enabled Collider2D that handles OnMouseUpAsButton; (ANIMATION at X Y) for a world object with
+        /// an enabled SkeletonAnimation (a unit: where `touch` reaches it). Subtrees under an enabled CanvasGroup
         /// with alpha 0 or a disabled Canvas are left out.
         /// </summary>
         public static string Screen()
@@ -206,6 +207,14 @@ namespace UnityEngine
                 parts.Add("[toggle " + (tg.isOn ? "on" : "off") + (tg.IsInteractable() ? "" : ", disabled") + "]");
             Slider sl = go.GetComponent<Slider>();
             if (sl != null && sl.enabled) parts.Add("[slider " + sl.value.ToString("0.##", CultureInfo.InvariantCulture) + "]");
+            Spine.Unity.SkeletonAnimation unit = go.GetComponent<Spine.Unity.SkeletonAnimation>();
+            if (unit != null && unit.enabled)
+            {
+                Spine.TrackEntry playing = unit.state.GetCurrent(0);
+                Vector3 at = t.position;
+                parts.Add("(" + (unit.skeletonDataAsset != null ? unit.skeletonDataAsset.name + " " : "") + (playing != null ? playing.Animation.Name : "still") + " at "
+                    + at.x.ToString("0.0", CultureInfo.InvariantCulture) + " " + at.y.ToString("0.0", CultureInfo.InvariantCulture) + ")");
+            }
             if (b == null)
             {
                 bool col = false;

@@ -44,7 +44,7 @@ namespace UnityEngine
             FrameHooks.RaiseReset();
             Time.ResetAll();
             Input.ResetAll();
-            Random.InitState(Random.DefaultSeed);
+            Random.InitState(Environment.TickCount);
             Resources.ClearCache();
             Errors.Clear();
             QuitRequested = false;

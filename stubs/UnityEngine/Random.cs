@@ -1,13 +1,13 @@
-// Stand-in for UnityEngine's Random: a seeded System.Random (InitState pins the outcome).
+// Stand-in for UnityEngine's Random: a System.Random seeded anew each run, as Unity seeds it at start
+// (InitState pins the outcome).
 using System;
 
 namespace UnityEngine
 {
     public static class Random
     {
-        internal const int DefaultSeed = 12345;
-        static System.Random rng = new System.Random(DefaultSeed);
-        static int currentSeed = DefaultSeed;
+        static int currentSeed = Environment.TickCount;
+        static System.Random rng = new System.Random(currentSeed);
 
         public static void InitState(int seed) { currentSeed = seed; rng = new System.Random(seed); }
 
