@@ -214,6 +214,8 @@ public class BattleTests
         TestGame.Tap("Pause");
         TestGame.Tap("PauseQuit");
         TestGame.WaitForScene(GameMannager.nameSceneStart);
+        EngineHost.Wait(20f);
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<BaseCharacterController>());
         NoExceptions();
     }
 
