@@ -6,10 +6,22 @@ using UnityEngine;
 /// </summary>
 public static class HeroParts
 {
+    /// <summary>How far ahead the melee box reaches for heroes whose short (Ogre Cannon: and special)
+    /// hit is that box but whose short range is long: Archer, Bat, Ogre Cannon, Sky Mage, Iron Man,
+    /// Centaur (0: the default box).</summary>
+    static readonly float[] shortReach = { 5.4f, 0f, 2.6f, 0f, 0f, 0f, 0f, 0f, 4.3f, 0f, 0f, 0f, 3.7f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 5.4f, 0f, 6f };
+
     public static void AddUnitParts(int id, GameObject root)
     {
         EngineHost.FillFields(root.GetComponent<BaseCharacterController>());
         Transform t = root.transform;
+        float reach = shortReach[id - HeroPrefabs.FIRST_ID];
+        if (reach > 0f)
+        {
+            PublicInfoCharacter info = root.GetComponent<PublicInfoCharacter>();
+            info.pointAttack1.localPosition = new Vector3(-reach / 2f, 0.8f, 0f);
+            info.rangeBoxAttack1 = new Vector2(reach, 1.6f);
+        }
         switch (id - HeroPrefabs.FIRST_ID)
         {
             case 9:
@@ -48,7 +60,7 @@ public static class HeroParts
 
     public static void AddWeaponParts(int id, GameObject root)
     {
-        if (root.GetComponent<RocketMiniThorController>() != null)
+        if (root.GetComponent<RocketMiniThorController>() != null || root.GetComponent<BallFireMage>() != null)
             root.GetComponent<Rigidbody2D>().gravityScale = 0f;
         if (root.GetComponent<WeaponS3KingFrozenController>() != null)
         {
