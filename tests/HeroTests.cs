@@ -183,7 +183,7 @@ public class HeroTests
     }
 
     [Fact]
-    public void Rules_AuraDodgeAndRecovery()
+    public void Rules_AuraDodgeRecoveryAndRevive()
     {
         StartBattle();
         BaseCharacterController warrior = Summon(Warrior, 4);
@@ -201,6 +201,14 @@ public class HeroTests
 
         warrior.RecoveryHP();
         Assert.Equal(warrior.infoParameter.hpMax, warrior.infoParameter.hp);
+
+        BaseCharacterController wolf = Summon(64, 4);
+        wolf.AddHP(-1e6f);
+        Assert.False(wolf.stateParameter.isDie);
+        Assert.Equal(wolf.infoParameter.hpMax * wolf.GetRateUpSkillPassive(4) / 100f, wolf.infoParameter.hp, 1);
+        wolf.AddHP(-1e6f);
+        EngineHost.Wait(3f);
+        Assert.False(wolf.gameObject.activeSelf);
     }
 
     [Fact]
