@@ -41,7 +41,9 @@ public class HeroTests
     {
         PlayerCampaignController p = (PlayerCampaignController)Side(1);
         p.isEndgame = false;
-        p.SpawnCharacter(id, ScriptableObject.CreateInstance<InfoCharacterLevelCampaign>());
+        InfoCharacterLevelCampaign info = ScriptableObject.CreateInstance<InfoCharacterLevelCampaign>();
+        info.idHeores = (IDHeroes)id;
+        p.SpawnCharacter(id, info);
         p.isEndgame = true;
         return p.listCharacter.Last();
     }
@@ -89,11 +91,12 @@ public class HeroTests
     /// Bands each hero's attacks must land in, from its code: S short, L long, X special. Not
     /// listed: attacks that hit with another attack's damage (Knight's dash, ArcaneMage's long
     /// shot and MiniThor's rockets hit for the short damage) or deal none (Warrior's and Knight's
-    /// specials only guard).
+    /// specials only guard); the Bat's special drops straight down on a ground unit just ahead of
+    /// it, which a walking target here passes only by chance.
     /// </summary>
     static readonly string[] expected =
     {
-        "SLX", "SX", "SLX", "SX", "SLX", "SX", "S", "S", "SX", "SX", "SX", "SLX", "SX", "LX", "SX",
+        "SLX", "SX", "SL", "SX", "SLX", "SX", "S", "S", "SX", "SX", "SX", "SLX", "SX", "LX", "SX",
         "SX", "SX", "S", "SX", "SX", "SX", "SX", "SLX", "SX", "SLX"
     };
 
