@@ -133,8 +133,8 @@ public static class BuildUpScene
             "centerItemButton", "fusionBtn", "txtCostFusion", "horizontalLine");
         Number(scroll.content, skills, Get<Transform>(items, "levelStoreItemPanel"), Get<Transform>(items, "focusPanel"),
             Get<Transform>(items, "fusionPanel"), Get<Transform>(skillView, "skillPanel"));
-        skills.GetComponent<BuildUpNames>().inner = new[] { "SkillUp" };
-        Get<Transform>(skillView, "skillPanel").GetComponent<BuildUpNames>().inner = new[] { "SkillRowUp" };
+        skills.GetComponent<TapNames>().inner = new[] { "SkillUp" };
+        Get<Transform>(skillView, "skillPanel").GetComponent<TapNames>().inner = new[] { "SkillRowUp" };
         return z;
     }
 
@@ -147,7 +147,7 @@ public static class BuildUpScene
         Set(v, "element", e);
         EngineHost.FillFields(v);
         Number(Get<Transform>(v, "content"));
-        Get<Transform>(v, "content").GetComponent<BuildUpNames>().inner = new[] { "TowerUp", "TowerHelp" };
+        Get<Transform>(v, "content").GetComponent<TapNames>().inner = new[] { "TowerUp", "TowerHelp" };
         return z;
     }
 
@@ -249,7 +249,7 @@ public static class BuildUpScene
 
     static void Number(params Transform[] lists)
     {
-        foreach (Transform t in lists) t.gameObject.AddComponent<BuildUpNames>();
+        foreach (Transform t in lists) t.gameObject.AddComponent<TapNames>();
     }
 
     /// <summary>FillFields, with the new blank children put under another object.</summary>

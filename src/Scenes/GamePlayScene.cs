@@ -70,9 +70,9 @@ public static class GamePlayScene
         cardUi.btSpawnHeroes = card.GetComponent<Button>();
         EngineHost.FillFields(cardUi).materialGray = gray;
         cardUi.spriteNoCardImg = Icon("no_card");
-        card.AddComponent<LobbyTapName>().prefix = "Card";
         hud.objElementCardBattle = card;
         hud.transParentCard = Ui<RectTransform>("Cards", t);
+        TapNames.On(hud.transParentCard, 1);
 
         ManaController mana = EngineHost.FillFields(Ui<ManaController>("Mana", t));
         mana.btUpManaMax.name = "UpgradeMana";

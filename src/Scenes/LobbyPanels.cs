@@ -64,6 +64,7 @@ public static class LobbyPanels
             Node(chapters, "ChapterSlot" + (i + 1)).transform.localPosition = new Vector3(4f * Mathf.Cos(i * 0.7f), 4f * Mathf.Sin(i * 0.7f), 0f);
         }
         CommonScene.Set(view, "chapterPanel", chapters);
+        TapNames.On(chapters, 1);
         GameObject book = Popup(r, "Book", "CloseBook");
         Transform b = book.transform;
         ToggleGroup modes = book.AddComponent<ToggleGroup>();
@@ -75,7 +76,7 @@ public static class LobbyPanels
         CommonScene.Set(view, "toggElite", Mode(b, "Elite", "精英", modes));
         CommonScene.Set(view, "previousBtn", Btn(b, "Prev", "上一章"));
         CommonScene.Set(view, "nextBtn", Btn(b, "Next", "下一章"));
-        CommonScene.Set(view, "levelPanel", Node(b, "Levels").transform);
+        CommonScene.Set(view, "levelPanel", TapNames.On(Node(b, "Levels").transform, 1).transform);
         CommonScene.Set(view, "glowFocus", Label(b, "Focus", "<<").gameObject);
         CommonScene.Set(view, "expReward", Label(b, "RewardExp", ""));
         CommonScene.Set(view, "coinReward", Label(b, "RewardCoin", ""));
@@ -104,7 +105,7 @@ public static class LobbyPanels
         }
         CommonScene.Set(ready, "listDecks", decks);
         CommonScene.Set(ready, "listImageDeck", marks);
-        CommonScene.Set(ready, "parentSkill", Node(p, "Skills").transform);
+        CommonScene.Set(ready, "parentSkill", TapNames.On(Node(p, "Skills").transform, 1).transform);
         CommonScene.Set(ready, "btnStart", Btn(p, "Start", "开始"));
         CommonScene.Set(ready, "imgAvatar", EngineHost.NewPrefab("Hero", typeof(Image)).GetComponent<Image>());
         CommonScene.Set(ready, "btnChooseSkill", SkillButton());
@@ -137,8 +138,7 @@ public static class LobbyPanels
 
     static ChapterElement ChapterElement()
     {
-        GameObject go = EngineHost.NewPrefab("Chapter", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(ChapterElement), typeof(LobbyTapName));
-        Named(go, "Chapter", true);
+        GameObject go = EngineHost.NewPrefab("Chapter", typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(ChapterElement));
         ChapterElement c = go.GetComponent<ChapterElement>();
         CommonScene.Set(c, "fadedColor", new Color(.25f, .25f, .25f, 1f));
         return EngineHost.FillFields(c);
@@ -146,8 +146,7 @@ public static class LobbyPanels
 
     static LevelElement LevelElement()
     {
-        GameObject go = EngineHost.NewPrefab("Level", typeof(Button), typeof(LevelElement), typeof(LobbyTapName));
-        Named(go, "Level", false);
+        GameObject go = EngineHost.NewPrefab("Level", typeof(Button), typeof(LevelElement));
         LevelElement e = go.GetComponent<LevelElement>();
         CommonScene.Set(e, "levelName", Label(go.transform, "LevelName", ""));
         CommonScene.Set(e, "staminaCost", Label(go.transform, "StaminaCost", ""));
@@ -159,17 +158,9 @@ public static class LobbyPanels
 
     static SkillChooseButton SkillButton()
     {
-        GameObject go = EngineHost.NewPrefab("Skill", typeof(Button), typeof(SkillChooseButton), typeof(LobbyTapName));
-        Named(go, "Skill", false);
+        GameObject go = EngineHost.NewPrefab("Skill", typeof(Button), typeof(SkillChooseButton));
         SkillChooseButton s = go.GetComponent<SkillChooseButton>();
         CommonScene.Set(s, "highLightObject", Label(go.transform, "SkillChosen", "✓").gameObject);
         return EngineHost.FillFields(s);
-    }
-
-    static void Named(GameObject go, string prefix, bool byParent)
-    {
-        LobbyTapName n = go.GetComponent<LobbyTapName>();
-        n.prefix = prefix;
-        n.byParent = byParent;
     }
 }

@@ -255,9 +255,7 @@ public static class ShopPanels
 
     static void Names(GameObject panel, Component view, string contentField, params string[] names)
     {
-        ShopSlotNames n = panel.AddComponent<ShopSlotNames>();
-        n.content = (Transform)Get(view, contentField);
-        n.names = names;
+        TapNames.On((Transform)Get(view, contentField), 1, names);
     }
 
     static FieldInfo Field(object o, string name)
