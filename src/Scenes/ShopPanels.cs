@@ -78,7 +78,7 @@ public static class ShopPanels
         NewButton("ChestRewardOk", buttons.transform, "确定").onClick.AddPersistentListener(rewardPanel, "SetActive", false);
         rewardPanel.SetActive(false);
         EngineHost.FillFields(view);
-        Names(p, view, "transChestParent", "ChestOne", "ChestTen");
+        Names(view, "transChestParent", "ChestOne", "ChestTen");
         return p;
     }
 
@@ -94,7 +94,7 @@ public static class ShopPanels
         Set(view, "btnUpdate", NewButton("MarketRefresh", p.transform, ""));
         EngineHost.FillFields(view);
         Set(p.AddComponent<MarketController>(), "thisCanvas", p.GetComponent<Canvas>());
-        Names(p, view, "contentElement", "MarketBuy");
+        Names(view, "contentElement", "MarketBuy");
         return p;
     }
 
@@ -138,7 +138,7 @@ public static class ShopPanels
         Set(view, "processElement", pe);
         EngineHost.FillFields(view);
         Set(p.AddComponent<ProcessQuestController>(), "canvasGroup", p.GetComponent<Canvas>());
-        Names(p, view, "parentElement", "ProcessClaim");
+        Names(view, "parentElement", "ProcessClaim");
         return p;
     }
 
@@ -253,7 +253,7 @@ public static class ShopPanels
         return p;
     }
 
-    static void Names(GameObject panel, Component view, string contentField, params string[] names)
+    static void Names(Component view, string contentField, params string[] names)
     {
         TapNames.On((Transform)Get(view, contentField), 1, names);
     }
