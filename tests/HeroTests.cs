@@ -92,7 +92,8 @@ public class HeroTests
     /// listed: attacks that hit with another attack's damage (Knight's dash, ArcaneMage's long
     /// shot and MiniThor's rockets hit for the short damage) or deal none (Warrior's and Knight's
     /// specials only guard); the Bat's special drops straight down on a ground unit just ahead of
-    /// it, which a walking target here passes only by chance.
+    /// it, which a walking target here passes only by chance (Rules_SpecialsLandWhereTheirDecidePicks
+    /// has it land on one that stands there).
     /// </summary>
     static readonly string[] expected =
     {
@@ -212,6 +213,27 @@ public class HeroTests
         wolf.AddHP(-1e6f);
         EngineHost.Wait(3f);
         Assert.False(wolf.gameObject.activeSelf);
+    }
+
+    /// <summary>A wave's Bat drops its bomb on a ground unit standing just ahead of it; a wave's Ogre
+    /// Cannon's special reaches a unit near the end of its special range.</summary>
+    [Fact]
+    public void Rules_SpecialsLandWhereTheirDecidePicks()
+    {
+        foreach (var c in new[] { new { id = Bat, dist = 1.2f }, new { id = 58, dist = 6.5f } })
+        {
+            StartBattle();
+            BaseCharacterController hero = Wave(c.id);
+            BaseCharacterController target = Summon(Warrior);
+            EngineHost.Wait(1.5f);
+            target.stateParameter.isStun = true;
+            target.rig2d.velocity = Vector2.zero;
+            target.mtrans.position = hero.mtrans.position - new Vector3(c.dist, 0f, 0f);
+            target.infoParameter.hp = target.infoParameter.hpMax = 1e6f;
+            hero.infoParameter.damageSpecial = 10000;
+            hero.ChargeFullTimeSkillSpecial();
+            Assert.Equal(-10000f, NextHit(target, 2f));
+        }
     }
 
     [Fact]

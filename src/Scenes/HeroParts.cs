@@ -6,10 +6,11 @@ using UnityEngine;
 /// </summary>
 public static class HeroParts
 {
-    /// <summary>How far ahead the melee box reaches for heroes whose short (Ogre Cannon: and special)
-    /// hit is that box but whose short range is long: Archer, Bat, Ogre Cannon, Sky Mage, Iron Man,
-    /// Centaur (0: the default box).</summary>
-    static readonly float[] shortReach = { 5.4f, 0f, 2.6f, 0f, 0f, 0f, 0f, 0f, 4.3f, 0f, 0f, 0f, 3.7f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 5.4f, 0f, 6f };
+    /// <summary>How far ahead the melee box reaches for heroes whose short hit is that box but whose
+    /// short range is long: Archer, Bat, Ogre Cannon, Sky Mage, Iron Man, Centaur (0: the default box).
+    /// The Ogre Cannon's special hits with the same box and is picked up to its 7.1 range, so its box
+    /// spans that range.</summary>
+    static readonly float[] shortReach = { 5.4f, 0f, 2.6f, 0f, 0f, 0f, 0f, 0f, 7.1f, 0f, 0f, 0f, 3.7f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 5.4f, 0f, 6f };
 
     public static void AddUnitParts(int id, GameObject root)
     {
