@@ -5,9 +5,9 @@ using UnityEngine;
 /// A repeating countdown that survives restarts. The next deadline is saved in
 /// PlayerPrefs[prefsKey] as DateTime.ToBinary().ToString(). Each time a period passes, onElapsed
 /// gets the number of periods passed, including those passed while the game was closed, and the
-/// next deadline is saved. A counter whose key is not saved yet starts a period at its creation and
-/// saves the key from its first frame on (not during the creator's Awake, so a creator can still
-/// see that no key was saved before).
+/// next deadline is saved. A counter whose key is not saved yet starts a period at its creation; its
+/// key is saved only by ResetTimeSpan or when a period passes, so an unsaved key means no period
+/// was ever started or finished.
 /// </summary>
 public class CounterRegen : MonoBehaviour
 {
@@ -16,7 +16,6 @@ public class CounterRegen : MonoBehaviour
     private Action<int> onElapsed;
     private Action<TimeSpan> onTick;
     private DateTime deadline;
-    private bool isSaved;
     private float timeToTick;
 
     /// <summary>
@@ -37,13 +36,11 @@ public class CounterRegen : MonoBehaviour
     void Init(string key, TimeSpan span, Action<int> elapsed)
     {
         prefsKey = key;
-        period = span.Ticks > 0 ? span : TimeSpan.FromSeconds(1);
+        period = span;
         onElapsed = elapsed;
-        isSaved = PlayerPrefs.HasKey(prefsKey) && TryReadDeadline(out deadline);
-        if (!isSaved)
-        {
-            deadline = DateTime.Now + period;
-        }
+        deadline = PlayerPrefs.HasKey(prefsKey)
+            ? DateTime.FromBinary(long.Parse(PlayerPrefs.GetString(prefsKey)))
+            : DateTime.Now + period;
     }
 
     /// <summary>
@@ -76,7 +73,6 @@ public class CounterRegen : MonoBehaviour
 
     void Update()
     {
-        if (!isSaved) SaveDeadline();
         if (IsCallerGone())
         {
             Destroy(gameObject);
@@ -122,18 +118,5 @@ public class CounterRegen : MonoBehaviour
     {
         PlayerPrefs.SetString(prefsKey, deadline.ToBinary().ToString());
         PlayerPrefs.Save();
-        isSaved = true;
-    }
-
-    bool TryReadDeadline(out DateTime value)
-    {
-        long binary;
-        if (long.TryParse(PlayerPrefs.GetString(prefsKey), out binary))
-        {
-            value = DateTime.FromBinary(binary);
-            return true;
-        }
-        value = DateTime.Now;
-        return false;
     }
 }

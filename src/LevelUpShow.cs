@@ -51,6 +51,8 @@ public class LevelUpShow : MonoBehaviour {
         LevelUpRewardData levelUpRewardData = listRewardData[level - 1];
         txtLevel.text = level.ToString();
         staminaBonus.DOText(string.Format("+ {0}", levelUpRewardData.GetQuantityOfValue(BaseDataUserID.ID_STAMINA)), 1, true, ScrambleMode.All);        
+        coinBonus.DOText(string.Format("+ {0}", levelUpRewardData.GetQuantityOfValue(BaseDataUserID.ID_COIN)), 1, true, ScrambleMode.All);
+        gemBonus.DOText(string.Format("+ {0}", levelUpRewardData.GetQuantityOfValue(BaseDataUserID.ID_GEM)), 1, true, ScrambleMode.All);
         ClearCharacterReward();
 
         Sprite spriteSet = null;

@@ -278,7 +278,7 @@ public class SceneCampaignController : SceneGameController
         isEndGame = true;
 
         //               check minus star
-        if (timeLongBattle < 30)
+        if (uiBattleController.totalTimeBattle < 30)
             MinusOneStar();
 
         // Any damage taken by the player's tower costs one star.

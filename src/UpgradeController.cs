@@ -449,11 +449,16 @@ public class UpgradeController : MonoBehaviour
 
     void OnClickSkillUpgrade()
     {
+        SetUpSkillUpgradeView();
+        upgradeView.OpenSkillUpgradePopUp();
+    }
+
+    void SetUpSkillUpgradeView()
+    {
         HeroesInventory _heroInfo = userData.GetHeroInventory(currentHeroID);
         int charDataIndex = DataConfig.HASH_ID_HEORES[currentHeroID];        
         skillUpgradeView.SetUpData(_heroInfo.level,_heroInfo.star, _heroInfo.levelSkill, DataController.Instance.shopdataController.listDataHeroes[charDataIndex].listBonousActiveSkills);
         skillUpgradeView.RefreshData();
-        upgradeView.OpenSkillUpgradePopUp();
     }
 
     void OnClickSkillUpgradeElement(int index, int price)
@@ -466,5 +471,6 @@ public class UpgradeController : MonoBehaviour
         userData.UpgradeSkillLevelHero(currentHeroID, index);
         isShowBonus = true;
         ReloadStatus();
+        SetUpSkillUpgradeView();
     }
 }

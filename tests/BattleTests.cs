@@ -41,6 +41,13 @@ public class BattleTests
         Assert.True(scene.isEndGame);
     }
 
+    static void WinAtOnce(SceneCampaignController scene)
+    {
+        scene.listTowerEnemy.ForEach(t => t.SetShield(false));
+        scene.listTowerEnemy.ForEach(t => t.AddHp(-1e6f));
+        EngineHost.Wait(5f);
+    }
+
     static void NoExceptions()
     {
         Assert.Equal("", string.Join("\n", EngineHost.Errors.Where(e => e.Contains("Exception"))));
@@ -292,12 +299,14 @@ public class BattleTests
         Assert.Equal(0, TestGame.Profile.GetStarLevel(StringHelper.keyLevelId(0, LevelDifficult.NORMAL)));
         Assert.Equal(StringHelper.keyLevelId(0, LevelDifficult.NORMAL), PlayerPrefs.GetString("LastLevelLose"));
 
+        scene = StartLevel(0);
+        scene.uiBattleController.totalTimeBattle = 29;
+        WinAtOnce(scene);
+        Assert.Equal(2, TestGame.Profile.GetStarLevel(StringHelper.keyLevelId(0, LevelDifficult.NORMAL)));
+
         int last = DataController.Instance.shopdataController.listChapterCampaign.Last().listLevelsCampaign.Last().id;
-        scene = StartLevel(last);
-        scene.listTowerEnemy.ForEach(t => t.SetShield(false));
-        scene.listTowerEnemy.ForEach(t => t.AddHp(-1e6f));
-        EngineHost.Wait(5f);
-        Assert.True(TestGame.Profile.GetStarLevel(StringHelper.keyLevelId(last, LevelDifficult.NORMAL)) > 0);
+        WinAtOnce(StartLevel(last));
+        Assert.Equal(3, TestGame.Profile.GetStarLevel(StringHelper.keyLevelId(last, LevelDifficult.NORMAL)));
         TestGame.Tap("Next");
         TestGame.WaitForScene(GameMannager.nameSceneStart);
         NoExceptions();

@@ -65,6 +65,8 @@ public class BootTests
         Assert.True(GameObject.Find("LevelUpBoard").activeSelf);
         Assert.Equal("2", GameObject.Find("LevelUpLevel").GetComponent<Text>().text);
         Assert.Equal("+ " + reward.GetQuantityOfValue(BaseDataUserID.ID_STAMINA), GameObject.Find("LevelUpStamina").GetComponent<Text>().text);
+        Assert.Equal("+ " + reward.GetQuantityOfValue(BaseDataUserID.ID_COIN), GameObject.Find("LevelUpCoin").GetComponent<Text>().text);
+        Assert.Equal("+ " + reward.GetQuantityOfValue(BaseDataUserID.ID_GEM), GameObject.Find("LevelUpGem").GetComponent<Text>().text);
         TestGame.Tap("LevelUpClose");
         Assert.Null(GameObject.Find("LevelUpBoard"));
 
@@ -111,9 +113,10 @@ public class BootTests
         Assert.InRange(counter.GetRemainTime().TotalMinutes, 29, 31);
         Assert.Equal(deadline.AddHours(6).ToBinary().ToString(), PlayerPrefs.GetString("TestCounter"));
 
-        CounterRegen.CreateACounter("NewCounter", TimeSpan.FromHours(1), null, null);
-        Assert.False(PlayerPrefs.HasKey("NewCounter"));
+        CounterRegen fresh = CounterRegen.CreateACounter("NewCounter", TimeSpan.FromHours(1), null, null);
         EngineHost.Step();
+        Assert.False(PlayerPrefs.HasKey("NewCounter"));
+        fresh.ResetTimeSpan();
         Assert.True(PlayerPrefs.HasKey("NewCounter"));
 
         DataResourceInGame res = ScriptableObject.CreateInstance<DataResourceInGame>();

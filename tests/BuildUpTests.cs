@@ -200,6 +200,11 @@ public class BuildUpTests
         Tap("SkillRowUp0");
         Assert.Equal(2, P.GetListLevelSkill(Archer)[0]);
         Assert.Equal(1800, P.coin);
+        Assert.Equal("400", Txt("SkillRow0", "textPrice"));
+        Assert.EndsWith("LEVEL: 2", Txt("SkillRow0", "textInformation"));
+        Tap("SkillRowUp0");
+        Assert.Equal(1400, P.coin);
+        Assert.False(Obj("SkillRowUp0").GetComponent<Button>().interactable);
     }
 
     [Fact]

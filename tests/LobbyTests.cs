@@ -187,6 +187,9 @@ public class LobbyTests
         TestGame.Start();
         EngineHost.Wait(1.1f);
         Assert.Equal("免费", TextOf("VideoRewardTime"));
+        TestGame.Restart();
+        EngineHost.Wait(1.1f);
+        Assert.Equal("免费", TextOf("VideoRewardTime"));
         int gem = P.gem, coin = P.coin;
         Random.InitState(3);
         TestGame.Tap("VideoRewardButton");
