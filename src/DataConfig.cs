@@ -26,8 +26,7 @@ public static class DataConfig
     };
 
     /// <summary>
-    /// Fills the id tables again from the lists of shopData. When an id occurs twice, its first
-    /// position is kept.
+    /// Fills the id tables again from the lists of shopData.
     /// </summary>
     public static void BuildHash(ShopDataController shopData)
     {
@@ -38,31 +37,23 @@ public static class DataConfig
         HASH_ID_TOWER_UPGRADE.Clear();
         for (int i = 0; i < shopData.listDataHeroes.Count; i++)
         {
-            AddOnce(HASH_ID_HEORES, shopData.listDataHeroes[i].id, i);
+            HASH_ID_HEORES.Add(shopData.listDataHeroes[i].id, i);
         }
         for (int i = 0; i < shopData.listDataCards.Count; i++)
         {
-            AddOnce(HASH_ID_CARDS, shopData.listDataCards[i].id, i);
+            HASH_ID_CARDS.Add(shopData.listDataCards[i].id, i);
         }
         for (int i = 0; i < shopData.listDataItems.Count; i++)
         {
-            AddOnce(HASH_ID_ITEMS, shopData.listDataItems[i].id, i);
+            HASH_ID_ITEMS.Add(shopData.listDataItems[i].id, i);
         }
         for (int i = 0; i < shopData.listBaseData.Count; i++)
         {
-            AddOnce(HASH_ID_BASE_DATA, shopData.listBaseData[i].id, i);
+            HASH_ID_BASE_DATA.Add(shopData.listBaseData[i].id, i);
         }
         for (int i = 0; i < shopData.listTowerUpgrade.Count; i++)
         {
-            AddOnce(HASH_ID_TOWER_UPGRADE, shopData.listTowerUpgrade[i].id, i);
-        }
-    }
-
-    static void AddOnce(Dictionary<int, int> hash, int id, int index)
-    {
-        if (!hash.ContainsKey(id))
-        {
-            hash.Add(id, index);
+            HASH_ID_TOWER_UPGRADE.Add(shopData.listTowerUpgrade[i].id, i);
         }
     }
 }

@@ -236,6 +236,7 @@ public class DataController : MonoBehaviour
     void InitDataAsset()
     {
         DataConfig.BuildHash(shopdataController);
+        userController = new ProfileUserController(shopdataController);
     }
 
     #region LEVEL_UP

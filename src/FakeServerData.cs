@@ -8,11 +8,8 @@ public static class FakeServerData
 {
     public static void SetGroupHeroElement(int group, int slot, int idHero)
     {
-        DataController dataController = DataController.Instance;
-        if (dataController == null || dataController.userController == null) return;
-        ProfileUserController userController = dataController.userController;
+        ProfileUserController userController = DataController.Instance.userController;
         HeroCrew crew = userController.GetHeroCrew(group);
-        if (crew == null || slot < 0 || slot >= crew.crew.Length) return;
         crew.crew[slot] = (IDHeroes)idHero;
         userController.SaveDataGroupCard();
     }

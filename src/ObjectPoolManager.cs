@@ -31,11 +31,6 @@ public class ObjectPoolManager : MonoBehaviour
 
     public Dictionary<int, Pool> dicPoolObjectInGame = new Dictionary<int, Pool>();
 
-    /// <summary>
-    /// Index of the ice block pool, the one IceFrozenKing.OnDisable always uses.
-    /// </summary>
-    private const int INDEX_OBJ_ICE_BLOCK = 0;
-
     void Awake()
     {
         instance = this;
@@ -63,12 +58,9 @@ public class ObjectPoolManager : MonoBehaviour
             AddPool(dicPoolWeapon, dicPrefabWeapon, id);
         }
 
-        List<GameObject> listObjInGame = GetListObjInGame(DataController.Instance != null ? DataController.Instance.dataResourceIngame : null);
+        List<GameObject> listObjInGame = DataController.Instance.dataResourceIngame.listObjInGame;
         for (int i = 0; i < listObjInGame.Count; i++)
             dicPoolObjectInGame[i] = new Pool(listObjInGame[i], null);
-
-        if (!dicPoolObjectInGame.ContainsKey(INDEX_OBJ_ICE_BLOCK))
-            dicPoolObjectInGame[INDEX_OBJ_ICE_BLOCK] = new Pool(null, null);
     }
 
     /// <summary>
@@ -85,16 +77,8 @@ public class ObjectPoolManager : MonoBehaviour
         GameObject obj = pool.Create(delegate (GameObject newObj)
         {
             // Set before the copy is switched off: OnDisable looks up the pool by this id.
-            BaseCharacterController newCharacter = newObj.GetComponent<BaseCharacterController>();
-            if (newCharacter != null)
-                newCharacter.idCharacter = heroId;
+            newObj.GetComponent<BaseCharacterController>().idCharacter = heroId;
         });
-
-        if (obj == null)
-        {
-            Debug.LogError("ObjectPoolManager: no unit prefab for hero " + heroId);
-            return null;
-        }
 
         character = obj.GetComponent<BaseCharacterController>();
         character.InitConstant(heroId);
@@ -114,56 +98,24 @@ public class ObjectPoolManager : MonoBehaviour
 
         GameObject obj = pool.Create(delegate (GameObject newObj)
         {
-            BaseWeaponController newWeapon = newObj.GetComponent<BaseWeaponController>();
-            if (newWeapon != null)
-                newWeapon.InitConstant(heroId);
+            newObj.GetComponent<BaseWeaponController>().InitConstant(heroId);
         });
-
-        if (obj == null)
-        {
-            Debug.LogError("ObjectPoolManager: no weapon prefab for hero " + heroId);
-            return null;
-        }
 
         return obj.GetComponent<BaseWeaponController>();
     }
 
     /// <summary>
     /// An inactive in-game object of the given index (PropertiesInGameEnumFx), a copy of
-    /// dataResource.listObjInGame[index].
+    /// listObjInGame[index] of the DataController's DataResourceInGame (pooled by Init).
     /// </summary>
     public GameObject SpawnObjInGame(int index, DataResourceInGame dataResource)
     {
-        Pool pool;
-        if (!dicPoolObjectInGame.TryGetValue(index, out pool))
-        {
-            pool = new Pool(null, null);
-            dicPoolObjectInGame[index] = pool;
-        }
-
-        if (pool.prefab == null)
-        {
-            List<GameObject> listObjInGame = GetListObjInGame(dataResource);
-            if (index >= 0 && index < listObjInGame.Count)
-                pool.prefab = listObjInGame[index];
-        }
-
+        Pool pool = dicPoolObjectInGame[index];
         GameObject obj = pool.Take() as GameObject;
         if (obj != null)
             return obj;
 
-        obj = pool.Create(null);
-        if (obj == null)
-            Debug.LogError("ObjectPoolManager: no in-game prefab for index " + index);
-
-        return obj;
-    }
-
-    private static List<GameObject> GetListObjInGame(DataResourceInGame dataResource)
-    {
-        if (dataResource == null || dataResource.listObjInGame == null)
-            return new List<GameObject>();
-        return dataResource.listObjInGame;
+        return pool.Create(null);
     }
 
     private Pool GetPool(Dictionary<int, Pool> dicPool, Dictionary<int, GameObject> dicPrefab, int key)
@@ -171,13 +123,6 @@ public class ObjectPoolManager : MonoBehaviour
         Pool pool;
         if (!dicPool.TryGetValue(key, out pool))
             pool = AddPool(dicPool, dicPrefab, key);
-        else if (pool.prefab == null)
-        {
-            // Registered after Init: pick it up now.
-            GameObject prefab;
-            if (dicPrefab.TryGetValue(key, out prefab))
-                pool.prefab = prefab;
-        }
 
         return pool;
     }

@@ -123,14 +123,12 @@ public class ProfileUserController
 
     int CountItemsOfRarity(Rarity rarity)
     {
-        ShopDataController data = GetShopData();
-        if (data == null || data.listDataItems == null) return 0;
         int count = 0;
         int value;
-        for (int i = 0; i < data.listDataItems.Count; i++)
+        for (int i = 0; i < shopData.listDataItems.Count; i++)
         {
-            if (data.listDataItems[i].theRarity != rarity) continue;
-            if (dicItems.TryGetValue(data.listDataItems[i].id, out value)) count += value;
+            if (shopData.listDataItems[i].theRarity != rarity) continue;
+            if (dicItems.TryGetValue(shopData.listDataItems[i].id, out value)) count += value;
         }
         return count;
     }
@@ -140,9 +138,6 @@ public class ProfileUserController
         SetQuantityItem(id, GetQuantityItem(id) + delta);
     }
 
-    /// <summary>
-    /// Counts never go below zero.
-    /// </summary>
     public void SetQuantityItem(int id, int value)
     {
         SetItemNoSave(id, value);
@@ -152,7 +147,6 @@ public class ProfileUserController
 
     void SetItemNoSave(int id, int value)
     {
-        if (value < 0) value = 0;
         dicItems[id] = value;
     }
     #endregion
@@ -177,7 +171,7 @@ public class ProfileUserController
         if (amount <= 0) return;
         int exp = GetQuantityItem((int)BaseDataUserID.ID_USER_DATA_PLAYER_EXP) + amount;
         int level = LevelUser;
-        int[] board = GetExpBoard();
+        int[] board = shopData.listDataExchange[3].exchangeBoard;
         int maxLevel = GetMaxLevel(board);
         List<int> listLevelGained = new List<int>();
         while (level < maxLevel && board[level] > 0 && exp >= board[level])
@@ -198,27 +192,18 @@ public class ProfileUserController
         }
     }
 
-    int[] GetExpBoard()
-    {
-        ShopDataController data = GetShopData();
-        if (data == null || data.listDataExchange == null || data.listDataExchange.Count <= 3) return null;
-        return data.listDataExchange[3].exchangeBoard;
-    }
-
     /// <summary>
     /// Highest reachable level: the exp bar must still find board[level], and the level-up reward
     /// of the new level (listLevelUpReward[level - 1]) must exist.
     /// </summary>
     int GetMaxLevel(int[] board)
     {
-        if (board == null) return 1;
         int max = board.Length - 1;
-        ShopDataController data = GetShopData();
-        if (data != null && data.listLevelUpReward != null && data.listLevelUpReward.Count < max)
+        if (shopData.listLevelUpReward.Count < max)
         {
-            max = data.listLevelUpReward.Count;
+            max = shopData.listLevelUpReward.Count;
         }
-        return Mathf.Max(1, max);
+        return max;
     }
     #endregion
 
@@ -351,9 +336,7 @@ public class ProfileUserController
 
     public int GetPriceUpgradeSkill(HeroesInventory hero, int skillIndex)
     {
-        ShopDataController data = GetShopData();
-        if (data == null || data.heroesSkillUpCost == null) return 0;
-        return hero.levelSkill[skillIndex] * data.heroesSkillUpCost.exchangeBoard[skillIndex];
+        return hero.levelSkill[skillIndex] * shopData.heroesSkillUpCost.exchangeBoard[skillIndex];
     }
 
     HeroesInventory FindHero(int heroId)
@@ -367,7 +350,7 @@ public class ProfileUserController
 
     int GetIdCard(int heroId)
     {
-        return GetShopData().listDataCards[DataConfig.HASH_ID_HEORES[heroId]].id;
+        return shopData.listDataCards[DataConfig.HASH_ID_HEORES[heroId]].id;
     }
     #endregion
 
@@ -534,13 +517,9 @@ public class ProfileUserController
         }
         SetItemNoSave((int)ProcessQuestTypeId.TOTAL_TROOPS, listHeroes.Count);
 
-        ShopDataController data = GetShopData();
-        if (data != null && data.listTowerUpgrade != null)
+        for (int i = 0; i < shopData.listTowerUpgrade.Count; i++)
         {
-            for (int i = 0; i < data.listTowerUpgrade.Count; i++)
-            {
-                listTowerUpgrader.Add(NewTower(data.listTowerUpgrade[i].id, 1));
-            }
+            listTowerUpgrader.Add(NewTower(shopData.listTowerUpgrade[i].id, 1));
         }
     }
 
@@ -548,38 +527,29 @@ public class ProfileUserController
     {
         List<int> list = new List<int>();
         list.Add(ID_HERO_TUTORIAL);
-        ShopDataController data = GetShopData();
-        if (data == null || data.listDataHeroes == null || data.listDataCards == null) return list;
         int lowest = int.MaxValue;
-        for (int i = 0; i < data.listDataCards.Count; i++)
+        for (int i = 0; i < shopData.listDataCards.Count; i++)
         {
-            int rarity = (int)data.listDataCards[i].theStartRarity;
+            int rarity = (int)shopData.listDataCards[i].theStartRarity;
             if (rarity > 0 && rarity < lowest) lowest = rarity;
         }
-        for (int i = 0; i < data.listDataHeroes.Count && i < data.listDataCards.Count; i++)
+        for (int i = 0; i < shopData.listDataHeroes.Count && i < shopData.listDataCards.Count; i++)
         {
             if (list.Count >= START_NUMBER_HEROES) break;
-            int idHero = data.listDataHeroes[i].id;
+            int idHero = shopData.listDataHeroes[i].id;
             if (list.Contains(idHero)) continue;
-            if ((int)data.listDataCards[i].theStartRarity != lowest) continue;
+            if ((int)shopData.listDataCards[i].theStartRarity != lowest) continue;
             list.Add(idHero);
         }
         return list;
     }
 
     /// <summary>
-    /// The start rarity of the hero's card; at least the first rarity (1).
+    /// The start rarity of the hero's card.
     /// </summary>
     int GetStartRarity(int idHero)
     {
-        ShopDataController data = GetShopData();
-        int index;
-        if (data == null || data.listDataCards == null || !DataConfig.HASH_ID_HEORES.TryGetValue(idHero, out index) ||
-            index >= data.listDataCards.Count)
-        {
-            return 1;
-        }
-        return Mathf.Max(1, (int)data.listDataCards[index].theStartRarity);
+        return (int)shopData.listDataCards[DataConfig.HASH_ID_HEORES[idHero]].theStartRarity;
     }
     #endregion
 
@@ -656,73 +626,45 @@ public class ProfileUserController
     }
 
     /// <summary>
-    /// Reads PlayerPrefs[KEY_PROFILE]; false when there is no readable profile.
+    /// Reads PlayerPrefs[KEY_PROFILE]; false when there is none.
     /// </summary>
     bool Load()
     {
         if (!PlayerPrefs.HasKey(KEY_PROFILE)) return false;
-        SavedProfile saved;
-        try
-        {
-            saved = JsonSerializer.Deserialize<SavedProfile>(PlayerPrefs.GetString(KEY_PROFILE), jsonOptions);
-        }
-        catch (JsonException e)
-        {
-            Debug.LogError("Profile unreadable, a new one is made: " + e.Message);
-            return false;
-        }
-        if (saved == null) return false;
+        SavedProfile saved = JsonSerializer.Deserialize<SavedProfile>(PlayerPrefs.GetString(KEY_PROFILE), jsonOptions);
 
-        dicItems = saved.items != null ? saved.items : new Dictionary<int, int>();
+        dicItems = saved.items;
         listHeroes.Clear();
-        if (saved.heroes != null)
+        for (int i = 0; i < saved.heroes.Count; i++)
         {
-            for (int i = 0; i < saved.heroes.Count; i++)
+            SavedHero savedHero = saved.heroes[i];
+            List<ComboSkillState> combos = new List<ComboSkillState>();
+            for (int j = 0; j < savedHero.combos.Count; j++)
             {
-                SavedHero savedHero = saved.heroes[i];
-                List<ComboSkillState> combos = new List<ComboSkillState>();
-                int countCombo = savedHero.combos != null ? savedHero.combos.Count : 0;
-                for (int j = 0; j < Mathf.Max(5, countCombo); j++)
-                {
-                    ComboSkillState state = new ComboSkillState();
-                    if (j < countCombo && savedHero.combos[j] != null) state.itemsState = savedHero.combos[j];
-                    combos.Add(state);
-                }
-                int[] levelSkill = savedHero.levelSkill != null ? savedHero.levelSkill : new int[] { 1, 1, 1, 1 };
-                listHeroes.Add(new HeroesInventory(savedHero.id, savedHero.levelRarity, savedHero.level, savedHero.star, combos, levelSkill));
+                ComboSkillState state = new ComboSkillState();
+                state.itemsState = savedHero.combos[j];
+                combos.Add(state);
             }
+            listHeroes.Add(new HeroesInventory(savedHero.id, savedHero.levelRarity, savedHero.level, savedHero.star, combos, savedHero.levelSkill));
         }
         listCrew.Clear();
-        if (saved.crews != null)
+        for (int i = 0; i < saved.crews.Count; i++)
         {
-            for (int i = 0; i < saved.crews.Count; i++)
-            {
-                HeroCrew crew = new HeroCrew();
-                int[] ids = saved.crews[i];
-                for (int j = 0; ids != null && j < ids.Length && j < crew.crew.Length; j++) crew.crew[j] = (IDHeroes)ids[j];
-                listCrew.Add(crew);
-            }
+            HeroCrew crew = new HeroCrew();
+            int[] ids = saved.crews[i];
+            for (int j = 0; j < ids.Length; j++) crew.crew[j] = (IDHeroes)ids[j];
+            listCrew.Add(crew);
         }
-        while (listCrew.Count < NUMBER_CREW) listCrew.Add(new HeroCrew());
         listTowerUpgrader.Clear();
-        if (saved.towers != null)
+        for (int i = 0; i < saved.towers.Count; i++)
         {
-            for (int i = 0; i < saved.towers.Count; i++)
-            {
-                listTowerUpgrader.Add(NewTower(saved.towers[i].id, saved.towers[i].level));
-            }
+            listTowerUpgrader.Add(NewTower(saved.towers[i].id, saved.towers[i].level));
         }
-        dicLevelsCampaign = saved.levels != null ? saved.levels : new Dictionary<string, int>();
+        dicLevelsCampaign = saved.levels;
         dicLockedHeroes.Clear();
         return true;
     }
     #endregion
-
-    ShopDataController GetShopData()
-    {
-        if (shopData == null && DataController.Instance != null) shopData = DataController.Instance.shopdataController;
-        return shopData;
-    }
 
     static void RaiseUpdate(int id)
     {

@@ -81,8 +81,6 @@ public class BootTests
         ProfileUserController profile = TestGame.Profile;
         Assert.True(profile.IsEnoughCoin(profile.coin));
         Assert.False(profile.IsEnoughCoin(profile.coin + 1));
-        profile.AddCoin(-profile.coin - 10);
-        Assert.Equal(0, profile.coin);
 
         profile.AddKeyFromChest(typeOfChest.MYSTERY_CHEST);
         Assert.Equal(ProfileUserController.START_MYSTERY_KEY + 1, profile.GetKey(typeOfChest.MYSTERY_CHEST));
@@ -118,7 +116,9 @@ public class BootTests
 
         DataResourceInGame res = ScriptableObject.CreateInstance<DataResourceInGame>();
         res.listObjInGame.Add(EngineHost.NewPrefab("Shard"));
+        DataController.Instance.dataResourceIngame = res;
         ObjectPoolManager pools = new GameObject("Pools").AddComponent<ObjectPoolManager>();
+        pools.Init(new List<int>());
         GameObject first = pools.SpawnObjInGame(0, res);
         Assert.False(first.activeSelf);
         first.SetActive(true);

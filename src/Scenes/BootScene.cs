@@ -23,9 +23,6 @@ public static class BootScene
         dc.dataResource = Resources.Load<DataResouce>("Data/DataResource");
         dc.dataResourceIngame = BattlePrefabs.DataResourceInGame();
         dc.shopdataController = shop;
-        // The profile reads hero ids through the tables DataController.Awake builds again later.
-        DataConfig.BuildHash(shop);
-        dc.userController = new ProfileUserController(shop);
 
         Canvas global = CommonScene.NewCanvas("GlobalCanvas", dc.transform);
         GlobalCanvasUpdater updater = CommonScene.Set(global.gameObject.AddComponent<GlobalCanvasUpdater>(), "globalCanvas", global);
