@@ -51,17 +51,22 @@ public class HeroTests
     /// <summary>
     /// The hero against a slow, harmless, unkillable target (a warrior on the ground, a bat in the
     /// air: some long attacks only aim at flyers) that walks in from 9 units away; the
-    /// special is readied every 5 s (and asked for on the player's side). Short hits are worth 1,
+    /// special is readied every 5 s (and asked for on the player's side); with stand, the target stands
+    /// still just past the hero's short range and the hero's long range is cut to its short, so the
+    /// hero walks up and strikes from where its decide first picks the short attack. Short hits are worth 1,
     /// long 100, special 10000, so each frame's loss of the target (and enemy tower) tells which
     /// attack landed: returns the damage per band.
     /// </summary>
-    static float[] Fight(int id, bool byWave, int targetId, out BaseCharacterController hero, float seconds = 40f)
+    static float[] Fight(int id, bool byWave, int targetId, out BaseCharacterController hero, float seconds = 40f, bool stand = false)
     {
         StartBattle();
         EngineHost.Errors.Clear();
         hero = byWave ? Wave(id) : Summon(id);
         BaseCharacterController target = byWave ? Summon(targetId) : Wave(targetId);
-        target.mtrans.position = hero.mtrans.position + new Vector3(byWave ? -9f : 9f, 0f, 0f);
+        float at = stand ? hero.infoParameter.rangerAttackShort + 1.5f : 9f;
+        if (stand)
+            hero.infoParameter.rangerAttackLong = hero.infoParameter.rangerAttackShort;
+        target.mtrans.position = hero.mtrans.position + new Vector3(byWave ? -at : at, 0f, 0f);
         hero.infoParameter.damageShort = 1;
         hero.infoParameter.damageLong = 100;
         hero.infoParameter.damageSpecial = 10000;
@@ -71,7 +76,8 @@ public class HeroTests
         for (int f = 0; f < seconds * 60; f++)
         {
             target.infoParameter.hp = target.infoParameter.hpMax = tower.hpCurrent = 1e5f;
-            target.infoParameter.speed = 0.35f;
+            target.infoParameter.speed = stand ? 0f : 0.35f;
+            target.stateParameter.isMove &= !stand;
             target.infoParameter.damageShort = target.infoParameter.damageLong = target.infoParameter.damageSpecial = 0;
             if (f % 300 == 299 && f > 600)
             {
@@ -120,6 +126,10 @@ public class HeroTests
                     failures.Add(id + (byWave ? " wave vs " : " summon vs ") + targetId + ": " + errors);
             }
             string got = (seen[0] > 0 ? "S" : "") + (seen[1] > 0 ? "L" : "") + (seen[2] > 0 ? "X" : "");
+            // Not the Baby Dragon: its breath (rays 0 to 25 degrees off straight down) lands about a unit ahead.
+            float reach = Fight(id, false, Warrior, out hero, 10f, true)[0] + Fight(id, false, Bat, out hero, 10f, true)[0];
+            if (reach == 0 && expected[id - HeroPrefabs.FIRST_ID].Contains('S') && id != 51)
+                failures.Add(id + ": short attack misses a target standing at its short range");
             output.WriteLine(id + " " + HeroPrefabs.skeletonNames[id - HeroPrefabs.FIRST_ID] + " " + got + " " + string.Join("/", seen));
             if (expected[id - HeroPrefabs.FIRST_ID].Any(c => got.IndexOf(c) < 0))
                 failures.Add(id + " " + HeroPrefabs.skeletonNames[id - HeroPrefabs.FIRST_ID] + ": wants " + expected[id - HeroPrefabs.FIRST_ID] + ", got " + got);

@@ -7,10 +7,11 @@ using UnityEngine;
 public static class HeroParts
 {
     /// <summary>How far ahead the melee box reaches for heroes whose short hit is that box but whose
-    /// short range is long: Archer, Bat, Ogre Cannon, Sky Mage, Iron Man, Centaur (0: the default box).
+    /// short range is long: Archer, Bat, Dwarf Hunter, Ogre Cannon, Sky Mage, Mini Thor, Spider, Iron Man,
+    /// Centaur (0: the default box).
     /// The Ogre Cannon's special hits with the same box and is picked up to its 7.1 range, so its box
     /// spans that range.</summary>
-    static readonly float[] shortReach = { 5.4f, 0f, 2.6f, 0f, 0f, 0f, 0f, 0f, 7.1f, 0f, 0f, 0f, 3.7f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 0f, 5.4f, 0f, 6f };
+    static readonly float[] shortReach = { 5.4f, 0f, 2.6f, 0f, 5.7f, 0f, 0f, 0f, 7.1f, 0f, 0f, 0f, 3.7f, 0f, 0f, 0f, 0f, 5f, 0f, 4f, 0f, 0f, 5.5f, 0f, 6f };
 
     public static void AddUnitParts(int id, GameObject root)
     {
@@ -61,7 +62,8 @@ public static class HeroParts
 
     public static void AddWeaponParts(int id, GameObject root)
     {
-        if (root.GetComponent<RocketMiniThorController>() != null || root.GetComponent<BallFireMage>() != null)
+        if (root.GetComponent<RocketMiniThorController>() != null || root.GetComponent<BallFireMage>() != null
+            || root.GetComponent<BulletSpiderGreen>() != null)
             root.GetComponent<Rigidbody2D>().gravityScale = 0f;
         if (root.GetComponent<WeaponS3KingFrozenController>() != null)
         {
