@@ -30,6 +30,13 @@ public static class Program
                     }
                     EngineHost.Step();
                     break;
+                case "slide":
+                    if (!EngineHost.Slide(words[1], float.Parse(words[2], CultureInfo.InvariantCulture)))
+                    {
+                        Console.WriteLine("nothing to slide named " + words[1]);
+                    }
+                    EngineHost.Step();
+                    break;
                 case "wait":
                     EngineHost.Wait(words.Length > 1 ? float.Parse(words[1], CultureInfo.InvariantCulture) : 1f);
                     break;
@@ -47,7 +54,7 @@ public static class Program
                 case "quit":
                     return 0;
                 default:
-                    Console.WriteLine("commands: tap NAME, wait SECONDS, screen, touch X Y, back, quit");
+                    Console.WriteLine("commands: tap NAME, slide NAME VALUE, wait SECONDS, screen, touch X Y, back, quit");
                     break;
             }
         }

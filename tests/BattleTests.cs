@@ -28,6 +28,8 @@ public class BattleTests
 
     static PlayerController Side(int i) { return SceneGameController.instance.listPlayerController[i]; }
 
+    static string Fill(float f) { return f.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture); }
+
     static string Text(string name) { return EngineHost.FindAny(name).GetComponent<Text>().text; }
 
     /// <summary>Summons every few seconds until the battle ends.</summary>
@@ -60,6 +62,7 @@ public class BattleTests
         Assert.Equal(6, scene.uiBattleController.listElementCardBattle.Count);
         Assert.Equal("icon_hero_rogue", scene.uiBattleController.listElementCardBattle[0].imgAvatar.sprite.name);
         Assert.NotNull(GameObject.FindWithTag(StringHelper.TAG_FLATFORM));
+        Assert.Contains("TowerBarMine transHP scale 1.00\n  TowerBarEnemy transHP scale 1.00\n", EngineHost.Screen());
         NoExceptions();
     }
 
@@ -121,7 +124,10 @@ public class BattleTests
         RewardCampaign reward = GameMannager.currentLevelReward;
         PlayUntilEnd(scene);
         EngineHost.Wait(5f);
-        Assert.InRange(profile.GetStarLevel(StringHelper.keyLevelId(0, LevelDifficult.NORMAL)), 1, 3);
+        int stars = profile.GetStarLevel(StringHelper.keyLevelId(0, LevelDifficult.NORMAL));
+        Assert.InRange(stars, 1, 3);
+        Assert.Equal(Enumerable.Range(1, stars).Select(i => "Star" + i + " (star" + i + ")"),
+            EngineHost.Screen().Split('\n').Where(l => l.Contains("(star")).Select(l => l.Trim()));
         Assert.Equal(coin + reward.quantityCoin, profile.coin);
         Assert.Equal(gem + reward.quantityDiamond, profile.gem);
         Assert.Equal(1, profile.GetQuantityItem(1012));
@@ -199,8 +205,9 @@ public class BattleTests
         string timer = Text("Timer");
         EngineHost.Wait(3f);
         Assert.Equal(timer, Text("Timer"));
-        EngineHost.FindAny("MusicVolume").GetComponent<Slider>().value = 0.25f;
-        Assert.Equal(0.25f, AudioAssistant.instance.musicVolume);
+        Assert.True(EngineHost.Slide("MusicVolume", 0.25f) && EngineHost.Slide("SfxVolume", 0.5f));
+        Assert.Equal(new[] { 0.25f, 0.5f }, new[] { AudioAssistant.instance.musicVolume, AudioAssistant.instance.sfxVolume });
+        Assert.Equal("0.25 0.5", PlayerPrefs.GetString("MusicVolume") + " " + PlayerPrefs.GetString("SFXVolume"));
         TestGame.Tap("PauseResume");
         Assert.Equal(1f, Time.timeScale);
         EngineHost.Back();
@@ -275,6 +282,10 @@ public class BattleTests
         TestGame.WaitUntil(() => rogue.infoParameter.hp < rogue.infoParameter.hpMax, 60f);
         Assert.True(rogue.publicInfo.objAllHp.activeSelf);
         Assert.Equal(rogue.infoParameter.hp / rogue.infoParameter.hpMax, rogue.publicInfo.objFillHp.transform.localScale.x, 3);
+        string screen = EngineHost.Screen();
+        Assert.Contains("TowerBarMine transHP scale " + Fill(scene.listTowerActiveController[0].hpCurrent / 3000f), screen);
+        Assert.Matches(@"\(Rogue \w+ at [-.\d]+ [-.\d]+ mine\) <hp_mine> scale " + Fill(rogue.infoParameter.hp / rogue.infoParameter.hpMax), screen);
+        Assert.Matches(@"\(Warrior \w+ at [-.\d]+ [-.\d]+ enemy\)", screen);
         GameObject number = EngineHost.FindAny("DamageNumber(Clone)");
         Assert.True(number.activeSelf);
         Assert.Matches("^[0-9]+$", number.GetComponent<Text>().text);

@@ -1,6 +1,6 @@
-// Stand-in engine, host side (UI part of the EngineHost partial class): tapping objects by name as
-// a person taps the screen, and listing what the screen shows. Used by host/ and tests, never by
-// the game.
+// Stand-in engine, host side (UI part of the EngineHost partial class): tapping objects and moving
+// sliders by name as a person does on the screen, and listing what the screen shows. Used by host/
+// and tests, never by the game.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -39,6 +39,24 @@ namespace UnityEngine
             {
                 if (go == null || go.name != objectName || !go.activeInHierarchy) continue;
                 if (TryTap(go)) return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Drags the Slider called objectName to value, as a person does: the first active, enabled and
+        /// interactable one of that name (hierarchy order) takes the value, and its onValueChanged runs when
+        /// the value changes. Returns whether a slider took it.
+        /// </summary>
+        public static bool Slide(string objectName, float value)
+        {
+            foreach (GameObject go in HierarchyOrder())
+            {
+                if (go == null || go.name != objectName || !go.activeInHierarchy) continue;
+                Slider s = go.GetComponent<Slider>();
+                if (s == null || !s.enabled || !s.IsInteractable()) continue;
+                s.value = value;
+                return true;
             }
             return false;
         }
@@ -162,9 +180,13 @@ namespace UnityEngine
         /// by: "text" of an enabled Text or TextMeshProUGUI (rich-text tags removed, line breaks as
         /// " / "); [button] or [button, disabled]; [toggle on|off]; [slider VALUE]; &lt;sprite&gt; of an
         /// enabled Image with a sprite (and "fill F" when its fill is below 1); [tap] for an object with
-        /// an enabled Collider2D that handles OnMouseUpAsButton; (ANIMATION at X Y) for a world object with
-        /// an enabled SkeletonAnimation (a unit: where `touch` reaches it). Subtrees under an enabled CanvasGroup
-        /// with alpha 0 or a disabled Canvas are left out.
+        /// an enabled Collider2D that handles OnMouseUpAsButton; (ANIMATION at X Y SIDE) for a world object
+        /// with an enabled SkeletonAnimation (a unit: where `touch` reaches it; SIDE is what its facing
+        /// shows: mirrored, facing +x, is "mine", else "enemy"), followed by the shown sprites under the
+        /// unit's parent as &lt;sprite&gt; scale X (its HP bar while hurt); (CLIP) for an enabled legacy
+        /// Animation that was played (the result's stars); for an object that shows nothing else, NAME
+        /// scale X of each active child that has only its transform and whose scale the code set (a tower's
+        /// HP bar). Subtrees under an enabled CanvasGroup with alpha 0 or a disabled Canvas are left out.
         /// </summary>
         public static string Screen()
         {
@@ -213,8 +235,14 @@ namespace UnityEngine
                 Spine.TrackEntry playing = unit.state.GetCurrent(0);
                 Vector3 at = t.position;
                 parts.Add("(" + (unit.skeletonDataAsset != null ? unit.skeletonDataAsset.name + " " : "") + (playing != null ? playing.Animation.Name : "still") + " at "
-                    + at.x.ToString("0.0", CultureInfo.InvariantCulture) + " " + at.y.ToString("0.0", CultureInfo.InvariantCulture) + ")");
+                    + at.x.ToString("0.0", CultureInfo.InvariantCulture) + " " + at.y.ToString("0.0", CultureInfo.InvariantCulture)
+                    + (t.lossyScale.x < 0f ? " mine" : " enemy") + ")");
+                // The shown sprites of the unit (its HP bar while hurt) with the x scale the code set.
+                foreach (SpriteRenderer bar in t.parent.GetComponentsInChildren<SpriteRenderer>())
+                    if (bar.sprite != null) parts.Add("<" + bar.sprite.name + "> scale " + bar.transform.localScale.x.ToString("0.00", CultureInfo.InvariantCulture));
             }
+            Animation anim = go.GetComponent<Animation>();
+            if (anim != null && anim.enabled && anim.current != null) parts.Add("(" + anim.current + ")");
             if (b == null)
             {
                 bool col = false;
@@ -226,6 +254,12 @@ namespace UnityEngine
                 }
             }
 
+            // An object that shows nothing else (a bar's frame) lists its active blank children whose
+            // scale the code set (the bar's fill).
+            if (parts.Count == 0)
+                foreach (Transform c in t)
+                    if (c.scaleSet && c.gameObject.activeSelf && c.GetComponents<Component>().Length == 1)
+                        parts.Add(c.name + " scale " + c.localScale.x.ToString("0.00", CultureInfo.InvariantCulture));
             if (parts.Count > 0)
             {
                 sb.Append(' ', depth * 2).Append(go.name);

@@ -122,7 +122,7 @@ namespace UnityEngine
         public WrapMode wrapMode;
         public AnimationClip[] clips = new AnimationClip[0];
 
-        string current;
+        internal string current;
         double endTime = -1;
 
         public bool isPlaying { get { return current != null && (endTime < 0 || Time.timeAsDouble < endTime); } }

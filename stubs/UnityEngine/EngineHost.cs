@@ -1,6 +1,6 @@
 // The host-side API of the stand-in engine (no Unity counterpart; used by the host program and the tests,
 // never by the game): scene registration and start, frame stepping, input, prefabs, field filling, reset.
-// The ui branch adds Tap and Screen in another part of this partial class.
+// The ui branch adds Tap, Slide and Screen in another part of this partial class.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

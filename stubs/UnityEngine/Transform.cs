@@ -16,6 +16,9 @@ namespace UnityEngine
 
         public bool hasChanged { get; set; }
 
+        // Set once code sets localScale (the host's screen lists such scales of blank objects: bars).
+        internal bool scaleSet;
+
         public Vector3 localPosition
         {
             get { return localPos; }
@@ -31,7 +34,7 @@ namespace UnityEngine
         public Vector3 localScale
         {
             get { return localScl; }
-            set { localScl = value; hasChanged = true; }
+            set { localScl = value; hasChanged = true; scaleSet = true; }
         }
 
         public Vector3 position
