@@ -68,7 +68,7 @@ public class ObjectPoolManager : MonoBehaviour
     /// </summary>
     public BaseCharacterController SpawnCharacter(int heroId)
     {
-        Pool pool = GetPool(dicPoolCharacter, dicPrefabCharacter, heroId);
+        Pool pool = dicPoolCharacter[heroId];
 
         BaseCharacterController character = pool.Take() as BaseCharacterController;
         if (character != null)
@@ -90,7 +90,7 @@ public class ObjectPoolManager : MonoBehaviour
     /// </summary>
     public BaseWeaponController SpawnWeapon(int heroId)
     {
-        Pool pool = GetPool(dicPoolWeapon, dicPrefabWeapon, heroId);
+        Pool pool = dicPoolWeapon[heroId];
 
         BaseWeaponController weapon = pool.Take() as BaseWeaponController;
         if (weapon != null)
@@ -118,21 +118,10 @@ public class ObjectPoolManager : MonoBehaviour
         return pool.Create(null);
     }
 
-    private Pool GetPool(Dictionary<int, Pool> dicPool, Dictionary<int, GameObject> dicPrefab, int key)
-    {
-        Pool pool;
-        if (!dicPool.TryGetValue(key, out pool))
-            pool = AddPool(dicPool, dicPrefab, key);
-
-        return pool;
-    }
-
-    private Pool AddPool(Dictionary<int, Pool> dicPool, Dictionary<int, GameObject> dicPrefab, int key)
+    private void AddPool(Dictionary<int, Pool> dicPool, Dictionary<int, GameObject> dicPrefab, int key)
     {
         GameObject prefab;
         dicPrefab.TryGetValue(key, out prefab);
-        Pool pool = new Pool(prefab, null);
-        dicPool[key] = pool;
-        return pool;
+        dicPool[key] = new Pool(prefab, null);
     }
 }

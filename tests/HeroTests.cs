@@ -24,6 +24,8 @@ public class HeroTests
         GameMannager.LoadSceneWithLoading(GameMannager.nameSceneGamePlay);
         TestGame.WaitForScene(GameMannager.nameSceneGamePlay);
         Side(1).isEndgame = true;
+        // Pools every hero, as a battle pools the heroes of both sides' decks and waves.
+        ObjectPoolManager.instance.Init(DataController.Instance.shopdataController.listDataHeroes.Select(h => h.id).ToList());
     }
 
     /// <summary>The player's summon of a hero at level 1 (the card path without the card).</summary>
