@@ -55,18 +55,20 @@ public class HeroTests
     /// air: some long attacks only aim at flyers) that walks in from 9 units away; the
     /// special is readied every 5 s (and asked for on the player's side); with stand, the target stands
     /// still just past the hero's short range and the hero's long range is cut to its short, so the
-    /// hero walks up and strikes from where its decide first picks the short attack. Short hits are worth 1,
+    /// hero walks up and strikes from where its decide first picks the short attack (with standLong, just
+    /// past its long range, the long attack). Short hits are worth 1,
     /// long 100, special 10000, so each frame's loss of the target (and enemy tower) tells which
     /// attack landed: returns the damage per band.
     /// </summary>
-    static float[] Fight(int id, bool byWave, int targetId, out BaseCharacterController hero, float seconds = 40f, bool stand = false)
+    static float[] Fight(int id, bool byWave, int targetId, out BaseCharacterController hero, float seconds = 40f, bool stand = false, bool standLong = false)
     {
         StartBattle();
         EngineHost.Errors.Clear();
         hero = byWave ? Wave(id) : Summon(id);
         BaseCharacterController target = byWave ? Summon(targetId) : Wave(targetId);
-        float at = stand ? hero.infoParameter.rangerAttackShort + 1.5f : 9f;
-        if (stand)
+        float at = standLong ? hero.infoParameter.rangerAttackLong + 1.5f : stand ? hero.infoParameter.rangerAttackShort + 1.5f : 9f;
+        stand |= standLong;
+        if (stand && !standLong)
             hero.infoParameter.rangerAttackLong = hero.infoParameter.rangerAttackShort;
         target.mtrans.position = hero.mtrans.position + new Vector3(byWave ? -at : at, 0f, 0f);
         hero.infoParameter.damageShort = 1;
@@ -128,10 +130,13 @@ public class HeroTests
                     failures.Add(id + (byWave ? " wave vs " : " summon vs ") + targetId + ": " + errors);
             }
             string got = (seen[0] > 0 ? "S" : "") + (seen[1] > 0 ? "L" : "") + (seen[2] > 0 ? "X" : "");
-            // Not the Baby Dragon: its breath (rays 0 to 25 degrees off straight down) lands about a unit ahead.
             float reach = Fight(id, false, Warrior, out hero, 10f, true)[0] + Fight(id, false, Bat, out hero, 10f, true)[0];
-            if (reach == 0 && expected[id - HeroPrefabs.FIRST_ID].Contains('S') && id != 51)
+            if (reach == 0 && expected[id - HeroPrefabs.FIRST_ID].Contains('S'))
                 failures.Add(id + ": short attack misses a target standing at its short range");
+            float reachLong = expected[id - HeroPrefabs.FIRST_ID].Contains('L')
+                ? Fight(id, false, Warrior, out hero, 10f, false, true)[1] + Fight(id, false, Bat, out hero, 10f, false, true)[1] : 1f;
+            if (reachLong == 0)
+                failures.Add(id + ": long attack misses a target standing at its long range");
             output.WriteLine(id + " " + HeroPrefabs.skeletonNames[id - HeroPrefabs.FIRST_ID] + " " + got + " " + string.Join("/", seen));
             if (expected[id - HeroPrefabs.FIRST_ID].Any(c => got.IndexOf(c) < 0))
                 failures.Add(id + " " + HeroPrefabs.skeletonNames[id - HeroPrefabs.FIRST_ID] + ": wants " + expected[id - HeroPrefabs.FIRST_ID] + ", got " + got);

@@ -63,7 +63,7 @@ public static class HeroParts
     public static void AddWeaponParts(int id, GameObject root)
     {
         if (root.GetComponent<RocketMiniThorController>() != null || root.GetComponent<BallFireMage>() != null
-            || root.GetComponent<BulletSpiderGreen>() != null)
+            || root.GetComponent<BulletSpiderGreen>() != null || root.GetComponent<BulletHunterController>() != null)
             root.GetComponent<Rigidbody2D>().gravityScale = 0f;
         if (root.GetComponent<WeaponS3KingFrozenController>() != null)
         {
