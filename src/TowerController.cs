@@ -109,7 +109,7 @@ public class TowerController : MonoBehaviour
             {
                 TowerUpgradeInventory upgrade = listUpgrade[i];
                 int levelBonus = Mathf.Max(0, upgrade.level - 1);
-                switch (GetIndexUpgrade(upgrade.id))
+                switch (DataConfig.HASH_ID_TOWER_UPGRADE[upgrade.id])
                 {
                     case INDEX_UPGRADE_HP:
                         hpMax += hpBonusLevel * levelBonus;
@@ -242,22 +242,5 @@ public class TowerController : MonoBehaviour
             posHit.x += box.offset.x * mtrans.localScale.x;
             posHit.y += box.offset.y * mtrans.localScale.y;
         }
-    }
-
-    /// <summary>
-    /// Position of the upgrade id in the shop's tower-upgrade list, -1 if absent.
-    /// </summary>
-    private int GetIndexUpgrade(int id)
-    {
-        DataController data = DataController.Instance;
-        if (data == null || data.shopdataController == null)
-            return -1;
-
-        List<ShopTowerUpgrade> listShop = data.shopdataController.listTowerUpgrade;
-        for (int i = 0; i < listShop.Count; i++)
-            if (listShop[i].id == id)
-                return i;
-
-        return -1;
     }
 }
