@@ -415,7 +415,7 @@ public class ProfileUserController
         {
             if (listTowerUpgrader[i].id == id) return listTowerUpgrader[i];
         }
-        TowerUpgradeInventory tower = NewTower(id, 1);
+        TowerUpgradeInventory tower = new TowerUpgradeInventory(id, 1);
         listTowerUpgrader.Add(tower);
         Save();
         return tower;
@@ -430,14 +430,6 @@ public class ProfileUserController
         tower.level++;
         Save();
         RaiseUpdate(-1);
-    }
-
-    static TowerUpgradeInventory NewTower(int id, int level)
-    {
-        TowerUpgradeInventory tower = new TowerUpgradeInventory();
-        tower.id = id;
-        tower.level = level;
-        return tower;
     }
     #endregion
 
@@ -519,7 +511,7 @@ public class ProfileUserController
 
         for (int i = 0; i < shopData.listTowerUpgrade.Count; i++)
         {
-            listTowerUpgrader.Add(NewTower(shopData.listTowerUpgrade[i].id, 1));
+            listTowerUpgrader.Add(new TowerUpgradeInventory(shopData.listTowerUpgrade[i].id, 1));
         }
     }
 
@@ -658,7 +650,7 @@ public class ProfileUserController
         listTowerUpgrader.Clear();
         for (int i = 0; i < saved.towers.Count; i++)
         {
-            listTowerUpgrader.Add(NewTower(saved.towers[i].id, saved.towers[i].level));
+            listTowerUpgrader.Add(new TowerUpgradeInventory(saved.towers[i].id, saved.towers[i].level));
         }
         dicLevelsCampaign = saved.levels;
         dicLockedHeroes.Clear();
