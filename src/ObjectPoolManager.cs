@@ -60,7 +60,7 @@ public class ObjectPoolManager : MonoBehaviour
 
         List<GameObject> listObjInGame = DataController.Instance.dataResourceIngame.listObjInGame;
         for (int i = 0; i < listObjInGame.Count; i++)
-            dicPoolObjectInGame[i] = new Pool(listObjInGame[i], null);
+            dicPoolObjectInGame[i] = new Pool(listObjInGame[i]);
     }
 
     /// <summary>
@@ -122,6 +122,6 @@ public class ObjectPoolManager : MonoBehaviour
     {
         GameObject prefab;
         dicPrefab.TryGetValue(key, out prefab);
-        dicPool[key] = new Pool(prefab, null);
+        dicPool[key] = new Pool(prefab);
     }
 }

@@ -12,19 +12,13 @@ public class Pool
 {
     public GameObject prefab;
 
-    /// <summary>
-    /// Parent of the new copies (may be null: scene root).
-    /// </summary>
-    public Transform parent;
-
     private List<object> listStored = new List<object>();
 
     private bool isCreating;
 
-    public Pool(GameObject prefab, Transform parent)
+    public Pool(GameObject prefab)
     {
         this.prefab = prefab;
-        this.parent = parent;
     }
 
     public void Store(object obj)
@@ -74,9 +68,7 @@ public class Pool
         isCreating = true;
         try
         {
-            GameObject obj = parent != null
-                ? UnityEngine.Object.Instantiate(prefab, parent)
-                : UnityEngine.Object.Instantiate(prefab);
+            GameObject obj = UnityEngine.Object.Instantiate(prefab);
             if (prepare != null)
                 prepare(obj);
             if (obj.activeSelf)
