@@ -8,25 +8,13 @@ public class BattleTests
 {
     const string Card = "Card1";
 
-    /// <summary>Sets the level as the ready panel does and loads the battle through the loading scene.</summary>
+    /// <summary>A fresh game with the tower skill chosen, then the level's battle.</summary>
     static SceneCampaignController StartLevel(int level, LevelDifficult diff = LevelDifficult.NORMAL, CardSpecialSkill skill = CardSpecialSkill.FIRE)
     {
         TestGame.Start();
         TestGame.Profile.idSkillBuilder = (int)skill;
-        GameMannager.currentLevelReward = Level(level).GetReward(diff);
-        GameMannager.currentLevelCampaignId = level;
-        GameMannager.levelDifficult = diff;
-        GameMannager.LoadSceneWithLoading(GameMannager.nameSceneGamePlay);
-        TestGame.WaitForScene(GameMannager.nameSceneGamePlay);
-        return (SceneCampaignController)SceneGameController.instance;
+        return TestGame.LoadLevel(level, diff);
     }
-
-    static LevelCampaign Level(int id)
-    {
-        return DataController.Instance.shopdataController.GetChapterByIdLvl(id).GetLvlById(id);
-    }
-
-    static PlayerController Side(int i) { return SceneGameController.instance.listPlayerController[i]; }
 
     static string Fill(float f) { return f.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture); }
 
@@ -60,8 +48,8 @@ public class BattleTests
     {
         SceneCampaignController scene = StartLevel(9);
         Assert.Equal("03:00", Text("Timer"));
-        Assert.IsType<MineController>(Side(0));
-        Assert.IsType<PlayerCampaignController>(Side(1));
+        Assert.IsType<MineController>(TestGame.Side(0));
+        Assert.IsType<PlayerCampaignController>(TestGame.Side(1));
         Assert.Equal(new[] { 0, 1 }, scene.listTowerActiveController.Select(t => t.idTower));
         Assert.Equal(new[] { 2500f, 4000f }, scene.listTowerEnemy.Select(t => t.hpMax));
         Assert.True(scene.listTowerEnemy.All(t => t.isShield));
@@ -79,11 +67,11 @@ public class BattleTests
         SceneCampaignController scene = StartLevel(0);
         Assert.False(EngineHost.Tap(Card));
         EngineHost.Wait(6f);
-        float mana = Side(0).currentMana;
+        float mana = TestGame.Side(0).currentMana;
         Assert.True(EngineHost.Tap(Card));
-        BaseCharacterController rogue = Side(0).listCharacter.Single();
+        BaseCharacterController rogue = TestGame.Side(0).listCharacter.Single();
         Assert.Equal(60, rogue.idCharacter);
-        Assert.Equal(mana - 30, Side(0).currentMana, 3);
+        Assert.Equal(mana - 30, TestGame.Side(0).currentMana, 3);
         Assert.InRange(rogue.mtrans.position.x - scene.listTowerActiveController[0].pointSpawn.position.x, -0.11f, 0.11f);
         UIElementCardBattle card = scene.uiBattleController.listElementCardBattle[0];
         EngineHost.Step();
@@ -91,10 +79,10 @@ public class BattleTests
         Assert.NotNull(card.imgAvatar.material);
         EngineHost.Wait(3f);
         Assert.False(EngineHost.Tap(Card));
-        Assert.Single(Side(0).listCharacter);
+        Assert.Single(TestGame.Side(0).listCharacter);
         EngineHost.Wait(5f);
         Assert.True(EngineHost.Tap("Card2"));
-        Assert.Equal(50, Side(0).listCharacter.Last().idCharacter);
+        Assert.Equal(50, TestGame.Side(0).listCharacter.Last().idCharacter);
         NoExceptions();
     }
 
@@ -103,9 +91,9 @@ public class BattleTests
     {
         SceneCampaignController scene = StartLevel(1);
         EngineHost.Wait(5.5f);
-        Assert.Equal(new[] { 61 }, Side(1).listCharacter.Select(c => c.idCharacter));
+        Assert.Equal(new[] { 61 }, TestGame.Side(1).listCharacter.Select(c => c.idCharacter));
         EngineHost.Wait(11f);
-        Assert.Contains(56, Side(1).listCharacter.Select(c => c.idCharacter));
+        Assert.Contains(56, TestGame.Side(1).listCharacter.Select(c => c.idCharacter));
 
         scene = StartLevel(9);
         TowerController first = scene.listTowerEnemy[0], boss = scene.listTowerEnemy[1];
@@ -146,7 +134,7 @@ public class BattleTests
         TestGame.Tap("Next");
         TestGame.WaitForScene(GameMannager.nameSceneGamePlay);
         Assert.Equal(1, GameMannager.currentLevelCampaignId);
-        Assert.Equal(stamina - Level(1).GetReward(LevelDifficult.NORMAL).quantityExp, profile.stamina);
+        Assert.Equal(stamina - TestGame.Level(1).GetReward(LevelDifficult.NORMAL).quantityExp, profile.stamina);
         NoExceptions();
     }
 
@@ -155,15 +143,15 @@ public class BattleTests
     {
         StartLevel(0);
         TestGame.Tap("UpgradeMana");
-        Assert.Equal(100, Side(0).currentMaxMana);
+        Assert.Equal(100, TestGame.Side(0).currentMaxMana);
         EngineHost.Wait(9f);
-        float mana = Side(0).currentMana;
+        float mana = TestGame.Side(0).currentMana;
         TestGame.Tap("UpgradeMana");
-        Assert.Equal(150, Side(0).currentMaxMana);
-        Assert.Equal(mana - 40, Side(0).currentMana, 1);
+        Assert.Equal(150, TestGame.Side(0).currentMaxMana);
+        Assert.Equal(mana - 40, TestGame.Side(0).currentMana, 1);
         Assert.Equal("最高: 150", Text("txtMaxCurrent"));
         EngineHost.Wait(30f);
-        Assert.Equal(150f, Side(0).currentMana);
+        Assert.Equal(150f, TestGame.Side(0).currentMana);
         NoExceptions();
     }
 
@@ -173,7 +161,7 @@ public class BattleTests
         StartLevel(0);
         EngineHost.Wait(6f);
         TestGame.Tap(Card);
-        BaseCharacterController rogue = Side(0).listCharacter[0];
+        BaseCharacterController rogue = TestGame.Side(0).listCharacter[0];
         TestGame.WaitUntil(() => rogue.stateParameter.isAbleSkillSpecial, 30f);
         Vector3 p = rogue.mtrans.position;
         EngineHost.Touch(p.x + 3f, p.y + 0.8f);
@@ -192,13 +180,13 @@ public class BattleTests
     {
         StartLevel(0);
         EngineHost.Wait(20f);
-        BaseCharacterController enemy = Side(1).listCharacter[0];
+        BaseCharacterController enemy = TestGame.Side(1).listCharacter[0];
         Assert.False(EngineHost.Tap("TowerSkill"));
         EngineHost.Wait(12f);
         float hp = enemy.infoParameter.hp;
         Assert.True(EngineHost.Tap("TowerSkill"));
         Assert.Equal(hp - 300f, enemy.infoParameter.hp);
-        Assert.False(Side(0).skillBuilder.isAbleToActiveSkill);
+        Assert.False(TestGame.Side(0).skillBuilder.isAbleToActiveSkill);
         NoExceptions();
     }
 
@@ -245,7 +233,7 @@ public class BattleTests
         TestGame.Tap("TutorialNext");
         TestGame.WaitUntil(() => Time.timeScale == 0f);
         TestGame.Tap(Card);
-        BaseCharacterController rogue = Side(0).listCharacter.Single();
+        BaseCharacterController rogue = TestGame.Side(0).listCharacter.Single();
         TestGame.WaitUntil(() => Time.timeScale == 0f, 60f);
         TestGame.Tap("TutorialNext");
         Vector3 p = rogue.mtrans.position;
@@ -285,7 +273,7 @@ public class BattleTests
         UIElementInfoPlayer bar = scene.uiBattleController.listElementInfoPlayer[0];
         Assert.Equal(scene.listTowerActiveController[0].hpCurrent / 3000f, bar.transHP.localScale.x, 3);
         EngineHost.Tap(Card);
-        BaseCharacterController rogue = Side(0).listCharacter[0];
+        BaseCharacterController rogue = TestGame.Side(0).listCharacter[0];
         TestGame.WaitUntil(() => rogue.infoParameter.hp < rogue.infoParameter.hpMax, 60f);
         Assert.True(rogue.publicInfo.objAllHp.activeSelf);
         Assert.Equal(rogue.infoParameter.hp / rogue.infoParameter.hpMax, rogue.publicInfo.objFillHp.transform.localScale.x, 3);
@@ -331,8 +319,8 @@ public class BattleTests
             StartLevel(0, LevelDifficult.NORMAL, skill);
             EngineHost.Wait(6f);
             TestGame.Tap(Card);
-            BaseCharacterController rogue = Side(0).listCharacter[0];
-            Side(0).skillBuilder.ActivetSkillLateMinute(0f);
+            BaseCharacterController rogue = TestGame.Side(0).listCharacter[0];
+            TestGame.Side(0).skillBuilder.ActivetSkillLateMinute(0f);
             EngineHost.Step(2);
             rogue.AddHP(-50f);
             TestGame.Tap("TowerSkill");

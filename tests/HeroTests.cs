@@ -12,18 +12,12 @@ public class HeroTests
 
     public HeroTests(ITestOutputHelper output) { this.output = output; }
 
-    static PlayerController Side(int i) { return SceneGameController.instance.listPlayerController[i]; }
-
     /// <summary>The first level loaded as the battle tests do; the enemy's own waves are stopped.</summary>
     static void StartBattle()
     {
         TestGame.Start();
-        GameMannager.currentLevelReward = DataController.Instance.shopdataController.GetChapterByIdLvl(0).GetLvlById(0).GetReward(LevelDifficult.NORMAL);
-        GameMannager.currentLevelCampaignId = 0;
-        GameMannager.levelDifficult = LevelDifficult.NORMAL;
-        GameMannager.LoadSceneWithLoading(GameMannager.nameSceneGamePlay);
-        TestGame.WaitForScene(GameMannager.nameSceneGamePlay);
-        Side(1).isEndgame = true;
+        TestGame.LoadLevel(0);
+        TestGame.Side(1).isEndgame = true;
         // Pools every hero, as a battle pools the heroes of both sides' decks and waves.
         ObjectPoolManager.instance.Init(DataController.Instance.shopdataController.listDataHeroes.Select(h => h.id).ToList());
     }
@@ -31,7 +25,7 @@ public class HeroTests
     /// <summary>The player's summon of a hero at level 1 (the card path without the card).</summary>
     static BaseCharacterController Summon(int id, int star = 0)
     {
-        PlayerController p = Side(0);
+        PlayerController p = TestGame.Side(0);
         p.dicDataCharacter[id] = p.GetParameterCharacter(id, 1, star, 0, new[] { 0, 0, 0, 0 }, new ComboSkillState());
         p.currentMana = 10000;
         p.RequestSpawnHeroes(id, 0);
@@ -41,7 +35,7 @@ public class HeroTests
     /// <summary>A wave's spawn of a hero (the AI side attacks and uses its special on its own).</summary>
     static BaseCharacterController Wave(int id)
     {
-        PlayerCampaignController p = (PlayerCampaignController)Side(1);
+        PlayerCampaignController p = (PlayerCampaignController)TestGame.Side(1);
         p.isEndgame = false;
         InfoCharacterLevelCampaign info = ScriptableObject.CreateInstance<InfoCharacterLevelCampaign>();
         info.idHeores = (IDHeroes)id;
@@ -263,8 +257,8 @@ public class HeroTests
         victim.infoParameter.damageShort = 0;
         victim.infoParameter.hp = 1f;
         king.ChargeFullTimeSkillSpecial();
-        TestGame.WaitUntil(() => Side(1).listCharacter.Any(c => c is IceFrozenKing), 20f);
-        IceFrozenKing ice = (IceFrozenKing)Side(1).listCharacter.First(c => c is IceFrozenKing);
+        TestGame.WaitUntil(() => TestGame.Side(1).listCharacter.Any(c => c is IceFrozenKing), 20f);
+        IceFrozenKing ice = (IceFrozenKing)TestGame.Side(1).listCharacter.First(c => c is IceFrozenKing);
         Assert.False(victim.gameObject.activeSelf && !victim.stateParameter.isDie);
         Assert.Equal(ice.dataCharacter.health, ice.infoParameter.hp);
         Assert.DoesNotContain(EngineHost.Errors, e => e.Contains("Exception"));

@@ -90,4 +90,24 @@ public static class TestGame
     {
         get { return DataController.Instance.userController; }
     }
+
+    /// <summary>Sets the level as the ready panel does and loads the battle through the loading scene;
+    /// returns once the battle runs.</summary>
+    public static SceneCampaignController LoadLevel(int level, LevelDifficult diff = LevelDifficult.NORMAL)
+    {
+        GameMannager.currentLevelReward = Level(level).GetReward(diff);
+        GameMannager.currentLevelCampaignId = level;
+        GameMannager.levelDifficult = diff;
+        GameMannager.LoadSceneWithLoading(GameMannager.nameSceneGamePlay);
+        WaitForScene(GameMannager.nameSceneGamePlay);
+        return (SceneCampaignController)SceneGameController.instance;
+    }
+
+    public static LevelCampaign Level(int id)
+    {
+        return DataController.Instance.shopdataController.GetChapterByIdLvl(id).GetLvlById(id);
+    }
+
+    /// <summary>The battle's side i: 0 the player's, 1 the enemy's.</summary>
+    public static PlayerController Side(int i) { return SceneGameController.instance.listPlayerController[i]; }
 }
