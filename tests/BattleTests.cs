@@ -18,8 +18,6 @@ public class BattleTests
 
     static string Fill(float f) { return f.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture); }
 
-    static string Text(string name) { return EngineHost.FindAny(name).GetComponent<Text>().text; }
-
     /// <summary>Summons every few seconds until the battle ends.</summary>
     static void PlayUntilEnd(SceneCampaignController scene, float maxSeconds = 200f)
     {
@@ -47,7 +45,7 @@ public class BattleTests
     public void Job29_SetupBuildsTowersPlayersPoolsAndHud()
     {
         SceneCampaignController scene = StartLevel(9);
-        Assert.Equal("03:00", Text("Timer"));
+        Assert.Equal("03:00", TestGame.TextOf("Timer"));
         Assert.IsType<MineController>(TestGame.Side(0));
         Assert.IsType<PlayerCampaignController>(TestGame.Side(1));
         Assert.Equal(new[] { 0, 1 }, scene.listTowerActiveController.Select(t => t.idTower));
@@ -149,7 +147,7 @@ public class BattleTests
         TestGame.Tap("UpgradeMana");
         Assert.Equal(150, TestGame.Side(0).currentMaxMana);
         Assert.Equal(mana - 40, TestGame.Side(0).currentMana, 1);
-        Assert.Equal("最高: 150", Text("txtMaxCurrent"));
+        Assert.Equal("最高: 150", TestGame.TextOf("txtMaxCurrent"));
         EngineHost.Wait(30f);
         Assert.Equal(150f, TestGame.Side(0).currentMana);
         NoExceptions();
@@ -197,9 +195,9 @@ public class BattleTests
         EngineHost.Wait(2f);
         TestGame.Tap("Pause");
         Assert.Equal(0f, Time.timeScale);
-        string timer = Text("Timer");
+        string timer = TestGame.TextOf("Timer");
         EngineHost.Wait(3f);
-        Assert.Equal(timer, Text("Timer"));
+        Assert.Equal(timer, TestGame.TextOf("Timer"));
         Assert.True(EngineHost.Slide("MusicVolume", 0.25f) && EngineHost.Slide("SfxVolume", 0.5f));
         Assert.Equal(new[] { 0.25f, 0.5f }, new[] { AudioAssistant.instance.musicVolume, AudioAssistant.instance.sfxVolume });
         Assert.Equal("0.25 0.5", PlayerPrefs.GetString("MusicVolume") + " " + PlayerPrefs.GetString("SFXVolume"));

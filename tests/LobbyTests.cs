@@ -12,17 +12,6 @@ public class LobbyTests
         return EngineHost.FindAny(name);
     }
 
-    static bool Shown(string name)
-    {
-        GameObject go = Find(name);
-        return go != null && go.activeInHierarchy;
-    }
-
-    static string TextOf(string name)
-    {
-        return Find(name).GetComponent<Text>().text;
-    }
-
     static string Key(int level, LevelDifficult diff)
     {
         return StringHelper.keyLevelId(level, diff);
@@ -43,18 +32,18 @@ public class LobbyTests
     {
         TestGame.Start();
         EngineHost.Wait(1.5f);
-        Assert.Equal(P.coin.ToString(), TextOf("Coin"));
-        Assert.Equal(P.stamina.ToString(), TextOf("Stamina"));
-        Assert.True(Shown("ChestBadge"));
-        Assert.True(Shown("FreeHeroButton"));
-        Assert.False(Shown("FreeGem"));
+        Assert.Equal(P.coin.ToString(), TestGame.TextOf("Coin"));
+        Assert.Equal(P.stamina.ToString(), TestGame.TextOf("Stamina"));
+        Assert.True(TestGame.Shown("ChestBadge"));
+        Assert.True(TestGame.Shown("FreeHeroButton"));
+        Assert.False(TestGame.Shown("FreeGem"));
 
-        Assert.True(Shown("DailyLoginClose"));
+        Assert.True(TestGame.Shown("DailyLoginClose"));
         for (int i = 0; i < 5 && BackObj.IsAnyPopUpOpen(); i++) EngineHost.Back();
-        Assert.False(Shown("DailyLoginClose") || Shown("BeginDailyClose"));
+        Assert.False(TestGame.Shown("DailyLoginClose") || TestGame.Shown("BeginDailyClose"));
         Assert.False(Find("Popup").activeSelf);
         EngineHost.Back();
-        Assert.Equal("退出", TextOf("PopupTitle"));
+        Assert.Equal("退出", TestGame.TextOf("PopupTitle"));
         TestGame.Tap("PopupNo");
         Assert.False(EngineHost.QuitRequested);
         EngineHost.Back();
@@ -73,11 +62,11 @@ public class LobbyTests
         TestGame.Start();
         int gem = P.gem, coin = P.coin;
         TestGame.Tap("AddCoinButton");
-        Assert.Equal("兑换", TextOf("PopupTitle"));
+        Assert.Equal("兑换", TestGame.TextOf("PopupTitle"));
         TestGame.Tap("PopupYes");
         Assert.Equal(gem - 10, P.gem);
         Assert.Equal(coin + 1000, P.coin);
-        Assert.Equal("兑换成功", TextOf("PopupTitle"));
+        Assert.Equal("兑换成功", TestGame.TextOf("PopupTitle"));
         TestGame.Tap("PopupOk");
         TestGame.Tap("AddCoinButton");
         TestGame.Tap("PopupYes");
@@ -89,34 +78,34 @@ public class LobbyTests
     public void CampaignMapOpensChaptersUpToTheCurrentOneAndListsLevelsWithStars()
     {
         OpenChapter1(3, 2);
-        Assert.True(Shown("Book"));
-        Assert.Equal("第1章 新黎明", TextOf("ChapterName"));
+        Assert.True(TestGame.Shown("Book"));
+        Assert.Equal("第1章 新黎明", TestGame.TextOf("ChapterName"));
         Assert.Equal(3, Find("Level1").transform.Find("Stars").Cast<Transform>().Count(s => s.gameObject.activeSelf));
         Assert.Equal(2, Find("Level2").transform.Find("Stars").Cast<Transform>().Count(s => s.gameObject.activeSelf));
-        Assert.True(Shown("Level3"));
-        Assert.False(Shown("Level4"));
+        Assert.True(TestGame.Shown("Level3"));
+        Assert.False(TestGame.Shown("Level4"));
         Assert.Equal("第1 - 3关", Find("Level3").GetComponentInChildren<Text>().text);
         Assert.Same(Find("Level3").transform, Find("Focus").transform.parent);
 
         TestGame.Tap("Level1");
         EngineHost.Wait(0.5f);
-        Assert.Equal("120", TextOf("RewardCoin"));
-        Assert.False(Shown("RewardGemRow"));
+        Assert.Equal("120", TestGame.TextOf("RewardCoin"));
+        Assert.False(TestGame.Shown("RewardGemRow"));
         Assert.Equal(2, Object.FindObjectsOfType<RewardElement>().Count(r => r.gameObject.activeInHierarchy));
-        Assert.True(Shown("Raid"));
+        Assert.True(TestGame.Shown("Raid"));
 
         TestGame.Tap("Elite");
         Assert.False(Find("Normal").GetComponent<Toggle>().isOn);
-        Assert.True(Shown("Level1"));
-        Assert.False(Shown("Level2"));
-        Assert.True(Shown("RewardGemRow"));
+        Assert.True(TestGame.Shown("Level1"));
+        Assert.False(TestGame.Shown("Level2"));
+        Assert.True(TestGame.Shown("RewardGemRow"));
         Assert.Equal(3, Object.FindObjectsOfType<RewardElement>().Count(r => r.gameObject.activeInHierarchy));
 
         TestGame.Tap("CloseBook");
         TestGame.Tap("Chapter2");
-        Assert.False(Shown("Book"));
+        Assert.False(TestGame.Shown("Book"));
         TestGame.Tap("CloseMap");
-        Assert.True(Shown("CampaignButton"));
+        Assert.True(TestGame.Shown("CampaignButton"));
     }
 
     [Fact]
@@ -124,10 +113,10 @@ public class LobbyTests
     {
         OpenChapter1(3);
         TestGame.Tap("Play");
-        Assert.True(Shown("ReadyPanel"));
+        Assert.True(TestGame.Shown("ReadyPanel"));
         TestGame.Tap("Deck2");
         Assert.Equal(1, P.CurrentGroup);
-        Assert.True(Shown("Deck2Chosen"));
+        Assert.True(TestGame.Shown("Deck2Chosen"));
         Assert.False(Find("Start").GetComponent<Button>().interactable);
         TestGame.Tap("Deck1");
         TestGame.Tap("Skill2");
@@ -150,13 +139,13 @@ public class LobbyTests
         int stamina = P.stamina, coin = P.coin;
         Random.InitState(7);
         TestGame.Tap("Raid");
-        Assert.True(Shown("RaidPanel"));
+        Assert.True(TestGame.Shown("RaidPanel"));
         Assert.Equal(stamina - 5, P.stamina);
         Assert.Equal(coin + 120, P.coin);
         Assert.Equal(5, P.GetQuantityItem((int)BaseDataUserID.ID_USER_DATA_PLAYER_EXP));
         int granted = P.GetQuantityItem(200) + P.GetQuantityItem(201);
         EngineHost.Wait(1.5f);
-        Assert.Equal("+ 120", TextOf("RaidCoin"));
+        Assert.Equal("+ 120", TestGame.TextOf("RaidCoin"));
         Assert.Equal(granted, Object.FindObjectsOfType<RewardItemElement>().Count(r => r.gameObject.activeInHierarchy));
         Assert.False(GameMannager.isWillShowAnim);
     }
@@ -174,11 +163,11 @@ public class LobbyTests
         Assert.Equal(coin + 120 + 1000, P.coin);
         Assert.Equal(gem + 10, P.gem);
         Assert.True(P.IsThisHeroUnlocked(61));
-        Assert.False(Shown("LevelUpBoard"));
+        Assert.False(TestGame.Shown("LevelUpBoard"));
         EngineHost.Wait(2f);
-        Assert.True(Shown("LevelUpBoard"));
-        Assert.Equal("2", TextOf("LevelUpLevel"));
-        Assert.Equal("+ 12", TextOf("LevelUpStamina"));
+        Assert.True(TestGame.Shown("LevelUpBoard"));
+        Assert.Equal("2", TestGame.TextOf("LevelUpLevel"));
+        Assert.Equal("+ 12", TestGame.TextOf("LevelUpStamina"));
     }
 
     [Fact]
@@ -186,18 +175,18 @@ public class LobbyTests
     {
         TestGame.Start();
         EngineHost.Wait(1.1f);
-        Assert.Equal("免费", TextOf("VideoRewardTime"));
+        Assert.Equal("免费", TestGame.TextOf("VideoRewardTime"));
         TestGame.Restart();
         EngineHost.Wait(1.1f);
-        Assert.Equal("免费", TextOf("VideoRewardTime"));
+        Assert.Equal("免费", TestGame.TextOf("VideoRewardTime"));
         int gem = P.gem, coin = P.coin;
         Random.InitState(3);
         TestGame.Tap("VideoRewardButton");
         EngineHost.Step(2);
         Assert.Equal(gem, P.gem);
         Assert.Equal(coin + 7500, P.coin);
-        Assert.Equal("奖励", TextOf("PopupTitle"));
-        Assert.StartsWith("00:14:5", TextOf("VideoRewardTime"));
+        Assert.Equal("奖励", TestGame.TextOf("PopupTitle"));
+        Assert.StartsWith("00:14:5", TestGame.TextOf("VideoRewardTime"));
         gem = P.gem;
         coin = P.coin;
         TestGame.Tap("VideoRewardButton");
@@ -212,8 +201,8 @@ public class LobbyTests
         TestGame.Tap("FreeHeroButton");
         EngineHost.Step(2);
         Assert.Equal(1, P.GetQuantityItem(1014));
-        Assert.Equal("恭喜!", TextOf("PopupTitle"));
-        Assert.True(Shown("Popup"));
+        Assert.Equal("恭喜!", TestGame.TextOf("PopupTitle"));
+        Assert.True(TestGame.Shown("Popup"));
     }
 
     [Fact]
@@ -223,9 +212,9 @@ public class LobbyTests
         P.AddStamina(-P.stamina + 2);
         TestGame.Tap("Level1");
         TestGame.Tap("Raid");
-        Assert.False(Shown("RaidPanel"));
+        Assert.False(TestGame.Shown("RaidPanel"));
         Assert.False(GameMannager.isWillShowAnim);
-        Assert.Equal("没有足够的体力!", TextOf("PopupTitle"));
+        Assert.Equal("没有足够的体力!", TestGame.TextOf("PopupTitle"));
         TestGame.Tap("PopupNo");
         TestGame.Tap("Play");
         TestGame.Tap("Start");
@@ -242,7 +231,7 @@ public class LobbyTests
         TestGame.Tap("CloseMap");
         TestGame.Tap("AddStaminaButton");
         TestGame.Tap("PopupYes");
-        Assert.Equal("没有足够的宝石!", TextOf("PopupTitle"));
+        Assert.Equal("没有足够的宝石!", TestGame.TextOf("PopupTitle"));
         Assert.Equal(32, P.stamina);
     }
 
@@ -250,15 +239,15 @@ public class LobbyTests
     public void ChaptersUnlockWhenAllLevelsOfTheLastAreClearedAndNextFollows()
     {
         OpenChapter1(Enumerable.Repeat(3, 10).ToArray());
-        Assert.True(Shown("Level10"));
-        Assert.True(Shown("Next"));
-        Assert.False(Shown("Prev"));
+        Assert.True(TestGame.Shown("Level10"));
+        Assert.True(TestGame.Shown("Next"));
+        Assert.False(TestGame.Shown("Prev"));
         TestGame.Tap("Next");
-        Assert.Equal("第2章 征战", TextOf("ChapterName"));
-        Assert.True(Shown("Prev"));
-        Assert.False(Shown("Next"));
+        Assert.Equal("第2章 征战", TestGame.TextOf("ChapterName"));
+        Assert.True(TestGame.Shown("Prev"));
+        Assert.False(TestGame.Shown("Next"));
         TestGame.Tap("CloseBook");
         TestGame.Tap("Chapter2");
-        Assert.True(Shown("Book"));
+        Assert.True(TestGame.Shown("Book"));
     }
 }

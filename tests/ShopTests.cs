@@ -8,17 +8,6 @@ public class ShopTests
 {
     static ProfileUserController P { get { return TestGame.Profile; } }
 
-    static bool Shown(string name)
-    {
-        GameObject go = EngineHost.FindAny(name);
-        return go != null && go.activeInHierarchy;
-    }
-
-    static string TextOf(string name)
-    {
-        return EngineHost.FindAny(name).GetComponent<Text>().text;
-    }
-
     static string CellText(string button, string field)
     {
         return EngineHost.FindAny(button).transform.parent.Find(field).GetComponent<Text>().text;
@@ -29,7 +18,7 @@ public class ShopTests
     {
         TestGame.Start();
         foreach (string close in new[] { "DailyLoginClose", "BeginDailyClose", "SpecialOfferClose" })
-            if (Shown(close)) TestGame.Tap(close);
+            if (TestGame.Shown(close)) TestGame.Tap(close);
     }
 
     static void Yesterday(string key)
@@ -42,11 +31,11 @@ public class ShopTests
     {
         TestGame.Start();
         int coin = P.coin;
-        Assert.Equal("第1天", TextOf("tittle"));
+        Assert.Equal("第1天", TestGame.TextOf("tittle"));
         TestGame.Tap("DailyCollect");
         Assert.Equal(coin + 1000, P.coin);
         Assert.Equal(1, PlayerPrefs.GetInt("DailyLoginDayLog"));
-        Assert.False(Shown("DailyCollect"));
+        Assert.False(TestGame.Shown("DailyCollect"));
         TestGame.Restart();
         Assert.Null(EngineHost.FindAny("DailyLogin(Clone)"));
     }
@@ -55,7 +44,7 @@ public class ShopTests
     public void BeginnerLoginPaysOncePerDay()
     {
         TestGame.Start();
-        Assert.True(Shown("BeginDaily(Clone)"));
+        Assert.True(TestGame.Shown("BeginDaily(Clone)"));
         Assert.Equal(1, PlayerPrefs.GetInt("BeginDailyLoginDayLog"));
         TestGame.Restart();
         Assert.Null(EngineHost.FindAny("BeginDaily(Clone)"));
@@ -72,7 +61,7 @@ public class ShopTests
         Lobby();
         P.AddQuantityItem((int)DailyQuestTypeId.OPEN_GOLD_CHEST, 1);
         TestGame.Restart();
-        Assert.True(Shown("DailyQuestBadge"));
+        Assert.True(TestGame.Shown("DailyQuestBadge"));
         TestGame.Tap("DailyQuestButton");
         EngineHost.Step();
         int coin = P.coin;
@@ -111,7 +100,7 @@ public class ShopTests
         Assert.Equal("8000", CellText("MarketBuy1", "textCost"));
         Assert.Equal("1", CellText("MarketBuy1", "amountItem"));
         TestGame.Tap("MarketBuy1");
-        Assert.Equal("没有足够的金币!", TextOf("PopupTitle"));
+        Assert.Equal("没有足够的金币!", TestGame.TextOf("PopupTitle"));
         TestGame.Tap("PopupNo");
         TestGame.Tap("MarketRefresh");
         EngineHost.Step(2);
@@ -130,9 +119,9 @@ public class ShopTests
         Assert.Equal(0, P.commonKey);
         Assert.Equal(1, P.GetQuantityItem((int)DailyQuestTypeId.OPEN_GOLD_CHEST));
         EngineHost.Wait(2.5f);
-        Assert.True(Shown("ChestRewardOk"));
+        Assert.True(TestGame.Shown("ChestRewardOk"));
         TestGame.Tap("ChestRewardOk");
-        Assert.EndsWith("后免费", TextOf("txtTimeCounter"));
+        Assert.EndsWith("后免费", TestGame.TextOf("txtTimeCounter"));
         int coin = P.coin;
         TestGame.Tap("ChestOne1");
         Assert.Equal(coin - 300, P.coin);
@@ -142,7 +131,7 @@ public class ShopTests
         Assert.Equal(0, P.mysteryKey);
         Assert.Equal(1, P.GetQuantityItem((int)DailyQuestTypeId.OPEN_MYSTERY_CHEST));
         TestGame.Tap("ChestTen2");
-        Assert.Equal("没有足够的宝石!", TextOf("PopupTitle"));
+        Assert.Equal("没有足够的宝石!", TestGame.TextOf("PopupTitle"));
     }
 
     [Fact]
@@ -150,7 +139,7 @@ public class ShopTests
     {
         Lobby();
         TestGame.Tap("GemShopButton");
-        Assert.True(Shown("GemItem gems.small"));
+        Assert.True(TestGame.Shown("GemItem gems.small"));
         Assert.Equal("每天 x 30 天", EngineHost.FindAny("GemItem daily.gems").transform.Find("txtDaily").GetComponent<Text>().text);
         int gem = P.gem;
         TestGame.Tap("FreeGemsButton");
@@ -172,18 +161,18 @@ public class ShopTests
     {
         TestGame.Start();
         EngineHost.Wait(0.5f);
-        Assert.True(Shown("SpecialPack"));
-        Assert.Equal("$4.99", TextOf("txtPrice"));
-        Assert.EndsWith("后免费", TextOf("txtCounterTime"));
+        Assert.True(TestGame.Shown("SpecialPack"));
+        Assert.Equal("$4.99", TestGame.TextOf("txtPrice"));
+        Assert.EndsWith("后免费", TestGame.TextOf("txtCounterTime"));
         int gem = P.gem;
         TestGame.Tap("SpecialOfferBuy");
         Assert.Equal(gem, P.gem);
         Assert.False(SpecialOffController.IsPackBought(0));
         TestGame.Tap("SpecialOfferNotToday");
         TestGame.Restart();
-        Assert.False(Shown("SpecialPack"));
+        Assert.False(TestGame.Shown("SpecialPack"));
         TestGame.Tap("StarterPackButton");
-        Assert.True(Shown("StarterPack(Clone)"));
+        Assert.True(TestGame.Shown("StarterPack(Clone)"));
     }
 
     [Fact]
@@ -199,7 +188,7 @@ public class ShopTests
             EngineHost.Step();
             TestGame.Tap("RateStar3");
             TestGame.Tap("RateSubmit");
-            Assert.Equal("Done", TextOf("PopupTitle"));
+            Assert.Equal("Done", TestGame.TextOf("PopupTitle"));
             Assert.False(RatePopUp.IsRatedFiveStar());
             TestGame.Tap("PopupOk");
             TestGame.Tap("RateUsButton");
@@ -212,7 +201,7 @@ public class ShopTests
         Assert.Contains("OpenURL: market://details?id=com.rocket.battle.royal", log);
         TestGame.Tap("RateUsButton");
         EngineHost.Step();
-        Assert.False(Shown("RatePopUp"));
+        Assert.False(TestGame.Shown("RatePopUp"));
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Starts the game as the host does, on a settings file of the test's own, and waits for what a
@@ -84,6 +85,18 @@ public static class TestGame
             throw new InvalidOperationException("nothing to tap named " + name + "\n" + EngineHost.Screen());
         }
         EngineHost.Step();
+    }
+
+    /// <summary>Whether an object of that name is there and active in the hierarchy.</summary>
+    public static bool Shown(string name)
+    {
+        GameObject go = EngineHost.FindAny(name);
+        return go != null && go.activeInHierarchy;
+    }
+
+    public static string TextOf(string name)
+    {
+        return EngineHost.FindAny(name).GetComponent<Text>().text;
     }
 
     public static ProfileUserController Profile
