@@ -119,7 +119,6 @@ public class BuildUpTests
         Assert.Contains(">40<", sheet);
         Assert.Contains(">260<", sheet);
         Tap("NextHero");
-        EngineHost.Wait(0.3f);
         Assert.Equal("幼龙", Txt("nameCharacter"));
         Assert.Equal("未解锁", Txt("HeroCard1", "level"));
         Assert.Equal("0/80", Txt("pieceShow"));
