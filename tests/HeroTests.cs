@@ -111,6 +111,7 @@ public class HeroTests
         var failures = new List<string>();
         for (int id = HeroPrefabs.FIRST_ID; id < HeroPrefabs.FIRST_ID + 25; id++)
         {
+            string want = expected[id - HeroPrefabs.FIRST_ID], name = HeroPrefabs.skeletonNames[id - HeroPrefabs.FIRST_ID];
             var seen = new float[3];
             BaseCharacterController hero = null;
             foreach (int targetId in new[] { Warrior, Bat })
@@ -125,15 +126,15 @@ public class HeroTests
             }
             string got = (seen[0] > 0 ? "S" : "") + (seen[1] > 0 ? "L" : "") + (seen[2] > 0 ? "X" : "");
             float reach = Fight(id, false, Warrior, out hero, 10f, true)[0] + Fight(id, false, Bat, out hero, 10f, true)[0];
-            if (reach == 0 && expected[id - HeroPrefabs.FIRST_ID].Contains('S'))
+            if (reach == 0 && want.Contains('S'))
                 failures.Add(id + ": short attack misses a target standing at its short range");
-            float reachLong = expected[id - HeroPrefabs.FIRST_ID].Contains('L')
+            float reachLong = want.Contains('L')
                 ? Fight(id, false, Warrior, out hero, 10f, false, true)[1] + Fight(id, false, Bat, out hero, 10f, false, true)[1] : 1f;
             if (reachLong == 0)
                 failures.Add(id + ": long attack misses a target standing at its long range");
-            output.WriteLine(id + " " + HeroPrefabs.skeletonNames[id - HeroPrefabs.FIRST_ID] + " " + got + " " + string.Join("/", seen));
-            if (expected[id - HeroPrefabs.FIRST_ID].Any(c => got.IndexOf(c) < 0))
-                failures.Add(id + " " + HeroPrefabs.skeletonNames[id - HeroPrefabs.FIRST_ID] + ": wants " + expected[id - HeroPrefabs.FIRST_ID] + ", got " + got);
+            output.WriteLine(id + " " + name + " " + got + " " + string.Join("/", seen));
+            if (want.Any(c => got.IndexOf(c) < 0))
+                failures.Add(id + " " + name + ": wants " + want + ", got " + got);
 
             hero.AddHP(-1e6f);
             EngineHost.Wait(3f);
