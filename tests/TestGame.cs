@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// Starts the game as the host does, on a settings file of the test's own, and waits for what a
@@ -86,8 +87,40 @@ public static class TestGame
         EngineHost.Step();
     }
 
+    /// <summary>Whether an object of that name is there and active in the hierarchy.</summary>
+    public static bool Shown(string name)
+    {
+        GameObject go = EngineHost.FindAny(name);
+        return go != null && go.activeInHierarchy;
+    }
+
+    public static string TextOf(string name)
+    {
+        return EngineHost.FindAny(name).GetComponent<Text>().text;
+    }
+
     public static ProfileUserController Profile
     {
         get { return DataController.Instance.userController; }
     }
+
+    /// <summary>Sets the level as the ready panel does and loads the battle through the loading scene;
+    /// returns once the battle runs.</summary>
+    public static SceneCampaignController LoadLevel(int level, LevelDifficult diff = LevelDifficult.NORMAL)
+    {
+        GameMannager.currentLevelReward = Level(level).GetReward(diff);
+        GameMannager.currentLevelCampaignId = level;
+        GameMannager.levelDifficult = diff;
+        GameMannager.LoadSceneWithLoading(GameMannager.nameSceneGamePlay);
+        WaitForScene(GameMannager.nameSceneGamePlay);
+        return (SceneCampaignController)SceneGameController.instance;
+    }
+
+    public static LevelCampaign Level(int id)
+    {
+        return DataController.Instance.shopdataController.GetChapterByIdLvl(id).GetLvlById(id);
+    }
+
+    /// <summary>The battle's side i: 0 the player's, 1 the enemy's.</summary>
+    public static PlayerController Side(int i) { return SceneGameController.instance.listPlayerController[i]; }
 }
