@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Spine.Unity;
 using TMPro;
 using UnityEngine;
@@ -275,16 +274,11 @@ public static class BuildUpScene
 
     static void Set(object o, params object[] fieldAndValue)
     {
-        for (int i = 0; i < fieldAndValue.Length; i += 2) Field(o, (string)fieldAndValue[i]).SetValue(o, fieldAndValue[i + 1]);
+        for (int i = 0; i < fieldAndValue.Length; i += 2) CommonScene.Field(o, (string)fieldAndValue[i]).SetValue(o, fieldAndValue[i + 1]);
     }
 
     static T Get<T>(object o, string field) where T : class
     {
-        return Field(o, field).GetValue(o) as T;
-    }
-
-    static FieldInfo Field(object o, string name)
-    {
-        return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        return CommonScene.Field(o, field).GetValue(o) as T;
     }
 }

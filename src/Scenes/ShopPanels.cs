@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
@@ -256,16 +254,6 @@ public static class ShopPanels
     static void Names(Component view, string contentField, params string[] names)
     {
         TapNames.On((Transform)Get(view, contentField), 1, names);
-    }
-
-    static FieldInfo Field(object o, string name)
-    {
-        for (Type t = o.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null) return f;
-        }
-        throw new MissingFieldException(o.GetType().Name, name);
     }
 
     static object Get(object o, string name) { return Field(o, name).GetValue(o); }
