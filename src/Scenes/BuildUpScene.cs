@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
+using static CommonScene;
 
 /// <summary>
 /// The build-up scene: the zone list (battle deck, heroes, towers, inventory) and one zone each.
@@ -15,15 +16,15 @@ public static class BuildUpScene
     {
         CommonScene.AddEverywhere();
         new GameObject("EventBuildUpManager", typeof(EventBuildUpManager));
-        Transform root = Ui("BuildUp", null, typeof(Canvas)).transform;
-        BuildUpSceneManager scene = Ui("BuildUpSceneManager", root).AddComponent<BuildUpSceneManager>();
+        Transform root = Node("BuildUp", null, typeof(Canvas)).transform;
+        BuildUpSceneManager scene = Node("BuildUpSceneManager", root).AddComponent<BuildUpSceneManager>();
         scene.BackBtn = Btn("Back", root, "返回");
         GameObject[] zones = { Deck(root), Heroes(root), Towers(root), Inventory(root) };
         string[] names = { "ZoneDeck", "ZoneHeroes", "ZoneTowers", "ZoneInventory" };
         string[] labels = { "战斗卡组", "英雄升级", "塔升级", "仓库" };
 
-        GameObject menu = Ui("MainDeckMenu", root, typeof(MainDeckMenuController), typeof(MainDeckMenuView), typeof(MainDeckMenuData));
-        Transform list = Ui("ZoneList", menu.transform).transform;
+        GameObject menu = Node("MainDeckMenu", root, typeof(MainDeckMenuController), typeof(MainDeckMenuView), typeof(MainDeckMenuData));
+        Transform list = Node("ZoneList", menu.transform).transform;
         for (int i = 0; i < zones.Length; i++)
         {
             BuildUpElement e = Btn(names[i], list, labels[i]).gameObject.AddComponent<BuildUpElement>();
@@ -46,8 +47,8 @@ public static class BuildUpScene
         BattleDeckCharacterDemo demo = EngineHost.FillFields(Prefab<BattleDeckCharacterDemo>("DeckSlot", typeof(Image), typeof(Button)));
         SpineName(demo);
 
-        Transform pointerHome = Ui("PointerHome", z.transform).transform;
-        GameObject p = Ui("Pointer", pointerHome, typeof(Image), typeof(Button), typeof(CanvasGroup), typeof(Pointer));
+        Transform pointerHome = Node("PointerHome", z.transform).transform;
+        GameObject p = Node("Pointer", pointerHome, typeof(Image), typeof(Button), typeof(CanvasGroup), typeof(Pointer));
         Button[] crews = new Button[ProfileUserController.NUMBER_CREW];
         GameObject[] marks = new GameObject[crews.Length];
         for (int i = 0; i < crews.Length; i++)
@@ -59,7 +60,7 @@ public static class BuildUpScene
             "cardElement", card, "SwapDeckBtns", marks, "SwapDeckButtons", crews,
             "pointerCanvasGroup", p.GetComponent<CanvasGroup>(), "pointerTransform", p.transform, "cardPoniterParent", pointerHome,
             "pointerName", Label("PointerName", p.transform, ""), "pointerManaCost", Label("PointerMana", p.transform, ""),
-            "pointerLevel", Label("PointerLevel", p.transform, ""), "pointerRace", Ui("PointerRace", p.transform, typeof(Image)).GetComponent<Image>(),
+            "pointerLevel", Label("PointerLevel", p.transform, ""), "pointerRace", Node("PointerRace", p.transform, typeof(Image)).GetComponent<Image>(),
             "outterGlowRarity", p.GetComponent<Image>());
         EngineHost.FillFields(v);
         Number(v.battleDeckSlot, v.cardCollectionSlot);
@@ -84,14 +85,14 @@ public static class BuildUpScene
         Look(group, "orbGameObject", "orb");
         Move(group, Get<GameObject>(group, "skillObject").transform, "nameSkillAndPercent", "txtLevelAndPrice", "btnUpgrade");
 
-        HeroesUpgradeDemo demo = EngineHost.FillFields(Ui("HeroDemo", t, typeof(Image), typeof(Button), typeof(HeroesUpgradeDemo)).GetComponent<HeroesUpgradeDemo>());
+        HeroesUpgradeDemo demo = EngineHost.FillFields(Node("HeroDemo", t, typeof(Image), typeof(Button), typeof(HeroesUpgradeDemo)).GetComponent<HeroesUpgradeDemo>());
         SpineName(demo);
-        HorizontalScrollSnap scroll = Ui("HeroScroll", t, typeof(HorizontalScrollSnap)).GetComponent<HorizontalScrollSnap>();
-        scroll.content = Ui("HeroCards", scroll.transform).transform;
+        HorizontalScrollSnap scroll = Node("HeroScroll", t, typeof(HorizontalScrollSnap)).GetComponent<HorizontalScrollSnap>();
+        scroll.content = Node("HeroCards", scroll.transform).transform;
         Toggle status = Tab("StatusTab", t, "属性");
         Toggle skill = Tab("SkillTab", t, "技能");
-        GameObject sheet = Ui("Status", t);
-        RectTransform skills = (RectTransform)Ui("Skills", t).transform;
+        GameObject sheet = Node("Status", t);
+        RectTransform skills = (RectTransform)Node("Skills", t).transform;
         Button evolve = Btn("EvolveOrFind", t, "");
         GameObject popUpSkill = Popup("SkillPopup", t, "CloseSkillPopup");
         GameObject star = EngineHost.NewPrefab("Star", typeof(RectTransform), typeof(Image));
@@ -100,7 +101,7 @@ public static class BuildUpScene
             "upgradeNFindTxt", evolve.GetComponentInChildren<Text>(true), "demoCharacter", demo, "scrollRect", scroll,
             "cardElement", card, "content", scroll.content, "nextBtn", Btn("NextHero", t, ">").gameObject,
             "prevBtn", Btn("PrevHero", t, "<").gameObject, "toggleStatus", status, "toggleSkill", skill,
-            "statusText", Ui("StatusText", sheet.transform, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>(),
+            "statusText", Node("StatusText", sheet.transform, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>(),
             "statusRec", sheet.transform, "statusGameobject", sheet, "skillRec", skills, "powerUpBtn", Btn("PowerUp", t, "升级"),
             "skillGroup", group, "skillGroupParent", skills, "popUpSkill", popUpSkill, "powerUpgrade", Btn("SkillUpgrade", t, "技能升级"));
         EngineHost.FillFields(v);
@@ -159,7 +160,7 @@ public static class BuildUpScene
         GameObject[] pages = new GameObject[2];
         for (int i = 0; i < pages.Length; i++)
         {
-            pages[i] = Ui(i == 0 ? "InventoryHeroes" : "InventoryItems", z.transform, typeof(InventoryController), typeof(InventoryView));
+            pages[i] = Node(i == 0 ? "InventoryHeroes" : "InventoryItems", z.transform, typeof(InventoryController), typeof(InventoryView));
             pages[i].GetComponent<InventoryController>().inventoryTypeShow = i == 0 ? InventoryShow.CHARACTER : InventoryShow.ITEM;
             InventoryView v = pages[i].GetComponent<InventoryView>();
             Set(v, "elementCard", card, "elementItem", item, "elementItemSlot", cell);
@@ -182,19 +183,9 @@ public static class BuildUpScene
 
     static GameObject Popup(string name, Transform parent, string close)
     {
-        GameObject g = Ui(name, parent);
+        GameObject g = Node(name, parent);
         g.SetActive(false);
         Btn(close, g.transform, "关闭", g.AddComponent<BackObj>().Hide);
-        return g;
-    }
-
-    static GameObject Ui(string name, Transform parent, params Type[] types)
-    {
-        Type[] all = new Type[types.Length + 1];
-        all[0] = typeof(RectTransform);
-        types.CopyTo(all, 1);
-        GameObject g = new GameObject(name, all);
-        if (parent != null) g.transform.SetParent(parent, false);
         return g;
     }
 
@@ -207,7 +198,7 @@ public static class BuildUpScene
 
     static Button Btn(string name, Transform parent, string label, UnityAction click = null)
     {
-        Button b = Ui(name, parent, typeof(Image), typeof(Button)).GetComponent<Button>();
+        Button b = Node(name, parent, typeof(Image), typeof(Button)).GetComponent<Button>();
         Label("Label", b.transform, label);
         if (click != null) b.onClick.AddListener(click);
         return b;
@@ -216,23 +207,16 @@ public static class BuildUpScene
     /// <summary>A tab toggle, off until the view turns it on.</summary>
     static Toggle Tab(string name, Transform parent, string label)
     {
-        Toggle t = Ui(name, parent, typeof(Toggle)).GetComponent<Toggle>();
+        Toggle t = Node(name, parent, typeof(Toggle)).GetComponent<Toggle>();
         Label("Label", t.transform, label);
         t.SetIsOnWithoutNotify(false);
-        return t;
-    }
-
-    static Text Label(string name, Transform parent, string text)
-    {
-        Text t = Ui(name, parent, typeof(Text)).GetComponent<Text>();
-        t.text = text;
         return t;
     }
 
     /// <summary>The hero's name under a skeleton, as BuildUpSpineName shows it.</summary>
     static void SpineName(CharacterDemoItem demo)
     {
-        BuildUpSpineName n = Ui("Hero", demo.graphicSpine.transform, typeof(Text), typeof(BuildUpSpineName)).GetComponent<BuildUpSpineName>();
+        BuildUpSpineName n = Node("Hero", demo.graphicSpine.transform, typeof(Text), typeof(BuildUpSpineName)).GetComponent<BuildUpSpineName>();
         n.spine = demo.graphicSpine;
         n.label = n.GetComponent<Text>();
     }
@@ -274,11 +258,11 @@ public static class BuildUpScene
 
     static void Set(object o, params object[] fieldAndValue)
     {
-        for (int i = 0; i < fieldAndValue.Length; i += 2) CommonScene.Field(o, (string)fieldAndValue[i]).SetValue(o, fieldAndValue[i + 1]);
+        for (int i = 0; i < fieldAndValue.Length; i += 2) Field(o, (string)fieldAndValue[i]).SetValue(o, fieldAndValue[i + 1]);
     }
 
     static T Get<T>(object o, string field) where T : class
     {
-        return CommonScene.Field(o, field).GetValue(o) as T;
+        return Field(o, field).GetValue(o) as T;
     }
 }
