@@ -24,11 +24,11 @@ public static class GamePlayScene
         scene.uiBattleController = hud;
         scene.dataLevelsDesign = Resources.Load<DataLevelDesignController>("Data/LevelDesign");
         scene.controllerCamaraZone = new GameObject("CameraZone").AddComponent<ProCamera2DNumericBoundaries>();
-        scene.posTowerMine = Child("PosTowerMine", root.transform).transform;
+        scene.posTowerMine = LobbyPanels.Node(root.transform, "PosTowerMine").transform;
         scene.posTowerMine.position = new Vector3(-4.5f, GROUND_Y, 0f);
-        scene.parentMap = Child("Map", root.transform).transform;
+        scene.parentMap = LobbyPanels.Node(root.transform, "Map").transform;
         scene.objSpawnLevel = EngineHost.NewPrefab("WaveSpawner", typeof(SpawnCharacterFollowLevelDesign));
-        scene.listObjPlayer = new List<GameObject> { Child("PlayerMine", root.transform), Child("PlayerEnemy", root.transform) };
+        scene.listObjPlayer = new List<GameObject> { LobbyPanels.Node(root.transform, "PlayerMine"), LobbyPanels.Node(root.transform, "PlayerEnemy") };
 
         GameObject finger = new GameObject("FakeFinger", typeof(BoxCollider2D), typeof(FakeFingerController));
         finger.GetComponent<BoxCollider2D>().isTrigger = true;
@@ -41,13 +41,6 @@ public static class GamePlayScene
         map.boxBottomLimited.transform.position = new Vector3(0f, GROUND_Y - 0.5f, 0f);
         map.leftLimited.position = new Vector3(-6.4f, 0f, 0f);
         scene.mapController = map;
-    }
-
-    static GameObject Child(string name, Transform parent, params System.Type[] components)
-    {
-        GameObject go = new GameObject(name, components);
-        go.transform.SetParent(parent, false);
-        return go;
     }
 
     static T Ui<T>(string name, Transform parent) where T : Component
@@ -89,7 +82,7 @@ public static class GamePlayScene
         skill.btSkill = CommonScene.NewButton("TowerSkill", skill.transform, "技能");
         EngineHost.FillFields(skill);
         skill.listIconSkill = new[] { Icon("skill_fire"), Icon("skill_recovery"), Icon("skill_charge") };
-        skill.listFx = new[] { Child("FxFire", skill.transform), Child("FxRecovery", skill.transform), Child("FxCharge", skill.transform) };
+        skill.listFx = new[] { LobbyPanels.Node(skill.transform, "FxFire"), LobbyPanels.Node(skill.transform, "FxRecovery"), LobbyPanels.Node(skill.transform, "FxCharge") };
         hud.uiMagicSkillController = skill;
 
         UIShowTakeHpController damage = Ui<UIShowTakeHpController>("DamageNumbers", t);

@@ -46,10 +46,10 @@ public static class HeroParts
                 axe.gameObject.AddComponent<WeaponAxeController>();
                 break;
             case 21:
-                FxS3StaticController fx = Child(t, "FxS3Static").AddComponent<FxS3StaticController>();
+                FxS3StaticController fx = LobbyPanels.Node(t, "FxS3Static").AddComponent<FxS3StaticController>();
                 for (int i = 0; i < 3; i++)
                 {
-                    fx.listTransFX.Add(Child(fx.transform, "Fx" + i).transform);
+                    fx.listTransFX.Add(LobbyPanels.Node(fx.transform, "Fx" + i).transform);
                     fx.listTransFX[i].localPosition = new Vector3(0.6f * i - 0.6f, 2.4f + 0.3f * (i % 2), 0f);
                 }
                 root.GetComponent<FrozenKingController>().objFxS3Static = fx;
@@ -72,13 +72,6 @@ public static class HeroParts
         }
     }
 
-    static GameObject Child(Transform parent, string name)
-    {
-        GameObject o = new GameObject(name);
-        o.transform.SetParent(parent, false);
-        return o;
-    }
-
     static BoxCollider2D Trigger(GameObject o, float width)
     {
         BoxCollider2D box = o.GetComponent<BoxCollider2D>() ?? o.AddComponent<BoxCollider2D>();
@@ -90,7 +83,7 @@ public static class HeroParts
 
     static T Hitbox<T>(Transform parent, string name, float x, float width) where T : Component
     {
-        GameObject o = Child(parent, name);
+        GameObject o = LobbyPanels.Node(parent, name);
         o.transform.localPosition = new Vector3(x, 0f, 0f);
         Trigger(o, width);
         return o.AddComponent<T>();
@@ -103,7 +96,7 @@ public static class HeroParts
         GameObject root = EngineHost.NewPrefab("WeaponSpider", typeof(WeaponToxicSpider));
         WeaponToxicSpider toxic = root.GetComponent<WeaponToxicSpider>();
         EngineHost.FillFields(toxic);
-        GameObject check = Child(root.transform, "CheckCollision");
+        GameObject check = LobbyPanels.Node(root.transform, "CheckCollision");
         Trigger(check, 2.5f).offset = new Vector2(1.25f, 0.8f);
         check.AddComponent<WeaponCheckCollision>().weaponToxic = toxic;
         return root;

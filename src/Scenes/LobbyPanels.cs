@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The lobby's campaign map prefab (map, chapter book, ready panel, raid panel and their list
-/// elements) and the small shapes the lobby builders repeat.
+/// elements) and the small shapes the lobby and battle builders repeat.
 /// </summary>
 public static class LobbyPanels
 {
