@@ -40,7 +40,7 @@ public static class MainMenuScene
         LobbyPanels.Node(ui, "FreeGem");
         Button video = LobbyPanels.Btn(ui, "VideoRewardButton", "看视频领奖励");
         CommonScene.Set(video.gameObject.AddComponent<LobbyVideoRewardButton>(), "txtShowTime", LobbyPanels.Label(video.transform, "VideoRewardTime", ""));
-        ShopPanels.AddToLobby(ui);
+        ShopPanels.AddToLobby(ui, manager);
 
         MainMenuSceneController controller = menu.GetComponent<MainMenuSceneController>();
         CommonScene.Set(controller, "lobbyObj", lobby);

@@ -183,17 +183,13 @@ public static class ShopPanels
 
     /// <summary>
     /// Shop objects that stand in the lobby scene itself: the gem shop, the rate-us button, and the
-    /// swapper that shows the lobby's starter-pack and special-offer button groups in turn (call
-    /// after the MainMenuSceneManager has its buttons).
+    /// swapper that shows the lobby's starter-pack and special-offer button groups in turn (m must
+    /// have its buttons).
     /// </summary>
-    public static void AddToLobby(Transform lobbyCanvas)
+    public static void AddToLobby(Transform lobbyCanvas, MainMenuSceneManager m)
     {
-        MainMenuSceneManager m = UnityEngine.Object.FindObjectOfType<MainMenuSceneManager>();
-        if (m != null)
-        {
-            GameObject[] groups = { ((Button)Get(m, "gotoStarterPackBtn")).transform.parent.gameObject, ((Button)Get(m, "gotoSpecialOffer")).transform.parent.gameObject };
-            Set(Node("PackSwapper", lobbyCanvas).AddComponent<PackSwaper>(), "listPack", groups);
-        }
+        GameObject[] groups = { ((Button)Get(m, "gotoStarterPackBtn")).transform.parent.gameObject, ((Button)Get(m, "gotoSpecialOffer")).transform.parent.gameObject };
+        Set(Node("PackSwapper", lobbyCanvas).AddComponent<PackSwaper>(), "listPack", groups);
         NewButton("RateUsButton", lobbyCanvas, "评分").onClick.AddPersistentListener(DataController.Instance, "ShowPopupRate");
 
         GameObject shop = Node("GemShop", lobbyCanvas, typeof(InAppData), typeof(InAppView), typeof(InAppShop));
