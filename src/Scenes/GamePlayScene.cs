@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Com.LuisPedroFonseca.ProCamera2D;
-using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -147,7 +146,7 @@ public static class GamePlayScene
             "txtGem", Ui<Text>("Gem", info.transform), "elementReward", reward.GetComponent<RewardItemElement>(),
             "transElementParent", Ui<RectTransform>("Rewards", info.transform), "starListObject", stars,
             "listAnimationStar", starAnims, "listString", new[] { "star1", "star2", "star3" },
-            "skeletonGraphicWin", Banner("WinBanner", win), "skeletonGraphicLose", Banner("LoseBanner", lose),
+            "skeletonGraphicWin", CommonScene.Banner("WinBanner", win), "skeletonGraphicLose", CommonScene.Banner("LoseBanner", lose),
             "startWinTrans", Ui<RectTransform>("WinStart", root.transform), "endAnim", Ui<RectTransform>("WinEnd", root.transform),
             "canvasGroupInformation", info, "winBoomEffect", Ui<RectTransform>("WinBoom", win).gameObject,
             "loseBoomEffect", Ui<RectTransform>("LoseBoom", lose).gameObject
@@ -155,13 +154,6 @@ public static class GamePlayScene
         for (int i = 0; i < fields.Length; i += 2)
             CommonScene.Set(view, (string)fields[i], fields[i + 1]);
         return root.GetComponent<GameOverController>();
-    }
-
-    static SkeletonGraphic Banner(string name, Transform parent)
-    {
-        SkeletonGraphic banner = Ui<SkeletonGraphic>(name, parent);
-        banner.skeletonDataAsset = Resources.Load<SkeletonDataAsset>("Spine/UiBanner");
-        return banner;
     }
 
     static GameObject BuildTutorial()
