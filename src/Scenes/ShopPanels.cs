@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Reflection;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
@@ -185,17 +183,13 @@ public static class ShopPanels
 
     /// <summary>
     /// Shop objects that stand in the lobby scene itself: the gem shop, the rate-us button, and the
-    /// swapper that shows the lobby's starter-pack and special-offer button groups in turn (call
-    /// after the MainMenuSceneManager has its buttons).
+    /// swapper that shows the lobby's starter-pack and special-offer button groups in turn (m must
+    /// have its buttons).
     /// </summary>
-    public static void AddToLobby(Transform lobbyCanvas)
+    public static void AddToLobby(Transform lobbyCanvas, MainMenuSceneManager m)
     {
-        MainMenuSceneManager m = UnityEngine.Object.FindObjectOfType<MainMenuSceneManager>();
-        if (m != null)
-        {
-            GameObject[] groups = { ((Button)Get(m, "gotoStarterPackBtn")).transform.parent.gameObject, ((Button)Get(m, "gotoSpecialOffer")).transform.parent.gameObject };
-            Set(Node("PackSwapper", lobbyCanvas).AddComponent<PackSwaper>(), "listPack", groups);
-        }
+        GameObject[] groups = { ((Button)Get(m, "gotoStarterPackBtn")).transform.parent.gameObject, ((Button)Get(m, "gotoSpecialOffer")).transform.parent.gameObject };
+        Set(Node("PackSwapper", lobbyCanvas).AddComponent<PackSwaper>(), "listPack", groups);
         NewButton("RateUsButton", lobbyCanvas, "评分").onClick.AddPersistentListener(DataController.Instance, "ShowPopupRate");
 
         GameObject shop = Node("GemShop", lobbyCanvas, typeof(InAppData), typeof(InAppView), typeof(InAppShop));
@@ -256,16 +250,6 @@ public static class ShopPanels
     static void Names(Component view, string contentField, params string[] names)
     {
         TapNames.On((Transform)Get(view, contentField), 1, names);
-    }
-
-    static FieldInfo Field(object o, string name)
-    {
-        for (Type t = o.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null) return f;
-        }
-        throw new MissingFieldException(o.GetType().Name, name);
     }
 
     static object Get(object o, string name) { return Field(o, name).GetValue(o); }
