@@ -38,8 +38,8 @@ namespace UnityEngine
         {
             get
             {
-                if (until < 0) until = Time.realtimeAsDouble + waitTime;
-                if (Time.realtimeAsDouble + 1e-6 < until) return true;
+                if (until < 0) until = Time.unscaledAsDouble + waitTime;
+                if (Time.unscaledAsDouble + 1e-6 < until) return true;
                 until = -1;
                 return false;
             }

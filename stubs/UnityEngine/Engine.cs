@@ -326,7 +326,6 @@ namespace UnityEngine
                 build = null;
             }
             activeScene = name;
-            Time.levelLoadTime = Time.timeAsDouble;
             RunBuilder(build);
             FrameHooks.RaiseSceneLoaded();
         }

@@ -7,7 +7,7 @@ namespace UnityEngine
     public static class Time
     {
         internal const float FrameSeconds = 1f / 60f;
-        internal static double timeAsDouble, unscaledAsDouble, realtimeAsDouble, fixedAsDouble, levelLoadTime;
+        internal static double timeAsDouble, unscaledAsDouble;
         internal static bool inFixedStep;
         static float scale = 1f;
         static float frameDelta, frameUnscaled;
@@ -22,7 +22,7 @@ namespace UnityEngine
             set { }
         }
 
-        public static float time { get { return inFixedStep ? (float)fixedAsDouble : (float)timeAsDouble; } }
+        public static float time { get { return (float)timeAsDouble; } }
         public static int frameCount { get { return frames; } }
 
         public static float timeScale
@@ -42,13 +42,11 @@ namespace UnityEngine
             frameDelta = FrameSeconds * scale;
             timeAsDouble += frameDelta;
             unscaledAsDouble += frameUnscaled;
-            realtimeAsDouble += frameUnscaled;
-            if (scale > 0f) fixedAsDouble += frameDelta;
         }
 
         internal static void ResetAll()
         {
-            timeAsDouble = unscaledAsDouble = realtimeAsDouble = fixedAsDouble = levelLoadTime = 0;
+            timeAsDouble = unscaledAsDouble = 0;
             scale = 1f;
             frameDelta = 0f;
             frameUnscaled = 0f;
