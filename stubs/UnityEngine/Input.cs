@@ -14,8 +14,8 @@ namespace UnityEngine
         }
 
         internal static readonly List<Scripted> script = new List<Scripted>();
-        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-        static readonly bool[] mouseDown = new bool[3], mouseHeld = new bool[3], mouseUp = new bool[3];
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
+        static bool mouseDown;
         static Vector3 mouse;
         static readonly List<Touch> touches = new List<Touch>();
         static bool releaseTouches;
@@ -30,39 +30,39 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 
-        public static bool GetMouseButtonDown(int button) { return button >= 0 && button < 3 && mouseDown[button]; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 
         // ---- fed by the host ---------------------------------------------------------------------------
 
         internal static void At(int frame, Action apply) { script.Add(new Scripted { frame = frame, apply = apply }); }
 
         internal static void PressKey(KeyCode k) { if (held.Add(k)) down.Add(k); }
-        internal static void ReleaseKey(KeyCode k) { if (held.Remove(k)) up.Add(k); }
+        internal static void ReleaseKey(KeyCode k) { held.Remove(k); }
 
         internal static void Press(Vector3 screen)
         {
-            mouse = screen;
-            mouseDown[0] = true;
-            mouseHeld[0] = true;
-            touches.Clear();
-            touches.Add(new Touch { fingerId = 0, position = new Vector2(screen.x, screen.y), rawPosition = new Vector2(screen.x, screen.y), phase = TouchPhase.Began, tapCount = 1 });
+            mouseDown = true;
+            PlaceTouch(screen, TouchPhase.Began);
         }
 
         internal static void Release(Vector3 screen)
         {
-            mouse = screen;
-            mouseHeld[0] = false;
-            mouseUp[0] = true;
-            touches.Clear();
-            touches.Add(new Touch { fingerId = 0, position = new Vector2(screen.x, screen.y), rawPosition = new Vector2(screen.x, screen.y), phase = TouchPhase.Ended, tapCount = 1 });
+            PlaceTouch(screen, TouchPhase.Ended);
             releaseTouches = true;
+        }
+
+        // The mouse and the one touch (finger 0) at a screen point.
+        static void PlaceTouch(Vector3 screen, TouchPhase phase)
+        {
+            mouse = screen;
+            touches.Clear();
+            touches.Add(new Touch { fingerId = 0, position = new Vector2(screen.x, screen.y), rawPosition = new Vector2(screen.x, screen.y), phase = phase, tapCount = 1 });
         }
 
         internal static void BeginFrame()
         {
             down.Clear();
-            up.Clear();
-            for (int i = 0; i < 3; i++) { mouseDown[i] = false; mouseUp[i] = false; }
+            mouseDown = false;
             if (releaseTouches) { touches.Clear(); releaseTouches = false; }
             for (int i = 0; i < touches.Count; i++)
             {
@@ -83,8 +83,8 @@ namespace UnityEngine
         internal static void ResetAll()
         {
             script.Clear();
-            down.Clear(); held.Clear(); up.Clear();
-            for (int i = 0; i < 3; i++) { mouseDown[i] = mouseHeld[i] = mouseUp[i] = false; }
+            down.Clear(); held.Clear();
+            mouseDown = false;
             mouse = Vector3.zero;
             touches.Clear();
             releaseTouches = false;
