@@ -8,7 +8,6 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject go;
-        internal int serial;
 
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return (object)go == null ? null : go.transform; } }

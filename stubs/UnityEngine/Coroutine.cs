@@ -70,18 +70,16 @@ namespace UnityEngine
         internal readonly IEnumerator root;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool finished;
-        internal string methodName;
         internal Wait wait;
         internal int waitFrame;
         internal double waitUntil;
         internal Coroutine waitRoutine;
         internal AsyncOperation waitAsync;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator root, string methodName)
+        internal Coroutine(MonoBehaviour owner, IEnumerator root)
         {
             this.owner = owner;
             this.root = root;
-            this.methodName = methodName;
             stack.Push(root);
         }
 

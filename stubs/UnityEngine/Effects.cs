@@ -169,12 +169,8 @@ namespace UnityEngine
             }
         }
 
-        internal int lastPlayed;
-
-        public void Play() { startTime = Time.unscaledAsDouble; lastPlayed++; }
-        public void PlayOneShot(AudioClip shot, float volumeScale) { lastOneShot = shot; lastPlayed++; }
+        public void Play() { startTime = Time.unscaledAsDouble; }
+        public void PlayOneShot(AudioClip shot, float volumeScale) { }
         public void Stop() { startTime = -1; }
-
-        internal AudioClip lastOneShot;
     }
 }

@@ -17,14 +17,12 @@ namespace UnityEngine
         internal static readonly List<Object> pendingDestroys = new List<Object>();
         internal static readonly List<DelayedDestroy> delayedDestroys = new List<DelayedDestroy>();
         internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        internal static readonly List<string> sceneOrder = new List<string>();
         internal static string activeScene = "";
         internal static string pendingLoad;
         internal static readonly List<AsyncOperation> asyncLoads = new List<AsyncOperation>();
         internal static bool building;
         internal static List<MonoBehaviour> buildList = new List<MonoBehaviour>();
         internal static int registryVersion;
-        static int serialCounter;
         static int deadObjects, deadComponents, deadBehaviours;
 
         internal sealed class InvokeTimer
@@ -41,8 +39,6 @@ namespace UnityEngine
             internal Object target;
             internal double time;
         }
-
-        internal static int NextSerial() { return ++serialCounter; }
 
         internal static void AddComponentRecord(Component c)
         {
@@ -185,7 +181,6 @@ namespace UnityEngine
             Transform old = g.transformComp;
             RectTransform r = new RectTransform();
             r.go = g;
-            r.serial = old.serial;
             r.localPos = old.localPos; r.localRot = old.localRot; r.localScl = old.localScl;
             r.parentTransform = old.parentTransform;
             if ((object)old.parentTransform != null)

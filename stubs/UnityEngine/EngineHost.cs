@@ -20,10 +20,9 @@ namespace UnityEngine
 
         public static string ActiveScene { get { return Engine.activeScene; } }
 
-        // Registers a scene builder; registration order gives the build index. Kept across Reset.
+        // Registers a scene builder. Kept across Reset.
         public static void RegisterScene(string name, Action build)
         {
-            if (!Engine.sceneOrder.Contains(name)) Engine.sceneOrder.Add(name);
             Engine.scenes[name] = build;
         }
 

@@ -47,7 +47,6 @@ namespace UnityEngine
         internal void AttachRaw(Component c)
         {
             c.go = this;
-            c.serial = Engine.NextSerial();
             components.Add(c);
             Engine.AddComponentRecord(c);
         }

@@ -38,11 +38,11 @@ namespace UnityEngine
             if (!IsAlive(this) || (object)go == null || !go.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
-                Coroutine dead = new Coroutine(this, routine, null);
+                Coroutine dead = new Coroutine(this, routine);
                 dead.finished = true;
                 return dead;
             }
-            Coroutine co = new Coroutine(this, routine, null);
+            Coroutine co = new Coroutine(this, routine);
             Engine.coroutines.Add(co);
             co.Advance();
             return co;
