@@ -60,11 +60,7 @@ namespace UnityEngine
                 if (co.owner == this && !co.finished && co.root == routine) co.Stop();
         }
 
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in Engine.coroutines.ToArray())
-                if (co.owner == this) co.Stop();
-        }
+        public void StopAllCoroutines() { Engine.StopCoroutinesOf(this); }
 
         // ---- Invoke ------------------------------------------------------------------------------------
 
