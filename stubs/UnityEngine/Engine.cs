@@ -215,7 +215,6 @@ namespace UnityEngine
                     if (mb.enableCalled) { mb.enableCalled = false; Call(mb, mb.Messages.OnDisable); }
                     if (mb.awoken) { mb.awoken = false; Call(mb, mb.Messages.OnDestroy); }
                     StopCoroutinesOf(mb);
-                    foreach (InvokeTimer t in invokes) if (t.owner == mb) t.cancelled = true;
                     deadBehaviours++;
                 }
                 if (!c.destroyed)
@@ -257,7 +256,6 @@ namespace UnityEngine
                     if ((object)mb != null) { StopCoroutinesOf(mb); deadBehaviours++; }
                 }
             }
-            foreach (InvokeTimer t in invokes) if (t.owner.destroyed) t.cancelled = true;
             registryVersion++;
         }
 
