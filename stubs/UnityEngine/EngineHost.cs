@@ -88,16 +88,7 @@ namespace UnityEngine
 
         // A new prefab root: not in any scene, never found, no life-cycle, kept across scene loads. Children
         // parented under it are prefab content too. Instantiate makes live copies.
-        public static GameObject NewPrefab(string name, params Type[] components)
-        {
-            bool rect = false;
-            if (components != null) foreach (Type t in components) if (t == typeof(RectTransform)) rect = true;
-            GameObject g = new GameObject(name, rect, true);
-            if (components != null)
-                foreach (Type t in components)
-                    if (t != typeof(Transform) && t != typeof(RectTransform)) g.AddComponent(t);
-            return g;
-        }
+        public static GameObject NewPrefab(string name, params Type[] components) { return new GameObject(name, components, true); }
 
         // Fills the component's null serialized fields (public or [SerializeField]) whose type is GameObject,
         // Transform, RectTransform or a concrete component type of the stand-in engine with a new blank child

@@ -20,15 +20,11 @@ namespace UnityEngine
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, null) { }
 
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name, params Type[] components) : this(name, components, false) { }
+
+        internal GameObject(string name, Type[] components, bool prefab)
+            : this(name, components != null && Array.IndexOf(components, typeof(RectTransform)) >= 0, prefab)
         {
-            this.name = name;
-            bool rect = false;
-            if (components != null) foreach (Type t in components) if (t == typeof(RectTransform)) rect = true;
-            Transform tr = rect ? new RectTransform() : new Transform();
-            AttachRaw(tr);
-            transformComp = tr;
-            Engine.objects.Add(this);
             if (components != null)
                 foreach (Type t in components)
                     if (t != typeof(Transform) && t != typeof(RectTransform)) AddComponent(t);
