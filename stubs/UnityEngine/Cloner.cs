@@ -132,12 +132,7 @@ namespace UnityEngine
             for (Type k = type; k != null && k != typeof(object); k = k.BaseType)
             {
                 foreach (FieldInfo f in k.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
-                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
-                    if (!IsSerializableType(f.FieldType, 0)) continue;
-                    list.Add(f);
-                }
+                    if (!f.IsInitOnly && IsSerializableField(f)) list.Add(f);
             }
             result = list.ToArray();
             fieldCache[type] = result;
@@ -153,7 +148,6 @@ namespace UnityEngine
             if (t.IsArray) return t.GetArrayRank() == 1 && IsSerializableType(t.GetElementType(), depth + 1);
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializableType(t.GetGenericArguments()[0], depth + 1);
             if (t.IsInterface || t == typeof(object) || t.IsPointer) return false;
-            if (t.IsGenericType && t.Namespace != null && t.Namespace.StartsWith("System")) return false;
             if (t.Namespace != null && t.Namespace.StartsWith("System")) return false;
             if (t.IsValueType) return true;
             return t.IsDefined(typeof(SerializableAttribute), false);
