@@ -44,33 +44,22 @@ namespace UnityEngine
             foreach (KeyValuePair<Component, Component> p in pairs) CopyFields(p.Key, p.Value, map, 0);
 
             Transform t = clone.transform;
-            if (parent != null)
+            if (hasPose)
             {
-                if (hasPose)
-                {
-                    t.SetParent(parent, false);
-                    t.position = position;
-                    t.rotation = rotation;
-                }
-                else if (worldPositionStays)
+                if (parent != null) t.SetParent(parent, false);
+                t.position = position;
+                t.rotation = rotation;
+            }
+            else
+            {
+                // the clone starts at the original's world pose (for a root original that is its local pose)
+                if (parent == null || worldPositionStays)
                 {
                     t.localPos = srcRoot.transform.position;
                     t.localRot = srcRoot.transform.rotation;
                     t.localScl = srcRoot.transform.lossyScale;
-                    t.SetParent(parent, true);
                 }
-                else t.SetParent(parent, false);
-            }
-            else if (hasPose)
-            {
-                t.position = position;
-                t.rotation = rotation;
-            }
-            else if ((object)srcRoot.transform.parentTransform != null)
-            {
-                t.localPos = srcRoot.transform.position;
-                t.localRot = srcRoot.transform.rotation;
-                t.localScl = srcRoot.transform.lossyScale;
+                if (parent != null) t.SetParent(parent, worldPositionStays);
             }
 
             if (Engine.building) Engine.buildList.AddRange(scripts);
