@@ -106,7 +106,7 @@ namespace UnityEngine
             return g;
         }
 
-        static object CreateInstance(Type t)
+        internal static object CreateInstance(Type t)
         {
             ConstructorInfo ctor = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
             if (ctor != null) return ctor.Invoke(null);
