@@ -44,33 +44,22 @@ namespace UnityEngine
             foreach (KeyValuePair<Component, Component> p in pairs) CopyFields(p.Key, p.Value, map, 0);
 
             Transform t = clone.transform;
-            if (parent != null)
+            if (hasPose)
             {
-                if (hasPose)
-                {
-                    t.SetParent(parent, false);
-                    t.position = position;
-                    t.rotation = rotation;
-                }
-                else if (worldPositionStays)
+                if (parent != null) t.SetParent(parent, false);
+                t.position = position;
+                t.rotation = rotation;
+            }
+            else
+            {
+                // the clone starts at the original's world pose (for a root original that is its local pose)
+                if (parent == null || worldPositionStays)
                 {
                     t.localPos = srcRoot.transform.position;
                     t.localRot = srcRoot.transform.rotation;
                     t.localScl = srcRoot.transform.lossyScale;
-                    t.SetParent(parent, true);
                 }
-                else t.SetParent(parent, false);
-            }
-            else if (hasPose)
-            {
-                t.position = position;
-                t.rotation = rotation;
-            }
-            else if ((object)srcRoot.transform.parentTransform != null)
-            {
-                t.localPos = srcRoot.transform.position;
-                t.localRot = srcRoot.transform.rotation;
-                t.localScl = srcRoot.transform.lossyScale;
+                if (parent != null) t.SetParent(parent, worldPositionStays);
             }
 
             if (Engine.building) Engine.buildList.AddRange(scripts);
@@ -117,7 +106,7 @@ namespace UnityEngine
             return g;
         }
 
-        static object CreateInstance(Type t)
+        internal static object CreateInstance(Type t)
         {
             ConstructorInfo ctor = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
             if (ctor != null) return ctor.Invoke(null);
@@ -132,12 +121,7 @@ namespace UnityEngine
             for (Type k = type; k != null && k != typeof(object); k = k.BaseType)
             {
                 foreach (FieldInfo f in k.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
-                    if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) continue;
-                    if (!IsSerializableType(f.FieldType, 0)) continue;
-                    list.Add(f);
-                }
+                    if (!f.IsInitOnly && IsSerializableField(f)) list.Add(f);
             }
             result = list.ToArray();
             fieldCache[type] = result;
@@ -153,7 +137,6 @@ namespace UnityEngine
             if (t.IsArray) return t.GetArrayRank() == 1 && IsSerializableType(t.GetElementType(), depth + 1);
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializableType(t.GetGenericArguments()[0], depth + 1);
             if (t.IsInterface || t == typeof(object) || t.IsPointer) return false;
-            if (t.IsGenericType && t.Namespace != null && t.Namespace.StartsWith("System")) return false;
             if (t.Namespace != null && t.Namespace.StartsWith("System")) return false;
             if (t.IsValueType) return true;
             return t.IsDefined(typeof(SerializableAttribute), false);

@@ -38,11 +38,11 @@ namespace UnityEngine
             if (!IsAlive(this) || (object)go == null || !go.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
-                Coroutine dead = new Coroutine(this, routine, null);
+                Coroutine dead = new Coroutine(this, routine);
                 dead.finished = true;
                 return dead;
             }
-            Coroutine co = new Coroutine(this, routine, null);
+            Coroutine co = new Coroutine(this, routine);
             Engine.coroutines.Add(co);
             co.Advance();
             return co;
@@ -60,11 +60,7 @@ namespace UnityEngine
                 if (co.owner == this && !co.finished && co.root == routine) co.Stop();
         }
 
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in Engine.coroutines.ToArray())
-                if (co.owner == this) co.Stop();
-        }
+        public void StopAllCoroutines() { Engine.StopCoroutinesOf(this); }
 
         // ---- Invoke ------------------------------------------------------------------------------------
 
