@@ -38,18 +38,6 @@ namespace UnityEngine
         /// <summary>The world-space axis-aligned box (min, max).</summary>
         internal abstract void GetBox(out Vector2 min, out Vector2 max);
 
-        internal static Vector2 LossyScale(Transform t)
-        {
-            float x = 1f, y = 1f;
-            for (Transform k = t; k != null; k = k.parent)
-            {
-                Vector3 s = k.localScale;
-                x *= s.x;
-                y *= s.y;
-            }
-            return new Vector2(x, y);
-        }
-
         /// <summary>Enabled, on an active object, and (if it has a body) the body is simulated.</summary>
         internal bool Participates()
         {
@@ -65,7 +53,7 @@ namespace UnityEngine
 
         internal override void GetBox(out Vector2 min, out Vector2 max)
         {
-            Vector2 s = LossyScale(transform);
+            Vector3 s = transform.lossyScale;
             Vector3 p = transform.position;
             Vector2 c = new Vector2(p.x + offset.x * s.x, p.y + offset.y * s.y);
             Vector2 half = new Vector2(Mathf.Abs(size.x * s.x) * 0.5f, Mathf.Abs(size.y * s.y) * 0.5f);
