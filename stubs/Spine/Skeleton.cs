@@ -79,15 +79,9 @@ namespace Spine
         /// </summary>
         public Vector3 GetWorldPosition(Transform parentTransform)
         {
-            float sx = 1f, sy = 1f;
-            for (Transform t = parentTransform; t != null; t = t.parent)
-            {
-                Vector3 s = t.localScale;
-                sx *= s.x;
-                sy *= s.y;
-            }
+            Vector3 s = parentTransform.lossyScale;
             Vector3 p = parentTransform.position;
-            return new Vector3(p.x + WorldX * sx, p.y + WorldY * sy, p.z);
+            return new Vector3(p.x + WorldX * s.x, p.y + WorldY * s.y, p.z);
         }
 
         /// <summary>The bone's rotation in skeleton space (about z).</summary>
