@@ -38,12 +38,13 @@ namespace UnityEngine
         /// <summary>The world-space axis-aligned box (min, max).</summary>
         internal abstract void GetBox(out Vector2 min, out Vector2 max);
 
-        /// <summary>Enabled, on an active object, and (if it has a body) the body is simulated.</summary>
-        internal bool Participates()
+        /// <summary>Enabled, on an active object, and (if it has a body) the body is simulated; body: its attachedRigidbody.</summary>
+        internal bool Participates(out Rigidbody2D body)
         {
+            body = null;
             if (this == null || !enabled || !gameObject.activeInHierarchy) return false;
-            Rigidbody2D b = attachedRigidbody;
-            return b == null || b.simulated;
+            body = attachedRigidbody;
+            return body == null || body.simulated;
         }
     }
 

@@ -150,7 +150,8 @@ namespace UnityEngine
         {
             foreach (Collider2D c in Registry.Live<Collider2D>())
             {
-                if (!c.Participates()) continue;
+                Rigidbody2D body;
+                if (!c.Participates(out body)) continue;
                 if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 float z = c.transform.position.z;
                 if (z < minDepth || z > maxDepth) continue;
@@ -172,10 +173,9 @@ namespace UnityEngine
             List<Entry> entries = new List<Entry>();
             foreach (Collider2D c in Registry.Live<Collider2D>())
             {
-                if (!c.Participates()) continue;
                 Entry e = new Entry();
+                if (!c.Participates(out e.body)) continue;
                 e.collider = c;
-                e.body = c.attachedRigidbody;
                 c.GetBox(out e.min, out e.max);
                 entries.Add(e);
             }
