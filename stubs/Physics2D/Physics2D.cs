@@ -101,28 +101,21 @@ namespace UnityEngine
                 Vector2 min, max;
                 c.GetBox(out min, out max);
                 float tEnter, tExit;
-                Vector2 normal;
-                if (!Slab(origin, d, min, max, out tEnter, out tExit, out normal)) continue;
+                if (!Slab(origin, d, min, max, out tEnter, out tExit)) continue;
                 if (tExit < 0f || tEnter > distance) continue;
-                float t = Mathf.Max(0f, tEnter);
-                if (tEnter < 0f) normal = -d;
                 RaycastHit2D h = new RaycastHit2D();
                 h.collider = c;
-                h.distance = t;
-                h.point = origin + d * t;
-                h.normal = normal;
-                h.fraction = float.IsInfinity(distance) || distance == 0f ? 0f : t / distance;
+                h.distance = Mathf.Max(0f, tEnter);
                 hits.Add(h);
             }
             hits.Sort((x, y) => x.distance.CompareTo(y.distance));
             return hits.ToArray();
         }
 
-        private static bool Slab(Vector2 o, Vector2 d, Vector2 min, Vector2 max, out float tEnter, out float tExit, out Vector2 normal)
+        private static bool Slab(Vector2 o, Vector2 d, Vector2 min, Vector2 max, out float tEnter, out float tExit)
         {
             tEnter = float.NegativeInfinity;
             tExit = float.PositiveInfinity;
-            normal = Vector2.zero;
             for (int axis = 0; axis < 2; axis++)
             {
                 float oo = axis == 0 ? o.x : o.y, dd = axis == 0 ? d.x : d.y;
@@ -133,13 +126,8 @@ namespace UnityEngine
                     continue;
                 }
                 float t1 = (lo - oo) / dd, t2 = (hi - oo) / dd;
-                float sign = -1f;
-                if (t1 > t2) { float tmp = t1; t1 = t2; t2 = tmp; sign = 1f; }
-                if (t1 > tEnter)
-                {
-                    tEnter = t1;
-                    normal = axis == 0 ? new Vector2(sign, 0f) : new Vector2(0f, sign);
-                }
+                if (t1 > t2) { float tmp = t1; t1 = t2; t2 = tmp; }
+                if (t1 > tEnter) tEnter = t1;
                 if (t2 < tExit) tExit = t2;
                 if (tEnter > tExit) return false;
             }
