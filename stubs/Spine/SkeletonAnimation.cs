@@ -1,15 +1,13 @@
 // Stand-in for Spine.Unity's SkeletonAnimation: a skeleton with an AnimationState that advances on
 // the engine's animation step (SkeletonTick: scaled time × timeScale) while the component is
-// active and enabled. The starting animation (_animationName, loop) is set when the skeleton is built.
-// Initialize(true) keeps the same AnimationState object (and its subscribers), clearing its tracks.
+// active and enabled. Initialize(true) keeps the same AnimationState object (and its subscribers),
+// clearing its tracks.
 using UnityEngine;
 
 namespace Spine.Unity
 {
     public class SkeletonAnimation : SkeletonRenderer
     {
-        [SerializeField] private string _animationName;
-        public bool loop;
         public float timeScale = 1f;
 
         private AnimationState stateObj;
@@ -31,13 +29,6 @@ namespace Spine.Unity
             {
                 stateObj.ClearTracks();
                 stateObj.Data = data;
-            }
-            if (data != null && !string.IsNullOrEmpty(_animationName))
-            {
-                if (data.FindAnimation(_animationName) != null)
-                    stateObj.SetAnimation(0, _animationName, loop);
-                else
-                    Debug.LogError("SkeletonAnimation " + name + ": animation not found: " + _animationName);
             }
         }
 

@@ -1,7 +1,7 @@
 // Stand-in for Spine.Unity's SkeletonGraphic (the UI variant of a skeleton): its AnimationState
 // advances on the engine's animation step (scaled time × timeScale) while active and enabled and not
-// frozen; startingAnimation/startingLoop are set when the skeleton is built (Awake, Initialize(true),
-// or first use after the asset was assigned). `color` is kept as state (nothing is drawn).
+// frozen; the state is built in Awake, on Initialize(true), or on first use after the asset was
+// assigned. `color` is kept as state (nothing is drawn).
 // Initialize(true) keeps the same AnimationState object, clearing its tracks.
 using UnityEngine;
 
@@ -10,8 +10,6 @@ namespace Spine.Unity
     public class SkeletonGraphic : MonoBehaviour
     {
         public SkeletonDataAsset skeletonDataAsset;
-        public string startingAnimation;
-        public bool startingLoop;
         public float timeScale = 1f;
         public bool freeze;
         public Color color = Color.white;
@@ -43,13 +41,6 @@ namespace Spine.Unity
             {
                 stateObj.ClearTracks();
                 stateObj.Data = data;
-            }
-            if (data != null && !string.IsNullOrEmpty(startingAnimation))
-            {
-                if (data.FindAnimation(startingAnimation) != null)
-                    stateObj.SetAnimation(0, startingAnimation, startingLoop);
-                else
-                    Debug.LogError("SkeletonGraphic " + name + ": animation not found: " + startingAnimation);
             }
         }
 
