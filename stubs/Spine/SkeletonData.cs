@@ -1,6 +1,6 @@
 // Stand-in for Spine's skeleton data: the bones (setup offsets only), the event names and the
-// animations (name, duration, timed events) that a SkeletonDataAsset reads from its JSON or that
-// code builds. No meshes, slots, skins or curves are kept: nothing is drawn here.
+// animations (name, duration, timed events) that a SkeletonDataAsset reads from its JSON.
+// No meshes, slots, skins or curves are kept: nothing is drawn here.
 using System;
 using System.Collections.Generic;
 
@@ -32,19 +32,6 @@ namespace Spine
             for (int i = 0; i < animations.Count; i++)
                 if (animations[i].Name == animationName) return animations[i];
             return null;
-        }
-
-        /// <summary>Adds (or replaces) a bone; x/y are its offset from the parent, in world units.</summary>
-        public BoneData AddBone(string boneName, float x, float y, string parentName = null)
-        {
-            BoneData parent = parentName == null ? null : FindBone(parentName);
-            if (parentName != null && parent == null)
-                throw new ArgumentException("Parent bone not found: " + parentName, "parentName");
-            BoneData old = FindBone(boneName);
-            if (old != null) bones.Remove(old);
-            BoneData b = new BoneData(boneName, x, y, 0f, parent);
-            bones.Add(b);
-            return b;
         }
 
         /// <summary>The event with this name, declared on first use.</summary>

@@ -4,7 +4,7 @@
 // other timelines } }. An animation's duration is its "duration" number when present (an addition
 // of this stand-in), else the largest "time" found anywhere inside the animation's timelines.
 // Everything else (slots, skins, attachments, curves) is ignored. Resources.Load hands the file's text
-// to LoadJson; code can also build one: CreateInstance, then LoadJson(text) or AddBone/AddAnimation.
+// to LoadJson; code can also build one: CreateInstance, then LoadJson(text).
 using System;
 using System.Globalization;
 using System.Text.Json;
@@ -22,16 +22,6 @@ namespace Spine.Unity
         {
             if (skeletonData == null) skeletonData = new SkeletonData { Name = name };
             return skeletonData;
-        }
-
-        public BoneData AddBone(string boneName, float x, float y, string parentName = null)
-        {
-            return GetSkeletonData(true).AddBone(boneName, x, y, parentName);
-        }
-
-        public Animation AddAnimation(string animationName, float duration)
-        {
-            return GetSkeletonData(true).AddAnimation(animationName, duration);
         }
 
         /// <summary>Replaces the skeleton data with the one described by this Spine-format JSON text.</summary>
