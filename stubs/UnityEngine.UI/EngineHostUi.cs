@@ -293,14 +293,8 @@ namespace UnityEngine
         private static List<GameObject> HierarchyOrder()
         {
             List<GameObject> list = new List<GameObject>();
-            foreach (Transform r in Roots()) Walk(r, list);
+            foreach (Transform r in Roots()) list.AddRange(Engine.Walk(r.gameObject, true));
             return list;
-        }
-
-        private static void Walk(Transform t, List<GameObject> list)
-        {
-            list.Add(t.gameObject);
-            for (int i = 0; i < t.childCount; i++) Walk(t.GetChild(i), list);
         }
     }
 }
