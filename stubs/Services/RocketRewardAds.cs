@@ -4,19 +4,8 @@
 using System;
 using UnityEngine;
 
-public class RocketRewardAds
+public class RocketRewardAds : Singleton<RocketRewardAds>
 {
-    private static RocketRewardAds instance;
-
-    public static RocketRewardAds Instance
-    {
-        get
-        {
-            if (instance == null) instance = new RocketRewardAds();
-            return instance;
-        }
-    }
-
     public bool IsReady()
     {
         return true;
