@@ -3,7 +3,7 @@
 // - runtime listeners (AddListener / RemoveListener / RemoveAllListeners): plain delegates in a
 //   private, non-serialized list, so Instantiate does NOT copy them (as in the engine);
 // - persistent calls (what a scene or prefab file would hold): a serialized List<PersistentCall>
-//   naming a target Object and a method, with an optional int/float/string/bool argument. They
+//   naming a target Object and a method, with an optional bool argument. They
 //   are cloned by Instantiate (the target is remapped into the clone when it lies inside it) and
 //   invoked by reflection. Host/scene code adds them with AddPersistentListener(...).
 // Invoke runs the persistent calls first, then the runtime listeners, in the order they were added.
@@ -22,9 +22,6 @@ namespace UnityEngine.Events
         EventDefined = 0,
         /// <summary>No argument.</summary>
         Void = 1,
-        Int = 2,
-        Float = 3,
-        String = 4,
         Bool = 5
     }
 
@@ -35,9 +32,6 @@ namespace UnityEngine.Events
         public Object target;
         public string methodName;
         public PersistentListenerMode mode;
-        public int intArgument;
-        public float floatArgument;
-        public string stringArgument;
         public bool boolArgument;
 
         [NonSerialized] private MethodInfo cachedMethod;
@@ -52,9 +46,6 @@ namespace UnityEngine.Events
             switch (mode)
             {
                 case PersistentListenerMode.Void: wanted = new Type[0]; break;
-                case PersistentListenerMode.Int: wanted = new[] { typeof(int) }; break;
-                case PersistentListenerMode.Float: wanted = new[] { typeof(float) }; break;
-                case PersistentListenerMode.String: wanted = new[] { typeof(string) }; break;
                 case PersistentListenerMode.Bool: wanted = new[] { typeof(bool) }; break;
                 default: wanted = eventTypes; break;
             }
@@ -91,9 +82,6 @@ namespace UnityEngine.Events
             switch (mode)
             {
                 case PersistentListenerMode.Void: args = new object[0]; break;
-                case PersistentListenerMode.Int: args = new object[] { intArgument }; break;
-                case PersistentListenerMode.Float: args = new object[] { floatArgument }; break;
-                case PersistentListenerMode.String: args = new object[] { stringArgument }; break;
                 case PersistentListenerMode.Bool: args = new object[] { boolArgument }; break;
                 default: args = eventArgs; break;
             }
