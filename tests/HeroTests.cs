@@ -61,9 +61,9 @@ public class HeroTests
         hero = byWave ? Wave(id) : Summon(id);
         BaseCharacterController target = byWave ? Summon(targetId) : Wave(targetId);
         float at = standLong ? hero.infoParameter.rangerAttackLong + 1.5f : stand ? hero.infoParameter.rangerAttackShort + 1.5f : 9f;
-        stand |= standLong;
-        if (stand && !standLong)
+        if (stand)
             hero.infoParameter.rangerAttackLong = hero.infoParameter.rangerAttackShort;
+        stand |= standLong;
         target.mtrans.position = hero.mtrans.position + new Vector3(byWave ? -at : at, 0f, 0f);
         hero.infoParameter.damageShort = 1;
         hero.infoParameter.damageLong = 100;
