@@ -85,6 +85,13 @@ public class ShopTests
         Assert.Equal(coin + 1000, P.coin);
         Assert.Equal(1, GameMannager.GetCurrentIndexProcessQuest((ProcessQuestTypeId)2000));
         Assert.Equal("5/10", EngineHost.FindAny("ProcessClaim1").GetComponentInChildren<Text>().text);
+        // Steps 1 to 3 show three, two and three rewards: the slot hidden at step 2 shows again.
+        P.AddQuantityItem(2000, 35);
+        TestGame.Tap("ProcessQuestClose");
+        TestGame.Tap("ProcessQuestButton");
+        TestGame.Tap("ProcessClaim1");
+        TestGame.Tap("ProcessClaim1");
+        Assert.Equal(3, EngineHost.FindAny("ProcessClaim1").transform.parent.GetComponentsInChildren<DailyQuestItemRewarder>().Length);
     }
 
     [Fact]
