@@ -6,6 +6,7 @@ public class SpecialOfferPackSwapImage : MonoBehaviour
     [SerializeField]
     Sprite[] listAllPack;
 
+    [SerializeField]
     Image imgShower;
     
     /// <summary>

@@ -180,6 +180,9 @@ public class ShopTests
         Assert.False(TestGame.Shown("SpecialPack"));
         TestGame.Tap("StarterPackButton");
         Assert.True(TestGame.Shown("StarterPack(Clone)"));
+        GameObject swap = EngineHost.NewPrefab("PackSwap");
+        EngineHost.FillFields(swap.AddComponent<SpecialOfferPackSwapImage>());
+        Assert.False(UnityEngine.Object.Instantiate(swap).transform.Find("imgShower").gameObject.activeSelf);
     }
 
     [Fact]
