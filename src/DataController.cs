@@ -635,6 +635,7 @@ public class DataController : MonoBehaviour
 
         ParameterActiveSkill parameterActiveSkillFinal = new ParameterActiveSkill();
         parameterActiveSkillFinal.parameter = heroes.listBonousActiveSkills[star - 1].parameter;
+        parameterActiveSkillFinal.idPassive = heroes.listBonousActiveSkills[star - 1].idPassive;
         parameterActiveSkillFinal.parameter *= GetRateBonusLevelSkill(level[star - 1]);
         GetBonusActiveSkill(heroes, parameterActiveSkillFinal, extraAttribute);
         return extraAttribute;

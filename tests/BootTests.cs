@@ -33,6 +33,10 @@ public class BootTests
         Assert.True(Context.isInited);
         Assert.Equal("弓箭手", data.shopdataController.listDataHeroes[0].nameItem);
         Assert.Equal(24, DataConfig.HASH_ID_HEORES[(int)data.shopdataController.listDataHeroes[24].id]);
+        // At one star the highest-star bonus is the all-star one: hero 60's first skill adds speed.
+        int[] skillLevels = { 1 };
+        Assert.Equal(data.GetBonusActiveSkills(60, 1, skillLevels).speed, data.GetBonusActiveSkills(60, 1, skillLevels, false).speed);
+        Assert.NotEqual(0f, data.GetBonusActiveSkills(60, 1, skillLevels, false).speed);
 
         GameMannager.LoadSceneWithLoading("02 BuildUp");
         TestGame.WaitForScene("98 LoadingScene");
