@@ -100,7 +100,7 @@ public class LobbyVideoRewardButton : MonoBehaviour
 
     void OnReaward(ShowResult result)
     {
-        if (result == ShowResult.Skipped)
+        if (result == ShowResult.Skipped || result == ShowResult.Failed)
         {
             isDone = true;
         }

@@ -192,6 +192,11 @@ public class LobbyTests
         TestGame.Tap("VideoRewardButton");
         EngineHost.Step(2);
         Assert.Equal(gem + coin, P.gem + P.coin);
+        // A video that ends failed frees the button again.
+        Find("VideoRewardButton").SendMessage("OnReaward", ShowResult.Failed);
+        TestGame.Tap("VideoRewardButton");
+        EngineHost.Step(2);
+        Assert.NotEqual(gem + coin, P.gem + P.coin);
     }
 
     [Fact]
