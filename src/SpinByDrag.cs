@@ -99,9 +99,8 @@ public class SpinByDrag : MonoBehaviour
         // about one second.
         velocity = MAX_FORCE - (acceleration * deltaTime);
         transform.Rotate(new Vector3(0f, 0f, direction != Direction.LEFT ? velocity : -velocity));
-        // Stops once speed is within 0.05 of zero; if it skips past that band it turns negative
-        // and spins the other way.
-        if (Mathf.Abs(velocity) < MIN_AMOUNT_SPIN)
+        // Stops once speed falls under 0.05, also when a frame takes it past zero.
+        if (velocity < MIN_AMOUNT_SPIN)
         {
             velocity = 0f;
             direction = Direction.NONE;
@@ -120,7 +119,7 @@ public class SpinByDrag : MonoBehaviour
         mouseOffsetX = mousePosition.x - mouseReference.x;
         // Drag to the right turns clockwise; sensittivity scales world units to degrees per frame.
         rotation.z = -mouseOffsetX * sensittivity;
-        transform.Rotate(rotation);
+        transform.Rotate(new Vector3(0f, 0f, rotation.z));
         // Reference moves every frame, so each frame rotates only by that frame's delta.
         mouseReference = mousePosition;
     }

@@ -42,6 +42,12 @@ public class LobbyTests
         for (int i = 0; i < 5 && BackObj.IsAnyPopUpOpen(); i++) EngineHost.Back();
         Assert.False(TestGame.Shown("DailyLoginClose") || TestGame.Shown("BeginDailyClose"));
         Assert.False(Find("Popup").activeSelf);
+        // A touch on a tilted globe turns it on Z alone.
+        GameObject globe = EngineHost.NewPrefab("Globe");
+        globe.transform.localEulerAngles = new Vector3(10f, 0f, 0f);
+        SpinByDrag spin = Object.Instantiate(globe).AddComponent<SpinByDrag>();
+        EngineHost.Touch(0f, 0f);
+        Assert.Equal(10f, spin.transform.localEulerAngles.x, 3);
         EngineHost.Back();
         Assert.Equal("退出", TestGame.TextOf("PopupTitle"));
         TestGame.Tap("PopupNo");
