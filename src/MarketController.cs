@@ -429,13 +429,13 @@ public class MarketController : MonoBehaviour
         while (true)
         {
             TimeSpan deltaDate = DeltaTimeSpan();
-            // Seconds left within the current minute. For example, 754.4 s left rounds to 754;
+            // Seconds left within the current minute. For example, 754.6 s left truncates to 754;
             // Minutes is 12, so 754 − 720 = 34, shown as 12:34.
-            int seconds = (int)Math.Round(deltaDate.TotalSeconds) - deltaDate.Days * 86400 - deltaDate.Hours * 3600 - deltaDate.Minutes * 60;
+            int seconds = (int)deltaDate.TotalSeconds - deltaDate.Days * 86400 - deltaDate.Hours * 3600 - deltaDate.Minutes * 60;
             if (deltaDate.TotalSeconds <= 0)
             {
                 RefreshStore();
-                marketView.ShowTime(string.Format(stringTimeShow, defaultSpan.Minutes, defaultSpan.Seconds));
+                marketView.ShowTime(string.Format(stringTimeShow, (int)defaultSpan.TotalMinutes, defaultSpan.Seconds));
             }
             else
             {
