@@ -38,6 +38,7 @@ public class WeaponS2KingFrozenController : BaseWeaponController
     public override void ColliderFlatform()
     {
         isFire = false;
+        mGameObj.SetActive(false);
     }
 
     public override void ColliderTargetCharacter(GameObject gameobj)

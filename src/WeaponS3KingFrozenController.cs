@@ -46,10 +46,6 @@ public class WeaponS3KingFrozenController : BaseWeaponController
         {
             SpawnBlockIce(targetGetBase.mtrans.position);
         }
-
-        // The first character hit switches the collider off, so later overlaps get no damage
-        // unless it is enabled again.
-        box2D.enabled = false;
     }
 
     public override void ColliderTargetTower(GameObject gameobj)
@@ -76,7 +72,6 @@ public class WeaponS3KingFrozenController : BaseWeaponController
         }
 
         towerController.AddHp(-damageCurrent);
-        box2D.enabled = false;
     }
 
     public void Fire(float timeDisable, Vector3 posNew, int dir, float damage, BaseCharacterController characterController)

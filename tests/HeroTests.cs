@@ -217,6 +217,11 @@ public class HeroTests
 
         warrior.RecoveryHP();
         Assert.Equal(warrior.infoParameter.hpMax, warrior.infoParameter.hp);
+        // A unit made without a regen effect is healed all the same.
+        warrior.publicInfo.objFxRegenHp = null;
+        warrior.infoParameter.hp = 1f;
+        warrior.RecoveryHP();
+        Assert.Equal(warrior.infoParameter.hpMax, warrior.infoParameter.hp);
 
         BaseCharacterController wolf = Summon(64, 4);
         wolf.AddHP(-1e6f);
@@ -232,7 +237,7 @@ public class HeroTests
     [Fact]
     public void Rules_SpecialsLandWhereTheirDecidePicks()
     {
-        foreach (var c in new[] { new { id = Bat, dist = 1.2f }, new { id = 58, dist = 6.5f } })
+        foreach (var c in new[] { new { id = Bat, dist = 1.2f }, new { id = 58, dist = 6.5f }, new { id = 53, dist = 2.5f } })
         {
             StartBattle();
             BaseCharacterController hero = Wave(c.id);
@@ -257,11 +262,26 @@ public class HeroTests
         victim.mtrans.position = king.mtrans.position - new Vector3(4f, 0f, 0f);
         victim.infoParameter.damageShort = 0;
         victim.infoParameter.hp = 1f;
+        BaseCharacterController second = Summon(Warrior);
+        second.stateParameter.isStun = true;
+        second.rig2d.velocity = Vector2.zero;
+        second.infoParameter.hp = 1f;
         king.ChargeFullTimeSkillSpecial();
         TestGame.WaitUntil(() => TestGame.Side(1).listCharacter.Any(c => c is IceFrozenKing), 20f);
         IceFrozenKing ice = (IceFrozenKing)TestGame.Side(1).listCharacter.First(c => c is IceFrozenKing);
         Assert.False(victim.gameObject.activeSelf && !victim.stateParameter.isDie);
         Assert.Equal(ice.dataCharacter.health, ice.infoParameter.hp);
+        // An enemy that walks into the blast while it lasts is hit too.
+        second.mtrans.position = king.mtrans.position - new Vector3(3f, 0f, 0f);
+        Assert.True(NextHit(second, 0.3f) < 0f);
+        // A short-attack shard that meets the ground on its way goes back to its pool.
+        var shard = ObjectPoolManager.instance.SpawnObjInGame(2, DataController.Instance.dataResourceIngame).GetComponent<WeaponS2KingFrozenController>();
+        shard.InitConstant(2);
+        shard.mTrans.position = king.mtrans.position + new Vector3(0f, 2.4f, 0f);
+        shard.mGameObj.SetActive(true);
+        shard.Fire(king.mtrans.position - new Vector3(10f, 0f, 0f), 0.25f, 0f, king.direction, king);
+        EngineHost.Wait(1f);
+        Assert.False(shard.mGameObj.activeSelf);
         Assert.DoesNotContain(EngineHost.Errors, e => e.Contains("Exception"));
     }
 }
