@@ -222,9 +222,9 @@ public class AttackChampionState : AttackCharacterState {
         }
         else {
             FunctionHelper.ShowDebugColor("target");
+            posTarget = characterController.infoParameter.posTarget;
             if (characterController.directionTower == -1) {
-                // Otherwise the target is offset by the body range from the previously stored
-                // target.
+                // Otherwise the landing point is the decided target, offset by the body range.
                 posTarget.x -= characterController.publicInfo.rangerBody;
             }
             else {

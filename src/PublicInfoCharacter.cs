@@ -142,6 +142,9 @@ public class PublicInfoCharacter : MonoBehaviour
 
     public void SetActiveFxHP()
     {
+        if (objFxRegenHp == null)
+            return;
+
         // Turning the effect off and on again restarts it when it is already playing.
         objFxRegenHp.SetActive(false);
         objFxRegenHp.SetActive(true);
