@@ -49,9 +49,8 @@ public class AttackArcaneMageState : AttackCharacterState
     {
         BaseWeaponController weaponController = ObjectPoolManager.instance.SpawnWeapon(characterController.idCharacter);
         posFire = characterController.aniController.GetPosBoneAttack();
-        // Angle and speed go in the order 0 and engleS1, the opposite of the short attack.
         weaponController.StartFireWithEngleAndSpeed(posFire,
-                    characterController.direction, 0, engleS1, characterController, characterController.infoParameter.damageShort);
+                    characterController.direction, engleS1, speedS1, characterController, characterController.infoParameter.damageShort);
     }
 
     public override void AttackSpecial()
