@@ -371,8 +371,8 @@ public class BaseCharacterController : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts down once per second by starting a new copy of itself; only the first coroutine is
-    /// tracked, so StopCoroutine on the field doesn't stop the chain.
+    /// Counts down once per second by starting a new copy of itself; each copy is kept in the field,
+    /// so StopCoroutine on the field stops the chain.
     /// </summary>
     public virtual IEnumerator ViewCountDownS3()
     {
@@ -384,7 +384,8 @@ public class BaseCharacterController : MonoBehaviour
             this.publicInfo.SetViewProcessS3(this.timeCountDownSkillTemp, this.timeCountDown);
         }else{
             this.publicInfo.SetViewProcessS3(this.timeCountDownSkillTemp, this.timeCountDown);
-            StartCoroutine(this.ViewCountDownS3());
+            this.ieViewCountDownSkillSpecail = this.ViewCountDownS3();
+            StartCoroutine(this.ieViewCountDownSkillSpecail);
         }
     }
 
