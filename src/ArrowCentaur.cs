@@ -84,7 +84,7 @@ public class ArrowCentaur : BaseWeaponController
         }
         else
         {
-            if (dirArrow.x > 0)
+            if (dirArrow.x < 0)
             {
                 // do ve sat sai, nen phai set lai
                 tempVector3.x = -1.0f;

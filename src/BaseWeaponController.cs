@@ -199,8 +199,8 @@ public class BaseWeaponController : MonoBehaviour
 
         rig2d.velocity = dirArrow * currentSpeed;
 
-        // For dir == -1 the scale is reset to (1, 1); the flip to -1 only runs when x is still
-        // positive after the forcing above, which does not happen for other dir values.
+        // For dir == -1 the scale is reset to (1, 1); other dir values, which the forcing above
+        // sends toward -x, flip it to -1.
         if (dir == -1)
         {
             tempVector3.x = 1;
@@ -209,7 +209,7 @@ public class BaseWeaponController : MonoBehaviour
         }
         else
         {
-            if (dirArrow.x > 0)
+            if (dirArrow.x < 0)
             {
                 tempVector3.x = -1;
                 tempVector3.y = 1;

@@ -60,7 +60,7 @@ public class BulletSpiderGreen : BaseWeaponController
         }
         else
         {
-            if (dirArrow.x > 0)
+            if (dirArrow.x < 0)
             {
                 // do ve sat sai, nen phai set lai
                 tempVector3.x = -1.0f;

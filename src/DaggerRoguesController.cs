@@ -12,13 +12,13 @@ public class DaggerRoguesController : BaseWeaponController {
     {
         base.StartFireWithEngleAndSpeed(pos, dir, engle, speed, characterController, damage);
         // Facing -1 keeps normal scale; otherwise the sprite is mirrored when the flight heads
-        // right.
+        // left.
         if(dir == -1)
         {
             tempVector3.x = 1;
             tempVector3.y = 1;
             mTrans.localScale = tempVector3;
-        }else if(dirArrow.x > 0)
+        }else if(dirArrow.x < 0)
         {
             tempVector3.x = -1;
             tempVector3.y = 1;
