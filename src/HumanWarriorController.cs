@@ -40,9 +40,9 @@ public class HumanWarriorController : BaseCharacterController
                 }
             }
         }
-        if(stateParameter.isReduceDamage)
+        if(stateParameter.isReduceDamage && quantity < 0)
         {
-            // During the special only 1% of the amount is applied. Example: a -200 hit becomes -2.
+            // During the special only 1% of a damage is applied. Example: a -200 hit becomes -2.
             quantity *= rateReduceDame;
         }
         base.AddHP(quantity);
