@@ -11,6 +11,7 @@ public class AttackDwaftHumterState : AttackCharacterState
     private float timeDisableFx = 2;
     private float speedS2 = 20;
     private float engleS2;
+    private IEnumerator ieDisAbleFxS3;
 
 
     private DwaftHumterController hunterController;
@@ -139,13 +140,18 @@ public class AttackDwaftHumterState : AttackCharacterState
                 this.objFxs3 = this.hunterController.objFxS3;
             }
             this.objFxs3.SetActive(true);
-            StartCoroutine(this.DisAbleFxS3());
+            if (this.ieDisAbleFxS3 != null)
+            {
+                StopCoroutine(this.ieDisAbleFxS3);
+            }
+            this.ieDisAbleFxS3 = this.DisAbleFxS3();
+            StartCoroutine(this.ieDisAbleFxS3);
         }
     }
 
     /// <summary>
     /// Waits timeDisableFx (2 seconds) and then hides the S3 effect. A second trigger within that
-    /// time starts another coroutine, and the earlier one still hides the effect at its own time.
+    /// time stops the earlier wait, so the effect stays for 2 seconds after the last trigger.
     /// </summary>
     IEnumerator DisAbleFxS3()
     {
