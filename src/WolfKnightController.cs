@@ -59,6 +59,7 @@ public class WolfKnightController : BaseCharacterController
             // HP is refilled to a percentage of hpMax taken from the passive skill rate; with rate
             // 50 and hpMax 800 that is 400.
             infoParameter.hp = infoParameter.hpMax * (GetRateUpSkillPassive(starSkillReborn) / 100f);
+            publicInfo.SetViewProcessHp(infoParameter.hpMax, infoParameter.hp);
             isActiveSkillReborn = true;
         }
         else
