@@ -39,12 +39,12 @@ public class AttackChampionDicede : AttackCharacterDecide {
                 continue;
             }
 
-            // distMin is updated before the ground check, so a nearer non-ground enemy still
-            // blocks farther ground ones and the tower.
-            distMin = dist;
+            // Only ground enemies lower distMin, so a nearer non-ground enemy does not block
+            // farther ground ones or the tower.
             if (!baseCharacterController.infoParameter.isMoveGroud) {
                 continue;
             }
+            distMin = dist;
 
             characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SHORT;
             posTarget = characterController.playerControllerOther.listCharacter[i].publicInfo.pointByHit.position;
@@ -86,8 +86,6 @@ public class AttackChampionDicede : AttackCharacterDecide {
 
             //criteria
             if (IsOvercomming(characterController, baseCharacterController)) {
-                // Clearing here does not undo a target already chosen earlier in the loop.
-                isAttack = false;
                 continue;
             }
 
