@@ -35,12 +35,12 @@ public class AttackDwaftHumterDecide : AttackCharacterDecide {
                 continue;
             }
 
-            // distMin updates before the ground check, so a nearer non-ground enemy hides farther
+            // Only ground enemies lower distMin, so a nearer non-ground enemy does not hide farther
             // ground ones.
-            distMin = dist;
             if (!baseCharacterController.infoParameter.isMoveGroud) {
                 continue;
             }
+            distMin = dist;
 
             // E.g. short 2, long 6: an enemy at 1.5 gets short, one at 4 gets long.
             if (dist < characterController.infoParameter.rangerAttackShort) {

@@ -37,14 +37,14 @@ public class AttackKnightDecide : AttackCharacterDecide
             {
                 continue;
             }
-            // distMin is updated before the grounded check, so a nearer unit that is not grounded
-            // still hides farther ones.
-            distMin = dist;
-
+            // Only grounded units lower distMin, so a nearer unit that is not grounded does not
+            // hide farther ones.
             if (!enemy.infoParameter.isMoveGroud)
             {
                 continue;
             }
+            distMin = dist;
+
             // Within short range it strikes directly; otherwise it dashes. Example: short 2 and
             // long 6 with dist 4 gives a long attack.
             if (dist < this.characterController.infoParameter.rangerAttackShort)
