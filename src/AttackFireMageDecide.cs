@@ -37,11 +37,11 @@ public class AttackFireMageDecide : AttackCharacterDecide
             {
                 continue;
            }
-            // distMin is updated even for non-grounded enemies, so a nearer airborne unit can
-            // block a farther grounded one from being chosen.
-            distMin = dist;
+            // Only grounded enemies lower distMin, so a nearer airborne unit does not block a
+            // farther grounded one from being chosen.
             if (enemy.infoParameter.isMoveGroud)
             {
+                distMin = dist;
                 this.characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SHORT;
                 this.posTarget = this.characterController.playerControllerOther.listCharacter[i].publicInfo.pointByHit.position;
                 isAble = true;
@@ -88,9 +88,6 @@ public class AttackFireMageDecide : AttackCharacterDecide
             BaseCharacterController enemy = this.characterController.playerControllerOther.listCharacter[i];
             if (this.IsOvercomming(this.characterController, enemy))
             {
-                // This reset does not undo an earlier match, because later matches set isAble to
-                // true again.
-                isAble = false;
                 continue;
             }
 
