@@ -44,10 +44,8 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
             // Detec Enemy & change distance if Distance Current < Distance Min
             if (distMax > characterController.infoParameter.rangerAttackLong + distInterpolateAttack || distMax > distMin) continue;
 
-            // distMin is updated before the ground check, so a non-ground unit that is nearer
-            // still blocks farther ground units.
-            distMin = distMax;
-
+            // distMin is updated only for a chosen ground unit, so a nearer non-ground unit or a
+            // skipped spider does not block farther ground units.
             if (characterTemp.infoParameter.isMoveGroud)
             {
                 if (distMax < characterController.infoParameter.rangerAttackShort) // short range
@@ -59,13 +57,13 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
                     // Skip a close spider target
                     if(characterTemp.idCharacter == 69 && distMax < rangeMinAttackLongSpider + distInterpolateAttack)
                     {
-                        isAttack = false;
                         continue;
 
                     }
                     characterController.infoParameter.typeAttack = TypeAttack.ATTACK_LONG;
 
                 }
+                distMin = distMax;
                 posTarget = characterController.playerControllerOther.listCharacter[i].publicInfo.pointByHit.position;
                 isAttack = true;
             }
