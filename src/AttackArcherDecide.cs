@@ -34,7 +34,6 @@ public class AttackArcherDecide : AttackCharacterDecide
 				BaseCharacterController otherController = characterController.playerControllerOther.listCharacter [i];
 				// Overtaken units are skipped, but they do not stop the scan.
 				if (IsOvercomming (characterController, otherController)) {
-					isAttack = false;
 					continue;
 				}
 				distX = characterController.mtrans.position.x - characterController.playerControllerOther.listCharacter [i].mtrans.position.x;
@@ -87,8 +86,8 @@ public class AttackArcherDecide : AttackCharacterDecide
 	}
 
 	/// <summary>
-	/// The special attack needs both the skill to be ready and auto attack to be on. Any overtaken
-	/// enemy cancels the whole special attack.
+	/// The special attack needs both the skill to be ready and auto attack to be on. Overtaken
+	/// enemies are skipped.
 	/// </summary>
 	protected override bool IsAbleAttackSpecial ()
 	{
@@ -104,7 +103,7 @@ public class AttackArcherDecide : AttackCharacterDecide
 		for (int i = 0; i < characterController.playerControllerOther.listCharacter.Count; i++) {
 			BaseCharacterController otherController = characterController.playerControllerOther.listCharacter [i];
 			if (IsOvercomming (characterController, otherController)) {
-				return false;
+				continue;
 			}
 			distX = characterController.mtrans.position.x - characterController.playerControllerOther.listCharacter [i].mtrans.position.x;
 			distX = Mathf.Abs (distX);
@@ -116,15 +115,13 @@ public class AttackArcherDecide : AttackCharacterDecide
 				if (distX > distMin || distX > rangerAttackSky + distInterpolateAttack || distX < distMinAttackS3Sky) {
 					continue;
 				}
-				// distMin is set to the range limit, not to distX, so the last qualifying unit in
-				// the list is the one targeted, not the nearest.
-				distMin = rangerAttackSky;
+				distMin = distX;
 				isAttack = true;
 			} else {
 				if (distX > rangerAttackSpecial + distInterpolateAttack || distX > distMin) {
 					continue;
 				}
-				distMin = rangerAttackSpecial + distInterpolateAttack;
+				distMin = distX;
 				isAttack = true;
 			}
 			if (isAttack) {
