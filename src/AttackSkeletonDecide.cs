@@ -68,12 +68,11 @@ public class AttackSkeletonDecide : AttackCharacterDecide {
             distW = characterController.mtrans.position.x - controller.mtrans.position.x;
             distW = Mathf.Abs(distW);
 
-            if(typeAttack != TypeAttack.ATTACK_SHORT)
-                GetDistInterpolate(characterController, controller);
-            else
+            // The short attack gets half the widening.
+            GetDistInterpolate(characterController, controller);
+            if(typeAttack == TypeAttack.ATTACK_SHORT)
                 distInterpolateAttack /= 2;
 
-            GetDistInterpolate(characterController, controller);
             if (distW > rangerAttack + distInterpolateAttack || distW > distMin)
                 continue;
             distMin = distW;
