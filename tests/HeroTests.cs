@@ -108,6 +108,7 @@ public class HeroTests
     [Fact]
     public void Job32_EveryHeroSummonedOrSentLandsEachAttackAndDiesIntoItsPool()
     {
+        DecidePicksTheNearestTargetItCanHit();
         var failures = new List<string>();
         for (int id = HeroPrefabs.FIRST_ID; id < HeroPrefabs.FIRST_ID + 25; id++)
         {
@@ -246,6 +247,7 @@ public class HeroTests
             hero.ChargeFullTimeSkillSpecial();
             Assert.Equal(-10000f, NextHit(target, 2f));
         }
+        SpecialDecideKeepsItsPickPastAnOvercomeEnemy();
     }
 
     [Fact]
@@ -263,5 +265,64 @@ public class HeroTests
         Assert.False(victim.gameObject.activeSelf && !victim.stateParameter.isDie);
         Assert.Equal(ice.dataCharacter.health, ice.infoParameter.hp);
         Assert.DoesNotContain(EngineHost.Errors, e => e.Contains("Exception"));
+    }
+
+    /// <summary>
+    /// The hero (summoned, or sent by a wave) with still enemies placed at the given distances ahead of
+    /// it (negative: already past it), in that list order; the special is readied when asked.
+    /// </summary>
+    static BaseCharacterController[] Place(int id, bool byWave, bool special, out BaseCharacterController hero, params (int id, float dist)[] others)
+    {
+        StartBattle();
+        hero = byWave ? Wave(id) : Summon(id);
+        if (special)
+            hero.ChargeFullTimeSkillSpecial();
+        var placed = new BaseCharacterController[others.Length];
+        for (int i = 0; i < others.Length; i++)
+        {
+            placed[i] = byWave ? Summon(others[i].id) : Wave(others[i].id);
+            placed[i].stateParameter.isMove = false;
+            placed[i].mtrans.position = hero.mtrans.position + new Vector3(byWave ? -others[i].dist : others[i].dist, 0f, 0f);
+        }
+        return placed;
+    }
+
+    /// <summary>The hero's attack decide, called as its state machine calls it, picks this attack on this unit.</summary>
+    static void AssertDecides(BaseCharacterController hero, TypeAttack type, BaseCharacterController target)
+    {
+        Assert.True(hero.stateController.attackEnemyDecide.IsDecide(), hero.name + " does not attack");
+        Assert.Equal(type, hero.infoParameter.typeAttack);
+        Assert.Equal(target.publicInfo.pointByHit.position.x, hero.infoParameter.posTarget.x, 3);
+    }
+
+    /// <summary>A flyer nearer than a ground enemy, a skipped spider or an enemy already passed does not
+    /// stop the hero from attacking the ground enemy; the Skeleton's short reach is widened by half.</summary>
+    static void DecidePicksTheNearestTargetItCanHit()
+    {
+        BaseCharacterController hero;
+        BaseCharacterController[] e = Place(53, false, false, out hero, (Bat, 0.3f), (Warrior, 0.6f));
+        AssertDecides(hero, TypeAttack.ATTACK_SHORT, e[1]);
+        e = Place(54, false, false, out hero, (Bat, 1f), (Warrior, 2f));
+        AssertDecides(hero, TypeAttack.ATTACK_SHORT, e[1]);
+        e = Place(55, false, false, out hero, (Bat, 2.7f), (Warrior, 3.2f));
+        AssertDecides(hero, TypeAttack.ATTACK_SHORT, e[1]);
+        e = Place(63, false, false, out hero, (Warrior, 3.4f), (69, 2f));
+        AssertDecides(hero, TypeAttack.ATTACK_LONG, e[0]);
+        e = Place(50, false, false, out hero, (Warrior, 6f), (Warrior, -1f));
+        AssertDecides(hero, TypeAttack.ATTACK_LONG, e[0]);
+        e = Place(61, false, false, out hero, (Warrior, 2.2f));
+        e[0].stateParameter.isMove = true;
+        AssertDecides(hero, TypeAttack.ATTACK_LONG, e[0]);
+    }
+
+    /// <summary>A wave's Champion and Fire Mage fire their ready special at a ground enemy in its range
+    /// though an enemy further down the list has already passed them.</summary>
+    static void SpecialDecideKeepsItsPickPastAnOvercomeEnemy()
+    {
+        BaseCharacterController hero;
+        BaseCharacterController[] e = Place(53, true, true, out hero, (Warrior, 2f), (Warrior, -1f));
+        AssertDecides(hero, TypeAttack.ATTACK_SPECIAL, e[0]);
+        e = Place(55, true, true, out hero, (Warrior, 3f), (Warrior, -1f));
+        AssertDecides(hero, TypeAttack.ATTACK_SPECIAL, e[0]);
     }
 }
