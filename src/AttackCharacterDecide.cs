@@ -134,12 +134,12 @@ public class AttackCharacterDecide : BaseCharaterDecision
             // width.
             distTemp = this.characterController.mtrans.position.x - otherController.mtrans.position.x;
             distTemp = Mathf.Abs(distTemp);
-            if (distTemp > this.characterController.infoParameter.rangerAttackSpecial)
+            // Keeps the closest unit within special range.
+            if (distTemp > this.characterController.infoParameter.rangerAttackSpecial
+                || distTemp > this.distMin)
             {
                 continue;
             }
-            // distMin is overwritten by each unit in range, not only closer ones, so the last unit
-            // in list order within range becomes the target.
             this.distMin = distTemp;
 
             this.characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SPECIAL;

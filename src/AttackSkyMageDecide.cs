@@ -76,6 +76,8 @@ public class AttackSkyMageDecide : AttackCharacterDecide {
         {
 
             BaseCharacterController controller = characterController.playerControllerOther.listCharacter[i];
+            if (IsOvercomming(characterController, controller))
+                continue;
             distW = GetDistTwoCharacter(characterController, controller);
 
             if (controller.dataCharacter.typeMoveCharacter == TypeMoveCharacter.GROUND)
@@ -84,8 +86,7 @@ public class AttackSkyMageDecide : AttackCharacterDecide {
             // Updates distInterpolateAttack for this pair before the range check.
             GetDistInterpolate(characterController, controller);
 
-            // No nearness check here, so the last unit in range becomes the target.
-            if (distW > characterController.infoParameter.rangerAttackSpecial + distInterpolateAttack)
+            if (distW > characterController.infoParameter.rangerAttackSpecial + distInterpolateAttack || distW > distMin)
                 continue;
             distMin = distW;
             characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SPECIAL;
@@ -96,7 +97,7 @@ public class AttackSkyMageDecide : AttackCharacterDecide {
         distW = characterController.mtrans.position.x - characterController.towerControllerOther.mtrans.position.x;
         distW = Mathf.Abs(distW);
 
-        // distMin is left from the last unit chosen, or from the previous call if none was.
+        // distMin is the nearest unit's distance, or DIS_MAX if none was chosen.
         if(distW < distMin && distW < characterController.infoParameter.rangerAttackSpecial)
         {
 

@@ -102,7 +102,7 @@ public class AttackWolfKnightDecide : AttackCharacterDecide
                 continue;
 
             dis = Mathf.Abs(dis);
-            if (dis > characterController.infoParameter.rangerAttackSpecial + distInterpolateAttack)
+            if (dis > characterController.infoParameter.rangerAttackSpecial + distInterpolateAttack || dis > distMin)
                 continue;
 
             if (!controller.infoParameter.isMoveGroud)
@@ -110,8 +110,6 @@ public class AttackWolfKnightDecide : AttackCharacterDecide
                 continue;
             }
 
-            // There is no distMin check here, so the last qualifying enemy in list order becomes
-            // the target rather than the nearest.
             distMin = dis;
 
             characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SPECIAL;
