@@ -111,6 +111,7 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
 
             // Init Distance
             characterTemp = characterController.playerControllerOther.listCharacter[i];
+            if (IsOvercomming(characterController, characterTemp)) continue;
             if (!characterTemp.infoParameter.isMoveGroud) continue;
             GetDistInterpolate(characterController, characterTemp);
             
@@ -131,13 +132,12 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
         // check distance to attack Tower
         distMax = characterController.mtrans.position.x - GetPosXAttackTower(characterController, characterController.towerControllerOther.mtrans.position.x);
         distMax = Mathf.Abs(distMax);
-        // posTarget is set for the tower here, but infoParameter.posTarget is only updated for
-        // units in this method.
         if (distMax < distMin && distMax < characterController.infoParameter.rangerAttackSpecial)
         {
             distMin = distMax;
             posTarget = characterController.towerControllerOther.mtrans.position;
             characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SPECIAL;
+            characterController.infoParameter.posTarget = posTarget;
             isAttack = true;
         }
         return isAttack;
