@@ -95,9 +95,8 @@ public class AttackBatDecide : AttackCharacterDecide {
 
                 GetDistInterpolate(characterController, baseCharacterController);
                 if (typeAttack == TypeAttack.ATTACK_SPECIAL) {
-                    // Special allows only half the interpolation margin and ignores distMin, so
-                    // the last enemy in range wins rather than the nearest.
-                    if (dist > rangerAttack + distInterpolateAttack / 2f) {
+                    // Special allows only half the interpolation margin.
+                    if (dist > rangerAttack + distInterpolateAttack / 2f || dist > distMin) {
                         continue;
                     }
                 }

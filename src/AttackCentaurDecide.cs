@@ -97,8 +97,7 @@ public class AttackCentaurDecide : AttackCharacterDecide
     }
 
     /// <summary>
-    /// Only ground units within special range count; the last one in the list wins, not the
-    /// nearest.
+    /// Only ground units within special range count; the nearest one wins.
     /// </summary>
     protected override bool IsAbleAttackSpecial()
     {
@@ -131,7 +130,7 @@ public class AttackCentaurDecide : AttackCharacterDecide
             distTemp = posAttack.x - target.mtrans.position.x;
             distTemp = Mathf.Abs(distTemp);
             if (distTemp > characterController.infoParameter.rangerAttackSpecial
-               )
+               || distTemp > distMin)
             {
                 continue;
             }

@@ -76,13 +76,14 @@ public class AttackGolemDecide : AttackCharacterDecide {
         {
 
             BaseCharacterController controller = characterController.playerControllerOther.listCharacter[i];
+            if (IsOvercomming(characterController, controller))
+                continue;
 
             distW = characterController.mtrans.position.x - characterController.playerControllerOther.listCharacter[i].mtrans.position.x;
             distW = Mathf.Abs(distW);
 
-            // Range is widened by distInterpolateAttack; later units overwrite earlier ones, so
-            // the last one in range is kept, not the nearest.
-            if (distW > characterController.infoParameter.rangerAttackSpecial + distInterpolateAttack)
+            // Range is widened by distInterpolateAttack; the nearest unit in range is kept.
+            if (distW > characterController.infoParameter.rangerAttackSpecial + distInterpolateAttack || distW > distMin)
                 continue;
             distMin = distW;
             characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SPECIAL;
@@ -94,7 +95,7 @@ public class AttackGolemDecide : AttackCharacterDecide {
         distW = characterController.mtrans.position.x - GetPosXAttackTower(characterController, characterController.towerControllerOther.mtrans.position.x);
         distW = Mathf.Abs(distW);
 
-        // The tower wins only if nearer than the last unit chosen and within plain special range.
+        // The tower wins only if nearer than the unit chosen and within plain special range.
         if(distW < distMin && distW < characterController.infoParameter.rangerAttackSpecial)
         {
             distMin = distW;

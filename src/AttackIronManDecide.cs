@@ -125,13 +125,11 @@ public class AttackIronManDecide : AttackCharacterDecide
 
             // The accepted band is from 1.5 to rangerAttackSpecial plus interpolation; with a
             // range of 4 and interpolation of 1.5, distances 1.5 to 5.5 pass.
-            if (distCurrent > characterController.infoParameter.rangerAttackSpecial + distInterpolateAttack || distCurrent < distMinAttackS3)
+            if (distCurrent > characterController.infoParameter.rangerAttackSpecial + distInterpolateAttack || distCurrent < distMinAttackS3 || distCurrent > distMin)
             {
                 continue;
             }
 
-            // Unlike the main search, this loop never checks distMin, so the last character in
-            // range in the list is the one kept.
             distMin = distCurrent;
             characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SPECIAL;
             posTarget = characterOther.publicInfo.pointByHit.position;
@@ -144,8 +142,8 @@ public class AttackIronManDecide : AttackCharacterDecide
         distCurrent = (characterController.mtrans.position.x) - GetPosXAttackTower(characterController, characterController.towerControllerOther.mtrans.position.x);
         distCurrent = Mathf.Abs(distCurrent);
 
-        // distMin was last set by the character loop, so the tower wins only if it is nearer than
-        // that last match.
+        // distMin was set by the character loop, so the tower wins only if it is nearer than the
+        // nearest match.
         if (distCurrent < distMin && distCurrent < characterController.infoParameter.rangerAttackSpecial)
         {
             distMin = distCurrent;

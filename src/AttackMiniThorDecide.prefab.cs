@@ -25,13 +25,10 @@ public class AttackMiniThorDecide : AttackCharacterDecide
       {
         this.GetDistInterpolate(this.characterController, character);
         distTarget = this.GetDistTwoCharacter(this.characterController, character);
-        // Every enemy in range overwrites the target, so the last one in list order wins, not the
-        // nearest.
-        if ((double) Mathf.Abs(distTarget) <= (double) this.characterController.infoParameter.rangerAttackSpecial + (double) this.distInterpolateAttack)
+        // The nearest enemy in range wins.
+        if ((double) Mathf.Abs(distTarget) <= (double) this.characterController.infoParameter.rangerAttackSpecial + (double) this.distInterpolateAttack && (double) distTarget <= (double) this.distMin)
         {
-          // distMin is set from disAbleAttackSpecial, a field never assigned here, so it stays 0
-          // and the tower check below cannot pass once a unit was chosen.
-          this.distMin = this.disAbleAttackSpecial;
+          this.distMin = distTarget;
           this.characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SPECIAL;
           this.posTarget = this.characterController.playerControllerOther.listCharacter[index].publicInfo.pointByHit.position;
           this.characterController.infoParameter.posTarget = this.posTarget;
