@@ -44,10 +44,8 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
             // Detec Enemy & change distance if Distance Current < Distance Min
             if (distMax > characterController.infoParameter.rangerAttackLong + distInterpolateAttack || distMax > distMin) continue;
 
-            // distMin is updated before the ground check, so a non-ground unit that is nearer
-            // still blocks farther ground units.
-            distMin = distMax;
-
+            // distMin is updated only for a chosen ground unit, so a nearer non-ground unit or a
+            // skipped spider does not block farther ground units.
             if (characterTemp.infoParameter.isMoveGroud)
             {
                 if (distMax < characterController.infoParameter.rangerAttackShort) // short range
@@ -59,13 +57,13 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
                     // Skip a close spider target
                     if(characterTemp.idCharacter == 69 && distMax < rangeMinAttackLongSpider + distInterpolateAttack)
                     {
-                        isAttack = false;
                         continue;
 
                     }
                     characterController.infoParameter.typeAttack = TypeAttack.ATTACK_LONG;
 
                 }
+                distMin = distMax;
                 posTarget = characterController.playerControllerOther.listCharacter[i].publicInfo.pointByHit.position;
                 isAttack = true;
             }
@@ -113,6 +111,7 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
 
             // Init Distance
             characterTemp = characterController.playerControllerOther.listCharacter[i];
+            if (IsOvercomming(characterController, characterTemp)) continue;
             if (!characterTemp.infoParameter.isMoveGroud) continue;
             GetDistInterpolate(characterController, characterTemp);
             
@@ -133,13 +132,12 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
         // check distance to attack Tower
         distMax = characterController.mtrans.position.x - GetPosXAttackTower(characterController, characterController.towerControllerOther.mtrans.position.x);
         distMax = Mathf.Abs(distMax);
-        // posTarget is set for the tower here, but infoParameter.posTarget is only updated for
-        // units in this method.
         if (distMax < distMin && distMax < characterController.infoParameter.rangerAttackSpecial)
         {
             distMin = distMax;
             posTarget = characterController.towerControllerOther.mtrans.position;
             characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SPECIAL;
+            characterController.infoParameter.posTarget = posTarget;
             isAttack = true;
         }
         return isAttack;
