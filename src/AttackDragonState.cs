@@ -175,9 +175,10 @@ public class AttackDragonState : AttackCharacterState
     {
         characterController.rig2d.velocity = velocity;
 
-        // The flight stops within 0.1 units of the start. The check runs once per state update, so
-        // a fast flight can pass the start before it is checked.
-        if (Mathf.Abs(characterController.mtrans.position.x - posStartS3.x) < 0.1f)
+        // The flight stops within 0.1 units of the start, or once it has reached or passed it: the
+        // check runs once per state update, so a fast or stunned flight can pass the start unchecked.
+        if (Mathf.Abs(characterController.mtrans.position.x - posStartS3.x) < 0.1f
+            || (characterController.mtrans.position.x - posStartS3.x) * velocity.x >= 0f)
         {
             isReturnPos = false;
             characterController.rig2d.velocity = Vector2.zero;
@@ -374,6 +375,8 @@ public class AttackDragonState : AttackCharacterState
         base.EndState();
         isRaySkill1 = false;
         isRaySkill3 = false;
+        isStartMoveS3 = false;
+        isReturnPos = false;
         isDamagedS1Tower = false;
         isDamagedS3Tower = false;
         listCharacterHitedS1.Clear();

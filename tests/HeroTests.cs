@@ -246,6 +246,30 @@ public class HeroTests
             hero.ChargeFullTimeSkillSpecial();
             Assert.Equal(-10000f, NextHit(target, 2f));
         }
+
+        // The Baby Dragon's special flies out and back: stunned on the way back it still stops at its
+        // start and goes on; killed on the way out, it flies no more when it is summoned again.
+        StartBattle();
+        BaseCharacterController dragon = Summon(51);
+        EngineHost.Wait(1.5f);
+        dragon.ChargeFullTimeSkillSpecial();
+        dragon.RequestActiveSkillSpecial(0);
+        TestGame.WaitUntil(() => dragon.rig2d.velocity.x < 0f, 5f);
+        dragon.characterBehaviorController.Stun(1f);
+        TestGame.WaitUntil(() => dragon.stateController.currentState == dragon.stateController.moveToTowerState, 5f);
+        dragon.ChargeFullTimeSkillSpecial();
+        dragon.RequestActiveSkillSpecial(0);
+        TestGame.WaitUntil(() => dragon.rig2d.velocity.x > 0f, 5f);
+        dragon.AddHP(-1e6f);
+        EngineHost.Wait(3f);
+        Assert.Same(dragon, Summon(51));
+        BaseCharacterController foe = Wave(Warrior);
+        foe.stateParameter.isStun = true;
+        foe.rig2d.velocity = Vector2.zero;
+        foe.mtrans.position = dragon.mtrans.position + new Vector3(2f, 0f, 0f);
+        TestGame.WaitUntil(() => dragon.stateController.currentState == dragon.stateController.attackState, 5f);
+        EngineHost.Step(20);
+        Assert.Equal(0f, dragon.rig2d.velocity.x);
     }
 
     [Fact]
