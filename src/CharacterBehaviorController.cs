@@ -81,11 +81,14 @@ public class CharacterBehaviorController : MonoBehaviour
     }
 
     /// <summary>
-    /// listId is not read here, so disabling always subtracts the rate even when the matching
-    /// activation was skipped.
+    /// A unit in listId got no bonus from the aura, so nothing is taken from it.
     /// </summary>
     public void DisableStrengAura(List<int> listId, float rateUp)
     {
+        if (listId.Contains(characterController.idCharacter))
+        {
+            return;
+        }
         characterController.infoParameter.DisAbleUpStreng(rateUp);
     }
 

@@ -56,6 +56,7 @@ public class CharacterInfoParameter
         AttributeCharacterShow attriData = playerController.GetParameterCharacter((int)info.idHeores, info.level, info.star, (int)info.levelRarity - 1, info.levelSkills, info.comboSkillState);
         SyncDataParameterCharacter(attriData);
         int indexHash = DataConfig.HASH_ID_HEORES[(int)info.idHeores];
+        dataBaseCharacter = DataController.Instance.shopdataController.listDataHeroes[indexHash];
 
         isMoveGroud = DataController.Instance.GetShopDataHeroes((int)info.idHeores).typeMoveCharacter == TypeMoveCharacter.GROUND ? true : false;
     }
@@ -87,8 +88,6 @@ public class CharacterInfoParameter
     /// </summary>
     public void ActiveUpStreng(float rateUp)
     {
-        // dataBaseCharacter is set only by InitWithDataUser, so units built from level-design data
-        // have no base to scale here.
         damageShort += dataBaseCharacter.damageAttackShort * rateUp;
         damageLong += dataBaseCharacter.damageAttackLong * rateUp;
         damageSpecial += dataBaseCharacter.damageAttackSpecial * rateUp;

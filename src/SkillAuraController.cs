@@ -37,7 +37,8 @@ public class SkillAuraController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The aura is removed only when no character with this id is left in listCharacter.
+	/// The aura is removed only when no character with this id is left in listCharacter, and only if
+	/// it was active; its id and rate are dropped, so a later unit gets it no more.
 	/// </summary>
 	public void DisableStrengAura(int id, float rateUP) {
 		bool isDisableAura = true;
@@ -49,10 +50,11 @@ public class SkillAuraController : MonoBehaviour {
 
 
 		FunctionHelper.ShowDebugColor ("Disable Active Streng aura");
-		if (isDisableAura) {
+		if (isDisableAura && this.listIDHeroesActiveStrengAura.Remove (id)) {
 			for (int i = 0; i < playerController.listCharacter.Count; i++) {
 				playerController.listCharacter [i].characterBehaviorController.DisableStrengAura (this.listIDHeroesActiveStrengAura, rateUP);
 			}
+			this.totalRateUpStrengAure -= rateUP;
 		}
 	}
 

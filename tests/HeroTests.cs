@@ -33,12 +33,13 @@ public class HeroTests
     }
 
     /// <summary>A wave's spawn of a hero (the AI side attacks and uses its special on its own).</summary>
-    static BaseCharacterController Wave(int id)
+    static BaseCharacterController Wave(int id, int star = 0)
     {
         PlayerCampaignController p = (PlayerCampaignController)TestGame.Side(1);
         p.isEndgame = false;
         InfoCharacterLevelCampaign info = ScriptableObject.CreateInstance<InfoCharacterLevelCampaign>();
         info.idHeores = (IDHeroes)id;
+        info.star = star;
         p.SpawnCharacter(id, info);
         p.isEndgame = true;
         return p.listCharacter.Last();
@@ -209,6 +210,22 @@ public class HeroTests
         hunter.AddHP(-1e6f);
         EngineHost.Wait(3f);
         Assert.Equal(damage, warrior.infoParameter.damageShort, 3);
+        // The aura went with its last hero: a unit summoned next gets none, a new hunter gives it
+        // again, and a Spear Girl's aura, which skipped the hunter, takes nothing from it when it goes.
+        Assert.Equal(damage, Summon(Warrior, 4).infoParameter.damageShort, 3);
+        hunter = Summon(54, 4);
+        Assert.True(warrior.infoParameter.damageShort > damage);
+        float hunterDamage = hunter.infoParameter.damageShort;
+        Summon(63, 4).AddHP(-1e6f);
+        EngineHost.Wait(3f);
+        Assert.Equal(hunterDamage, hunter.infoParameter.damageShort, 3);
+        // A wave's hunter gave no aura, so its death takes nothing from the wave's other units.
+        BaseCharacterController enemy = Wave(Warrior);
+        float enemyDamage = enemy.infoParameter.damageShort;
+        Wave(54, 4).AddHP(-1e6f);
+        EngineHost.Wait(3f);
+        Assert.Equal(enemyDamage, enemy.infoParameter.damageShort, 3);
+        Assert.DoesNotContain(EngineHost.Errors, e => e.Contains("Exception"));
 
         float hp = warrior.infoParameter.hp;
         for (int i = 0; i < 100; i++)
