@@ -67,11 +67,11 @@ public class AttackWolfKnightState : AttackCharacterState
         // back.
         if (characterController.direction == -1)
         {
-            pos.x += distaceS1;
+            pos.x -= distaceS1;
         }
         else
         {
-            pos.x -= distaceS1;
+            pos.x += distaceS1;
         }
 
         characterController.mtrans.position = pos;

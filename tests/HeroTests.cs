@@ -177,8 +177,11 @@ public class HeroTests
         target.stateParameter.isStun = true;
         target.rig2d.velocity = Vector2.zero;
         float x = target.mtrans.position.x;
+        TestGame.WaitUntil(() => wolf.stateController.currentState == wolf.stateController.attackState, 5f);
+        float wolfX = wolf.mtrans.position.x;
         NextHit(target);
         Assert.Equal(x + 0.2f, target.mtrans.position.x, 3);
+        Assert.Equal(wolfX - 0.2f, wolf.mtrans.position.x, 3); // the knight steps back from the hit
         target.stateParameter.isStun = false;
         wolf.AddHP(-1e6f);
         EngineHost.Wait(1f);
