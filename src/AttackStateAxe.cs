@@ -52,7 +52,7 @@ public class AttackStateAxe : AttackCharacterState
 
             if (target != null)
             {
-                // Same-side characters inside the box are skipped; towers below get no side check.
+                // Same-side characters inside the box are skipped, as is the own tower below.
                 if (characterController.idPlayer != target.idPlayer)
                 {
                     target.AddHP(-characterController.infoParameter.damageSpecial);
@@ -61,7 +61,7 @@ public class AttackStateAxe : AttackCharacterState
 
             // A collider holding both components would be damaged twice.
             var te = arrayColliderEnemy[i].GetComponent<TowerController>();
-            if (te != null)
+            if (te != null && te.idTower != characterController.idPlayer)
             {
                 te.AddHp(-characterController.infoParameter.damageSpecial);
             }

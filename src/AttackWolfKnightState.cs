@@ -33,8 +33,8 @@ public class AttackWolfKnightState : AttackCharacterState
     }
 
     /// <summary>
-    /// Every enemy or tower inside the attack box takes damage; allies are filtered out by
-    /// idPlayer.
+    /// Every enemy or enemy tower inside the attack box takes damage; allies and the own tower are
+    /// filtered out by idPlayer.
     /// </summary>
     protected override void AttackShortEnforce()
     {
@@ -48,7 +48,7 @@ public class AttackWolfKnightState : AttackCharacterState
                 baseCharacterController.characterBehaviorController.KnockedBack(distaceS1, characterController.direction);
             }
             TowerController towerController = arrayColliderEnemy[i].GetComponent<TowerController>();
-            if (towerController != null)
+            if (towerController != null && towerController.idTower != characterController.idPlayer)
             {
                 towerController.AddHp(-characterController.infoParameter.damageShort);
             }
@@ -145,7 +145,7 @@ public class AttackWolfKnightState : AttackCharacterState
                 baseCharacterController.characterBehaviorController.KnockedBack(disKnockBackS3, characterController.direction);
             }
             TowerController towerController = arrayColliderEnemy[i].GetComponent<TowerController>();
-            if (towerController != null)
+            if (towerController != null && towerController.idTower != characterController.idPlayer)
             {
                 towerController.AddHp(-characterController.infoParameter.damageSpecial);
             }

@@ -50,7 +50,7 @@ public class WeaponAxeController : MonoBehaviour
     {
         TowerController towerController = collision.GetComponent<TowerController>();
 
-        if (towerController != null)
+        if (towerController != null && towerController.idTower != axeController.idPlayer)
         {
             towerController.AddHp(-axeController.infoParameter.damageShort);
         }
