@@ -15,6 +15,7 @@ public class AniController : MonoBehaviour
 	protected string nameAniCurrent;
     public Bone boneShooter;
     public Bone boneBody;
+    public Bone boneFinishAttack;
     protected string nameRun;
 
     protected string nameIdle;
@@ -191,13 +192,12 @@ public class AniController : MonoBehaviour
 
     public Vector3 GetPosBoneFinishAttack()
     {
-        // The same cached field is used as for the shooter bone, so whichever lookup runs first
-        // decides which bone both methods return.
-        if (boneShooter == null)
+        // The bone is looked up once and cached in its own field, apart from the shooter bone.
+        if (boneFinishAttack == null)
         {
-            this.boneShooter = this.aniSkeleton.skeleton.FindBone(nameBoneFinishSkill);
+            this.boneFinishAttack = this.aniSkeleton.skeleton.FindBone(nameBoneFinishSkill);
         }
-        this.posShooter = this.boneShooter.GetWorldPosition(this.transform);
+        this.posShooter = this.boneFinishAttack.GetWorldPosition(this.transform);
         return this.posShooter;
     }
 
