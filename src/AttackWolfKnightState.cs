@@ -98,8 +98,8 @@ public class AttackWolfKnightState : AttackCharacterState
      */
     private void MoveSkillSpecial()
     {
-        // Runs every frame from UpdateState; velocity is set only between the special hit event
-        // and the end timer.
+        // Runs every frame from UpdateState; the knight slides only between the special hit event
+        // and the end timer, and stops at an obstacle.
         if (!isMoveSkillSpecial)
         {
             return;
@@ -107,6 +107,7 @@ public class AttackWolfKnightState : AttackCharacterState
 
         if (IsStopByTower() || IsStopByCharacterCounter())
         {
+            characterController.rig2d.velocity = Vector2.zero;
             return;
         }
 
@@ -128,6 +129,7 @@ public class AttackWolfKnightState : AttackCharacterState
     {
         yield return Yielders.Get(timeAttackSpecial);
         isMoveSkillSpecial = false;
+        characterController.rig2d.velocity = Vector2.zero;
         FunctionHelper.ShowDebugColorRed("Skill Special ket thuc");
     }
 

@@ -182,6 +182,10 @@ public class HeroTests
         NextHit(target);
         Assert.Equal(x + 0.2f, target.mtrans.position.x, 3);
         Assert.Equal(wolfX - 0.2f, wolf.mtrans.position.x, 3); // the knight steps back from the hit
+        wolf.ChargeFullTimeSkillSpecial();
+        wolf.RequestActiveSkillSpecial(0);
+        EngineHost.Wait(1.6f);
+        Assert.Equal(0f, wolf.rig2d.velocity.x); // the special's slide ends with it
         target.stateParameter.isStun = false;
         wolf.AddHP(-1e6f);
         EngineHost.Wait(1f);
