@@ -33,8 +33,8 @@ public class AttackWolfKnightState : AttackCharacterState
     }
 
     /// <summary>
-    /// Every enemy or tower inside the attack box takes damage; allies are filtered out by
-    /// idPlayer.
+    /// Every enemy or enemy tower inside the attack box takes damage; allies and the own tower are
+    /// filtered out by idPlayer.
     /// </summary>
     protected override void AttackShortEnforce()
     {
@@ -48,7 +48,7 @@ public class AttackWolfKnightState : AttackCharacterState
                 baseCharacterController.characterBehaviorController.KnockedBack(distaceS1, characterController.direction);
             }
             TowerController towerController = arrayColliderEnemy[i].GetComponent<TowerController>();
-            if (towerController != null)
+            if (towerController != null && towerController.idTower != characterController.idPlayer)
             {
                 towerController.AddHp(-characterController.infoParameter.damageShort);
             }
@@ -67,11 +67,11 @@ public class AttackWolfKnightState : AttackCharacterState
         // back.
         if (characterController.direction == -1)
         {
-            pos.x += distaceS1;
+            pos.x -= distaceS1;
         }
         else
         {
-            pos.x -= distaceS1;
+            pos.x += distaceS1;
         }
 
         characterController.mtrans.position = pos;
@@ -98,8 +98,8 @@ public class AttackWolfKnightState : AttackCharacterState
      */
     private void MoveSkillSpecial()
     {
-        // Runs every frame from UpdateState; velocity is set only between the special hit event
-        // and the end timer.
+        // Runs every frame from UpdateState; the knight slides only between the special hit event
+        // and the end timer, and stops at an obstacle.
         if (!isMoveSkillSpecial)
         {
             return;
@@ -107,6 +107,7 @@ public class AttackWolfKnightState : AttackCharacterState
 
         if (IsStopByTower() || IsStopByCharacterCounter())
         {
+            characterController.rig2d.velocity = Vector2.zero;
             return;
         }
 
@@ -128,6 +129,7 @@ public class AttackWolfKnightState : AttackCharacterState
     {
         yield return Yielders.Get(timeAttackSpecial);
         isMoveSkillSpecial = false;
+        characterController.rig2d.velocity = Vector2.zero;
         FunctionHelper.ShowDebugColorRed("Skill Special ket thuc");
     }
 
@@ -145,7 +147,7 @@ public class AttackWolfKnightState : AttackCharacterState
                 baseCharacterController.characterBehaviorController.KnockedBack(disKnockBackS3, characterController.direction);
             }
             TowerController towerController = arrayColliderEnemy[i].GetComponent<TowerController>();
-            if (towerController != null)
+            if (towerController != null && towerController.idTower != characterController.idPlayer)
             {
                 towerController.AddHp(-characterController.infoParameter.damageSpecial);
             }

@@ -33,12 +33,13 @@ public class HeroTests
     }
 
     /// <summary>A wave's spawn of a hero (the AI side attacks and uses its special on its own).</summary>
-    static BaseCharacterController Wave(int id)
+    static BaseCharacterController Wave(int id, int star = 0)
     {
         PlayerCampaignController p = (PlayerCampaignController)TestGame.Side(1);
         p.isEndgame = false;
         InfoCharacterLevelCampaign info = ScriptableObject.CreateInstance<InfoCharacterLevelCampaign>();
         info.idHeores = (IDHeroes)id;
+        info.star = star;
         p.SpawnCharacter(id, info);
         p.isEndgame = true;
         return p.listCharacter.Last();
@@ -177,8 +178,15 @@ public class HeroTests
         target.stateParameter.isStun = true;
         target.rig2d.velocity = Vector2.zero;
         float x = target.mtrans.position.x;
+        TestGame.WaitUntil(() => wolf.stateController.currentState == wolf.stateController.attackState, 5f);
+        float wolfX = wolf.mtrans.position.x;
         NextHit(target);
         Assert.Equal(x + 0.2f, target.mtrans.position.x, 3);
+        Assert.Equal(wolfX - 0.2f, wolf.mtrans.position.x, 3); // the knight steps back from the hit
+        wolf.ChargeFullTimeSkillSpecial();
+        wolf.RequestActiveSkillSpecial(0);
+        EngineHost.Wait(1.6f);
+        Assert.Equal(0f, wolf.rig2d.velocity.x); // the special's slide ends with it
         target.stateParameter.isStun = false;
         wolf.AddHP(-1e6f);
         EngineHost.Wait(1f);
@@ -210,6 +218,22 @@ public class HeroTests
         hunter.AddHP(-1e6f);
         EngineHost.Wait(3f);
         Assert.Equal(damage, warrior.infoParameter.damageShort, 3);
+        // The aura went with its last hero: a unit summoned next gets none, a new hunter gives it
+        // again, and a Spear Girl's aura, which skipped the hunter, takes nothing from it when it goes.
+        Assert.Equal(damage, Summon(Warrior, 4).infoParameter.damageShort, 3);
+        hunter = Summon(54, 4);
+        Assert.True(warrior.infoParameter.damageShort > damage);
+        float hunterDamage = hunter.infoParameter.damageShort;
+        Summon(63, 4).AddHP(-1e6f);
+        EngineHost.Wait(3f);
+        Assert.Equal(hunterDamage, hunter.infoParameter.damageShort, 3);
+        // A wave's hunter gave no aura, so its death takes nothing from the wave's other units.
+        BaseCharacterController enemy = Wave(Warrior);
+        float enemyDamage = enemy.infoParameter.damageShort;
+        Wave(54, 4).AddHP(-1e6f);
+        EngineHost.Wait(3f);
+        Assert.Equal(enemyDamage, enemy.infoParameter.damageShort, 3);
+        Assert.DoesNotContain(EngineHost.Errors, e => e.Contains("Exception"));
 
         float hp = warrior.infoParameter.hp;
         for (int i = 0; i < 100; i++)
@@ -253,6 +277,30 @@ public class HeroTests
             Assert.Equal(-10000f, NextHit(target, 2f));
         }
         SpecialDecideKeepsItsPickPastAnOvercomeEnemy();
+
+        // The Baby Dragon's special flies out and back: stunned on the way back it still stops at its
+        // start and goes on; killed on the way out, it flies no more when it is summoned again.
+        StartBattle();
+        BaseCharacterController dragon = Summon(51);
+        EngineHost.Wait(1.5f);
+        dragon.ChargeFullTimeSkillSpecial();
+        dragon.RequestActiveSkillSpecial(0);
+        TestGame.WaitUntil(() => dragon.rig2d.velocity.x < 0f, 5f);
+        dragon.characterBehaviorController.Stun(1f);
+        TestGame.WaitUntil(() => dragon.stateController.currentState == dragon.stateController.moveToTowerState, 5f);
+        dragon.ChargeFullTimeSkillSpecial();
+        dragon.RequestActiveSkillSpecial(0);
+        TestGame.WaitUntil(() => dragon.rig2d.velocity.x > 0f, 5f);
+        dragon.AddHP(-1e6f);
+        EngineHost.Wait(3f);
+        Assert.Same(dragon, Summon(51));
+        BaseCharacterController foe = Wave(Warrior);
+        foe.stateParameter.isStun = true;
+        foe.rig2d.velocity = Vector2.zero;
+        foe.mtrans.position = dragon.mtrans.position + new Vector3(2f, 0f, 0f);
+        TestGame.WaitUntil(() => dragon.stateController.currentState == dragon.stateController.attackState, 5f);
+        EngineHost.Step(20);
+        Assert.Equal(0f, dragon.rig2d.velocity.x);
     }
 
     [Fact]
