@@ -134,8 +134,8 @@ public class DailyQuestController : MonoBehaviour
     }
     
     /// <summary>
-    /// Grants item 1008 once, every base gift, and, for single-random quests, only today's pick;
-    /// then marks the gift received so the element hides on refresh.
+    /// Grants item 1008 once, every base gift, and, for single-random quests, only today's pick,
+    /// else every item reward; then marks the gift received so the element hides on refresh.
     /// </summary>
     void OnClickComplete(int index)
     {
@@ -152,6 +152,14 @@ public class DailyQuestController : MonoBehaviour
         {
             ItemReward rewardPick = data.RewardToday();
             userData.AddQuantityItem(rewardPick.id, rewardPick.quantity);
+        }
+        else
+        {
+            for (int i = 0; i < data.listItemReward.Count; i++)
+            {
+                ItemReward reward = data.listItemReward[i];
+                userData.AddQuantityItem(reward.id, reward.quantity);
+            }
         }
 
         GameMannager.SetReceivedGift(data.id, true);

@@ -61,12 +61,14 @@ public class ShopTests
         Lobby();
         P.AddQuantityItem((int)DailyQuestTypeId.OPEN_GOLD_CHEST, 1);
         TestGame.Restart();
+        DataController.Instance.shopdataController.listDailyQuestDatas[2].listItemReward.Add(new ItemReward { id = 101, quantity = 5 });
         Assert.True(TestGame.Shown("DailyQuestBadge"));
         TestGame.Tap("DailyQuestButton");
         EngineHost.Step();
-        int coin = P.coin;
+        int coin = P.coin, cards = P.GetQuantityItem(101);
         TestGame.Tap("QuestClaim");
         Assert.Equal(coin + 500, P.coin);
+        Assert.Equal(cards + 5, P.GetQuantityItem(101));
         Assert.True(GameMannager.IsGiftReceived(3));
         Assert.Equal(1, P.GetQuantityItem((int)DailyQuestTypeId.COMPLETE_DAILY_QUEST));
     }
