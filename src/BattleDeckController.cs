@@ -87,12 +87,13 @@ public class BattleDeckController : MonoBehaviour
     }
 
     /// <summary>
-    /// Switches the active crew group, then reloads the crew so the demo row and collection reflect
-    /// the new group.
+    /// Switches the active crew group, drops a demo slot marked in the old group, then reloads the
+    /// crew so the demo row and collection reflect the new group.
     /// </summary>
     public void ChangeDeck(int i)
     {
        DataController.Instance.userController.CurrentGroup = i;
+        battleView.OffDemoPointer();
         GetCurrentDeck();
         battleView.UpdateDeckFromGlobal(currentHeroCrew);
     }

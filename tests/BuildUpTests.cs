@@ -96,13 +96,13 @@ public class BuildUpTests
         Assert.Equal(new[] { Rogue, Warrior, Dragon, -1, -1, -1 }, Array.ConvertAll(P.GetCurrentHeroDeck().crew, c => (int)c));
         Assert.Equal("", Txt("Card1", "Selected"));
 
-        Tap("Crew2");
+        Tap("DeckSlot0", "Crew2", "DeckSlot1");
         Assert.Equal(1, P.CurrentGroup);
         Assert.True(Obj("Crew2").transform.Find("Current").gameObject.activeSelf);
         Tap("Card1", "Pointer");
         ProfileUserController saved = new ProfileUserController(DataController.Instance.shopdataController);
         Assert.Equal(1, saved.CurrentGroup);
-        Assert.Equal(Archer, (int)saved.GetHeroCrew(1).crew[0]);
+        Assert.Equal(new[] { Archer, -1, -1, -1, -1, -1 }, Array.ConvertAll(saved.GetHeroCrew(1).crew, c => (int)c));
         Assert.Equal(Dragon, (int)saved.GetHeroCrew(0).crew[2]);
         Tap("Crew1");
         Assert.Equal(0, P.CurrentGroup);
