@@ -261,10 +261,10 @@ public class UpgradeView : MonoBehaviour
     }
 
     /// <summary>
-    /// levelRarity 0 means the hero is still locked and 5 is the top tier. charDataBonus is
-    /// optional, but it is read without a null check further down.
+    /// levelRarity 0 means the hero is still locked and 5 is the top tier. charDataBonus holds the
+    /// stats the sheet shows, so every call passes it.
     /// </summary>
-    public void SetCharacterDetail(ShopDataCharacter dataCharacter, int levelRarity, int level, int star, AttributeCharacterShow charDataBonus = null)
+    public void SetCharacterDetail(ShopDataCharacter dataCharacter, int levelRarity, int level, int star, AttributeCharacterShow charDataBonus)
     {
         bool isUnlocked = levelRarity > 0;
         raceCharacter.sprite = DataController.Instance.dataResource.GetRaceHero((int)dataCharacter.raceHero);
