@@ -38,10 +38,15 @@ public class ChestElement : MonoBehaviour
     {
         btnUpper.onClick.AddListener(OnClickOpenChestOne);
         btnDowner.onClick.AddListener(OnClickOpenChestTen);
-        // Subscribed in Awake and never removed, so destroyed cards stay registered on the
-        // manager.
+        // Subscribed in Awake and removed in OnDestroy, so destroyed cards leave the manager.
         EventMainMenuManager.instance.delegateOnUpdateChestButton += UpdateButton;
         EventMainMenuManager.instance.delegateCheckRefreshChest += ResetCountDown;
+    }
+
+    private void OnDestroy()
+    {
+        EventMainMenuManager.instance.delegateOnUpdateChestButton -= UpdateButton;
+        EventMainMenuManager.instance.delegateCheckRefreshChest -= ResetCountDown;
     }
 
     public void SetData(ChestData dataChest, Sprite sprChest)

@@ -43,6 +43,12 @@ public class DailyQuestController : MonoBehaviour
         isInited = true;
     }
 
+    private void OnDestroy()
+    {
+        EventMainMenuManager.instance.delegateCompleteDailyQuest -= OnClickComplete;
+        EventMainMenuManager.instance.delegateOnDailyElementClickWatchVideo -= OnClickWatchVideo;
+    }
+
     private void OnEnable()
     {
         // OnEnable runs before Start on first activation; without this guard listQuestData and

@@ -65,6 +65,10 @@ public class ShopTests
         Assert.True(TestGame.Shown("DailyQuestBadge"));
         TestGame.Tap("DailyQuestButton");
         EngineHost.Step();
+        UnityEngine.Object.Destroy(EngineHost.FindAny("DailyQuest(Clone)"));
+        EngineHost.Step();
+        TestGame.Tap("DailyQuestButton");
+        EngineHost.Step();
         int coin = P.coin, cards = P.GetQuantityItem(101);
         TestGame.Tap("QuestClaim");
         Assert.Equal(coin + 500, P.coin);
@@ -134,6 +138,13 @@ public class ShopTests
         Assert.Equal(1, P.GetQuantityItem((int)DailyQuestTypeId.OPEN_MYSTERY_CHEST));
         TestGame.Tap("ChestTen2");
         Assert.Equal("没有足够的宝石!", TestGame.TextOf("PopupTitle"));
+        TestGame.Tap("PopupNo");
+        UnityEngine.Object.Destroy(EngineHost.FindAny("OpenChest(Clone)"));
+        EngineHost.Step();
+        TestGame.Tap("ChestButton");
+        EngineHost.Step(2);
+        Assert.Equal(2, EventMainMenuManager.instance.delegateOnUpdateChestButton.GetInvocationList().Length);
+        Assert.Equal(2, EventMainMenuManager.instance.delegateCheckRefreshChest.GetInvocationList().Length);
     }
 
     [Fact]
