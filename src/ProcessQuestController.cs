@@ -24,6 +24,10 @@ public class ProcessQuestController : MonoBehaviour {
         isInited = true;
     }
 
+    private void OnDestroy() {
+        EventMainMenuManager.instance.delegateCompleteProcessQuest -= OnCompleteQuest;
+    }
+
     private void OnEnable() {
         if (!isInited)
             return;

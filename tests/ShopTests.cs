@@ -84,6 +84,10 @@ public class ShopTests
         P.AddQuantityItem(2000, 5);
         TestGame.Tap("ProcessQuestButton");
         EngineHost.Step(2);
+        UnityEngine.Object.Destroy(EngineHost.FindAny("ProcessQuest(Clone)"));
+        EngineHost.Step();
+        TestGame.Tap("ProcessQuestButton");
+        EngineHost.Step(2);
         Assert.Equal("Claim", EngineHost.FindAny("ProcessClaim1").GetComponentInChildren<Text>().text);
         int gem = P.gem, coin = P.coin;
         TestGame.Tap("ProcessClaim1");
