@@ -94,7 +94,7 @@ public class SkillGroup : MonoBehaviour
 
         // Before Update has added the replacement Text, the level and price text is dropped, while
         // priceNow still updates.
-        if (txtLevelAndPrice == null)
+        if (txtLevelText != null)
             txtLevelText.text = levelAndPriceString;
     }
 

@@ -146,6 +146,10 @@ public class BuildUpTests
     [Fact]
     public void Job23_EvolveAndUnlockWithPieces()
     {
+        Open(p => p.AddQuantityItem(100, 20));
+        TestGame.Tap("ZoneHeroes");
+        Tap("EvolveOrFind");
+        Assert.Equal(2, P.GetHeroInventory(Archer).levelRarity);
         Open(p => { p.AddQuantityItem(100, 25); p.AddQuantityItem(101, 80); }, "ZoneHeroes");
         Assert.Equal("进化", Txt("EvolveOrFind", "Label"));
         Tap("EvolveOrFind");
