@@ -90,6 +90,7 @@ public class BattleDeckView : MonoBehaviour
 
     public void UnPointPointer()
     {
+        currentIDChoosing = -1;
         pointerTransform.SetParent(cardPoniterParent,false);
         pointerCanvasGroup.alpha = 0;
         pointerCanvasGroup.interactable = false;

@@ -96,7 +96,7 @@ public class BuildUpTests
         Assert.Equal(new[] { Rogue, Warrior, Dragon, -1, -1, -1 }, Array.ConvertAll(P.GetCurrentHeroDeck().crew, c => (int)c));
         Assert.Equal("", Txt("Card1", "Selected"));
 
-        Tap("DeckSlot0", "Crew2", "DeckSlot1");
+        Tap("DeckSlot0", "Crew2", "DeckSlot1", "Crew1", "Card1", "Crew2", "DeckSlot1");
         Assert.Equal(1, P.CurrentGroup);
         Assert.True(Obj("Crew2").transform.Find("Current").gameObject.activeSelf);
         Tap("Card1", "Pointer");
