@@ -96,13 +96,13 @@ public class BuildUpTests
         Assert.Equal(new[] { Rogue, Warrior, Dragon, -1, -1, -1 }, Array.ConvertAll(P.GetCurrentHeroDeck().crew, c => (int)c));
         Assert.Equal("", Txt("Card1", "Selected"));
 
-        Tap("Crew2");
+        Tap("DeckSlot0", "Crew2", "DeckSlot1", "Crew1", "Card1", "Crew2", "DeckSlot1");
         Assert.Equal(1, P.CurrentGroup);
         Assert.True(Obj("Crew2").transform.Find("Current").gameObject.activeSelf);
         Tap("Card1", "Pointer");
         ProfileUserController saved = new ProfileUserController(DataController.Instance.shopdataController);
         Assert.Equal(1, saved.CurrentGroup);
-        Assert.Equal(Archer, (int)saved.GetHeroCrew(1).crew[0]);
+        Assert.Equal(new[] { Archer, -1, -1, -1, -1, -1 }, Array.ConvertAll(saved.GetHeroCrew(1).crew, c => (int)c));
         Assert.Equal(Dragon, (int)saved.GetHeroCrew(0).crew[2]);
         Tap("Crew1");
         Assert.Equal(0, P.CurrentGroup);
@@ -146,6 +146,10 @@ public class BuildUpTests
     [Fact]
     public void Job23_EvolveAndUnlockWithPieces()
     {
+        Open(p => p.AddQuantityItem(100, 20));
+        TestGame.Tap("ZoneHeroes");
+        Tap("EvolveOrFind");
+        Assert.Equal(2, P.GetHeroInventory(Archer).levelRarity);
         Open(p => { p.AddQuantityItem(100, 25); p.AddQuantityItem(101, 80); }, "ZoneHeroes");
         Assert.Equal("进化", Txt("EvolveOrFind", "Label"));
         Tap("EvolveOrFind");

@@ -61,12 +61,18 @@ public class ShopTests
         Lobby();
         P.AddQuantityItem((int)DailyQuestTypeId.OPEN_GOLD_CHEST, 1);
         TestGame.Restart();
+        DataController.Instance.shopdataController.listDailyQuestDatas[2].listItemReward.Add(new ItemReward { id = 101, quantity = 5 });
         Assert.True(TestGame.Shown("DailyQuestBadge"));
         TestGame.Tap("DailyQuestButton");
         EngineHost.Step();
-        int coin = P.coin;
+        UnityEngine.Object.Destroy(EngineHost.FindAny("DailyQuest(Clone)"));
+        EngineHost.Step();
+        TestGame.Tap("DailyQuestButton");
+        EngineHost.Step();
+        int coin = P.coin, cards = P.GetQuantityItem(101);
         TestGame.Tap("QuestClaim");
         Assert.Equal(coin + 500, P.coin);
+        Assert.Equal(cards + 5, P.GetQuantityItem(101));
         Assert.True(GameMannager.IsGiftReceived(3));
         Assert.Equal(1, P.GetQuantityItem((int)DailyQuestTypeId.COMPLETE_DAILY_QUEST));
     }
@@ -76,6 +82,10 @@ public class ShopTests
     {
         Lobby();
         P.AddQuantityItem(2000, 5);
+        TestGame.Tap("ProcessQuestButton");
+        EngineHost.Step(2);
+        UnityEngine.Object.Destroy(EngineHost.FindAny("ProcessQuest(Clone)"));
+        EngineHost.Step();
         TestGame.Tap("ProcessQuestButton");
         EngineHost.Step(2);
         Assert.Equal("Claim", EngineHost.FindAny("ProcessClaim1").GetComponentInChildren<Text>().text);
@@ -139,6 +149,13 @@ public class ShopTests
         Assert.Equal(1, P.GetQuantityItem((int)DailyQuestTypeId.OPEN_MYSTERY_CHEST));
         TestGame.Tap("ChestTen2");
         Assert.Equal("没有足够的宝石!", TestGame.TextOf("PopupTitle"));
+        TestGame.Tap("PopupNo");
+        UnityEngine.Object.Destroy(EngineHost.FindAny("OpenChest(Clone)"));
+        EngineHost.Step();
+        TestGame.Tap("ChestButton");
+        EngineHost.Step(2);
+        Assert.Equal(2, EventMainMenuManager.instance.delegateOnUpdateChestButton.GetInvocationList().Length);
+        Assert.Equal(2, EventMainMenuManager.instance.delegateCheckRefreshChest.GetInvocationList().Length);
     }
 
     [Fact]
