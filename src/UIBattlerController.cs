@@ -115,8 +115,8 @@ public class UIBattlerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Collects costs and sorts them, but only clears the caller's list at the end; the sorted
-    /// costs are not written back anywhere.
+    /// Reorders the caller's list by mana cost, cheapest first; heroes of equal cost keep their
+    /// order.
     /// </summary>
     public void SortManaCost(List<int> listIdHeroes)
     {
@@ -134,6 +134,12 @@ public class UIBattlerController : MonoBehaviour
         listManaCost.Sort();
 
         listIdHeroes.Clear();
+        for (int i = 0; i < listManaCost.Count; i++)
+        {
+            int indexFree = listIdFree.FindIndex(id => shopController.listDataHeroes[DataConfig.HASH_ID_HEORES[id]].manaCost == listManaCost[i]);
+            listIdHeroes.Add(listIdFree[indexFree]);
+            listIdFree.RemoveAt(indexFree);
+        }
     }
 
     /// <summary>
