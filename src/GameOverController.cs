@@ -148,14 +148,15 @@ public class GameOverController : MonoBehaviour
     /// </summary>
     private void OnClickDoubleRewards()
     {
-        // This reads the current level, not the next one. Its base coin, exp and gems are granted
-        // once more, but card and item drops are not.
+        // This reads the current level, not the next one. Its base coin and exp are granted once
+        // more, its gems only when this win gave gems, and card and item drops are not.
         int idLevelNext = GameMannager.currentLevelCampaignId;
         LevelCampaign lvlById = DataController.Instance.shopdataController.GetChapterByIdLvl(idLevelNext).GetLvlById(idLevelNext);
         RewardCampaign doubleReward = lvlById.GetReward(GameMannager.levelDifficult);
 
         DataController.Instance.userController.AddExp(doubleReward.quantityExp);
         DataController.Instance.userController.AddCoin(doubleReward.quantityCoin);
-        DataController.Instance.userController.AddGem(doubleReward.quantityDiamond);
+        if (isAllowReceivedDiamond)
+            DataController.Instance.userController.AddGem(doubleReward.quantityDiamond);
     }
 }
