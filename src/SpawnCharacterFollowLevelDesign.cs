@@ -181,9 +181,9 @@ public class SpawnCharacterFollowLevelDesign : MonoBehaviour
 
                 for (int i = 0; i < spawnImmediate; i++)
                 {
-                    // The random pick is a position in listIndexHeroes, yet it is used directly as
-                    // the hero index and removed by value, so repeats are possible.
-                    int index = UnityEngine.Random.Range(0, listIndexHeroes.Count);
+                    // The pick is a hero index still left in listIndexHeroes, removed by value
+                    // afterwards, so no hero is picked twice.
+                    int index = listIndexHeroes[UnityEngine.Random.Range(0, listIndexHeroes.Count)];
                     playerController.SpawnCharacter((int)infoObjSpawn.listCharacter[index].idHeores, infoObjSpawn.listCharacter[index]);
                     listIndexHeroes.Remove(index);
                 }
