@@ -66,7 +66,7 @@ public class PlayerCampaignController : PlayerController
     }
 
     /// <summary>
-    /// Running spawners are stopped and dropped before the next tower's waves start, so no wave
+    /// Running spawners are stopped and destroyed before the next tower's waves start, so no wave
     /// from the old tower keeps spawning.
     /// </summary>
     public void ActiveNewTower(List<InfoObjectLevelCampaign> listWaveCampaign)
@@ -74,6 +74,7 @@ public class PlayerCampaignController : PlayerController
         for (int i = 0; i < listSpawnCharacter.Count; i++)
         {
             listSpawnCharacter[i].StopAll();
+            Destroy(listSpawnCharacter[i].gameObject);
         }
 
         listSpawnCharacter.Clear();
@@ -93,24 +94,25 @@ public class PlayerCampaignController : PlayerController
 
         listWaveLevelCampaignCurrent = listWaveLevelCampaign;
 
-        // The limit is lowered permanently; a later tower with more waves still gets only the
-        // smaller number of spawners.
-        if (listWaveLevelCampaignCurrent.Count < NUMBER_WAVE_OBJ_COMBO)
+        // The limit is lowered for this tower only; a later tower with more waves gets up to
+        // NUMBER_WAVE_OBJ_COMBO spawners again.
+        int numberWaveObj = NUMBER_WAVE_OBJ_COMBO;
+        if (listWaveLevelCampaignCurrent.Count < numberWaveObj)
         {
-            NUMBER_WAVE_OBJ_COMBO = listWaveLevelCampaignCurrent.Count;
+            numberWaveObj = listWaveLevelCampaignCurrent.Count;
         }
 
-        // The first NUMBER_WAVE_OBJ_COMBO waves start right away; indexObjInfoLevel points to the
-        // first wave not yet handed out.
-        indexObjInfoLevel = NUMBER_WAVE_OBJ_COMBO;
+        // The first numberWaveObj waves start right away; indexObjInfoLevel points to the first
+        // wave not yet handed out.
+        indexObjInfoLevel = numberWaveObj;
 
-        for (int i = 0; i < NUMBER_WAVE_OBJ_COMBO; i++)
+        for (int i = 0; i < numberWaveObj; i++)
         {
             var objSpawn = Object.Instantiate(sceneManager.objSpawnLevel);
             var spawnScript = objSpawn.GetComponent<SpawnCharacterFollowLevelDesign>();
             listSpawnCharacter.Add(spawnScript);
-            // New spawner objects are created on every call, including each new tower, and the old
-            // ones are not destroyed.
+            // New spawner objects are created on every call, including each new tower; the old
+            // ones were destroyed in ActiveNewTower.
             spawnScript.InitSpawn(listWaveLevelCampaignCurrent[i], this, i);
         }
     }
