@@ -52,10 +52,10 @@ public class FakeFingerController : MonoBehaviour {
 		characterController = other.gameObject.GetComponent<BaseCharacterController> ();
         if (characterController != null) {
             characterController.RequestActiveSkillSpecial(0);
+			// Switching off after the first character contact limits a tap to one skill request.
+			this.collider2d.enabled = false;
+            mGameObj.SetActive (false);
         }
-		// Switching off after the first contact limits a tap to one skill request.
-		this.collider2d.enabled = false;
-        mGameObj.SetActive (false);
 	}
 
 	IEnumerator disableFinger() {
