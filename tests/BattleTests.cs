@@ -56,6 +56,9 @@ public class BattleTests
         Assert.Equal("icon_hero_rogue", scene.uiBattleController.listElementCardBattle[0].imgAvatar.sprite.name);
         Assert.NotNull(GameObject.FindWithTag(StringHelper.TAG_FLATFORM));
         Assert.Contains("TowerBarMine transHP scale 1.00\n  TowerBarEnemy transHP scale 1.00\n", EngineHost.Screen());
+        List<int> ids = new List<int> { 50, 60, 56 };
+        scene.uiBattleController.SortManaCost(ids);
+        Assert.Equal(new[] { 60, 56, 50 }, ids);
         NoExceptions();
     }
 
@@ -92,6 +95,20 @@ public class BattleTests
         Assert.Equal(new[] { 61 }, TestGame.Side(1).listCharacter.Select(c => c.idCharacter));
         EngineHost.Wait(11f);
         Assert.Contains(56, TestGame.Side(1).listCharacter.Select(c => c.idCharacter));
+        PlayerCampaignController enemy = (PlayerCampaignController)TestGame.Side(1);
+        InfoObjectLevelCampaign wave = ScriptableObject.CreateInstance<InfoObjectLevelCampaign>();
+        wave.timeStartSpawn = enemy.timeCurrentFromSpawnTower + 1f;
+        wave.numberSpawnHeroesImmediate = 3;
+        foreach (int id in new[] { 61, 56, 60, 50 })
+        {
+            InfoCharacterLevelCampaign hero = ScriptableObject.CreateInstance<InfoCharacterLevelCampaign>();
+            hero.idHeores = (IDHeroes)id;
+            wave.listCharacter.Add(hero);
+        }
+        int spawned = enemy.listCharacter.Count;
+        Object.Instantiate(scene.objSpawnLevel).GetComponent<SpawnCharacterFollowLevelDesign>().InitSpawn(wave, enemy, 0);
+        EngineHost.Wait(1.1f);
+        Assert.Equal(3, enemy.listCharacter.Skip(spawned).Select(c => c.idCharacter).Distinct().Count());
 
         scene = StartLevel(9);
         TowerController first = scene.listTowerEnemy[0], boss = scene.listTowerEnemy[1];
@@ -103,6 +120,8 @@ public class BattleTests
         Assert.False(first.isShield || boss.isShield);
         first.AddHp(-first.hpMax);
         Assert.Same(boss, scene.listTowerActiveController[1]);
+        EngineHost.Step();
+        Assert.Equal(2, Object.FindObjectsOfType<SpawnCharacterFollowLevelDesign>().Count(s => s.isStart));
         Assert.False(first.gameObject.activeSelf);
         Assert.False(scene.isEndGame);
         NoExceptions();
@@ -165,6 +184,12 @@ public class BattleTests
         EngineHost.Touch(p.x + 3f, p.y + 0.8f);
         EngineHost.Step(2);
         Assert.True(rogue.stateParameter.isAbleSkillSpecial);
+        BaseWeaponController arrow = ObjectPoolManager.instance.SpawnWeapon(50);
+        arrow.transform.position = new Vector3(p.x - 3f, p.y + 0.8f, 0f);
+        arrow.gameObject.SetActive(true);
+        EngineHost.Touch(p.x - 3f, p.y + 0.8f);
+        EngineHost.Step(2);
+        Assert.True(SceneGameController.instance.fakeFingerController.mGameObj.activeSelf);
         p = rogue.mtrans.position;
         EngineHost.Touch(p.x, p.y + 0.8f);
         EngineHost.Step(2);
@@ -297,9 +322,14 @@ public class BattleTests
         Assert.Equal(StringHelper.keyLevelId(0, LevelDifficult.NORMAL), PlayerPrefs.GetString("LastLevelLose"));
 
         scene = StartLevel(0);
+        TestGame.Profile.SetStarLevel(StringHelper.keyLevelId(0, LevelDifficult.NORMAL), 1);
+        int gem = TestGame.Profile.gem;
         scene.uiBattleController.totalTimeBattle = 29;
         WinAtOnce(scene);
         Assert.Equal(2, TestGame.Profile.GetStarLevel(StringHelper.keyLevelId(0, LevelDifficult.NORMAL)));
+        TestGame.Tap("Restart(Clone)");
+        EngineHost.Step(2);
+        Assert.Equal(gem, TestGame.Profile.gem);
 
         int last = DataController.Instance.shopdataController.listChapterCampaign.Last().listLevelsCampaign.Last().id;
         WinAtOnce(StartLevel(last));
