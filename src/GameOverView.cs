@@ -124,11 +124,12 @@ public class GameOverView : MonoBehaviour
             }
         }
 
-        // In the tutorial the player cannot move on or replay from this screen.
+        // In the tutorial the player cannot move on, replay or double the reward from this screen.
         if(SceneGameController.instance.isTut)
         {
             btnNext.gameObject.SetActive(false);
             btnRestart.gameObject.SetActive(false);
+            btnDoubleRewards.SetActive(false);
 
         }
     }
@@ -260,8 +261,8 @@ public class GameOverView : MonoBehaviour
             {
                 btnDoubleRewards.SetActive(true);
             }
-            btnDoubleRewards.transform.localScale = btnRestart.transform.localScale;
             btnDoubleRewards.transform.parent = btnRestart.transform.parent;
+            btnDoubleRewards.transform.localScale = btnRestart.transform.localScale;
             btnDoubleRewards.GetComponentInChildren<Text>().text = "双倍奖励";
             btnDoubleRewards.GetComponent<Button>().onClick.RemoveAllListeners();
             btnDoubleRewards.GetComponent<Button>().onClick.AddListener(OnClickDoubleRewards);
