@@ -88,11 +88,15 @@ public class LevelSelectRaidView : MonoBehaviour
 
         int totalItem = amuntCards + amuntEquips;
 
-        // Slots are only ever added, never removed; extra slots from an earlier larger reward keep
-        // their old contents.
+        // Slots are only ever added, never removed; extra slots from an earlier larger reward are
+        // hidden.
         if (listReward.Count < totalItem)
         {
             FillListReward(totalItem - listReward.Count);
+        }
+        for (i = totalItem; i < listReward.Count; i++)
+        {
+            listReward[i].SetOff();
         }
 
         if (amuntCards > 0)
