@@ -62,8 +62,9 @@ public class MainMenuSceneController : MonoBehaviour
         }
         levelSelector.SetActive(true);
         lobbyObj.SetActive(false);
-        // The handler is added every time the map opens, so after n opens the lobby gets n refresh
-        // calls when the map closes.
+        // Removed before it is added, so the lobby gets one refresh call when the map closes however
+        // often it was opened.
+        levelSelector.GetComponent<BackObj>().delegateOnThisPopUpHide -= OpenLobby;
         levelSelector.GetComponent<BackObj>().delegateOnThisPopUpHide += OpenLobby;
 
     }
