@@ -364,6 +364,7 @@ public class TutorialGamePlayState : StateFsm {
 			uiTutorialLevel0.SetActiveMaskALL (false);
 			uiTutorialLevel0.objMaskDark.SetActive (true);
 			uiTutorialLevel0.objNPC.SetActive (true);
+			ShowAniTxt (txtStep5ActiveS3);
 			Time.timeScale = 1.0f;
 			isCheckTutUpgradeBase = true;
 			break;

@@ -35,6 +35,7 @@ public class UITutorialLevel0 : MonoBehaviour
 
     public void SetActiveMaskALL(bool isActive)
     {
+        objMaskDark.SetActive(isActive);
         objMaskWhite.SetActive(isActive);
     }
 
