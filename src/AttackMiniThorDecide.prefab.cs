@@ -7,7 +7,6 @@ using UnityEngine;
 public class AttackMiniThorDecide : AttackCharacterDecide
 {
   private float disSkillSpecail;
-  private float disAbleAttackSpecial;
 
   public override void Init(BaseCharacterController controller) => base.Init(controller);
 
