@@ -92,17 +92,17 @@ public class WeaponBomberController : BaseWeaponController
   {
     if (!this.isFire)
       return;
-    BaseCharacterController component = gameobj.GetComponent<BaseCharacterController>();
+    BaseCharacterController character = gameobj.GetComponent<BaseCharacterController>();
     // A hit on a unit from the owner's side is ignored and the bomb keeps flying.
-    if ((Object) component != (Object) null && component.idPlayer == this.characterController.idPlayer)
+    if ((Object) character != (Object) null && character.idPlayer == this.characterController.idPlayer)
       return;
     this.box2D.enabled = false;
     this.isFire = false;
     this.ShowFx();
     // A non-unit hit still spends the bomb and shows its effect, but does no damage.
-    if ((Object) component == (Object) null)
+    if ((Object) character == (Object) null)
       return;
-    component.AddHP(-this.damageCurrent);
+    character.AddHP(-this.damageCurrent);
     this.rig2d.bodyType = RigidbodyType2D.Kinematic;
     this.rig2d.velocity = Vector2.zero;
     if (this.moveWeapon == null)
@@ -114,18 +114,18 @@ public class WeaponBomberController : BaseWeaponController
   {
     if (!this.isFire)
       return;
-    TowerController component = gameobj.GetComponent<TowerController>();
+    TowerController tower = gameobj.GetComponent<TowerController>();
     // The own tower is matched by comparing idTower with the owner's idPlayer.
-    if ((Object) component != (Object) null && component.idTower == this.characterController.idPlayer)
+    if ((Object) tower != (Object) null && tower.idTower == this.characterController.idPlayer)
       return;
     this.box2D.enabled = false;
     this.isFire = false;
     this.ShowFx();
     if ((Object) this.objFxCollider != (Object) null)
       this.objFxCollider.SetActive(true);
-    if ((Object) component == (Object) null)
+    if ((Object) tower == (Object) null)
       return;
-    component.AddHp(-this.damageCurrent);
+    tower.AddHp(-this.damageCurrent);
     this.rig2d.bodyType = RigidbodyType2D.Kinematic;
     this.rig2d.velocity = Vector2.zero;
     if (this.moveWeapon == null)
