@@ -85,7 +85,7 @@ public class WeaponBomberController : BaseWeaponController
     base.OnDisable();
     if (this.moveWeapon == null)
       return;
-    TweenExtensions.Kill((Tween) this.moveWeapon);
+    TweenExtensions.Kill(this.moveWeapon);
   }
 
   public override void ColliderTargetCharacter(GameObject gameobj)
@@ -94,20 +94,20 @@ public class WeaponBomberController : BaseWeaponController
       return;
     BaseCharacterController character = gameobj.GetComponent<BaseCharacterController>();
     // A hit on a unit from the owner's side is ignored and the bomb keeps flying.
-    if ((Object) character != (Object) null && character.idPlayer == this.characterController.idPlayer)
+    if (character != null && character.idPlayer == this.characterController.idPlayer)
       return;
     this.box2D.enabled = false;
     this.isFire = false;
     this.ShowFx();
     // A non-unit hit still spends the bomb and shows its effect, but does no damage.
-    if ((Object) character == (Object) null)
+    if (character == null)
       return;
     character.AddHP(-this.damageCurrent);
     this.rig2d.bodyType = RigidbodyType2D.Kinematic;
     this.rig2d.velocity = Vector2.zero;
     if (this.moveWeapon == null)
       return;
-    TweenExtensions.Kill((Tween) this.moveWeapon);
+    TweenExtensions.Kill(this.moveWeapon);
   }
 
   public override void ColliderTargetTower(GameObject gameobj)
@@ -116,20 +116,20 @@ public class WeaponBomberController : BaseWeaponController
       return;
     TowerController tower = gameobj.GetComponent<TowerController>();
     // The own tower is matched by comparing idTower with the owner's idPlayer.
-    if ((Object) tower != (Object) null && tower.idTower == this.characterController.idPlayer)
+    if (tower != null && tower.idTower == this.characterController.idPlayer)
       return;
     this.box2D.enabled = false;
     this.isFire = false;
     this.ShowFx();
-    if ((Object) this.objFxCollider != (Object) null)
+    if (this.objFxCollider != null)
       this.objFxCollider.SetActive(true);
-    if ((Object) tower == (Object) null)
+    if (tower == null)
       return;
     tower.AddHp(-this.damageCurrent);
     this.rig2d.bodyType = RigidbodyType2D.Kinematic;
     this.rig2d.velocity = Vector2.zero;
     if (this.moveWeapon == null)
       return;
-    TweenExtensions.Kill((Tween) this.moveWeapon);
+    TweenExtensions.Kill(this.moveWeapon);
   }
 }
