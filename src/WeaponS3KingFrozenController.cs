@@ -121,8 +121,8 @@ public class WeaponS3KingFrozenController : BaseWeaponController
     private void SpawnBlockIce(Vector3 posStart)
     {
         // Pool 0 holds ice blocks, and IceFrozenKing.OnDisable returns them to it.
-        GameObject obj = ObjectPoolManager.instance.SpawnObjInGame(0, DataController.Instance.dataResourceIngame);
-        IceFrozenKing iceFrozenKing = obj.GetComponent<IceFrozenKing>();
+        GameObject objBlockIce = ObjectPoolManager.instance.SpawnObjInGame(0, DataController.Instance.dataResourceIngame);
+        IceFrozenKing iceFrozenKing = objBlockIce.GetComponent<IceFrozenKing>();
         // The block joins the killer's side, so enemies must fight through it.
         characterController.playerController.listCharacter.Add(iceFrozenKing);
         iceFrozenKing.Init(characterController.playerController);
@@ -130,6 +130,6 @@ public class WeaponS3KingFrozenController : BaseWeaponController
         // Only x is taken from the victim; y keeps the pooled block's height.
         tempVector.x = posStart.x;
         iceFrozenKing.mtrans.position = tempVector;
-        obj.SetActive(true);
+        objBlockIce.SetActive(true);
     }
 }
