@@ -18,7 +18,7 @@ public class IceFrozenKing : BaseCharacterController
     /// </summary>
     public override void OnDisable()
     {
-        ObjectPoolManager.instance.dicPoolObjectInGame[0].Store(mGameObj);
+        ObjectPoolManager.instance.dicPoolObjectInGame[(int)PropertiesInGameEnumFx.OBJ_ICE_FROZEN_KING].Store(mGameObj);
     }
 
     protected override void Update()

@@ -121,7 +121,7 @@ public class WeaponS3KingFrozenController : BaseWeaponController
     private void SpawnBlockIce(Vector3 posStart)
     {
         // Pool 0 holds ice blocks, and IceFrozenKing.OnDisable returns them to it.
-        GameObject objBlockIce = ObjectPoolManager.instance.SpawnObjInGame(0, DataController.Instance.dataResourceIngame);
+        GameObject objBlockIce = ObjectPoolManager.instance.SpawnObjInGame((int)PropertiesInGameEnumFx.OBJ_ICE_FROZEN_KING, DataController.Instance.dataResourceIngame);
         IceFrozenKing iceFrozenKing = objBlockIce.GetComponent<IceFrozenKing>();
         // The block joins the killer's side, so enemies must fight through it.
         characterController.playerController.listCharacter.Add(iceFrozenKing);
