@@ -43,8 +43,8 @@ public class BallFireMage : BaseWeaponController
         // The roll is 0 to 100, and knockback happens when the roll is at or below rateUp.
         // Example: a rate of 20 gives 21 of 101 outcomes.
         float rateUp = this.characterController.GetRateUpSkillPassive(starActiveKnockBack);
-        int ran = Random.Range(0, 101);
-        if (ran > rateUp)
+        int randomRate = Random.Range(0, 101);
+        if (randomRate > rateUp)
         {
             return false;
         }

@@ -29,11 +29,11 @@ public class HumanWarriorController : BaseCharacterController
         {
             if(infoParameter.star == starActiveDodge)
             {
-                int ran = Random.Range(0, 101);
+                int randomValue = Random.Range(0, 101);
                 rateUp = this.GetRateUpSkillPassive(starActiveDodge - 1);
                 // The roll is 0 to 100, and the dodge happens when the roll is below the rate. A
                 // dodged hit applies nothing.
-                if (ran < rateUp)
+                if (randomValue < rateUp)
                 {
                     FunctionHelper.ShowDebugColorRed("Dodge");
                     return;
