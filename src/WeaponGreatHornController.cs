@@ -45,19 +45,19 @@ public class WeaponGreatHornController : MonoBehaviour
 
     private IEnumerator IenforceSkill()
     {
-        float dis = greatHornController.infoParameter.rangerAttackSpecial;
+        float rangeSpecial = greatHornController.infoParameter.rangerAttackSpecial;
         // Step size is fixed from the first frame's deltaTime: step = deltaTime times range times
         // 4, so the full range takes about 0.25 s.
         float timeDelta = Time.deltaTime;
-        float dist = timeDelta * dis * 4;
+        float step = timeDelta * rangeSpecial * 4;
         float disRun = 0;
         // Stops on the step that reaches or passes the range, so the hitbox can overshoot by up to
         // one step.
-        while (disRun < dis)
+        while (disRun < rangeSpecial)
         {
-            disRun += dist;
+            disRun += step;
             Vector2 pos = transform.localPosition;
-            pos.x -= dist;
+            pos.x -= step;
             transform.localPosition = pos;
             yield return Yielders.Get(timeDelta);
         }
