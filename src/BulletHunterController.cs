@@ -36,8 +36,8 @@ public class BulletHunterController : BaseWeaponController
         posCurrent = mTrans.position;
         // Only horizontal distance counts. Example: fired at x=2 with range 5, it is disabled once
         // x goes past 7 or below -3.
-        float distanScale = posCurrent.x - posStart.x;
-        if (Mathf.Abs(distanScale) > characterController.infoParameter.rangerAttackLong)
+        float dist = posCurrent.x - posStart.x;
+        if (Mathf.Abs(dist) > characterController.infoParameter.rangerAttackLong)
         {
             isFire = false;
             mGameObj.SetActive(false);
