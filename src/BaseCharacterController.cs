@@ -438,8 +438,7 @@ public class BaseCharacterController : MonoBehaviour
 
     public void TakeDamageOverTime(float totalTime,float distTimeTakeDame,float damage)
     {
-        IEnumerator iee = this.TakeDamageOverTimeIE(totalTime,distTimeTakeDame,damage);
-        this.StartCoroutine(iee);
+        this.StartCoroutine(this.TakeDamageOverTimeIE(totalTime,distTimeTakeDame,damage));
     }
 
     protected IEnumerator TakeDamageOverTimeIE(float totalTime, 

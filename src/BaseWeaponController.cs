@@ -356,7 +356,6 @@ public class BaseWeaponController : MonoBehaviour
     /// </summary>
     public float GetSpeedWithTargetAndAngle(Vector3 point)
     {
-        float velocity = 0;
         tempVector3 = mTrans.position;
         tempVector3.z = 0;
         mTrans.position = tempVector3;
@@ -386,15 +385,12 @@ public class BaseWeaponController : MonoBehaviour
             currentEngle = 70;
         }
 
-        velocity = LaunchSpeed(dist, dy, Physics.gravity.magnitude, currentEngle * Mathf.Deg2Rad);
-        return velocity;
+        return LaunchSpeed(dist, dy, Physics.gravity.magnitude, currentEngle * Mathf.Deg2Rad);
     }
 
     public float GetSpeedWithDistAndAngle(float dist, float engle)
     {
-        float velocity = 0;
-        velocity = LaunchSpeed(dist, 0, Physics.gravity.magnitude, engle * Mathf.Deg2Rad);
-        return velocity;
+        return LaunchSpeed(dist, 0, Physics.gravity.magnitude, engle * Mathf.Deg2Rad);
     }
 
     /// <summary>
