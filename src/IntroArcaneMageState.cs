@@ -5,7 +5,7 @@ public class IntroArcaneMageState : IntroStateCharacter
     public override void StartState()
     {
         base.StartState();
-        if (characterController.idPlayer != 0)
+        if (characterController.idPlayer != StringHelper.ID_PLAYER)
         {
             return;
         }

@@ -4,7 +4,7 @@ public class IntroArcherState : IntroStateCharacter
 	{
 		base.StartState ();
 		// The appear sound plays only for player 0.
-		if (characterController.idPlayer != 0) {
+		if (characterController.idPlayer != StringHelper.ID_PLAYER) {
 			return;
 		}
 		AudioAssistant.Shot (StringHelper.ARCHER_APPEAR_SOUND);

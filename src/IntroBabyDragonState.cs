@@ -9,7 +9,7 @@ public class IntroBabyDragonState : IntroStateCharacter {
     /// </summary>
     public override void StartState() {
         base.StartState();
-        if (characterController.idPlayer != 0) {
+        if (characterController.idPlayer != StringHelper.ID_PLAYER) {
             return;
         }
         AudioAssistant.Shot(StringHelper.BABY_DRAGON_APPEAR_SOUND);

@@ -4,7 +4,7 @@ public class IntroCentaurState : IntroStateCharacter
 	{
 		base.StartState ();
 		// The appear sound plays only for player 0.
-		if (characterController.idPlayer != 0) {
+		if (characterController.idPlayer != StringHelper.ID_PLAYER) {
 			return;
 		}
 		AudioAssistant.Shot (CentaurController.CENTAUR_APPEAR_SOUND);

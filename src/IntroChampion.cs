@@ -32,7 +32,7 @@ public class IntroChampion : IntroStateCharacter {
                 championController.quantityReduceDamage, championController.timeActiveReduceDamage);
         }
         // Buffs apply for any player; only the sound is limited to id 0.
-        if (characterController.idPlayer != 0) {
+        if (characterController.idPlayer != StringHelper.ID_PLAYER) {
             return;
         }
 

@@ -9,7 +9,7 @@ public class IntroGolemState : IntroStateCharacter {
     {
         base.StartState();
         // Units of the other side come in silently.
-        if(characterController.idPlayer != 0)
+        if(characterController.idPlayer != StringHelper.ID_PLAYER)
             return;
         AudioAssistant.Shot(StringHelper.GOLEM_APPEAR_SOUND);
     }

@@ -7,7 +7,7 @@ public class IntroGreateHornState : IntroStateCharacter
         base.StartState();
 
         // The appear sound plays only for player 0.
-        if (characterController.idPlayer != 0) return;
+        if (characterController.idPlayer != StringHelper.ID_PLAYER) return;
 
         AudioAssistant.Shot(StringHelper.TAUREN_APPEAR_SOUND);
     }

@@ -12,7 +12,7 @@ public class IntroIronManState : IntroStateCharacter
     public override void StartState()
     {
         base.StartState();
-        if (characterController.idPlayer != 0)
+        if (characterController.idPlayer != StringHelper.ID_PLAYER)
         {
             return;
         }

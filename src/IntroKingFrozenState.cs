@@ -11,7 +11,7 @@ public class IntroKingFrozenState : IntroStateCharacter
     {
         base.StartState();
 
-        if (characterController.idPlayer != 0)
+        if (characterController.idPlayer != StringHelper.ID_PLAYER)
         {
             return;
         }

@@ -7,7 +7,7 @@ public class IntroMinithorState : IntroStateCharacter
         base.StartState();
 
         // The appear sound plays only for player 0.
-        if (characterController.idPlayer != 0) return;
+        if (characterController.idPlayer != StringHelper.ID_PLAYER) return;
 
         AudioAssistant.Shot(StringHelper.MINITHOR_APPEAR_SOUND);
     }

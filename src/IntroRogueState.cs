@@ -8,7 +8,7 @@ public class IntroRogueState : IntroStateCharacter {
     public override void StartState()
     {
         base.StartState();
-        if(characterController.idPlayer != 0)
+        if(characterController.idPlayer != StringHelper.ID_PLAYER)
             return;
         AudioAssistant.Shot(StringHelper.ROGUE_APPEAR_SOUND);
     }

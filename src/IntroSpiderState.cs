@@ -6,7 +6,7 @@ public class IntroSpiderState : IntroStateCharacter
     {
         base.StartState();
 
-        if (characterController.idPlayer != 0) return;
+        if (characterController.idPlayer != StringHelper.ID_PLAYER) return;
 
         AudioAssistant.Shot(StringHelper.SPIDER_APPEAR_SOUND);
     }

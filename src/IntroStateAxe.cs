@@ -12,7 +12,7 @@ public class IntroStateAxe : IntroStateCharacter
         base.StartState();
 
         // The entry sound only plays for player 0's units.
-        if (characterController.idPlayer != 0)
+        if (characterController.idPlayer != StringHelper.ID_PLAYER)
         {
             return;
         }

@@ -7,7 +7,7 @@ public class IntroStateBat : IntroStateCharacter {
     public override void StartState() {
         base.StartState();
         // Only player id 0 hears the appear sound.
-        if (characterController.idPlayer != 0) {
+        if (characterController.idPlayer != StringHelper.ID_PLAYER) {
             return;
         }
 

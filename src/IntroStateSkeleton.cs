@@ -8,7 +8,7 @@ public class IntroStateSkeleton : IntroStateCharacter {
     public override void StartState()
     {
         base.StartState();
-        if(characterController.idPlayer != 0)
+        if(characterController.idPlayer != StringHelper.ID_PLAYER)
             return;
         AudioAssistant.Shot(StringHelper.SKELETON_APPEAR_SOUND);
     }

@@ -6,7 +6,7 @@ public class IntroWarriorState : IntroStateCharacter
     public override void StartState()
     {
         base.StartState();
-        if (characterController.idPlayer != 0)
+        if (characterController.idPlayer != StringHelper.ID_PLAYER)
         {
             return;
         }

@@ -8,7 +8,7 @@ public class IntroWolfKnightState : IntroStateCharacter
     public override void StartState()
     {
         base.StartState();
-        if (characterController.idPlayer != 0)
+        if (characterController.idPlayer != StringHelper.ID_PLAYER)
         {
             return;
         }

@@ -72,7 +72,7 @@ public class PublicInfoCharacter : MonoBehaviour
     {
 
         // Player 0 gets the own-side HP sprite; every other id gets the opposing sprite.
-        if (characterController.idPlayer == 0)
+        if (characterController.idPlayer == StringHelper.ID_PLAYER)
         {
             spriteHp.sprite = imgHpMine;
         }
