@@ -42,7 +42,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void Job29_SetupBuildsTowersPlayersPoolsAndHud()
+    public void SetupBuildsTowersPlayersPoolsAndHud()
     {
         SceneCampaignController scene = StartLevel(9);
         Assert.Equal("03:00", TestGame.TextOf("Timer"));
@@ -63,7 +63,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void Job31_CardSpendsManaSpawnsAtTowerAndCoolsDown()
+    public void CardSpendsManaSpawnsAtTowerAndCoolsDown()
     {
         SceneCampaignController scene = StartLevel(0);
         Assert.False(EngineHost.Tap(Card));
@@ -88,7 +88,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void Job34_WavesFollowTheDesignAndTheTowerChainHandsOver()
+    public void WavesFollowTheDesignAndTheTowerChainHandsOver()
     {
         SceneCampaignController scene = StartLevel(1);
         EngineHost.Wait(5.5f);
@@ -128,7 +128,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void Job36_WinGivesStarsRewardsAndQuestsThenNextLevel()
+    public void WinGivesStarsRewardsAndQuestsThenNextLevel()
     {
         SceneCampaignController scene = StartLevel(0);
         ProfileUserController profile = TestGame.Profile;
@@ -156,7 +156,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void Job30_ManaRisesToTheCapAndTheUpgradeRaisesIt()
+    public void ManaRisesToTheCapAndTheUpgradeRaisesIt()
     {
         StartLevel(0);
         TestGame.Tap("UpgradeMana");
@@ -173,7 +173,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void Job33_TapOnAUnitFiresItsSpecial()
+    public void TapOnAUnitFiresItsSpecial()
     {
         StartLevel(0);
         EngineHost.Wait(6f);
@@ -199,7 +199,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void Job35_TowerSkillChargesAndFires()
+    public void TowerSkillChargesAndFires()
     {
         StartLevel(0);
         EngineHost.Wait(20f);
@@ -214,7 +214,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void Job37_PauseStopsTimeAndResumesRetriesOrQuits()
+    public void PauseStopsTimeAndResumesRetriesOrQuits()
     {
         StartLevel(0);
         EngineHost.Wait(2f);
@@ -245,7 +245,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void Job38_TutorialBattleRunsItsStepsAndSetsTheFlag()
+    public void TutorialBattleRunsItsStepsAndSetsTheFlag()
     {
         TestGame.Start(tutorialDone: false);
         SceneCampaignController scene = (SceneCampaignController)SceneGameController.instance;
@@ -273,7 +273,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void Job39_TimeOutLoses()
+    public void TimeOutLoses()
     {
         SceneCampaignController scene = StartLevel(0);
         TowerController mine = scene.listTowerActiveController[0];
@@ -289,7 +289,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void Job40_HitsShowDamageNumbersAndBarsFollowHp()
+    public void HitsShowDamageNumbersAndBarsFollowHp()
     {
         SceneCampaignController scene = StartLevel(0);
         TestGame.WaitUntil(() => scene.listTowerActiveController[0].hpCurrent < 3000f, 120f);

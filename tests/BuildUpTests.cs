@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 19-28: the build-up scene as the program builds it, driven by taps.</summary>
+/// <summary>The build-up scene as the program builds it, driven by taps.</summary>
 public class BuildUpTests
 {
     const string BuildUp = "02 BuildUp";
@@ -47,7 +47,7 @@ public class BuildUpTests
     static bool Shows(string text) { return EngineHost.Screen().Contains(text); }
 
     [Fact]
-    public void Job19_ZonesOpenAndCloseHomeAndBackLeave()
+    public void ZonesOpenAndCloseHomeAndBackLeave()
     {
         Open();
         string[] zones = { "ZoneDeck", "BattleDeck", "CloseDeck", "ZoneHeroes", "HeroUpgrade", "CloseHeroes",
@@ -83,7 +83,7 @@ public class BuildUpTests
     }
 
     [Fact]
-    public void Job20_BattleDeckAddReplaceSwapRemoveAndCrews()
+    public void BattleDeckAddReplaceSwapRemoveAndCrews()
     {
         Open(p => p.AddNewHero(new HeroesInventory(Dragon, 3)), "ZoneDeck");
         Assert.Equal("已选中", Txt("Card0", "Selected"));
@@ -110,7 +110,7 @@ public class BuildUpTests
     }
 
     [Fact]
-    public void Job21_HeroBrowserShowsStatsAndLockedHeroes()
+    public void HeroBrowserShowsStatsAndLockedHeroes()
     {
         Open(null, "ZoneHeroes");
         Assert.Equal("弓箭手", Txt("nameCharacter"));
@@ -131,7 +131,7 @@ public class BuildUpTests
     }
 
     [Fact]
-    public void Job22_LevelUpSpendsCoinsForTheChosenLevel()
+    public void LevelUpSpendsCoinsForTheChosenLevel()
     {
         Open(null, "ZoneHeroes");
         Tap("PowerUp", "LevelPlus", "LevelPlus", "LevelMinus");
@@ -144,7 +144,7 @@ public class BuildUpTests
     }
 
     [Fact]
-    public void Job23_EvolveAndUnlockWithPieces()
+    public void EvolveAndUnlockWithPieces()
     {
         Open(p => p.AddQuantityItem(100, 20));
         TestGame.Tap("ZoneHeroes");
@@ -163,7 +163,7 @@ public class BuildUpTests
     }
 
     [Fact]
-    public void Job24_EquipAFullComboAndApplyIt()
+    public void EquipAFullComboAndApplyIt()
     {
         int[] row = { 200, 201, 202, 204, 205, 206 };
         Open(p => { foreach (int id in row) p.AddQuantityItem(id, 1); }, "ZoneHeroes");
@@ -181,7 +181,7 @@ public class BuildUpTests
     }
 
     [Fact]
-    public void Job25_FuseAnItemFromItsRecipe()
+    public void FuseAnItemFromItsRecipe()
     {
         Open(p => { p.AddQuantityItem(207, 3); p.AddQuantityItem(208, 1); }, "ZoneHeroes");
         Tap("ItemSlot6");
@@ -195,7 +195,7 @@ public class BuildUpTests
     }
 
     [Fact]
-    public void Job26_SkillUpgradePaysAndRaisesTheSkill()
+    public void SkillUpgradePaysAndRaisesTheSkill()
     {
         Open(p => { p.AddStar(Archer); p.PowerUpCharacter(Archer, 3, 0); }, "ZoneHeroes");
         Tap("SkillUpgrade");
@@ -211,7 +211,7 @@ public class BuildUpTests
     }
 
     [Fact]
-    public void Job27_TowerUpgradeSpendsCoinsAndCountsQuests()
+    public void TowerUpgradeSpendsCoinsAndCountsQuests()
     {
         Open(null, "ZoneTowers");
         Tap("TowerUp0");
@@ -227,7 +227,7 @@ public class BuildUpTests
     }
 
     [Fact]
-    public void Job28_InventoryShowsPiecesAndItems()
+    public void InventoryShowsPiecesAndItems()
     {
         Open(p => { p.AddQuantityItem(100, 5); p.AddQuantityItem(203, 3); }, "ZoneInventory");
         Assert.Equal("5/20", Txt("InvHero0", "txtAmount"));

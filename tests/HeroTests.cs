@@ -107,7 +107,7 @@ public class HeroTests
     };
 
     [Fact]
-    public void Job32_EveryHeroSummonedOrSentLandsEachAttackAndDiesIntoItsPool()
+    public void EveryHeroSummonedOrSentLandsEachAttackAndDiesIntoItsPool()
     {
         DecidePicksTheNearestTargetItCanHit();
         var failures = new List<string>();
