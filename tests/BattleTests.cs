@@ -142,8 +142,8 @@ public class BattleTests
             EngineHost.Screen().Split('\n').Where(l => l.Contains("(star")).Select(l => l.Trim()));
         Assert.Equal(coin + reward.quantityCoin, profile.coin);
         Assert.Equal(gem + reward.quantityDiamond, profile.gem);
-        Assert.Equal(1, profile.GetQuantityItem(1012));
-        Assert.Equal(1, profile.GetQuantityItem(1000));
+        Assert.Equal(1, profile.GetQuantityItem((int)DailyQuestTypeId.WIN_ANY_LEVEL));
+        Assert.Equal(1, profile.GetQuantityItem((int)DailyQuestTypeId.CLEAR_NORMAL_LEVEL));
 
         TestGame.Tap("Restart(Clone)");
         EngineHost.Step(2);

@@ -217,8 +217,8 @@ public class BuildUpTests
         Tap("TowerUp0");
         Assert.Equal(2, P.GetTowerUpgradeInven(P.listTowerUpgrader[0].id).level);
         Assert.Equal(1000, P.coin);
-        Assert.Equal(1, P.GetQuantityItem(1007));
-        Assert.Equal(1, P.GetQuantityItem(2004));
+        Assert.Equal(1, P.GetQuantityItem((int)DailyQuestTypeId.UPGRADE_TOWER));
+        Assert.Equal(1, P.GetQuantityItem((int)ProcessQuestTypeId.UPGRADE_TOWER));
         Assert.Equal("2 /50", Txt("Tower0", "levelInfor"));
         Assert.Equal("2500", Txt("Tower0", "coinCost"));
         Tap("TowerUp0");

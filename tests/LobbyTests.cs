@@ -211,7 +211,7 @@ public class LobbyTests
         TestGame.Start();
         TestGame.Tap("FreeHeroButton");
         EngineHost.Step(2);
-        Assert.Equal(1, P.GetQuantityItem(1014));
+        Assert.Equal(1, P.GetQuantityItem((int)DailyQuestTypeId.FREE_HERO_VIDEO));
         Assert.Equal("恭喜!", TestGame.TextOf("PopupTitle"));
         Assert.True(TestGame.Shown("Popup"));
     }

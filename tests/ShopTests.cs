@@ -81,7 +81,7 @@ public class ShopTests
     public void ProcessQuestClaimGrantsTheStepAndAdvances()
     {
         Lobby();
-        P.AddQuantityItem(2000, 5);
+        P.AddQuantityItem((int)ProcessQuestTypeId.THREE_STAR_NORMAL_LEVEL, 5);
         TestGame.Tap("ProcessQuestButton");
         EngineHost.Step(2);
         UnityEngine.Object.Destroy(EngineHost.FindAny("ProcessQuest(Clone)"));
@@ -93,10 +93,10 @@ public class ShopTests
         TestGame.Tap("ProcessClaim1");
         Assert.Equal(gem + 10, P.gem);
         Assert.Equal(coin + 1000, P.coin);
-        Assert.Equal(1, GameMannager.GetCurrentIndexProcessQuest((ProcessQuestTypeId)2000));
+        Assert.Equal(1, GameMannager.GetCurrentIndexProcessQuest(ProcessQuestTypeId.THREE_STAR_NORMAL_LEVEL));
         Assert.Equal("5/10", EngineHost.FindAny("ProcessClaim1").GetComponentInChildren<Text>().text);
         // Steps 1 to 3 show three, two and three rewards: the slot hidden at step 2 shows again.
-        P.AddQuantityItem(2000, 35);
+        P.AddQuantityItem((int)ProcessQuestTypeId.THREE_STAR_NORMAL_LEVEL, 35);
         TestGame.Tap("ProcessQuestClose");
         TestGame.Tap("ProcessQuestButton");
         TestGame.Tap("ProcessClaim1");
