@@ -506,16 +506,16 @@ public class DataController : MonoBehaviour
 
     public int GetNumberCardToGetUnit(int id)
     {
-        int num = 0;
+        int totalPieces = 0;
         Rarity rarity = shopdataController.listDataCards[DataConfig.HASH_ID_HEORES[id]].theStartRarity;
         int level = (int)rarity;
         // Sums the evolution requirements of every step below the starting rarity. Rarity 0 needs
         // no cards.
         for (int i = 0; i < level; i++)
         {
-            num += this.shopdataController.evolutionBoard.GetRequirePiece(i);
+            totalPieces += this.shopdataController.evolutionBoard.GetRequirePiece(i);
         }
-        return num;
+        return totalPieces;
     }
 
     public int GetCurrentChapter()
