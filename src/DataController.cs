@@ -287,7 +287,7 @@ public class DataController : MonoBehaviour
     {
         int idHeroes = 0;
         var currentDeck = userController.GetCurrentHeroDeck();
-        int g = userController.CurrentGroup;
+        int currentGroup = userController.CurrentGroup;
         // The reward table is indexed by level - 1, so level must be 1 or more and within the
         // table.
         LevelUpRewardData dataUpReward = shopdataController.listLevelUpReward[level - 1];
@@ -330,7 +330,7 @@ public class DataController : MonoBehaviour
                     if (currentDeck.crew[j] == IDHeroes.NONE)
                     {
                         currentDeck.crew[j] = (IDHeroes)idHeroes;
-                        FakeServerData.SetGroupHeroElement(g, j, idHeroes);
+                        FakeServerData.SetGroupHeroElement(currentGroup, j, idHeroes);
                         break;
                     }
                 }
