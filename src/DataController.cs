@@ -393,7 +393,6 @@ public class DataController : MonoBehaviour
 
     public DataItemType GetTypeItem(int id)
     {
-        DataItemType dataItemType;
         List<ShopDataBaseData> baseDatas = shopdataController.listBaseData;
         for (int i = 0; i < baseDatas.Count; i++)
         {
@@ -419,8 +418,7 @@ public class DataController : MonoBehaviour
             if (shopDailyQ[i].id == id) return DataItemType.DAILY_QUEST;
         }
 
-        dataItemType = DataItemType.PROCESS_QUEST;
-        return dataItemType;
+        return DataItemType.PROCESS_QUEST;
     }
 
     #region Hàm lấy tài nguyen
