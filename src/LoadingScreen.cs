@@ -20,14 +20,14 @@ public class LoadingScreen : MonoBehaviour
         StartCoroutine(Load(asyncOperation));
     }
 
-    IEnumerator Load(AsyncOperation ass)
+    IEnumerator Load(AsyncOperation operation)
     {
-        while (ass.progress < 0.9f)
+        while (operation.progress < 0.9f)
         {
             // Polled every half second, so activation can lag the finished load by up to that.
             yield return new WaitForSeconds(0.5f);
         }
-        ass.allowSceneActivation = true;
+        operation.allowSceneActivation = true;
     }
 
     void tweenOnUpdateCallBack(float p)

@@ -46,12 +46,12 @@ public class LoadingStartScreen : MonoBehaviour
         image.fillAmount = asyncOperation.progress;
     }
 
-    IEnumerator Load(AsyncOperation ass)
+    IEnumerator Load(AsyncOperation operation)
     {
-        while (ass.progress < 0.9f)
+        while (operation.progress < 0.9f)
         {
             yield return new WaitForSeconds(1f);
         }
-        ass.allowSceneActivation = true;
+        operation.allowSceneActivation = true;
     }
 }
