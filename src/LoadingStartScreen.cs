@@ -33,9 +33,9 @@ public class LoadingStartScreen : MonoBehaviour
         // loads again.
         if (!GameObject.Find("AndroidCallUnity"))
         {
-            GameObject gobj = new GameObject();
-            gobj.name = "AndroidCallUnity";
-            gobj.AddComponent<YAdsController>();
+            GameObject callUnityObject = new GameObject();
+            callUnityObject.name = "AndroidCallUnity";
+            callUnityObject.AddComponent<YAdsController>();
         }
     }
     // Update is called once per frame
