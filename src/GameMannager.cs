@@ -152,7 +152,7 @@ public static class GameMannager {
 
 		string key;
 		int dayStart = 0 ;
-		List<string> listKeyDragonActive = new List<string>();
+		List<string> listStartTimeActive = new List<string>();
 		for (int i = 0; i < amount; i++) {
 			key = string.Format("StartDailyDay{0}{1}", id, i);
 			dayStart = GetDayStartActiveDailyPack(key);
@@ -162,18 +162,18 @@ public static class GameMannager {
 				FunctionHelper.ShowDebug("We remove pack" + id + " index" + i);
 				AddNewDailyPack(id,-1);
 			} else {
-				listKeyDragonActive.Add (PlayerPrefs.GetString(key));
+				listStartTimeActive.Add (PlayerPrefs.GetString(key));
 			}
 		}
 
 		// Nothing expired, so the stored keys are already in place.
-		if(listKeyDragonActive.Count == amount) return;
+		if(listStartTimeActive.Count == amount) return;
 
 		// Slots past the surviving count keep their old values; the lowered amount keeps them from
 		// being read.
-		for (int i = 0; i < listKeyDragonActive.Count; i++) {
+		for (int i = 0; i < listStartTimeActive.Count; i++) {
 			key = string.Format("StartDailyDay{0}{1}", id, i);
-			PlayerPrefs.SetString (key, listKeyDragonActive[i]);
+			PlayerPrefs.SetString (key, listStartTimeActive[i]);
 		}
 	}
 
