@@ -425,7 +425,7 @@ public class DataController : MonoBehaviour
     public Sprite GetAvatarHeroesByIDHeroes(int heroID)
     {
         // -1 stands for an empty slot and shows the empty card sprite.
-        if (heroID == -1)
+        if (heroID == (int)IDHeroes.NONE)
         {
             return dataResource.emptyCard;
         }
