@@ -623,7 +623,7 @@ public class DataController : MonoBehaviour
                 parameterActiveSkill.parameter = heroes.listBonousActiveSkills[i].parameter;
                 parameterActiveSkill.idPassive = heroes.listBonousActiveSkills[i].idPassive;
                 parameterActiveSkill.parameter *= GetRateBonusLevelSkill(level[i]);
-                GetBonusActiveSkill(heroes, parameterActiveSkill, extraAttribute);
+                AddBonusActiveSkill(heroes, parameterActiveSkill, extraAttribute);
             }
             return extraAttribute;
         }
@@ -635,11 +635,11 @@ public class DataController : MonoBehaviour
         parameterActiveSkillFinal.parameter = heroes.listBonousActiveSkills[star - 1].parameter;
         parameterActiveSkillFinal.idPassive = heroes.listBonousActiveSkills[star - 1].idPassive;
         parameterActiveSkillFinal.parameter *= GetRateBonusLevelSkill(level[star - 1]);
-        GetBonusActiveSkill(heroes, parameterActiveSkillFinal, extraAttribute);
+        AddBonusActiveSkill(heroes, parameterActiveSkillFinal, extraAttribute);
         return extraAttribute;
     }
 
-    void GetBonusActiveSkill(ShopDataCharacter dataCharacter, ParameterActiveSkill parameterActiveSkill, AttributeCharacterShow bonusAttribute)
+    void AddBonusActiveSkill(ShopDataCharacter dataCharacter, ParameterActiveSkill parameterActiveSkill, AttributeCharacterShow bonusAttribute)
     {
         // parameter is a percentage of the base stat, so 10 adds 10%. STRENG and STRENG_AURA apply
         // the same increase to all three attacks. Any other id adds nothing.
