@@ -287,7 +287,7 @@ public class DataController : MonoBehaviour
     {
         int idHeroes = 0;
         var currentDeck = userController.GetCurrentHeroDeck();
-        int g = userController.CurrentGroup;
+        int currentGroup = userController.CurrentGroup;
         // The reward table is indexed by level - 1, so level must be 1 or more and within the
         // table.
         LevelUpRewardData dataUpReward = shopdataController.listLevelUpReward[level - 1];
@@ -330,7 +330,7 @@ public class DataController : MonoBehaviour
                     if (currentDeck.crew[j] == IDHeroes.NONE)
                     {
                         currentDeck.crew[j] = (IDHeroes)idHeroes;
-                        FakeServerData.SetGroupHeroElement(g, j, idHeroes);
+                        FakeServerData.SetGroupHeroElement(currentGroup, j, idHeroes);
                         break;
                     }
                 }
@@ -393,7 +393,6 @@ public class DataController : MonoBehaviour
 
     public DataItemType GetTypeItem(int id)
     {
-        DataItemType dataItemType;
         List<ShopDataBaseData> baseDatas = shopdataController.listBaseData;
         for (int i = 0; i < baseDatas.Count; i++)
         {
@@ -419,15 +418,14 @@ public class DataController : MonoBehaviour
             if (shopDailyQ[i].id == id) return DataItemType.DAILY_QUEST;
         }
 
-        dataItemType = DataItemType.PROCESS_QUEST;
-        return dataItemType;
+        return DataItemType.PROCESS_QUEST;
     }
 
     #region Hàm lấy tài nguyen
     public Sprite GetAvatarHeroesByIDHeroes(int heroID)
     {
         // -1 stands for an empty slot and shows the empty card sprite.
-        if (heroID == -1)
+        if (heroID == (int)IDHeroes.NONE)
         {
             return dataResource.emptyCard;
         }
@@ -506,16 +504,16 @@ public class DataController : MonoBehaviour
 
     public int GetNumberCardToGetUnit(int id)
     {
-        int num = 0;
+        int totalPieces = 0;
         Rarity rarity = shopdataController.listDataCards[DataConfig.HASH_ID_HEORES[id]].theStartRarity;
         int level = (int)rarity;
         // Sums the evolution requirements of every step below the starting rarity. Rarity 0 needs
         // no cards.
         for (int i = 0; i < level; i++)
         {
-            num += this.shopdataController.evolutionBoard.GetRequirePiece(i);
+            totalPieces += this.shopdataController.evolutionBoard.GetRequirePiece(i);
         }
-        return num;
+        return totalPieces;
     }
 
     public int GetCurrentChapter()
@@ -625,7 +623,7 @@ public class DataController : MonoBehaviour
                 parameterActiveSkill.parameter = heroes.listBonousActiveSkills[i].parameter;
                 parameterActiveSkill.idPassive = heroes.listBonousActiveSkills[i].idPassive;
                 parameterActiveSkill.parameter *= GetRateBonusLevelSkill(level[i]);
-                GetBonusActiveSkill(heroes, parameterActiveSkill, extraAttribute);
+                AddBonusActiveSkill(heroes, parameterActiveSkill, extraAttribute);
             }
             return extraAttribute;
         }
@@ -637,11 +635,11 @@ public class DataController : MonoBehaviour
         parameterActiveSkillFinal.parameter = heroes.listBonousActiveSkills[star - 1].parameter;
         parameterActiveSkillFinal.idPassive = heroes.listBonousActiveSkills[star - 1].idPassive;
         parameterActiveSkillFinal.parameter *= GetRateBonusLevelSkill(level[star - 1]);
-        GetBonusActiveSkill(heroes, parameterActiveSkillFinal, extraAttribute);
+        AddBonusActiveSkill(heroes, parameterActiveSkillFinal, extraAttribute);
         return extraAttribute;
     }
 
-    void GetBonusActiveSkill(ShopDataCharacter dataCharacter, ParameterActiveSkill parameterActiveSkill, AttributeCharacterShow bonusAttribute)
+    void AddBonusActiveSkill(ShopDataCharacter dataCharacter, ParameterActiveSkill parameterActiveSkill, AttributeCharacterShow bonusAttribute)
     {
         // parameter is a percentage of the base stat, so 10 adds 10%. STRENG and STRENG_AURA apply
         // the same increase to all three attacks. Any other id adds nothing.
