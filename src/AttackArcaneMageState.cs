@@ -93,9 +93,9 @@ public class AttackArcaneMageState : AttackCharacterState
         {
             switch (typeAttack)
             {
-                case 0: AttackShortEnforce(); break;
-                case 1: AttackLongEnforce(); break;
-                case 2: AttackSpecialEnforce(); break;
+                case (int)TypeAttack.ATTACK_SHORT: AttackShortEnforce(); break;
+                case (int)TypeAttack.ATTACK_LONG: AttackLongEnforce(); break;
+                case (int)TypeAttack.ATTACK_SPECIAL: AttackSpecialEnforce(); break;
             }
         }
         else if (e.data.name == StringHelper.EVENT_REPEAT_ATTACK2)

@@ -37,9 +37,9 @@ public class AttackBomberState : AttackCharacterState
         {
             switch (typeAttack)
             {
-                case 0: AttackShortEnforce(); break;
-                case 1: AttackLongEnforce(); break;
-                case 2: AttackSpecialEnforce(); break;
+                case (int)TypeAttack.ATTACK_SHORT: AttackShortEnforce(); break;
+                case (int)TypeAttack.ATTACK_LONG: AttackLongEnforce(); break;
+                case (int)TypeAttack.ATTACK_SPECIAL: AttackSpecialEnforce(); break;
                 default:
                     FunctionHelper.ShowDebugColorRed("Oke vao event", typeAttack);
                     break;

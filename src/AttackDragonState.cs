@@ -47,11 +47,11 @@ public class AttackDragonState : AttackCharacterState
         // Skill 1 rays take priority; skill 3 rays are cast only when skill 1 is not active.
         if (isRaySkill1)
         {
-            RayCastSkill(0);
+            RayCastSkill((int)TypeAttack.ATTACK_SHORT);
         }
         else if (isRaySkill3)
         {
-            RayCastSkill(2);
+            RayCastSkill((int)TypeAttack.ATTACK_SPECIAL);
         }
     }
 
@@ -125,7 +125,7 @@ public class AttackDragonState : AttackCharacterState
 
         // Only the special attack (type 2) ends with the return flight; the other attacks go
         // straight to idle and the state change.
-        if (typeAttack != 2)
+        if (typeAttack != (int)TypeAttack.ATTACK_SPECIAL)
         {
             characterController.aniController.SetAniIdle();
 
@@ -257,7 +257,7 @@ public class AttackDragonState : AttackCharacterState
 
     void TakeDamageChacter(int typeAttack, BaseCharacterController character)
     {
-        if (typeAttack == 0)
+        if (typeAttack == (int)TypeAttack.ATTACK_SHORT)
         {
             // The hit lists stop the three overlapping rays from hitting the same unit more than
             // once per window.
@@ -265,7 +265,7 @@ public class AttackDragonState : AttackCharacterState
             {
                 character.AddHP(- characterController.infoParameter.damageShort);
                 listCharacterHitedS1.Add(character);
-                StartCoroutine(CountTakeDameAgain(character, 0));
+                StartCoroutine(CountTakeDameAgain(character, (int)TypeAttack.ATTACK_SHORT));
             }
         }
         else
@@ -274,7 +274,7 @@ public class AttackDragonState : AttackCharacterState
             {
                 character.AddHP(-characterController.infoParameter.damageSpecial);
                 listCharacterHitedS3.Add(character);
-                StartCoroutine(CountTakeDameAgain(character, 2));
+                StartCoroutine(CountTakeDameAgain(character, (int)TypeAttack.ATTACK_SPECIAL));
             }
         }
     }
@@ -283,7 +283,7 @@ public class AttackDragonState : AttackCharacterState
     {
         yield return Yielders.Get(timeAttackAgain);
 
-        if (typeAttack == 0)
+        if (typeAttack == (int)TypeAttack.ATTACK_SHORT)
         {
             if (listCharacterHitedS1.Contains(character))
             {
@@ -303,7 +303,7 @@ public class AttackDragonState : AttackCharacterState
     {
         FunctionHelper.ShowDebugColorRed("Damage tower 2");
         //Damage Tower
-        if (typeAttack == 0)
+        if (typeAttack == (int)TypeAttack.ATTACK_SHORT)
         {
             // Tower cooldown is one flag per skill, not per tower, so only one tower can be
             // damaged per skill in each window.
@@ -312,7 +312,7 @@ public class AttackDragonState : AttackCharacterState
                 FunctionHelper.ShowDebugColorRed("Damage tower 3");
                 towerController.AddHp(-characterController.infoParameter.damageShort);
                 isDamagedS1Tower = true;
-                StartCoroutine(CountTakeDameTowerAgain(towerController, 0));
+                StartCoroutine(CountTakeDameTowerAgain(towerController, (int)TypeAttack.ATTACK_SHORT));
             }
         }
         else
@@ -323,7 +323,7 @@ public class AttackDragonState : AttackCharacterState
 
                 towerController.AddHp(-characterController.infoParameter.damageSpecial);
                 isDamagedS3Tower = true;
-                StartCoroutine(CountTakeDameTowerAgain(towerController, 2));
+                StartCoroutine(CountTakeDameTowerAgain(towerController, (int)TypeAttack.ATTACK_SPECIAL));
             }
         }
     }
@@ -332,7 +332,7 @@ public class AttackDragonState : AttackCharacterState
     {
         yield return Yielders.Get(timeAttackAgain);
 
-        if (typeAttack == 0)
+        if (typeAttack == (int)TypeAttack.ATTACK_SHORT)
         {
             isDamagedS1Tower = false;
         }
@@ -348,13 +348,13 @@ public class AttackDragonState : AttackCharacterState
         {
             switch (typeAttack)
             {
-                case 0:
+                case (int)TypeAttack.ATTACK_SHORT:
                     AttackShortEnforce();
                     break;
-                case 1:
+                case (int)TypeAttack.ATTACK_LONG:
                     AttackLongEnforce();
                     break;
-                case 2:
+                case (int)TypeAttack.ATTACK_SPECIAL:
                     AttackSpecialEnforce();
                     break;
                 default:

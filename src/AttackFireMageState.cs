@@ -93,13 +93,13 @@ public class AttackFireMageState : AttackCharacterState
         {
             switch (typeAttack)
             {
-                case 0:
+                case (int)TypeAttack.ATTACK_SHORT:
                     AttackShortEnforce();
                     break;
-                case 1:
+                case (int)TypeAttack.ATTACK_LONG:
                     AttackLongEnforce();
                     break;
-                case 2:
+                case (int)TypeAttack.ATTACK_SPECIAL:
                     AttackSpecialEnforce();
                     break;
                 default:

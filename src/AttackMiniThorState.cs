@@ -60,17 +60,17 @@ public class AttackMiniThorState : AttackCharacterState
         {
             switch (typeAttack)
             {
-                case 0:
+                case (int)TypeAttack.ATTACK_SHORT:
                     {
                         AttackShortEnforce();
                         break;
                     }
-                case 1:
+                case (int)TypeAttack.ATTACK_LONG:
                     {
                         AttackLongEnforce();
                         break;
                     }
-                case 2:
+                case (int)TypeAttack.ATTACK_SPECIAL:
                     {
                         // orderFire resets only on the first special event, so the repeat events
                         // continue the angle sequence.

@@ -60,7 +60,7 @@ public class AttackSpearGirlState : AttackCharacterState {
         if (characterController.stateParameter.isRequestActiveSkillSpecial)
         {
 			FunctionHelper.ShowDebugColorRed ("Thuc thi skill");
-            typeAttack = 2;
+            typeAttack = (int)TypeAttack.ATTACK_SPECIAL;
         }
         else
         {
@@ -69,15 +69,15 @@ public class AttackSpearGirlState : AttackCharacterState {
 
         switch (typeAttack)
         {
-            case 0:
+            case (int)TypeAttack.ATTACK_SHORT:
                 characterController.stateParameter.isDoingAttack = true;
                 AttackShort();
                 break;
-            case 1:
+            case (int)TypeAttack.ATTACK_LONG:
                 characterController.stateParameter.isDoingAttack = true;
                 AttackLong();
                 break;
-            case 2:
+            case (int)TypeAttack.ATTACK_SPECIAL:
                 characterController.stateParameter.isDoingAttack = true;
                 AttackSpecial();
                 // The request and ready flags are cleared and the cooldown starts right after the
@@ -196,13 +196,13 @@ public class AttackSpearGirlState : AttackCharacterState {
         {
             switch (typeAttack)
             {
-                case 0:
+                case (int)TypeAttack.ATTACK_SHORT:
                     AttackShortEnforce();
                     break;
-                case 1:
+                case (int)TypeAttack.ATTACK_LONG:
                     AttackLongEnforce();
                     break;
-                case 2:
+                case (int)TypeAttack.ATTACK_SPECIAL:
                     AttackSpecialEnforce();
                     break;
                 default:

@@ -38,17 +38,17 @@ public class AttackSpiderState : AttackCharacterState
         {
             switch (typeAttack)
             {
-                case 0:
+                case (int)TypeAttack.ATTACK_SHORT:
                     {
                         AttackShortEnforce();
                         break;
                     }
-                case 1:
+                case (int)TypeAttack.ATTACK_LONG:
                     {
                         // The long attack does nothing for this unit.
                         break;
                     }
-                case 2:
+                case (int)TypeAttack.ATTACK_SPECIAL:
                     {
                         AttackSpecialEnforce();
                         break;

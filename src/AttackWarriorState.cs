@@ -34,7 +34,7 @@ public class AttackWarriorState : AttackCharacterState
     protected override IEnumerator CountDownEndAniAttack(WaitForSeconds timeCountDown)
     {
         yield return timeCountDown;
-        if (typeAttack == 2)
+        if (typeAttack == (int)TypeAttack.ATTACK_SPECIAL)
         {
             characterController.stateParameter.isReduceDamage = false;
         }
