@@ -51,9 +51,9 @@ public class AttackArcherDecide : AttackCharacterDecide
 				if (distX < characterController.infoParameter.rangerAttackShort) {
 					characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SHORT;
 				} else { 
-					// This character id can only be hit in melee range and is skipped for long
+					// The spider can only be hit in melee range and is skipped for long
 					// shots.
-					if (otherController.idCharacter == 69) {
+					if (otherController.idCharacter == (int)IDHeroes.ID_SPIDER) {
 						continue;
 					}
 					characterController.infoParameter.typeAttack = TypeAttack.ATTACK_LONG;

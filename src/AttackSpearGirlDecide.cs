@@ -55,7 +55,7 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
                 else // range far
                 {
                     // Skip a close spider target
-                    if(characterTemp.idCharacter == 69 && distMax < rangeMinAttackLongSpider + distInterpolateAttack)
+                    if(characterTemp.idCharacter == (int)IDHeroes.ID_SPIDER && distMax < rangeMinAttackLongSpider + distInterpolateAttack)
                     {
                         continue;
 

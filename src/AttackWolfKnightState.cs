@@ -205,7 +205,7 @@ public class AttackWolfKnightState : AttackCharacterState
     }
 
     /// <summary>
-    /// True if any enemy has resistance anywhere, or if character 56 is within special range while
+    /// True if any enemy has resistance anywhere, or if a warrior is within special range while
     /// its damage is reduced.
     /// </summary>
     private bool IsStopByCharacterCounter()
@@ -219,7 +219,7 @@ public class AttackWolfKnightState : AttackCharacterState
             {
                 return true;
             }
-            if (characterOther.idCharacter == 56)
+            if (characterOther.idCharacter == (int)IDHeroes.ID_WARRIOR)
             {
                 dis = characterController.playerControllerOther.listCharacter[i].mtrans.position.x - characterController.mtrans.position.x;
 
