@@ -38,9 +38,9 @@ public class AttackFrozenKingState : AttackCharacterState
         for (int i = 0; i < frozenKingController.objFxS3Static.numberFx; i++)
         {
             // Pool index 2 holds these projectiles and matches the id passed to InitConstant.
-            GameObject obj = ObjectPoolManager.instance.SpawnObjInGame(2, SceneGameController.instance.dataController.dataResourceIngame);
+            GameObject obj = ObjectPoolManager.instance.SpawnObjInGame((int)PropertiesInGameEnumFx.OBJ_WEAPON_S2_FROZEN_KING, SceneGameController.instance.dataController.dataResourceIngame);
             WeaponS2KingFrozenController weapon = obj.GetComponent<WeaponS2KingFrozenController>();
-            weapon.InitConstant(2);
+            weapon.InitConstant((int)PropertiesInGameEnumFx.OBJ_WEAPON_S2_FROZEN_KING);
             weapon.mTrans.position = frozenKingController.objFxS3Static.listTransFX[i].position;
             // The object is activated before Fire, because OnEnable switches the collider off and
             // Fire switches it on again.
