@@ -33,7 +33,7 @@ public class AttackDragonState : AttackCharacterState
 
     List<BaseCharacterController> listCharacterHitedS1 = new List<BaseCharacterController>();
     List<BaseCharacterController> listCharacterHitedS3 = new List<BaseCharacterController>();
-    float timeReturnPos = -1f;
+    float timeReturnPos = TIME_NOT_SET;
 
     protected Vector2 velocity = new Vector2(0f, 0f);
     bool isStartMoveS3;
@@ -148,7 +148,7 @@ public class AttackDragonState : AttackCharacterState
         dragonController.objFxs3.SetActive(false);
         characterController.aniController.PlayAnim(nameAniReturnPos, false);
         // The return clip length is cached on first use and reused after that.
-        if (timeReturnPos == -1f)
+        if (timeReturnPos == TIME_NOT_SET)
         {
             timeReturnPos = characterController.aniController.GetTimeAniCurrent();
         }
@@ -199,9 +199,8 @@ public class AttackDragonState : AttackCharacterState
 
         for (int i = 0; i < engles.Length; i++)
         {
-            // 0.017453292 is pi/180, converting degrees to radians.
-            dirRay.x = Mathf.Cos(0.017453292f * englesNow[i]);
-            dirRay.y = Mathf.Sin(0.017453292f * englesNow[i]);
+            dirRay.x = Mathf.Cos(Mathf.Deg2Rad * englesNow[i]);
+            dirRay.y = Mathf.Sin(Mathf.Deg2Rad * englesNow[i]);
             dirRay.z = 0f;
 
             // Each ray is 10 units long and can hit every collider along it, including the
