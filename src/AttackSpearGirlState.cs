@@ -158,14 +158,14 @@ public class AttackSpearGirlState : AttackCharacterState {
         float speed = speedFirst;
         // The launch speed is computed from special range, target height 1.5, gravity 18.6 and 15
         // degrees; it is stored for later shots.
-        speedFirst = LaunchSpeed(characterController.infoParameter.rangerAttackSpecial, distYTarget, gravity, 15 * Mathf.Deg2Rad);
+        speedFirst = LaunchSpeed(characterController.infoParameter.rangerAttackSpecial, distYTarget, gravity, ENGLE_FISRT * Mathf.Deg2Rad);
         for (int i = 0; i < NUMBER_SPEAR; i++)
         {
             engle = UnityEngine.Random.Range(ADD_MIN_ENGLE, ADD_ENGLE_MAX);
             // Spear i flies at 15 + i times a random 10..19 degrees and speed plus i, so the
             // volley spreads out.
             engle = ENGLE_FISRT + i * engle;
-            speed = speedFirst + i * 1;
+            speed = speedFirst + i * ADD_SPEED;
             posFire = characterController.aniController.GetPosBoneAttack();
 
             int rand = UnityEngine.Random.Range(0, 3);
