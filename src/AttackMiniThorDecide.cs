@@ -25,7 +25,7 @@ public class AttackMiniThorDecide : AttackCharacterDecide
         this.GetDistInterpolate(this.characterController, character);
         distTarget = this.GetDistTwoCharacter(this.characterController, character);
         // The nearest enemy in range wins.
-        if ((double) Mathf.Abs(distTarget) <= (double) this.characterController.infoParameter.rangerAttackSpecial + (double) this.distInterpolateAttack && (double) distTarget <= (double) this.distMin)
+        if (Mathf.Abs(distTarget) <= (double) this.characterController.infoParameter.rangerAttackSpecial + this.distInterpolateAttack && distTarget <= this.distMin)
         {
           this.distMin = distTarget;
           this.characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SPECIAL;
@@ -38,7 +38,7 @@ public class AttackMiniThorDecide : AttackCharacterDecide
     float distTower = this.characterController.mtrans.position.x - this.GetPosXAttackTower(this.characterController, this.characterController.towerControllerOther.mtrans.position.x);
     float absDistTower = Mathf.Abs(distTower);
     // The tower is chosen only when it is closer than distMin and also within special range.
-    if ((double) absDistTower < (double) this.distMin && (double) absDistTower < (double) this.characterController.infoParameter.rangerAttackSpecial + (double) this.distInterpolateAttack)
+    if (absDistTower < this.distMin && absDistTower < (double) this.characterController.infoParameter.rangerAttackSpecial + this.distInterpolateAttack)
     {
       this.distMin = absDistTower;
       this.posTarget = this.characterController.towerControllerOther.mtrans.position;
