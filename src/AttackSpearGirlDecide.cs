@@ -18,7 +18,7 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
     {
         // distMin is a field shared with IsAbleAttackSpecial, so it is reset before each check.
         float distMinOri = DIS_MAX;
-        float distMax = DIS_MAX;
+        float dist = DIS_MAX;
         bool isAttack = false;
 
         distMin = distMinOri;
@@ -37,25 +37,25 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
             if (IsOvercomming(characterController, characterTemp)) continue;
 
             // Init Distance
-            distMax = characterController.mtrans.position.x - characterController.playerControllerOther.listCharacter[i].mtrans.position.x;
-            distMax = Mathf.Abs(distMax);
+            dist = characterController.mtrans.position.x - characterController.playerControllerOther.listCharacter[i].mtrans.position.x;
+            dist = Mathf.Abs(dist);
 
             GetDistInterpolate(characterController, characterTemp);
             // Detec Enemy & change distance if Distance Current < Distance Min
-            if (distMax > characterController.infoParameter.rangerAttackLong + distInterpolateAttack || distMax > distMin) continue;
+            if (dist > characterController.infoParameter.rangerAttackLong + distInterpolateAttack || dist > distMin) continue;
 
             // distMin is updated only for a chosen ground unit, so a nearer non-ground unit or a
             // skipped spider does not block farther ground units.
             if (characterTemp.infoParameter.isMoveGroud)
             {
-                if (distMax < characterController.infoParameter.rangerAttackShort) // short range
+                if (dist < characterController.infoParameter.rangerAttackShort) // short range
                 {
                     characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SHORT;
                 }
                 else // range far
                 {
                     // Skip a close spider target
-                    if(characterTemp.idCharacter == (int)IDHeroes.ID_SPIDER && distMax < rangeMinAttackLongSpider + distInterpolateAttack)
+                    if(characterTemp.idCharacter == (int)IDHeroes.ID_SPIDER && dist < rangeMinAttackLongSpider + distInterpolateAttack)
                     {
                         continue;
 
@@ -63,7 +63,7 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
                     characterController.infoParameter.typeAttack = TypeAttack.ATTACK_LONG;
 
                 }
-                distMin = distMax;
+                distMin = dist;
                 posTarget = characterController.playerControllerOther.listCharacter[i].publicInfo.pointByHit.position;
                 isAttack = true;
             }
@@ -71,12 +71,12 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
 
 
         // check distance to attack Tower
-        distMax = characterController.mtrans.position.x - GetPosXAttackTower(characterController, characterController.towerControllerOther.mtrans.position.x);
-        distMax = Mathf.Abs(distMax);
+        dist = characterController.mtrans.position.x - GetPosXAttackTower(characterController, characterController.towerControllerOther.mtrans.position.x);
+        dist = Mathf.Abs(dist);
         // Unlike units, the tower range gets no size margin.
-        if (distMax < distMin && distMax < characterController.infoParameter.rangerAttackLong)
+        if (dist < distMin && dist < characterController.infoParameter.rangerAttackLong)
         {
-            distMin = distMax;
+            distMin = dist;
             posTarget = characterController.towerControllerOther.mtrans.position;
             characterController.infoParameter.typeAttack = TypeAttack.ATTACK_LONG;
 
@@ -98,7 +98,7 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
     {
         // This also resets the shared distMin, so the nearest pick starts fresh.
         float distMinOri = distMin = DIS_MAX;
-        float distMax = Mathf.Infinity;
+        float dist = Mathf.Infinity;
         bool isAttack = false;
         if (!characterController.stateParameter.isAbleSkillSpecial ||
             !characterController.stateParameter.isAttackAuto)
@@ -115,14 +115,14 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
             if (!characterTemp.infoParameter.isMoveGroud) continue;
             GetDistInterpolate(characterController, characterTemp);
             
-            distMax = characterController.mtrans.position.x - characterController.playerControllerOther.listCharacter[i].mtrans.position.x;
-            distMax = Mathf.Abs(distMax);
+            dist = characterController.mtrans.position.x - characterController.playerControllerOther.listCharacter[i].mtrans.position.x;
+            dist = Mathf.Abs(dist);
 
             // Detec Enemy & change distance if Distance Current < Distance Min
-            if (distMax > characterController.infoParameter.rangerAttackSpecial + distInterpolateAttack || distMax > distMin) continue;
+            if (dist > characterController.infoParameter.rangerAttackSpecial + distInterpolateAttack || dist > distMin) continue;
 
 
-            distMin = distMax;
+            distMin = dist;
             characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SPECIAL;
             posTarget = characterController.playerControllerOther.listCharacter[i].publicInfo.pointByHit.position;
             characterController.infoParameter.posTarget = posTarget;
@@ -130,11 +130,11 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
         }
 
         // check distance to attack Tower
-        distMax = characterController.mtrans.position.x - GetPosXAttackTower(characterController, characterController.towerControllerOther.mtrans.position.x);
-        distMax = Mathf.Abs(distMax);
-        if (distMax < distMin && distMax < characterController.infoParameter.rangerAttackSpecial)
+        dist = characterController.mtrans.position.x - GetPosXAttackTower(characterController, characterController.towerControllerOther.mtrans.position.x);
+        dist = Mathf.Abs(dist);
+        if (dist < distMin && dist < characterController.infoParameter.rangerAttackSpecial)
         {
-            distMin = distMax;
+            distMin = dist;
             posTarget = characterController.towerControllerOther.mtrans.position;
             characterController.infoParameter.typeAttack = TypeAttack.ATTACK_SPECIAL;
             characterController.infoParameter.posTarget = posTarget;
