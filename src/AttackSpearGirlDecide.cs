@@ -17,11 +17,10 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
     protected override bool IsAbleAttack()
     {
         // distMin is a field shared with IsAbleAttackSpecial, so it is reset before each check.
-        float distMinOri = DIS_MAX;
         float dist = DIS_MAX;
         bool isAttack = false;
 
-        distMin = distMinOri;
+        distMin = DIS_MAX;
 
         // The special attack takes priority; when it is possible, the normal selection is skipped.
         if (IsAbleAttackSpecial())
@@ -97,7 +96,7 @@ public class AttackSpearGirlDecide : AttackCharacterDecide {
     protected override bool IsAbleAttackSpecial()
     {
         // This also resets the shared distMin, so the nearest pick starts fresh.
-        float distMinOri = distMin = DIS_MAX;
+        distMin = DIS_MAX;
         float dist = Mathf.Infinity;
         bool isAttack = false;
         if (!characterController.stateParameter.isAbleSkillSpecial ||
