@@ -123,11 +123,11 @@ public class AttackChampionState : AttackCharacterState {
         arrayColliderEnemy = Physics2D.OverlapBoxAll(posAttackSpecial, rangerBoxSpecial, 0, characterController.publicInfo.layerAttack);
 
         for (int i = 0; i < arrayColliderEnemy.Length; i++) {
-            BaseCharacterController characterControllerFriend = arrayColliderEnemy[i].GetComponent<BaseCharacterController>();
-            if (characterControllerFriend != null) {
+            BaseCharacterController otherController = arrayColliderEnemy[i].GetComponent<BaseCharacterController>();
+            if (otherController != null) {
                 // Units of the same player id are not damaged.
-                if (characterController.idPlayer != characterControllerFriend.idPlayer) {
-                    characterControllerFriend.AddHP(-characterController.infoParameter.damageSpecial);
+                if (characterController.idPlayer != otherController.idPlayer) {
+                    otherController.AddHP(-characterController.infoParameter.damageSpecial);
                 }
             }
 
@@ -195,27 +195,27 @@ public class AttackChampionState : AttackCharacterState {
     private void GetTargetSpecial() {
         if (isPlayerRequestS3) {
             // Keeps the landing point half a unit inside the damage width from the tower.
-            float a = rangerTakeDamageS3 - 0.5f;
+            float distFromTower = rangerTakeDamageS3 - 0.5f;
 
             posTarget = characterController.mtrans.position;
             if (characterController.directionTower == -1) {
                 posTarget.x += characterController.infoParameter.rangerAttackSpecial;
-                if (posTarget.x > characterController.towerControllerOther.mtrans.position.x - a) {
-                    posTarget.x = characterController.towerControllerOther.mtrans.position.x - a;
+                if (posTarget.x > characterController.towerControllerOther.mtrans.position.x - distFromTower) {
+                    posTarget.x = characterController.towerControllerOther.mtrans.position.x - distFromTower;
                 }
 
                 // Already past the limit: do not move at all.
-                if (characterController.mtrans.position.x > characterController.towerControllerOther.mtrans.position.x - a) {
+                if (characterController.mtrans.position.x > characterController.towerControllerOther.mtrans.position.x - distFromTower) {
                     posTarget.x = characterController.mtrans.position.x;
                 }
             }
             else {
                 posTarget.x -= characterController.infoParameter.rangerAttackSpecial;
-                if (posTarget.x < characterController.towerControllerOther.mtrans.position.x + a) {
-                    posTarget.x = characterController.towerControllerOther.mtrans.position.x + a;
+                if (posTarget.x < characterController.towerControllerOther.mtrans.position.x + distFromTower) {
+                    posTarget.x = characterController.towerControllerOther.mtrans.position.x + distFromTower;
                 }
 
-                if (characterController.mtrans.position.x < characterController.towerControllerOther.mtrans.position.x + a) {
+                if (characterController.mtrans.position.x < characterController.towerControllerOther.mtrans.position.x + distFromTower) {
                     posTarget.x = characterController.mtrans.position.x;
                 }
             }
