@@ -60,10 +60,10 @@ public class AttackStateAxe : AttackCharacterState
             }
 
             // A collider holding both components would be damaged twice.
-            var te = arrayColliderEnemy[i].GetComponent<TowerController>();
-            if (te != null && te.idTower != characterController.idPlayer)
+            var tower = arrayColliderEnemy[i].GetComponent<TowerController>();
+            if (tower != null && tower.idTower != characterController.idPlayer)
             {
-                te.AddHp(-characterController.infoParameter.damageSpecial);
+                tower.AddHp(-characterController.infoParameter.damageSpecial);
             }
         }
     }
