@@ -72,12 +72,12 @@ public class AttackIronManState : AttackCharacterState
 
     protected override void AttackLongEnforce()
     {
-        Vector3 targetPos = aniController.GetPosBoneAttack();
+        Vector3 posFire = aniController.GetPosBoneAttack();
 
         RocketIronMan rocket = (RocketIronMan)characterController.playerController.sceneManager.poolManager.SpawnWeapon(characterController.idCharacter);
         rocket.FireTarget(
             characterController,
-            targetPos,
+            posFire,
            speedS2);
 
     }
