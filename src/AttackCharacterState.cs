@@ -264,9 +264,7 @@ public class AttackCharacterState : BaseCharacterState
 
 	public float GetSpeedWithDistAndAngle (float dist, float engle, float gravity)
 	{
-		float speed = 0;
-		speed = LaunchSpeed (dist, 0, gravity, engle * Mathf.Deg2Rad);
-		return speed;
+		return LaunchSpeed (dist, 0, gravity, engle * Mathf.Deg2Rad);
 	}
 
 	/// <summary>
