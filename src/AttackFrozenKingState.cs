@@ -38,13 +38,13 @@ public class AttackFrozenKingState : AttackCharacterState
         for (int i = 0; i < frozenKingController.objFxS3Static.numberFx; i++)
         {
             // Pool index 2 holds these projectiles and matches the id passed to InitConstant.
-            GameObject obj = ObjectPoolManager.instance.SpawnObjInGame((int)PropertiesInGameEnumFx.OBJ_WEAPON_S2_FROZEN_KING, SceneGameController.instance.dataController.dataResourceIngame);
-            WeaponS2KingFrozenController weapon = obj.GetComponent<WeaponS2KingFrozenController>();
+            GameObject objWeapon = ObjectPoolManager.instance.SpawnObjInGame((int)PropertiesInGameEnumFx.OBJ_WEAPON_S2_FROZEN_KING, SceneGameController.instance.dataController.dataResourceIngame);
+            WeaponS2KingFrozenController weapon = objWeapon.GetComponent<WeaponS2KingFrozenController>();
             weapon.InitConstant((int)PropertiesInGameEnumFx.OBJ_WEAPON_S2_FROZEN_KING);
             weapon.mTrans.position = frozenKingController.objFxS3Static.listTransFX[i].position;
             // The object is activated before Fire, because OnEnable switches the collider off and
             // Fire switches it on again.
-            obj.SetActive(true);
+            objWeapon.SetActive(true);
             // speedWeaponS1 is a distance per frame; at 0.25 a 5-unit flight takes 20 frames.
             weapon.Fire(characterController.infoParameter.posTarget, speedWeaponS1, characterController.infoParameter.damageShort, characterController.direction, characterController);
         }
