@@ -161,9 +161,9 @@ public class AttackWolfKnightState : AttackCharacterState
             switch (typeAttack)
             {
                 // Numbers 0, 1 and 2 mean short, long and special attack.
-                case 0: AttackShortEnforce(); break;
-                case 1: AttackLongEnforce(); break;
-                case 2: AttackSpecialEnforce(); break;
+                case (int)TypeAttack.ATTACK_SHORT: AttackShortEnforce(); break;
+                case (int)TypeAttack.ATTACK_LONG: AttackLongEnforce(); break;
+                case (int)TypeAttack.ATTACK_SPECIAL: AttackSpecialEnforce(); break;
                 default:
                     FunctionHelper.ShowDebugColorRed("Oke vao event", typeAttack);
                     break;
@@ -205,7 +205,7 @@ public class AttackWolfKnightState : AttackCharacterState
     }
 
     /// <summary>
-    /// True if any enemy has resistance anywhere, or if character 56 is within special range while
+    /// True if any enemy has resistance anywhere, or if a warrior is within special range while
     /// its damage is reduced.
     /// </summary>
     private bool IsStopByCharacterCounter()
@@ -219,7 +219,7 @@ public class AttackWolfKnightState : AttackCharacterState
             {
                 return true;
             }
-            if (characterOther.idCharacter == 56)
+            if (characterOther.idCharacter == (int)IDHeroes.ID_WARRIOR)
             {
                 dis = characterController.playerControllerOther.listCharacter[i].mtrans.position.x - characterController.mtrans.position.x;
 
