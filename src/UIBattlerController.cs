@@ -215,24 +215,23 @@ public class UIBattlerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Despite the variable names, the first part is minutes and the second seconds: 125 shows
-    /// "02:05".
+    /// The first part is minutes and the second seconds: 125 shows "02:05".
     /// </summary>
     private void SetTxtTime(int totalTime)
     {
-        int totalSecondObj = totalTime / 60;
-        int totalMimuteObj = totalTime % 60;
-        string strTotalSecond = totalSecondObj.ToString();
-        string strTtalMimute = totalMimuteObj.ToString();
-        if (totalSecondObj < 10)
+        int minutes = totalTime / 60;
+        int seconds = totalTime % 60;
+        string strMinutes = minutes.ToString();
+        string strSeconds = seconds.ToString();
+        if (minutes < 10)
         {
-            strTotalSecond = "0" + totalSecondObj;
+            strMinutes = "0" + minutes;
         }
-        if (totalMimuteObj < 10)
+        if (seconds < 10)
         {
-            strTtalMimute = "0" + totalMimuteObj;
+            strSeconds = "0" + seconds;
         }
-        txtCountDownTimer.text = strTotalSecond + ":" + strTtalMimute;
+        txtCountDownTimer.text = strMinutes + ":" + strSeconds;
     }
 
 
