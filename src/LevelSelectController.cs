@@ -147,14 +147,14 @@ public class LevelSelectController : MonoBehaviour
 
         List<int> listOutput = new List<int>();
 
-        int starOfEasy;
+        int starOfLevel;
 
         int starOfNormal;
 
         for (int i = 0; i < currentListLevel.Count; i++)
         {
-           // Despite its name, this holds the stars for the currently selected difficulty.
-           starOfEasy = dataUser.GetStarLevel(StringHelper.keyLevelId(currentListLevel[i].id, levelDiff));
+           // The stars for the currently selected difficulty.
+           starOfLevel = dataUser.GetStarLevel(StringHelper.keyLevelId(currentListLevel[i].id, levelDiff));
 
             // On a difficulty other than EASY, a level is listed only once its NORMAL version has
             // stars; the first level without NORMAL stars ends the list.
@@ -171,15 +171,15 @@ public class LevelSelectController : MonoBehaviour
 
             // The first unplayed level is still listed so it can be played, then the list stops.
             // Example: stars 3, 2, 0, 0 give a list of 3, 2, 0.
-            if(starOfEasy == 0)
+            if(starOfLevel == 0)
             {
-                listOutput.Add(starOfEasy);
+                listOutput.Add(starOfLevel);
                 
                 break;
             }
             else
             {
-                listOutput.Add(starOfEasy);
+                listOutput.Add(starOfLevel);
 
                 continue;
             }
