@@ -274,9 +274,9 @@ public class LevelSelectController : MonoBehaviour
         var dataUser = DataController.Instance.userController;
         // The stamina cost is taken from quantityExp of the current reward, the same value granted
         // as experience.
-        int stamina = GameMannager.currentLevelReward.quantityExp;
+        int staminaCost = GameMannager.currentLevelReward.quantityExp;
 
-        if (dataUser.stamina < stamina)
+        if (dataUser.stamina < staminaCost)
         {
             PopUpManager.instance.AskForExchangeStamina();
         }
@@ -284,7 +284,7 @@ public class LevelSelectController : MonoBehaviour
         {
             // Stamina is deducted before the scene loads, so it is spent even if the level is then
             // abandoned.
-            dataUser.AddStamina(-stamina);
+            dataUser.AddStamina(-staminaCost);
             GameMannager.currentLevelCampaignId = currentIdLevel;
             GameMannager.levelDifficult = levelDiff;
             GameMannager.LoadSceneWithLoading(playSceneName);
@@ -293,10 +293,10 @@ public class LevelSelectController : MonoBehaviour
 
     public void OnClickRaidButton()
     {
-        var data = GameMannager.currentLevelReward;
-        int stamina = data.quantityExp;
+        var reward = GameMannager.currentLevelReward;
+        int staminaCost = reward.quantityExp;
 
-        if (dataUser.stamina < stamina)
+        if (dataUser.stamina < staminaCost)
         {
             PopUpManager.instance.AskForExchangeStamina();
         }
@@ -304,11 +304,11 @@ public class LevelSelectController : MonoBehaviour
         {
             // Cleared again when the exp text tween in LevelSelectRaidView finishes.
             GameMannager.isWillShowAnim = true;
-            dataUser.AddStamina(-stamina);
+            dataUser.AddStamina(-staminaCost);
 
-            dataUser.AddCoin(data.quantityCoin);
+            dataUser.AddCoin(reward.quantityCoin);
 
-            dataUser.AddExp(data.quantityExp);
+            dataUser.AddExp(reward.quantityExp);
 
             int i = 0;
             ItemReward itemReward;
@@ -321,9 +321,9 @@ public class LevelSelectController : MonoBehaviour
 
             // Each card rolls on its own; a roll at or below the drop percent grants it. The bool
             // list keeps the reward order for the view.
-            for (i = 0; i < data.listCards.Count; i++)
+            for (i = 0; i < reward.listCards.Count; i++)
             {
-                itemReward = data.listCards[i];
+                itemReward = reward.listCards[i];
                 percent = Utils.GetRandomPercent();
                 if (percent > itemReward.percent)
                 {
@@ -336,9 +336,9 @@ public class LevelSelectController : MonoBehaviour
                 }
             }
 
-            for (i = 0; i < data.listItems.Count; i++)
+            for (i = 0; i < reward.listItems.Count; i++)
             {
-                itemReward = data.listItems[i];
+                itemReward = reward.listItems[i];
                 percent = Utils.GetRandomPercent();
                 if (percent > itemReward.percent)
                 {
@@ -352,9 +352,9 @@ public class LevelSelectController : MonoBehaviour
             }
 
 
-            // listCard and listItem line up one-to-one with data.listCards and data.listItems, as
+            // listCard and listItem line up one-to-one with reward.listCards and reward.listItems, as
             // SetDataWin indexes them in parallel.
-            levelRaidView.SetDataWin(data, listCard, listItem);
+            levelRaidView.SetDataWin(reward, listCard, listItem);
             levelRaidView.ShowRaid();
         }
     }
