@@ -158,7 +158,7 @@ public class LevelSelectController : MonoBehaviour
 
             // On a difficulty other than EASY, a level is listed only once its NORMAL version has
             // stars; the first level without NORMAL stars ends the list.
-            if ((int)levelDiff != (int)LevelDifficult.EASY)
+            if (levelDiff != LevelDifficult.EASY)
             {
                 starOfNormal = dataUser.GetStarLevel(StringHelper.keyLevelId(currentListLevel[i].id, LevelDifficult.NORMAL));
 
