@@ -150,8 +150,8 @@ public class GameOverController : MonoBehaviour
     {
         // This reads the current level, not the next one. Its base coin and exp are granted once
         // more, its gems only when this win gave gems, and card and item drops are not.
-        int idLevelNext = GameMannager.currentLevelCampaignId;
-        LevelCampaign lvlById = DataController.Instance.shopdataController.GetChapterByIdLvl(idLevelNext).GetLvlById(idLevelNext);
+        int idLevelCurrent = GameMannager.currentLevelCampaignId;
+        LevelCampaign lvlById = DataController.Instance.shopdataController.GetChapterByIdLvl(idLevelCurrent).GetLvlById(idLevelCurrent);
         RewardCampaign doubleReward = lvlById.GetReward(GameMannager.levelDifficult);
 
         DataController.Instance.userController.AddExp(doubleReward.quantityExp);
