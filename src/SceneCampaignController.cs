@@ -285,7 +285,7 @@ public class SceneCampaignController : SceneGameController
         if (listTowerActiveController[0].hpCurrent < listTowerActiveController[0].hpMax)
             MinusOneStar();
 
-        StartCoroutine(WaitShowADS(idPlayerLose));
+        StartCoroutine(WaitShowEndGameUI(idPlayerLose));
     }
 
     /// <summary>
@@ -293,7 +293,7 @@ public class SceneCampaignController : SceneGameController
     /// </summary>
     /// <param name="idPlayerLose"></param>
     /// <returns></returns>
-    IEnumerator WaitShowADS(int idPlayerLose)
+    IEnumerator WaitShowEndGameUI(int idPlayerLose)
     {
         yield return Yielders.Get(timeWaitShowUI);
         ShowEndGameUI(idPlayerLose);
