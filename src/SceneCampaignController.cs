@@ -251,23 +251,23 @@ public class SceneCampaignController : SceneGameController
 
         // Units of the losing side play their lose state, and the other side's units play their
         // win state.
-        List<BaseCharacterController> listOtherCharacter = listPlayerController[idPlayerLose].listCharacter;
-        for (int i = 0; i < listOtherCharacter.Count; i++)
-            listOtherCharacter[i].Win(false);
+        List<BaseCharacterController> listLoserCharacter = listPlayerController[idPlayerLose].listCharacter;
+        for (int i = 0; i < listLoserCharacter.Count; i++)
+            listLoserCharacter[i].Win(false);
 
         if (idPlayerLose == 0)
         {
-            List<BaseCharacterController> listAllyCharacter = listPlayerController[1].listCharacter;
-            for (int i = 0; i < listAllyCharacter.Count; i++)
-                listAllyCharacter[i].Win(true);
+            List<BaseCharacterController> listWinnerCharacter = listPlayerController[1].listCharacter;
+            for (int i = 0; i < listWinnerCharacter.Count; i++)
+                listWinnerCharacter[i].Win(true);
 
             SendEventResultFireBase(TypeResultLevel.LOSE, levelCampaign, levelDiff);
         }
         else
         {
-            List<BaseCharacterController> listAllyCharacter = listPlayerController[0].listCharacter;
-            for (int i = 0; i < listAllyCharacter.Count; i++)
-                listAllyCharacter[i].Win(true);
+            List<BaseCharacterController> listWinnerCharacter = listPlayerController[0].listCharacter;
+            for (int i = 0; i < listWinnerCharacter.Count; i++)
+                listWinnerCharacter[i].Win(true);
 
             SendEventResultFireBase(TypeResultLevel.WIN, levelCampaign, levelDiff);
         }
