@@ -123,11 +123,11 @@ public class SceneCampaignController : SceneGameController
     public override void InitTower()
     {
         // init tower toi
-        TowerController tower1 = Instantiate(DataController.Instance.dataResourceIngame.listPrefabTower[0], posTowerMine.position, Quaternion.identity).GetComponent<TowerController>();
-        listTowerActiveController.Add(tower1);
-        tower1.idTower = 0;
-        tower1.Init();
-        tower1.InitWithPlayer(dataController.userController.listTowerUpgrader);
+        TowerController towerMine = Instantiate(DataController.Instance.dataResourceIngame.listPrefabTower[0], posTowerMine.position, Quaternion.identity).GetComponent<TowerController>();
+        listTowerActiveController.Add(towerMine);
+        towerMine.idTower = 0;
+        towerMine.Init();
+        towerMine.InitWithPlayer(dataController.userController.listTowerUpgrader);
 
         // init tower kia
         InitTowerEnemy();
