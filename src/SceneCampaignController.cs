@@ -391,16 +391,16 @@ public class SceneCampaignController : SceneGameController
             }
 
             // co nhan sao nao ko
-            bool willShowAnimStar = false;
+            bool isNormalNotCleared = false;
             // Easy levels never set the flag. Other difficulties set it when the NORMAL key for
             // the same level has no stars, and that disables the Next button.
             if (levelDiff != LevelDifficult.EASY)
             {
                 string keyEasy = StringHelper.keyLevelId(levelCampaign, LevelDifficult.NORMAL);
-                willShowAnimStar = userController.GetStarLevel(keyEasy) == 0;
+                isNormalNotCleared = userController.GetStarLevel(keyEasy) == 0;
             }
 
-            uiBattleController.ShowWin(numberStar, rewarder, allowedGetCards, allowedGetEquips, !willShowAnimStar, firstTime);
+            uiBattleController.ShowWin(numberStar, rewarder, allowedGetCards, allowedGetEquips, !isNormalNotCleared, firstTime);
         }
         else // lose
         {
