@@ -142,7 +142,7 @@ public class SceneCampaignController : SceneGameController
             for (int i = 0; i < dataLevelDesignCurrent.listTowerSpawnCharacter.Count; i++)
             {
                 DesignTowerSpawnCharacter dataSpawn = dataLevelDesignCurrent.listTowerSpawnCharacter[i];
-                GameObject tower = DataController.Instance.dataResourceIngame.listPrefabTower[(int) dataSpawn.indexTower];
+                GameObject tower = DataController.Instance.dataResourceIngame.listPrefabTower[dataSpawn.indexTower];
                 Vector3 posTower = new Vector3(0, 0, 0);
 
                 DesignTowerSpawnCharacter tempDta = dataLevelDesignCurrent.listTowerSpawnCharacter[i];
