@@ -145,12 +145,11 @@ public class SceneCampaignController : SceneGameController
                 GameObject tower = DataController.Instance.dataResourceIngame.listPrefabTower[dataSpawn.indexTower];
                 Vector3 posTower = new Vector3(0, 0, 0);
 
-                DesignTowerSpawnCharacter tempDta = dataLevelDesignCurrent.listTowerSpawnCharacter[i];
                 posTower = posTowerMine.position;
                 // Each enemy tower is placed relative to the player's tower, not to the previous
                 // tower. For example, with distBettwenTower 2 and distScreen 12.8, the tower is
                 // placed 25.6 units to the right.
-                posTower.x += tempDta.distBettwenTower * distScreen;
+                posTower.x += dataSpawn.distBettwenTower * distScreen;
 
                 // Called for every tower, so the camera's right boundary ends up set by the last
                 // tower in the list.
