@@ -323,26 +323,26 @@ public class SceneCampaignController : SceneGameController
             PlayerPrefs.SetString("LastLevelLose", string.Empty);
 
             int starOfCurrenLevel = userController.GetStarLevel(keyLV);
-            userController.AddQuantityItem(1012, 1);                  // Quet test
+            userController.AddQuantityItem((int)DailyQuestTypeId.WIN_ANY_LEVEL, 1);                  // Quet test
 
             //Process task completed
             switch (levelDiff)
             {
                 case LevelDifficult.EASY:
-                    userController.AddQuantityItem(1000, 1);
+                    userController.AddQuantityItem((int)DailyQuestTypeId.CLEAR_NORMAL_LEVEL, 1);
                     // The quest item is given only the first time the level reaches 3 stars, never
                     // on a repeat 3-star clear.
                     if (starOfCurrenLevel != 3 && numberStar == 3)                 // neu dat nhieu sao hon truoc thi mo den task
                     {
-                        userController.AddQuantityItem(2000, 1);                 // completed weakly campaign
+                        userController.AddQuantityItem((int)ProcessQuestTypeId.THREE_STAR_NORMAL_LEVEL, 1);                 // completed weakly campaign
                         Debug.Log("Process Quest Added");
                     }
 
                     break;
                 case LevelDifficult.ELITE:
-                    userController.AddQuantityItem(1001, 1);
+                    userController.AddQuantityItem((int)DailyQuestTypeId.CLEAR_ELITE_LEVEL, 1);
                     if (starOfCurrenLevel != 3 && numberStar == 3)
-                        userController.AddQuantityItem(2001, 1);                 // completed weakly campaign
+                        userController.AddQuantityItem((int)ProcessQuestTypeId.THREE_STAR_ELITE_LEVEL, 1);                 // completed weakly campaign
                     break;
             }
 
