@@ -272,7 +272,7 @@ public class TutorialGamePlayState : StateFsm {
 		switch (stepCurrent) {
 		case 0:
 			uiBatttleController = sceneController.uiBattleController;
-			GameObject obj = GameObject.Instantiate (uiBatttleController.objCanvasTutorial) as GameObject;
+			GameObject obj = GameObject.Instantiate (uiBatttleController.objCanvasTutorial);
 			uiTutorialLevel0 = obj.GetComponent<UITutorialLevel0> ();
 			uiTutorialLevel0.Init ();
 			for (int i = 0; i < uiBatttleController.listElementCardBattle.Count; i++) {

@@ -150,7 +150,7 @@ public class UIBattlerController : MonoBehaviour
     {
         for (int i = 0; i < numberCardBattler; i++)
         {
-            GameObject obj = Instantiate(objElementCardBattle, transParentCard, false) as GameObject;
+            GameObject obj = Instantiate(objElementCardBattle, transParentCard, false);
             UIElementCardBattle ele = obj.GetComponent<UIElementCardBattle>();
             listElementCardBattle.Add(ele);
             ele.idHero = listIdHeroes[i];
