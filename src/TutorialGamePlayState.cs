@@ -272,8 +272,8 @@ public class TutorialGamePlayState : StateFsm {
 		switch (stepCurrent) {
 		case 0:
 			uiBatttleController = sceneController.uiBattleController;
-			GameObject obj = GameObject.Instantiate (uiBatttleController.objCanvasTutorial);
-			uiTutorialLevel0 = obj.GetComponent<UITutorialLevel0> ();
+			GameObject objTutorial = GameObject.Instantiate (uiBatttleController.objCanvasTutorial);
+			uiTutorialLevel0 = objTutorial.GetComponent<UITutorialLevel0> ();
 			uiTutorialLevel0.Init ();
 			for (int i = 0; i < uiBatttleController.listElementCardBattle.Count; i++) {
 				// Added Canvases with overrideSorting let the cards draw above the tutorial mask.

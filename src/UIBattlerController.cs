@@ -150,8 +150,8 @@ public class UIBattlerController : MonoBehaviour
     {
         for (int i = 0; i < numberCardBattler; i++)
         {
-            GameObject obj = Instantiate(objElementCardBattle, transParentCard, false);
-            UIElementCardBattle ele = obj.GetComponent<UIElementCardBattle>();
+            GameObject objCard = Instantiate(objElementCardBattle, transParentCard, false);
+            UIElementCardBattle ele = objCard.GetComponent<UIElementCardBattle>();
             listElementCardBattle.Add(ele);
             ele.idHero = listIdHeroes[i];
             ele.index = i;
