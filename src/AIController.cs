@@ -17,7 +17,7 @@ public class AIController : PlayerController {
 	public override void Init () {
         InitMana ();
 		// Fixed AI deck of hero card ids.
-		listIdCardBattle = new List<int> { 62, 69, 65, 60, 54} ;
+		listIdCardBattle = new List<int> { (int)IDHeroes.ID_SKY_MAGE, (int)IDHeroes.ID_SPIDER, (int)IDHeroes.ID_ARCANE_MAGE, (int)IDHeroes.ID_ROGUE, (int)IDHeroes.ID_DWARF_HUNTER} ;
 		// The AI spawns at the spawn point of tower index 1; the player uses index 0.
 		pointSpawner = sceneManager.listTowerActiveController [1].pointSpawn;
 		this.stateController = this.gameObject.AddComponent<StatePlayerController>();
