@@ -35,11 +35,11 @@ public class AIController : PlayerController {
 			return;
 		}
 		this.currentMana -= DataController.Instance.shopdataController.listDataHeroes [idInternal].manaCost;
-		BaseCharacterController BaseCharacterController = ObjectPoolManager.instance.SpawnCharacter(idHeroes);
-		BaseCharacterController.mtrans.position = pointSpawner.position;
-		BaseCharacterController.mGameObj.SetActive (true);
-		BaseCharacterController.Init(this);
-        BaseCharacterController.stateParameter.isAttackAuto = true;
-        this.listCharacter.Add (BaseCharacterController);
+		BaseCharacterController character = ObjectPoolManager.instance.SpawnCharacter(idHeroes);
+		character.mtrans.position = pointSpawner.position;
+		character.mGameObj.SetActive (true);
+		character.Init(this);
+        character.stateParameter.isAttackAuto = true;
+        this.listCharacter.Add (character);
 	}
 }

@@ -165,17 +165,17 @@ public class PlayerController : MonoBehaviour {
 
         for (int i = 0; i < dataController.shopdataController.listDataHeroes[idInternal].spawnNumber; i++)
         {
-            BaseCharacterController BaseCharacterController = ObjectPoolManager.instance.SpawnCharacter(idCharacter);
+            BaseCharacterController character = ObjectPoolManager.instance.SpawnCharacter(idCharacter);
             // Jitter of up to ±0.1 on x keeps units spawned together from stacking exactly.
             float offsetX = Random.Range(-0.1f, 0.1f);
             tempVector3 = pointSpawner.position;
             tempVector3.x += offsetX;
-            BaseCharacterController.mtrans.position = tempVector3;
-            BaseCharacterController.mGameObj.SetActive(true);
-            BaseCharacterController.Init(this);
+            character.mtrans.position = tempVector3;
+            character.mGameObj.SetActive(true);
+            character.Init(this);
             // Player units wait for orders; AI units attack on their own.
-            BaseCharacterController.stateParameter.isAttackAuto = false;
-            this.listCharacter.Add(BaseCharacterController);
+            character.stateParameter.isAttackAuto = false;
+            this.listCharacter.Add(character);
 
         }
 
