@@ -394,14 +394,12 @@ public class PlayerController : MonoBehaviour {
 
 	private float GetRangeReal(float rangerInput) {
 		// Example: 900 becomes 12.8 world units and 450 becomes 6.4.
-		float res = (12.8f * rangerInput / 900);
-		return res;
+		return 12.8f * rangerInput / 900;
 	}
 
 	private float GetMoveSpeedReal(float speedInput) {
 		// Example: 390 becomes 1.0 and 195 becomes 0.5.
-		float res = speedInput / 390;
-		return res;
+		return speedInput / 390;
 	}
 	#endregion
 

@@ -91,8 +91,7 @@ public class SpawnCharacterFollowLevelDesign : MonoBehaviour
     {
         // Start plus (count - 1) gaps plus 0.1 seconds of margin. Start 5, 4 spawns, a gap of 2
         // gives 11.1. The gap is read from the wave field set just before this call.
-        float timeEND = infoObjSpawn.timeStartSpawn + (infoObjSpawn.quantityCharacterSpawn - 1) * infoObjLevelSpawn.disTimeSpawn + 0.1f;
-        return timeEND;
+        return infoObjSpawn.timeStartSpawn + (infoObjSpawn.quantityCharacterSpawn - 1) * infoObjLevelSpawn.disTimeSpawn + 0.1f;
     }
 
     private void Update()
