@@ -37,31 +37,31 @@ public class UIShowProcess : MonoBehaviour
     private void ShowUI(int id)
     {
         if (id != -1 && id != (int) _typeShow) return;
-        int a = 0;
-        int b = 0;
+        int current = 0;
+        int level = 0;
         // max starts at 1, so any other stat type shows 0 instead of dividing by zero.
         int max = 1;
         DataController db = DataController.Instance;
         switch (_typeShow)
         {
             case BaseDataUserID.ID_USER_DATA_PLAYER_EXP:
-                a = db.userController.GetQuantityItem((int) _typeShow);
-                b = db.userController.GetQuantityItem((int) BaseDataUserID.ID_USER_DATA_LEVEL);
+                current = db.userController.GetQuantityItem((int) _typeShow);
+                level = db.userController.GetQuantityItem((int) BaseDataUserID.ID_USER_DATA_LEVEL);
                 // Example: 50 exp with a board value of 200 for the current level gives a fill of
                 // 0.25 and the text "25".
-                max = db.shopdataController.listDataExchange[3].exchangeBoard[b];
+                max = db.shopdataController.listDataExchange[3].exchangeBoard[level];
                 break;
             case BaseDataUserID.ID_USER_DATA_PURCHASE_GEM:
-                a = db.userController.GetQuantityItem((int) _typeShow);
-                b = db.userController.GetQuantityItem((int) BaseDataUserID.ID_USER_DATA_VIP_LEVEL);
-                // Uses the board entry at b + 1, the threshold for the level above the current VIP
+                current = db.userController.GetQuantityItem((int) _typeShow);
+                level = db.userController.GetQuantityItem((int) BaseDataUserID.ID_USER_DATA_VIP_LEVEL);
+                // Uses the board entry at level + 1, the threshold for the level above the current VIP
                 // level.
-                max = db.shopdataController.listDataExchange[2].exchangeBoard[b+1];
+                max = db.shopdataController.listDataExchange[2].exchangeBoard[level+1];
 
                 break;
         }
 
-        float percent = (float) a / (float) max;
+        float percent = (float) current / (float) max;
         if (_img != null)
         {
             _img.DOFillAmount(percent, 1f);
