@@ -61,7 +61,7 @@ public class UIShowProcess : MonoBehaviour
                 break;
         }
 
-        float percent = (float) current / (float) max;
+        float percent = (float) current / max;
         if (_img != null)
         {
             _img.DOFillAmount(percent, 1f);
