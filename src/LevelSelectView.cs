@@ -192,21 +192,21 @@ public class LevelSelectView : MonoBehaviour
 
         // Elite unlocks for chapter 1 always, otherwise once the level whose id is one below this
         // chapter's first level has an elite star.
-        bool isTheFirstCondition = false;
+        bool isEliteUnlocked = false;
 
         if (chapter.idChaper == 1)
         {
-            isTheFirstCondition = true;
+            isEliteUnlocked = true;
         }
         else if (DataController.Instance.userController.GetStarLevel(StringHelper.keyLevelId(chapter.listLevelsCampaign[0].id - 1, LevelDifficult.ELITE)) > 0)
         {
-            isTheFirstCondition = true;
+            isEliteUnlocked = true;
         }
 
         // Elite stays hidden while only one level is listed in normal mode.
-        bool isTheSecondCondition = listStar.Count <= 1 && levelDiff == LevelDifficult.NORMAL;
+        bool isOnlyOneNormalLevel = listStar.Count <= 1 && levelDiff == LevelDifficult.NORMAL;
 
-        toggElite.gameObject.SetActive(isTheFirstCondition && !isTheSecondCondition);
+        toggElite.gameObject.SetActive(isEliteUnlocked && !isOnlyOneNormalLevel);
     }
 
     private void FitAmountListLevel(int newArray)
