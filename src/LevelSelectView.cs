@@ -209,9 +209,9 @@ public class LevelSelectView : MonoBehaviour
         toggElite.gameObject.SetActive(isEliteUnlocked && !isOnlyOneNormalLevel);
     }
 
-    private void FitAmountListLevel(int newArray)
+    private void FitAmountListLevel(int newCount)
     {
-        int amountToAdd = newArray - listLevels.Count;
+        int amountToAdd = newCount - listLevels.Count;
         for (int i = 0; i < amountToAdd; i++)
         {
             LevelElement level = Instantiate(levelElement);
@@ -221,9 +221,9 @@ public class LevelSelectView : MonoBehaviour
         }
     }
 
-    private void FitAmountReward(int newArray)
+    private void FitAmountReward(int newCount)
     {
-        int amountToAdd = newArray - listRewards.Count;
+        int amountToAdd = newCount - listRewards.Count;
         for (int i = 0; i < amountToAdd; i++)
         {
             RewardElement reward = Instantiate(rewardElement);
