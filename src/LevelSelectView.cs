@@ -289,11 +289,11 @@ public class LevelSelectView : MonoBehaviour
             }
             else
             {
-                int id_equipment = rewarder.listCards[i - rewarder.listItems.Count].id;
-                Sprite avatar = DataController.Instance.GetAvatarHeroesByIDCards(id_equipment);
+                int idCard = rewarder.listCards[i - rewarder.listItems.Count].id;
+                Sprite avatar = DataController.Instance.GetAvatarHeroesByIDCards(idCard);
                 listRewards[i].SetDataCard(avatar);
-                int dataInstance = DataConfig.HASH_ID_CARDS[id_equipment];
-                Sprite bounder = DataController.Instance.GetBoarderItemOrCard(id_equipment, DataItemType.CARD_PIECE);
+                int dataInstance = DataConfig.HASH_ID_CARDS[idCard];
+                Sprite bounder = DataController.Instance.GetBoarderItemOrCard(idCard, DataItemType.CARD_PIECE);
                 listRewards[i].SetBounder(bounder);
             }
         }
