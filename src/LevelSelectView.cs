@@ -269,13 +269,13 @@ public class LevelSelectView : MonoBehaviour
 
         // Items fill the first slots and cards the remaining ones; e.g. 2 items and 3 cards give
         // slots 0-1 items, 2-4 cards.
-        int moreAmount = rewarder.listCards.Count + rewarder.listItems.Count;
+        int amountReward = rewarder.listCards.Count + rewarder.listItems.Count;
 
-        if (moreAmount > listRewards.Count)
+        if (amountReward > listRewards.Count)
         {
-            FitAmountReward(moreAmount);
+            FitAmountReward(amountReward);
         }
-        for (int i = 0; i < moreAmount; i++)
+        for (int i = 0; i < amountReward; i++)
         {
             if (i < rewarder.listItems.Count)
             {
