@@ -283,7 +283,7 @@ public class LevelSelectView : MonoBehaviour
                 Sprite avatar = DataController.Instance.GetItemAvatar(id_equipment);
                 listRewards[i].SetDataItem(avatar);
                 // Index lookups that throw if the id is missing from the config tables.
-                int dataInstance = DataConfig.HASH_ID_ITEMS[id_equipment];
+                int indexItem = DataConfig.HASH_ID_ITEMS[id_equipment];
                 Sprite bounder = DataController.Instance.GetBoarderItemOrCard(id_equipment, DataItemType.EQUIPMENT);
                 listRewards[i].SetBounder(bounder);
             }
@@ -292,7 +292,7 @@ public class LevelSelectView : MonoBehaviour
                 int idCard = rewarder.listCards[i - rewarder.listItems.Count].id;
                 Sprite avatar = DataController.Instance.GetAvatarHeroesByIDCards(idCard);
                 listRewards[i].SetDataCard(avatar);
-                int dataInstance = DataConfig.HASH_ID_CARDS[idCard];
+                int indexCard = DataConfig.HASH_ID_CARDS[idCard];
                 Sprite bounder = DataController.Instance.GetBoarderItemOrCard(idCard, DataItemType.CARD_PIECE);
                 listRewards[i].SetBounder(bounder);
             }
