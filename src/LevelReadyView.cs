@@ -97,13 +97,13 @@ public class LevelReadyView : MonoBehaviour
         }
        
         Sprite splSkill;
-        DataResouce dataController = DataController.Instance.dataResource;
+        DataResouce dataResource = DataController.Instance.dataResource;
 
         // Reads the first three skill sprites, so listSpriteSkillTower needs at least three
         // entries; button index i matches the skill id stored in idSkillBuilder.
         for (int i = 0; i < 3; i++)
         {
-            splSkill = dataController.listSpriteSkillTower[i];
+            splSkill = dataResource.listSpriteSkillTower[i];
 
 
             SkillChooseButton btn = Instantiate(btnChooseSkill);
