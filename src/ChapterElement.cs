@@ -62,11 +62,11 @@ public class ChapterElement : MonoBehaviour
         {
             return;
         }
-        int num=0;
-            num = idNumber / 10;
-            sprNumberOne.sprite=DataController.Instance.dataResource.GetNumber(num);
-            num= idNumber %10;
-            sprNumberTwo.sprite=DataController.Instance.dataResource.GetNumber(num);
+        int digit=0;
+            digit = idNumber / 10;
+            sprNumberOne.sprite=DataController.Instance.dataResource.GetNumber(digit);
+            digit= idNumber %10;
+            sprNumberTwo.sprite=DataController.Instance.dataResource.GetNumber(digit);
     }
 
     /// <summary>
