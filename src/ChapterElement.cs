@@ -36,9 +36,9 @@ public class ChapterElement : MonoBehaviour
     /// </summary>
     public void rotateToCenter(Transform centerObj)
     {
-        var dir = centerObj.position;
+        var centerPos = centerObj.position;
         var rot = transform.rotation.eulerAngles;
-        rot.z = Mathf.Atan2(dir.y - transform.position.y, dir.x - transform.position.x) * Mathf.Rad2Deg + 90;
+        rot.z = Mathf.Atan2(centerPos.y - transform.position.y, centerPos.x - transform.position.x) * Mathf.Rad2Deg + 90;
         transform.eulerAngles = rot;
     }
     public void SetData(int id, bool isOpenned)
