@@ -164,10 +164,10 @@ public class SceneGameController : MonoBehaviour
 
     protected virtual void SpawnMap()
     {
-        int numberRandom = dataController.dataResourceIngame.listObjMap.Count;
+        int countMap = dataController.dataResourceIngame.listObjMap.Count;
         // The max is exclusive with integer Random.Range, so every map can be picked. An empty map
         // list would make this index fail.
-        int random = UnityEngine.Random.Range(0, numberRandom);
-        GameObject obj = Instantiate(dataController.dataResourceIngame.listObjMap[random], parentMap);
+        int indexMap = UnityEngine.Random.Range(0, countMap);
+        GameObject obj = Instantiate(dataController.dataResourceIngame.listObjMap[indexMap], parentMap);
     }
 }
