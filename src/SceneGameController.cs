@@ -168,6 +168,6 @@ public class SceneGameController : MonoBehaviour
         // The max is exclusive with integer Random.Range, so every map can be picked. An empty map
         // list would make this index fail.
         int indexMap = UnityEngine.Random.Range(0, countMap);
-        GameObject obj = Instantiate(dataController.dataResourceIngame.listObjMap[indexMap], parentMap);
+        Instantiate(dataController.dataResourceIngame.listObjMap[indexMap], parentMap);
     }
 }
