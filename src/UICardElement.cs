@@ -64,8 +64,8 @@ public class UICardElement : MonoBehaviour
     public void Init(int id)
     {
         idHero = id;
-        int index = DataConfig.HASH_ID_HEORES[id];
-        imageAvatar.sprite = DataController.Instance.dataResource.listIconHeroes[index];
+        int indexHero = DataConfig.HASH_ID_HEORES[id];
+        imageAvatar.sprite = DataController.Instance.dataResource.listIconHeroes[indexHero];
     }
 
     /// <summary>
