@@ -42,17 +42,13 @@ public class LevelReadyView : MonoBehaviour
 
     public void LoadDeck(HeroCrew crew)
     {
-        Sprite currentSprite;
-
         var dataController = DataController.Instance;
 
         // Walks listAvatar, so crew.crew must hold at least as many entries as there are avatar
         // slots (six after InitData).
         for (int i = 0; i < listAvatar.Count; i++)
         {
-            IDHeroes heroes = crew.crew[i];
-            currentSprite = dataController.GetAvatarHeroesByIDHeroes((int)heroes);
-            listAvatar[i].sprite = currentSprite;
+            listAvatar[i].sprite = dataController.GetAvatarHeroesByIDHeroes((int)crew.crew[i]);
         }
     }
 
