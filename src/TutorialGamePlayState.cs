@@ -61,7 +61,7 @@ public class TutorialGamePlayState : StateFsm {
 	/// </summary>
 	private float manaCostSpawnRugoe = 30.0f;
 
-	private DG.Tweening.Tweener tempDoTween;
+	private DG.Tweening.Tweener tweenTxtNPC;
 
 	private Vector3 posCharacterActiveS3 = new Vector3(0,0,0);
 
@@ -419,11 +419,11 @@ public class TutorialGamePlayState : StateFsm {
 	/// </summary>
 	private void ShowAniTxt(string str)
 	{
-		if (tempDoTween != null) {
-			tempDoTween.Kill (false);
+		if (tweenTxtNPC != null) {
+			tweenTxtNPC.Kill (false);
 		}
 		uiTutorialLevel0.txtNPC.text = string.Empty;
-		tempDoTween = uiTutorialLevel0.txtNPC.DOText(str, 1.0f).SetUpdate (true);
+		tweenTxtNPC = uiTutorialLevel0.txtNPC.DOText(str, 1.0f).SetUpdate (true);
 	}
 	private void RequestNextTut()
 	{
