@@ -17,7 +17,7 @@ public class AIController : PlayerController {
 	public override void Init () {
         InitMana ();
 		// Fixed AI deck of hero card ids.
-		listIdCardBattle = new List<int> { 62, 69, 65, 60, 54} ;
+		listIdCardBattle = new List<int> { (int)IDHeroes.ID_SKY_MAGE, (int)IDHeroes.ID_SPIDER, (int)IDHeroes.ID_ARCANE_MAGE, (int)IDHeroes.ID_ROGUE, (int)IDHeroes.ID_DWARF_HUNTER} ;
 		// The AI spawns at the spawn point of tower index 1; the player uses index 0.
 		pointSpawner = sceneManager.listTowerActiveController [1].pointSpawn;
 		this.stateController = this.gameObject.AddComponent<StatePlayerController>();
@@ -35,11 +35,11 @@ public class AIController : PlayerController {
 			return;
 		}
 		this.currentMana -= DataController.Instance.shopdataController.listDataHeroes [idInternal].manaCost;
-		BaseCharacterController BaseCharacterController = ObjectPoolManager.instance.SpawnCharacter(idHeroes);
-		BaseCharacterController.mtrans.position = pointSpawner.position;
-		BaseCharacterController.mGameObj.SetActive (true);
-		BaseCharacterController.Init(this);
-        BaseCharacterController.stateParameter.isAttackAuto = true;
-        this.listCharacter.Add (BaseCharacterController);
+		BaseCharacterController character = ObjectPoolManager.instance.SpawnCharacter(idHeroes);
+		character.mtrans.position = pointSpawner.position;
+		character.mGameObj.SetActive (true);
+		character.Init(this);
+        character.stateParameter.isAttackAuto = true;
+        this.listCharacter.Add (character);
 	}
 }

@@ -36,9 +36,9 @@ public class ChapterElement : MonoBehaviour
     /// </summary>
     public void rotateToCenter(Transform centerObj)
     {
-        var dir = centerObj.position;
+        var centerPos = centerObj.position;
         var rot = transform.rotation.eulerAngles;
-        rot.z = Mathf.Atan2(dir.y - transform.position.y, dir.x - transform.position.x) * Mathf.Rad2Deg + 90;
+        rot.z = Mathf.Atan2(centerPos.y - transform.position.y, centerPos.x - transform.position.x) * Mathf.Rad2Deg + 90;
         transform.eulerAngles = rot;
     }
     public void SetData(int id, bool isOpenned)
@@ -62,11 +62,11 @@ public class ChapterElement : MonoBehaviour
         {
             return;
         }
-        int num=0;
-            num = idNumber / 10;
-            sprNumberOne.sprite=DataController.Instance.dataResource.GetNumber(num);
-            num= idNumber %10;
-            sprNumberTwo.sprite=DataController.Instance.dataResource.GetNumber(num);
+        int digit=0;
+            digit = idNumber / 10;
+            sprNumberOne.sprite=DataController.Instance.dataResource.GetNumber(digit);
+            digit= idNumber %10;
+            sprNumberTwo.sprite=DataController.Instance.dataResource.GetNumber(digit);
     }
 
     /// <summary>

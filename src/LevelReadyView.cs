@@ -42,17 +42,13 @@ public class LevelReadyView : MonoBehaviour
 
     public void LoadDeck(HeroCrew crew)
     {
-        Sprite currentSprite;
-
         var dataController = DataController.Instance;
 
         // Walks listAvatar, so crew.crew must hold at least as many entries as there are avatar
         // slots (six after InitData).
         for (int i = 0; i < listAvatar.Count; i++)
         {
-            IDHeroes heroes = crew.crew[i];
-            currentSprite = dataController.GetAvatarHeroesByIDHeroes((int)heroes);
-            listAvatar[i].sprite = currentSprite;
+            listAvatar[i].sprite = dataController.GetAvatarHeroesByIDHeroes((int)crew.crew[i]);
         }
     }
 
@@ -97,13 +93,13 @@ public class LevelReadyView : MonoBehaviour
         }
        
         Sprite splSkill;
-        DataResouce dataController = DataController.Instance.dataResource;
+        DataResouce dataResource = DataController.Instance.dataResource;
 
         // Reads the first three skill sprites, so listSpriteSkillTower needs at least three
         // entries; button index i matches the skill id stored in idSkillBuilder.
         for (int i = 0; i < 3; i++)
         {
-            splSkill = dataController.listSpriteSkillTower[i];
+            splSkill = dataResource.listSpriteSkillTower[i];
 
 
             SkillChooseButton btn = Instantiate(btnChooseSkill);

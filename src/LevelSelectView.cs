@@ -192,26 +192,26 @@ public class LevelSelectView : MonoBehaviour
 
         // Elite unlocks for chapter 1 always, otherwise once the level whose id is one below this
         // chapter's first level has an elite star.
-        bool isTheFirstCondition = false;
+        bool isEliteUnlocked = false;
 
         if (chapter.idChaper == 1)
         {
-            isTheFirstCondition = true;
+            isEliteUnlocked = true;
         }
         else if (DataController.Instance.userController.GetStarLevel(StringHelper.keyLevelId(chapter.listLevelsCampaign[0].id - 1, LevelDifficult.ELITE)) > 0)
         {
-            isTheFirstCondition = true;
+            isEliteUnlocked = true;
         }
 
         // Elite stays hidden while only one level is listed in normal mode.
-        bool isTheSecondCondition = listStar.Count <= 1 && levelDiff == LevelDifficult.NORMAL;
+        bool isOnlyOneNormalLevel = listStar.Count <= 1 && levelDiff == LevelDifficult.NORMAL;
 
-        toggElite.gameObject.SetActive(isTheFirstCondition && !isTheSecondCondition);
+        toggElite.gameObject.SetActive(isEliteUnlocked && !isOnlyOneNormalLevel);
     }
 
-    private void FitAmountListLevel(int newArray)
+    private void FitAmountListLevel(int newCount)
     {
-        int amountToAdd = newArray - listLevels.Count;
+        int amountToAdd = newCount - listLevels.Count;
         for (int i = 0; i < amountToAdd; i++)
         {
             LevelElement level = Instantiate(levelElement);
@@ -221,9 +221,9 @@ public class LevelSelectView : MonoBehaviour
         }
     }
 
-    private void FitAmountReward(int newArray)
+    private void FitAmountReward(int newCount)
     {
-        int amountToAdd = newArray - listRewards.Count;
+        int amountToAdd = newCount - listRewards.Count;
         for (int i = 0; i < amountToAdd; i++)
         {
             RewardElement reward = Instantiate(rewardElement);
@@ -269,13 +269,13 @@ public class LevelSelectView : MonoBehaviour
 
         // Items fill the first slots and cards the remaining ones; e.g. 2 items and 3 cards give
         // slots 0-1 items, 2-4 cards.
-        int moreAmount = rewarder.listCards.Count + rewarder.listItems.Count;
+        int amountReward = rewarder.listCards.Count + rewarder.listItems.Count;
 
-        if (moreAmount > listRewards.Count)
+        if (amountReward > listRewards.Count)
         {
-            FitAmountReward(moreAmount);
+            FitAmountReward(amountReward);
         }
-        for (int i = 0; i < moreAmount; i++)
+        for (int i = 0; i < amountReward; i++)
         {
             if (i < rewarder.listItems.Count)
             {
@@ -283,17 +283,17 @@ public class LevelSelectView : MonoBehaviour
                 Sprite avatar = DataController.Instance.GetItemAvatar(id_equipment);
                 listRewards[i].SetDataItem(avatar);
                 // Index lookups that throw if the id is missing from the config tables.
-                int dataInstance = DataConfig.HASH_ID_ITEMS[id_equipment];
+                int indexItem = DataConfig.HASH_ID_ITEMS[id_equipment];
                 Sprite bounder = DataController.Instance.GetBoarderItemOrCard(id_equipment, DataItemType.EQUIPMENT);
                 listRewards[i].SetBounder(bounder);
             }
             else
             {
-                int id_equipment = rewarder.listCards[i - rewarder.listItems.Count].id;
-                Sprite avatar = DataController.Instance.GetAvatarHeroesByIDCards(id_equipment);
+                int idCard = rewarder.listCards[i - rewarder.listItems.Count].id;
+                Sprite avatar = DataController.Instance.GetAvatarHeroesByIDCards(idCard);
                 listRewards[i].SetDataCard(avatar);
-                int dataInstance = DataConfig.HASH_ID_CARDS[id_equipment];
-                Sprite bounder = DataController.Instance.GetBoarderItemOrCard(id_equipment, DataItemType.CARD_PIECE);
+                int indexCard = DataConfig.HASH_ID_CARDS[idCard];
+                Sprite bounder = DataController.Instance.GetBoarderItemOrCard(idCard, DataItemType.CARD_PIECE);
                 listRewards[i].SetBounder(bounder);
             }
         }

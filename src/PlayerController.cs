@@ -165,17 +165,17 @@ public class PlayerController : MonoBehaviour {
 
         for (int i = 0; i < dataController.shopdataController.listDataHeroes[idInternal].spawnNumber; i++)
         {
-            BaseCharacterController BaseCharacterController = ObjectPoolManager.instance.SpawnCharacter(idCharacter);
+            BaseCharacterController character = ObjectPoolManager.instance.SpawnCharacter(idCharacter);
             // Jitter of up to ±0.1 on x keeps units spawned together from stacking exactly.
             float offsetX = Random.Range(-0.1f, 0.1f);
             tempVector3 = pointSpawner.position;
             tempVector3.x += offsetX;
-            BaseCharacterController.mtrans.position = tempVector3;
-            BaseCharacterController.mGameObj.SetActive(true);
-            BaseCharacterController.Init(this);
+            character.mtrans.position = tempVector3;
+            character.mGameObj.SetActive(true);
+            character.Init(this);
             // Player units wait for orders; AI units attack on their own.
-            BaseCharacterController.stateParameter.isAttackAuto = false;
-            this.listCharacter.Add(BaseCharacterController);
+            character.stateParameter.isAttackAuto = false;
+            this.listCharacter.Add(character);
 
         }
 
@@ -394,14 +394,12 @@ public class PlayerController : MonoBehaviour {
 
 	private float GetRangeReal(float rangerInput) {
 		// Example: 900 becomes 12.8 world units and 450 becomes 6.4.
-		float res = (12.8f * rangerInput / 900);
-		return res;
+		return 12.8f * rangerInput / 900;
 	}
 
 	private float GetMoveSpeedReal(float speedInput) {
 		// Example: 390 becomes 1.0 and 195 becomes 0.5.
-		float res = speedInput / 390;
-		return res;
+		return speedInput / 390;
 	}
 	#endregion
 

@@ -123,11 +123,11 @@ public class SceneCampaignController : SceneGameController
     public override void InitTower()
     {
         // init tower toi
-        TowerController tower1 = Instantiate(DataController.Instance.dataResourceIngame.listPrefabTower[0], posTowerMine.position, Quaternion.identity).GetComponent<TowerController>();
-        listTowerActiveController.Add(tower1);
-        tower1.idTower = 0;
-        tower1.Init();
-        tower1.InitWithPlayer(dataController.userController.listTowerUpgrader);
+        TowerController towerMine = Instantiate(DataController.Instance.dataResourceIngame.listPrefabTower[0], posTowerMine.position, Quaternion.identity).GetComponent<TowerController>();
+        listTowerActiveController.Add(towerMine);
+        towerMine.idTower = 0;
+        towerMine.Init();
+        towerMine.InitWithPlayer(dataController.userController.listTowerUpgrader);
 
         // init tower kia
         InitTowerEnemy();
@@ -142,15 +142,14 @@ public class SceneCampaignController : SceneGameController
             for (int i = 0; i < dataLevelDesignCurrent.listTowerSpawnCharacter.Count; i++)
             {
                 DesignTowerSpawnCharacter dataSpawn = dataLevelDesignCurrent.listTowerSpawnCharacter[i];
-                GameObject tower = DataController.Instance.dataResourceIngame.listPrefabTower[(int) dataSpawn.indexTower];
+                GameObject tower = DataController.Instance.dataResourceIngame.listPrefabTower[dataSpawn.indexTower];
                 Vector3 posTower = new Vector3(0, 0, 0);
 
-                DesignTowerSpawnCharacter tempDta = dataLevelDesignCurrent.listTowerSpawnCharacter[i];
                 posTower = posTowerMine.position;
                 // Each enemy tower is placed relative to the player's tower, not to the previous
                 // tower. For example, with distBettwenTower 2 and distScreen 12.8, the tower is
                 // placed 25.6 units to the right.
-                posTower.x += tempDta.distBettwenTower * distScreen;
+                posTower.x += dataSpawn.distBettwenTower * distScreen;
 
                 // Called for every tower, so the camera's right boundary ends up set by the last
                 // tower in the list.
@@ -251,23 +250,23 @@ public class SceneCampaignController : SceneGameController
 
         // Units of the losing side play their lose state, and the other side's units play their
         // win state.
-        List<BaseCharacterController> listOtherCharacter = listPlayerController[idPlayerLose].listCharacter;
-        for (int i = 0; i < listOtherCharacter.Count; i++)
-            listOtherCharacter[i].Win(false);
+        List<BaseCharacterController> listLoserCharacter = listPlayerController[idPlayerLose].listCharacter;
+        for (int i = 0; i < listLoserCharacter.Count; i++)
+            listLoserCharacter[i].Win(false);
 
         if (idPlayerLose == 0)
         {
-            List<BaseCharacterController> listAllyCharacter = listPlayerController[1].listCharacter;
-            for (int i = 0; i < listAllyCharacter.Count; i++)
-                listAllyCharacter[i].Win(true);
+            List<BaseCharacterController> listWinnerCharacter = listPlayerController[1].listCharacter;
+            for (int i = 0; i < listWinnerCharacter.Count; i++)
+                listWinnerCharacter[i].Win(true);
 
             SendEventResultFireBase(TypeResultLevel.LOSE, levelCampaign, levelDiff);
         }
         else
         {
-            List<BaseCharacterController> listAllyCharacter = listPlayerController[0].listCharacter;
-            for (int i = 0; i < listAllyCharacter.Count; i++)
-                listAllyCharacter[i].Win(true);
+            List<BaseCharacterController> listWinnerCharacter = listPlayerController[0].listCharacter;
+            for (int i = 0; i < listWinnerCharacter.Count; i++)
+                listWinnerCharacter[i].Win(true);
 
             SendEventResultFireBase(TypeResultLevel.WIN, levelCampaign, levelDiff);
         }
@@ -285,7 +284,7 @@ public class SceneCampaignController : SceneGameController
         if (listTowerActiveController[0].hpCurrent < listTowerActiveController[0].hpMax)
             MinusOneStar();
 
-        StartCoroutine(WaitShowADS(idPlayerLose));
+        StartCoroutine(WaitShowEndGameUI(idPlayerLose));
     }
 
     /// <summary>
@@ -293,7 +292,7 @@ public class SceneCampaignController : SceneGameController
     /// </summary>
     /// <param name="idPlayerLose"></param>
     /// <returns></returns>
-    IEnumerator WaitShowADS(int idPlayerLose)
+    IEnumerator WaitShowEndGameUI(int idPlayerLose)
     {
         yield return Yielders.Get(timeWaitShowUI);
         ShowEndGameUI(idPlayerLose);
@@ -324,26 +323,26 @@ public class SceneCampaignController : SceneGameController
             PlayerPrefs.SetString("LastLevelLose", string.Empty);
 
             int starOfCurrenLevel = userController.GetStarLevel(keyLV);
-            userController.AddQuantityItem(1012, 1);                  // Quet test
+            userController.AddQuantityItem((int)DailyQuestTypeId.WIN_ANY_LEVEL, 1);                  // Quet test
 
             //Process task completed
             switch (levelDiff)
             {
                 case LevelDifficult.EASY:
-                    userController.AddQuantityItem(1000, 1);
+                    userController.AddQuantityItem((int)DailyQuestTypeId.CLEAR_NORMAL_LEVEL, 1);
                     // The quest item is given only the first time the level reaches 3 stars, never
                     // on a repeat 3-star clear.
                     if (starOfCurrenLevel != 3 && numberStar == 3)                 // neu dat nhieu sao hon truoc thi mo den task
                     {
-                        userController.AddQuantityItem(2000, 1);                 // completed weakly campaign
+                        userController.AddQuantityItem((int)ProcessQuestTypeId.THREE_STAR_NORMAL_LEVEL, 1);                 // completed weakly campaign
                         Debug.Log("Process Quest Added");
                     }
 
                     break;
                 case LevelDifficult.ELITE:
-                    userController.AddQuantityItem(1001, 1);
+                    userController.AddQuantityItem((int)DailyQuestTypeId.CLEAR_ELITE_LEVEL, 1);
                     if (starOfCurrenLevel != 3 && numberStar == 3)
-                        userController.AddQuantityItem(2001, 1);                 // completed weakly campaign
+                        userController.AddQuantityItem((int)ProcessQuestTypeId.THREE_STAR_ELITE_LEVEL, 1);                 // completed weakly campaign
                     break;
             }
 
@@ -391,16 +390,16 @@ public class SceneCampaignController : SceneGameController
             }
 
             // co nhan sao nao ko
-            bool willShowAnimStar = false;
+            bool isNormalNotCleared = false;
             // Easy levels never set the flag. Other difficulties set it when the NORMAL key for
             // the same level has no stars, and that disables the Next button.
             if (levelDiff != LevelDifficult.EASY)
             {
                 string keyEasy = StringHelper.keyLevelId(levelCampaign, LevelDifficult.NORMAL);
-                willShowAnimStar = userController.GetStarLevel(keyEasy) == 0;
+                isNormalNotCleared = userController.GetStarLevel(keyEasy) == 0;
             }
 
-            uiBattleController.ShowWin(numberStar, rewarder, allowedGetCards, allowedGetEquips, !willShowAnimStar, firstTime);
+            uiBattleController.ShowWin(numberStar, rewarder, allowedGetCards, allowedGetEquips, !isNormalNotCleared, firstTime);
         }
         else // lose
         {

@@ -61,7 +61,7 @@ public class TutorialGamePlayState : StateFsm {
 	/// </summary>
 	private float manaCostSpawnRugoe = 30.0f;
 
-	private DG.Tweening.Tweener tempDoTween;
+	private DG.Tweening.Tweener tweenTxtNPC;
 
 	private Vector3 posCharacterActiveS3 = new Vector3(0,0,0);
 
@@ -272,8 +272,8 @@ public class TutorialGamePlayState : StateFsm {
 		switch (stepCurrent) {
 		case 0:
 			uiBatttleController = sceneController.uiBattleController;
-			GameObject obj = GameObject.Instantiate (uiBatttleController.objCanvasTutorial) as GameObject;
-			uiTutorialLevel0 = obj.GetComponent<UITutorialLevel0> ();
+			GameObject objTutorial = GameObject.Instantiate (uiBatttleController.objCanvasTutorial);
+			uiTutorialLevel0 = objTutorial.GetComponent<UITutorialLevel0> ();
 			uiTutorialLevel0.Init ();
 			for (int i = 0; i < uiBatttleController.listElementCardBattle.Count; i++) {
 				// Added Canvases with overrideSorting let the cards draw above the tutorial mask.
@@ -326,8 +326,8 @@ public class TutorialGamePlayState : StateFsm {
 			uiTutorialLevel0.SetActiveHand (true);
 			int indexElementCard = 0;
 			for (int i = 0; i < listCanvasElementCards.Count; i++) {
-				// Points the hand at the card whose idHero is 60, or at card 0 if none matches.
-				if (uiBatttleController.listElementCardBattle [i].idHero == 60) {
+				// Points the hand at the Rogue card, or at card 0 if none matches.
+				if (uiBatttleController.listElementCardBattle [i].idHero == (int)IDHeroes.ID_ROGUE) {
 					indexElementCard = i;
 				}
 			}
@@ -419,11 +419,11 @@ public class TutorialGamePlayState : StateFsm {
 	/// </summary>
 	private void ShowAniTxt(string str)
 	{
-		if (tempDoTween != null) {
-			tempDoTween.Kill (false);
+		if (tweenTxtNPC != null) {
+			tweenTxtNPC.Kill (false);
 		}
 		uiTutorialLevel0.txtNPC.text = string.Empty;
-		tempDoTween = uiTutorialLevel0.txtNPC.DOText(str, 1.0f).SetUpdate (true);
+		tweenTxtNPC = uiTutorialLevel0.txtNPC.DOText(str, 1.0f).SetUpdate (true);
 	}
 	private void RequestNextTut()
 	{
