@@ -82,7 +82,7 @@ public class BattleDeckView : MonoBehaviour
         {
             UICardElement item = cardElement.Spawn();
             item.index = i;
-            item.Init((int)listHeroes[i].id);
+            item.Init(listHeroes[i].id);
             listElement.Add(item);
             item.transform.SetParent(listSlotsCollector[i], false);
         }
@@ -364,7 +364,7 @@ public class BattleDeckView : MonoBehaviour
 
             pointerLevel.text = level.ToString();
             pointerName.text = shopdata.nameItem;
-            pointerRace.sprite = getRaceSprite((int)shopdata.raceHero);
+            pointerRace.sprite = getRaceSprite(shopdata.raceHero);
 
             outterGlowRarity.sprite = outterGlow;
 

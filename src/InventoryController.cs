@@ -46,7 +46,7 @@ public class InventoryController : MonoBehaviour
             Sprite bgSprite = dataCtrl.GetSpriteCardRarityLevel(rarityCount);
             // A requireQuantity of 0 makes this Infinity or NaN; above 1 the slider clamps to
             // full.
-            inventoryViewer.SetChangableDataCard(i, isUnlocked, bgSprite, textString,(float)currentCardQuantity/(float)requireQuantity);
+            inventoryViewer.SetChangableDataCard(i, isUnlocked, bgSprite, textString,currentCardQuantity/(float)requireQuantity);
         }
     }
 

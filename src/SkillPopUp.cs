@@ -114,8 +114,8 @@ public class SkillPopUp : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		informationGB = ((Component)information).gameObject;
-		nameAndAmountGB = ((Component)nameAndAmount).gameObject;
+		informationGB = information.gameObject;
+		nameAndAmountGB = nameAndAmount.gameObject;
 		UnityEngine.Object.Destroy(nameAndAmount);
 		UnityEngine.Object.Destroy(information);
 		equipButton.onClick.AddListener(OnClickedEquip);
@@ -150,8 +150,8 @@ public class SkillPopUp : MonoBehaviour
 	private void InitNewAccquireElement()
 	{
 		LevelAccquireElement levelAccquireElement = UnityEngine.Object.Instantiate(accquireElement);
-		((Component)levelAccquireElement).transform.SetParent(levelStoreItemPanel, false);
-		((Component)levelAccquireElement).gameObject.SetActive(false);
+		levelAccquireElement.transform.SetParent(levelStoreItemPanel, false);
+		levelAccquireElement.gameObject.SetActive(false);
 		listLevelAccquire.Add(levelAccquireElement);
 	}
 
@@ -159,16 +159,16 @@ public class SkillPopUp : MonoBehaviour
 	{
 		ItemTreeElement itemTreeElement = UnityEngine.Object.Instantiate(itemTrees);
 		itemTreeElement.index = index;
-		((Component)itemTreeElement).transform.SetParent(focusPanel, false);
-		((Component)itemTreeElement).gameObject.SetActive(false);
+		itemTreeElement.transform.SetParent(focusPanel, false);
+		itemTreeElement.gameObject.SetActive(false);
 		listItemTree.Add(itemTreeElement);
 	}
 
 	private void InitElementFusion()
 	{
 		ItemFusionElement itemFusionElement = UnityEngine.Object.Instantiate(itemFusions);
-		((Component)itemFusionElement).transform.SetParent(fusionPanel, false);
-		((Component)itemFusionElement).gameObject.SetActive(false);
+		itemFusionElement.transform.SetParent(fusionPanel, false);
+		itemFusionElement.gameObject.SetActive(false);
 		listFusionElement.Add(itemFusionElement);
 	}
 
@@ -198,7 +198,7 @@ public class SkillPopUp : MonoBehaviour
 	{
 		for (int i = 0; i < listItemTree.Count; i++)
 		{
-			((Component)listItemTree[i]).gameObject.SetActive(false);
+			listItemTree[i].gameObject.SetActive(false);
 		}
 	}
 
@@ -206,7 +206,7 @@ public class SkillPopUp : MonoBehaviour
 	{
 		for (int i = 0; i < listFusionElement.Count; i++)
 		{
-			((Component)listFusionElement[i]).gameObject.SetActive(false);
+			listFusionElement[i].gameObject.SetActive(false);
 		}
 	}
 
@@ -221,7 +221,7 @@ public class SkillPopUp : MonoBehaviour
 		skillViewObj.SetActive(true);
 		int quantityItem = DataController.Instance.userController.GetQuantityItem(itemData.id);
 		isAllowEquipItem = isAllowEquip;
-		((Selectable)equipButton).interactable = isAllowEquip && quantityItem > 0;
+		equipButton.interactable = isAllowEquip && quantityItem > 0;
 		idRootItem = itemData.id;
 		// The TMP reference reads as null only after Destroy has taken effect. Until Update has
 		// created the Text replacement, nameAndAmountTEXT is still null here.
@@ -276,7 +276,7 @@ public class SkillPopUp : MonoBehaviour
 	{
 		for (int i = 0; i < listItemTree.Count; i++)
 		{
-			if (!((Component)listItemTree[i]).gameObject.activeSelf || i == listItemTree.Count - 1)
+			if (!listItemTree[i].gameObject.activeSelf || i == listItemTree.Count - 1)
 			{
 				listItemTree[i].SetData(idItem, DataController.Instance.GetItemAvatar(idItem), border, isRoot: false);
 				break;
@@ -295,7 +295,7 @@ public class SkillPopUp : MonoBehaviour
 		}
 		for (int i = index + 1; i < listItemTree.Count; i++)
 		{
-			((Component)listItemTree[i]).gameObject.SetActive(false);
+			listItemTree[i].gameObject.SetActive(false);
 		}
 	}
 
@@ -336,7 +336,7 @@ public class SkillPopUp : MonoBehaviour
 			// Shows owned/required for each component, e.g. "2/3".
 			listFusionElement[i].SetData(num, DataController.Instance.GetItemAvatar(num), DataController.Instance.GetBoarderItemOrCard(num, DataItemType.EQUIPMENT), string.Format(stringInforFusion, num3, num4));
 		}
-		((Selectable)fusionBtn).interactable = flag;
+		fusionBtn.interactable = flag;
 		StartCoroutine(ILoadHorizontal(listComponents));
 	}
 
@@ -359,7 +359,7 @@ public class SkillPopUp : MonoBehaviour
 		if (currentItem.id == idRootItem)
 		{
 			int quantityItem = DataController.Instance.userController.GetQuantityItem(currentItem.id);
-			((Selectable)equipButton).interactable = quantityItem > 0 && isAllowEquipItem;
+			equipButton.interactable = quantityItem > 0 && isAllowEquipItem;
 			nameAndAmountTEXT.text = string.Format("<color=yellow>{0}</color> \n拥有 :  <color=yellow>{1}</color>", currentItem.nameItem, quantityItem);
 		}
 		LoadTree(currentItem);
@@ -401,7 +401,7 @@ public class SkillPopUp : MonoBehaviour
 	{
 		for (int i = 0; i < listLevelAccquire.Count; i++)
 		{
-			((Component)listLevelAccquire[i]).gameObject.SetActive(false);
+			listLevelAccquire[i].gameObject.SetActive(false);
 		}
 	}
 
@@ -417,13 +417,13 @@ public class SkillPopUp : MonoBehaviour
 	/// </summary>
 	private void Update()
 	{
-		if (nameAndAmountTEXT == null && (UnityEngine.Object)nameAndAmount == (UnityEngine.Object)null)
+		if (nameAndAmountTEXT == null && nameAndAmount == null)
 		{
 			nameAndAmountTEXT = nameAndAmountGB.AddComponent<Text>();
 			nameAndAmountTEXT.font = tittleText.font;
 			nameAndAmountTEXT.fontSize = requireUnitLevel.fontSize + 6;
 		}
-		if (informationTEXT == null && (UnityEngine.Object)information == (UnityEngine.Object)null)
+		if (informationTEXT == null && information == null)
 		{
 			informationTEXT = informationGB.AddComponent<Text>();
 			informationTEXT.font = tittleText.font;

@@ -47,7 +47,7 @@ public class SkillUpgradeElement : MonoBehaviour
 		showDescriptionBtn = GetComponent<Button>();
 		showDescriptionBtn.onClick.AddListener(ShowDescription);
 		backgroundImg = GetComponent<Image>();
-		colorNormalBackground = ((Graphic)backgroundImg).color;
+		colorNormalBackground = backgroundImg.color;
 	}
 
 	private void ShowDescription()
@@ -62,19 +62,19 @@ public class SkillUpgradeElement : MonoBehaviour
 	public void SetData(bool isAccquired, bool isMaxLevel, int priceToUpgrade, string stringInformation, SkillUpgradeView viewer)
 	{
 		upgradeView = viewer;
-		Image component = ((Component)btnUpgrade).GetComponent<Image>();
+		Image component = btnUpgrade.GetComponent<Image>();
 		component.color = ((!isAccquired || isMaxLevel) ? colorOff : colorOn);
-		((Selectable)btnUpgrade).interactable = isAccquired && !isMaxLevel;
+		btnUpgrade.interactable = isAccquired && !isMaxLevel;
 		textBtn.text = ((!isAccquired) ? "没有解锁" : ((!isMaxLevel) ? "升级" : "最大等级"));
 		textPrice.text = priceToUpgrade.ToString();
-		((Component)textPrice).gameObject.SetActive(isAccquired);
+		textPrice.gameObject.SetActive(isAccquired);
 		textInformation.text = stringInformation;
 		price = priceToUpgrade;
 	}
 
 	public void DoChooser(bool isChooseThis)
 	{
-		((Graphic)backgroundImg).color = ((!isChooseThis) ? colorNormalBackground : colorOnBackground);
+		backgroundImg.color = ((!isChooseThis) ? colorNormalBackground : colorOnBackground);
 	}
 
 	/// <summary>

@@ -61,7 +61,7 @@ public class SkillUpgradeView : MonoBehaviour
 	private void CreateSkillElement()
 	{
 		SkillUpgradeElement skillUpgradeElement = Object.Instantiate(skillElement);
-		((Component)skillUpgradeElement).transform.SetParent(skillPanel, false);
+		skillUpgradeElement.transform.SetParent(skillPanel, false);
 		listElements.Add(skillUpgradeElement);
 	}
 

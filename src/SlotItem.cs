@@ -33,7 +33,7 @@ public class SlotItem : MonoBehaviour
 		// Uses the first UpgradeController found in the scene; the slot assumes there is exactly
 		// one.
 		controller = Object.FindObjectOfType<UpgradeController>();
-		((UnityEvent)GetComponent<Button>().onClick).AddListener(OnClicker);
+		GetComponent<Button>().onClick.AddListener(OnClicker);
 		itemBorder = GetComponent<Image>();
 	}
 

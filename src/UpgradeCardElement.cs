@@ -47,7 +47,7 @@ public class UpgradeCardElement : MonoBehaviour
 
 	private void Awake()
 	{
-		((UnityEvent)GetComponent<Button>().onClick).AddListener(OnClicked);
+		GetComponent<Button>().onClick.AddListener(OnClicked);
 		originalVector = childObj.localScale;
 	}
 
@@ -99,14 +99,14 @@ public class UpgradeCardElement : MonoBehaviour
 		int idCard = DataController.Instance.IdHeroToIdCard(heroID);
 		int quantityItem = DataController.Instance.userController.GetQuantityItem(idCard);
 		int requirePiece = DataController.Instance.shopdataController.evolutionBoard.GetRequirePiece(theRarity);
-		float num = (float)quantityItem / (float)requirePiece;
+		float num = quantityItem / (float)requirePiece;
 		imgFillerAmount.DOFillAmount(num, 0.5f);
 		UpgradeSolution(quantityItem >= requirePiece);
 	}
 
 	private void UpgradeSolution(bool isAllow)
 	{
-		((Behaviour)upgradeAnimation).enabled = isAllow;
+		upgradeAnimation.enabled = isAllow;
 		imgFillerAmount.sprite = DataController.Instance.GetFillCardUpgradeImage(isAllow);
 	}
 
@@ -147,7 +147,7 @@ public class UpgradeCardElement : MonoBehaviour
 		int quantityItem = DataController.Instance.userController.GetQuantityItem(idCard);
 		// Fill is set instantly here, unlike the tween in OnChangeRarity. Values above 1 are
 		// clamped by Image.fillAmount.
-		float num2 = (float)quantityItem / (float)num;
+		float num2 = quantityItem / (float)num;
 		imgFillerAmount.fillAmount = num2;
 		UpgradeSolution(quantityItem >= num);
 		outterGlow.sprite = DataController.Instance.GetSpriteCardRarityLevel(levelRarity);
@@ -161,18 +161,18 @@ public class UpgradeCardElement : MonoBehaviour
 	/// </summary>
 	public void SetUnlocked(bool isUnlocked)
 	{
-		((Graphic)avatar).color = ((!isUnlocked) ? FadedColor : Color.white);
+		avatar.color = ((!isUnlocked) ? FadedColor : Color.white);
 		if (isUnlocked)
 		{
 			for (int i = 0; i < listShouldBeGrayScale.Length; i++)
 			{
-				((Graphic)listShouldBeGrayScale[i]).material = null;
+				listShouldBeGrayScale[i].material = null;
 			}
 			return;
 		}
 		for (int j = 0; j < listShouldBeGrayScale.Length; j++)
 		{
-			((Graphic)listShouldBeGrayScale[j]).material = grayScaleMaterial;
+			listShouldBeGrayScale[j].material = grayScaleMaterial;
 		}
 	}
 }

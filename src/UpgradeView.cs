@@ -245,7 +245,7 @@ public class UpgradeView : MonoBehaviour
         scrollRect.AddChild(element.gameObject);
         listCardElement.Add(element);
         int indexHeroItem = DataConfig.HASH_ID_HEORES[id];
-        HeroesType role = (HeroesType)DataController.Instance.shopdataController.listDataHeroes[indexHeroItem].roleHero;
+        HeroesType role = DataController.Instance.shopdataController.listDataHeroes[indexHeroItem].roleHero;
         Sprite roleLooking = DataController.Instance.dataResource.listRoleSprite[(int)role];
         element.SetUnChangableData(i, id, roleLooking);
     }
@@ -267,7 +267,7 @@ public class UpgradeView : MonoBehaviour
     public void SetCharacterDetail(ShopDataCharacter dataCharacter, int levelRarity, int level, int star, AttributeCharacterShow charDataBonus)
     {
         bool isUnlocked = levelRarity > 0;
-        raceCharacter.sprite = DataController.Instance.dataResource.GetRaceHero((int)dataCharacter.raceHero);
+        raceCharacter.sprite = DataController.Instance.dataResource.GetRaceHero(dataCharacter.raceHero);
         int currentNumOfPiece = DataController.Instance.userController.GetQuantityItem(DataController.Instance.IdHeroToIdCard(dataCharacter.id));
         // A locked hero needs the card count that unlocks it. An unlocked one needs the evolution
         // board's count for its current rarity.
