@@ -178,8 +178,8 @@ public class SkillPopUp : MonoBehaviour
 	/// </summary>
 	private void FillAmountAccquireList(int newLenght)
 	{
-		int num = newLenght - listLevelAccquire.Count;
-		for (int i = 0; i < num; i++)
+		int missingCount = newLenght - listLevelAccquire.Count;
+		for (int i = 0; i < missingCount; i++)
 		{
 			InitNewAccquireElement();
 		}
@@ -187,8 +187,8 @@ public class SkillPopUp : MonoBehaviour
 
 	private void FillAmountFusionItem(int newLenght)
 	{
-		int num = newLenght - listFusionElement.Count;
-		for (int i = 0; i < num; i++)
+		int missingCount = newLenght - listFusionElement.Count;
+		for (int i = 0; i < missingCount; i++)
 		{
 			InitElementFusion();
 		}
@@ -321,22 +321,22 @@ public class SkillPopUp : MonoBehaviour
 		}
 		// Fusion stays enabled only if every component's owned quantity meets its required
 		// quantity. Example: owning 2 of 3 required for any component disables it.
-		bool flag = true;
+		bool canFuse = true;
 		for (int i = 0; i < listComponents.Length; i++)
 		{
-			int num = (int)listComponents[i].itemNeed;
-			int num2 = DataConfig.HASH_ID_ITEMS[num];
-			_ = DataController.Instance.shopdataController.listDataItems[num2];
-			int num3 = DataController.Instance.userController.GetQuantityItem(num);
-			int num4 = listComponents[i].quantity;
-			if (flag && num3 < num4)
+			int itemId = (int)listComponents[i].itemNeed;
+			int itemIndex = DataConfig.HASH_ID_ITEMS[itemId];
+			_ = DataController.Instance.shopdataController.listDataItems[itemIndex];
+			int ownedQuantity = DataController.Instance.userController.GetQuantityItem(itemId);
+			int requiredQuantity = listComponents[i].quantity;
+			if (canFuse && ownedQuantity < requiredQuantity)
 			{
-				flag = false;
+				canFuse = false;
 			}
 			// Shows owned/required for each component, e.g. "2/3".
-			listFusionElement[i].SetData(num, DataController.Instance.GetItemAvatar(num), DataController.Instance.GetBoarderItemOrCard(num, DataItemType.EQUIPMENT), string.Format(stringInforFusion, num3, num4));
+			listFusionElement[i].SetData(itemId, DataController.Instance.GetItemAvatar(itemId), DataController.Instance.GetBoarderItemOrCard(itemId, DataItemType.EQUIPMENT), string.Format(stringInforFusion, ownedQuantity, requiredQuantity));
 		}
-		fusionBtn.interactable = flag;
+		fusionBtn.interactable = canFuse;
 		StartCoroutine(ILoadHorizontal(listComponents));
 	}
 
