@@ -67,8 +67,8 @@ public class SkillUpgradeView : MonoBehaviour
 
 	private void FillAmount(int newLenght)
 	{
-		int num = newLenght - listElements.Count;
-		for (int i = 0; i < num; i++)
+		int missingCount = newLenght - listElements.Count;
+		for (int i = 0; i < missingCount; i++)
 		{
 			CreateSkillElement();
 		}
@@ -78,9 +78,9 @@ public class SkillUpgradeView : MonoBehaviour
 	{
 		// The displayed value is the skill's base parameter times a bonus rate for its current
 		// level, inserted into a per-passive format string.
-		float num = DataController.Instance.GetRateBonusLevelSkill(currentHeroSkillLevel[i]) * currentHeroDataShop[i].parameter;
+		float skillValue = DataController.Instance.GetRateBonusLevelSkill(currentHeroSkillLevel[i]) * currentHeroDataShop[i].parameter;
 		string stringInforHeroesSkill = StringHelper.listInforHeroesSkill[(int)currentHeroDataShop[i].idPassive];
-		description.text = string.Format(stringInforHeroesSkill, num);
+		description.text = string.Format(stringInforHeroesSkill, skillValue);
 		for (int j = 0; j < listElements.Count; j++)
 		{
 			listElements[j].DoChooser(i == j);
@@ -95,16 +95,16 @@ public class SkillUpgradeView : MonoBehaviour
 		{
 			FillAmount(currentHeroDataShop.Length);
 		}
-		int num = 0;
+		int upgradeCost = 0;
 		for (int i = 0; i < listElements.Count; i++)
 		{
 			// Cost scales linearly with the current level. Example: level 3 with a base cost of
 			// 100 gives 300.
-			num = currentHeroSkillLevel[i] * DataController.Instance.GetBaseCoinCostToUpgradeSkill(i);
-			currentPriceList[i] = num;
+			upgradeCost = currentHeroSkillLevel[i] * DataController.Instance.GetBaseCoinCostToUpgradeSkill(i);
+			currentPriceList[i] = upgradeCost;
 			// Skill i unlocks once the hero has more than i stars. A skill is at max level when
 			// its level reaches the hero's level.
-			listElements[i].SetData(i < starCurrentHero, currentHeroSkillLevel[i] >= currentHeroLevel, num, string.Format(stringInformation, currentHeroDataShop[i].nameSkill, currentHeroSkillLevel[i]), this);
+			listElements[i].SetData(i < starCurrentHero, currentHeroSkillLevel[i] >= currentHeroLevel, upgradeCost, string.Format(stringInformation, currentHeroDataShop[i].nameSkill, currentHeroSkillLevel[i]), this);
 		}
 	}
 }
