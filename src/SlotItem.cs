@@ -40,8 +40,8 @@ public class SlotItem : MonoBehaviour
 	public void SetItemInfor(IdItem id)
 	{
 		itemID = id;
-		int num = DataConfig.HASH_ID_ITEMS[(int)itemID];
-		iconItem.sprite = DataController.Instance.dataResource.listIconItem[num];
+		int itemIndex = DataConfig.HASH_ID_ITEMS[(int)itemID];
+		iconItem.sprite = DataController.Instance.dataResource.listIconItem[itemIndex];
 		itemBorder.sprite = DataController.Instance.GetBoarderItemOrCard((int)itemID, DataItemType.EQUIPMENT);
 		fadeItem.SetActive(true);
 		plusObject.SetActive(false);
@@ -49,7 +49,7 @@ public class SlotItem : MonoBehaviour
 
 	public void SetData(bool isEquipped)
 	{
-		int num = DataConfig.HASH_ID_ITEMS[(int)itemID];
+		int itemIndex = DataConfig.HASH_ID_ITEMS[(int)itemID];
 		fadeItem.SetActive(!isEquipped);
 		if (isEquipped)
 		{
@@ -59,7 +59,7 @@ public class SlotItem : MonoBehaviour
 		}
 		// Equipping requires meeting the item's unit-level requirement and having the hero's star
 		// count equal to this slot's row (index.x).
-		isAllowEquip = DataController.Instance.shopdataController.listDataItems[num].requireUnitLevel <= controller.GetCurrentHeroLevel() && controller.GetStarCurrentHero() == index.x;
+		isAllowEquip = DataController.Instance.shopdataController.listDataItems[itemIndex].requireUnitLevel <= controller.GetCurrentHeroLevel() && controller.GetStarCurrentHero() == index.x;
 		if (isAllowEquip)
 		{
 			// The plus marker appears only if at least one copy is owned. It is left in its
