@@ -116,9 +116,9 @@ public class UpgradeCardElement : MonoBehaviour
 	/// </summary>
 	public void OnPageChanged(int pageNo)
 	{
-		bool flag = pageNo == index;
-		childObj.localScale = ((!flag) ? originalVector : maxVector);
-		if (flag)
+		bool isCurrentPage = pageNo == index;
+		childObj.localScale = ((!isCurrentPage) ? originalVector : maxVector);
+		if (isCurrentPage)
 		{
 			AudioAssistant.Shot(StringHelper.SOUND_SCROLL_SNAP);
 		}
@@ -141,15 +141,15 @@ public class UpgradeCardElement : MonoBehaviour
 	{
 		// Locked heroes measure progress against the cards needed to unlock. Unlocked heroes
 		// measure it against the pieces needed for the next rarity.
-		int num = ((!isUnlocked) ? DataController.Instance.GetNumberCardToGetUnit(heroID) : DataController.Instance.shopdataController.evolutionBoard.GetRequirePiece(levelRarity));
+		int requirePiece = ((!isUnlocked) ? DataController.Instance.GetNumberCardToGetUnit(heroID) : DataController.Instance.shopdataController.evolutionBoard.GetRequirePiece(levelRarity));
 		level.text = ((!isUnlocked) ? "未解锁" : string.Format(StringHelper.LEVEL_SHOW_STRING, inputLevel));
 		int idCard = DataController.Instance.IdHeroToIdCard(heroID);
 		int quantityItem = DataController.Instance.userController.GetQuantityItem(idCard);
 		// Fill is set instantly here, unlike the tween in OnChangeRarity. Values above 1 are
 		// clamped by Image.fillAmount.
-		float num2 = quantityItem / (float)num;
+		float num2 = quantityItem / (float)requirePiece;
 		imgFillerAmount.fillAmount = num2;
-		UpgradeSolution(quantityItem >= num);
+		UpgradeSolution(quantityItem >= requirePiece);
 		outterGlow.sprite = DataController.Instance.GetSpriteCardRarityLevel(levelRarity);
 		outterGlowMini.sprite = DataController.Instance.GetSpriteCardRarityMiniOutterLevel(levelRarity);
 		SetUnlocked(isUnlocked);
