@@ -55,8 +55,7 @@ public class OpenChestView : MonoBehaviour
     public void CreateAChest(ChestData data)
     {
         ChestElement chest = Instantiate(chestObject);
-        int num = (int)data.chestType;
-        Sprite avatar = DataController.Instance.dataResource.listImageChest[num];
+        Sprite avatar = DataController.Instance.dataResource.listImageChest[(int)data.chestType];
         chest.SetData(data, avatar);
         chest.transform.SetParent(transChestParent, false);
     }

@@ -62,8 +62,7 @@ public class SkillUpgradeElement : MonoBehaviour
 	public void SetData(bool isAccquired, bool isMaxLevel, int priceToUpgrade, string stringInformation, SkillUpgradeView viewer)
 	{
 		upgradeView = viewer;
-		Image component = btnUpgrade.GetComponent<Image>();
-		component.color = ((!isAccquired || isMaxLevel) ? colorOff : colorOn);
+		btnUpgrade.GetComponent<Image>().color = ((!isAccquired || isMaxLevel) ? colorOff : colorOn);
 		btnUpgrade.interactable = isAccquired && !isMaxLevel;
 		textBtn.text = ((!isAccquired) ? "没有解锁" : ((!isMaxLevel) ? "升级" : "最大等级"));
 		textPrice.text = priceToUpgrade.ToString();

@@ -99,8 +99,7 @@ public class UpgradeCardElement : MonoBehaviour
 		int idCard = DataController.Instance.IdHeroToIdCard(heroID);
 		int quantityItem = DataController.Instance.userController.GetQuantityItem(idCard);
 		int requirePiece = DataController.Instance.shopdataController.evolutionBoard.GetRequirePiece(theRarity);
-		float num = quantityItem / (float)requirePiece;
-		imgFillerAmount.DOFillAmount(num, 0.5f);
+		imgFillerAmount.DOFillAmount(quantityItem / (float)requirePiece, 0.5f);
 		UpgradeSolution(quantityItem >= requirePiece);
 	}
 
@@ -147,8 +146,7 @@ public class UpgradeCardElement : MonoBehaviour
 		int quantityItem = DataController.Instance.userController.GetQuantityItem(idCard);
 		// Fill is set instantly here, unlike the tween in OnChangeRarity. Values above 1 are
 		// clamped by Image.fillAmount.
-		float num2 = quantityItem / (float)requirePiece;
-		imgFillerAmount.fillAmount = num2;
+		imgFillerAmount.fillAmount = quantityItem / (float)requirePiece;
 		UpgradeSolution(quantityItem >= requirePiece);
 		outterGlow.sprite = DataController.Instance.GetSpriteCardRarityLevel(levelRarity);
 		outterGlowMini.sprite = DataController.Instance.GetSpriteCardRarityMiniOutterLevel(levelRarity);
