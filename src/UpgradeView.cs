@@ -437,112 +437,112 @@ public class UpgradeView : MonoBehaviour
     /// </summary>
     public void CreatText()
     {
-        GameObject gameObjectText = new GameObject();
+        GameObject manaCostObject = new GameObject();
         // transform.parent keeps world position, so the localPosition set below is what actually
         // places the label.
-        gameObjectText.transform.parent = statusTextGB.transform;
-        Text text = gameObjectText.AddComponent<Text>();
-        text.font = pieceShow.font;
-        text.fontSize = 23;
+        manaCostObject.transform.parent = statusTextGB.transform;
+        Text manaCostText = manaCostObject.AddComponent<Text>();
+        manaCostText.font = pieceShow.font;
+        manaCostText.fontSize = 23;
         Vector3 loc = new Vector3(-100, 60, 0);
-        gameObjectText.transform.localPosition = loc;
-        text.text = $"<color=#C36D31FF>{"法力消耗"}</color>";
-        Debug.Log(gameObjectText.transform.localPosition + "我的位置");
+        manaCostObject.transform.localPosition = loc;
+        manaCostText.text = $"<color=#C36D31FF>{"法力消耗"}</color>";
+        Debug.Log(manaCostObject.transform.localPosition + "我的位置");
 
 
-        GameObject gameObjectText1 = new GameObject();
-        gameObjectText1.transform.parent = statusTextGB.transform;
-        Text text1 = gameObjectText1.AddComponent<Text>();
-        text1.font = pieceShow.font;
-        text1.fontSize = 23;
+        GameObject attackRangeObject = new GameObject();
+        attackRangeObject.transform.parent = statusTextGB.transform;
+        Text attackRangeText = attackRangeObject.AddComponent<Text>();
+        attackRangeText.font = pieceShow.font;
+        attackRangeText.fontSize = 23;
         Vector3 loc1 = new Vector3(120, 60, 0);
-        gameObjectText1.transform.localPosition = loc1;
-        text1.text = $"<color=#C36D31FF>{"攻击范围"}</color>";
-        Debug.Log(gameObjectText1.transform.localPosition + "我的位置");
+        attackRangeObject.transform.localPosition = loc1;
+        attackRangeText.text = $"<color=#C36D31FF>{"攻击范围"}</color>";
+        Debug.Log(attackRangeObject.transform.localPosition + "我的位置");
 
 
-        GameObject gameObjectText2 = new GameObject();
-        gameObjectText2.transform.parent = statusTextGB.transform;
-        Text text2 = gameObjectText2.AddComponent<Text>();
-        text2.font = pieceShow.font;
-        text2.fontSize = 23;
+        GameObject attackTypeObject = new GameObject();
+        attackTypeObject.transform.parent = statusTextGB.transform;
+        Text attackTypeText = attackTypeObject.AddComponent<Text>();
+        attackTypeText.font = pieceShow.font;
+        attackTypeText.fontSize = 23;
         Vector3 loc2 = new Vector3(-100, 10, 0);
-        gameObjectText2.transform.localPosition = loc2;
-        text2.text = $"<color=#C36D31FF>{"攻击类型"}</color>";
-        Debug.Log(gameObjectText2.transform.localPosition + "我的位置");
+        attackTypeObject.transform.localPosition = loc2;
+        attackTypeText.text = $"<color=#C36D31FF>{"攻击类型"}</color>";
+        Debug.Log(attackTypeObject.transform.localPosition + "我的位置");
 
-        GameObject gameObjectText3 = new GameObject();
-        gameObjectText3.transform.parent = statusTextGB.transform;
-        Text text3 = gameObjectText3.AddComponent<Text>();
-        text3.font = pieceShow.font;
-        text3.fontSize = 23;
+        GameObject skill1Object = new GameObject();
+        skill1Object.transform.parent = statusTextGB.transform;
+        Text skill1Text = skill1Object.AddComponent<Text>();
+        skill1Text.font = pieceShow.font;
+        skill1Text.fontSize = 23;
         Vector3 loc3 = new Vector3(120, 10, 0);
-        gameObjectText3.transform.localPosition = loc3;
-        text3.text = $"<color=#C36D31FF>{"技能一"}</color>";
-        Debug.Log(gameObjectText3.transform.localPosition + "我的位置");
+        skill1Object.transform.localPosition = loc3;
+        skill1Text.text = $"<color=#C36D31FF>{"技能一"}</color>";
+        Debug.Log(skill1Object.transform.localPosition + "我的位置");
 
 
-        GameObject gameObjectText4 = new GameObject();
-        gameObjectText4.transform.parent = statusTextGB.transform;
-        Text text4 = gameObjectText4.AddComponent<Text>();
-        text4.font = pieceShow.font;
-        text4.fontSize = 23;
+        GameObject cooldownObject = new GameObject();
+        cooldownObject.transform.parent = statusTextGB.transform;
+        Text cooldownText = cooldownObject.AddComponent<Text>();
+        cooldownText.font = pieceShow.font;
+        cooldownText.fontSize = 23;
         Vector3 loc4 = new Vector3(-100, -40, 0);
-        gameObjectText4.transform.localPosition = loc4;
-        text4.text = $"<color=#C36D31FF>{"冷却时间"}</color>";
-        Debug.Log(gameObjectText4.transform.localPosition + "我的位置");
+        cooldownObject.transform.localPosition = loc4;
+        cooldownText.text = $"<color=#C36D31FF>{"冷却时间"}</color>";
+        Debug.Log(cooldownObject.transform.localPosition + "我的位置");
 
-        GameObject gameObjectText5 = new GameObject();
-        gameObjectText5.transform.parent = statusTextGB.transform;
-        Text text5 = gameObjectText5.AddComponent<Text>();
-        text5.font = pieceShow.font;
-        text5.fontSize = 23;
+        GameObject skill2Object = new GameObject();
+        skill2Object.transform.parent = statusTextGB.transform;
+        Text skill2Text = skill2Object.AddComponent<Text>();
+        skill2Text.font = pieceShow.font;
+        skill2Text.fontSize = 23;
         Vector3 loc5 = new Vector3(120, -40, 0);
-        gameObjectText5.transform.localPosition = loc5;
-        text5.text = $"<color=#C36D31FF>{"技能二"}</color>";
-        Debug.Log(gameObjectText5.transform.localPosition + "我的位置");
+        skill2Object.transform.localPosition = loc5;
+        skill2Text.text = $"<color=#C36D31FF>{"技能二"}</color>";
+        Debug.Log(skill2Object.transform.localPosition + "我的位置");
 
 
 
-        GameObject gameObjectText6= new GameObject();
-        gameObjectText6.transform.parent = statusTextGB.transform;
-        Text text6 = gameObjectText6.AddComponent<Text>();
-        text6.font = pieceShow.font;
-        text6.fontSize = 23;
+        GameObject hpObject= new GameObject();
+        hpObject.transform.parent = statusTextGB.transform;
+        Text hpText = hpObject.AddComponent<Text>();
+        hpText.font = pieceShow.font;
+        hpText.fontSize = 23;
         Vector3 loc6 = new Vector3(-100, -85, 0);
-        gameObjectText6.transform.localPosition = loc6;
-        text6.text = $"<color=#C36D31FF>{"生命值"}</color>";
-        Debug.Log(gameObjectText6.transform.localPosition + "我的位置");
+        hpObject.transform.localPosition = loc6;
+        hpText.text = $"<color=#C36D31FF>{"生命值"}</color>";
+        Debug.Log(hpObject.transform.localPosition + "我的位置");
 
-        GameObject gameObjectText7 = new GameObject();
-        gameObjectText7.transform.parent = statusTextGB.transform;
-        Text text7 = gameObjectText7.AddComponent<Text>();
-        text7.font = pieceShow.font;
-        text7.fontSize = 23;
+        GameObject specialSkillObject = new GameObject();
+        specialSkillObject.transform.parent = statusTextGB.transform;
+        Text specialSkillText = specialSkillObject.AddComponent<Text>();
+        specialSkillText.font = pieceShow.font;
+        specialSkillText.fontSize = 23;
         Vector3 loc7 = new Vector3(120, -85, 0);
-        gameObjectText7.transform.localPosition = loc7;
-        text7.text = $"<color=#C36D31FF>{"特殊技"}</color>";
-        Debug.Log(gameObjectText7.transform.localPosition + "我的位置");
+        specialSkillObject.transform.localPosition = loc7;
+        specialSkillText.text = $"<color=#C36D31FF>{"特殊技"}</color>";
+        Debug.Log(specialSkillObject.transform.localPosition + "我的位置");
 
-        GameObject gameObjectText8 = new GameObject();
-        gameObjectText8.transform.parent = statusTextGB.transform;
-        Text text8 = gameObjectText8.AddComponent<Text>();
-        text8.font = pieceShow.font;
-        text8.fontSize = 23;
+        GameObject moveSpeedObject = new GameObject();
+        moveSpeedObject.transform.parent = statusTextGB.transform;
+        Text moveSpeedText = moveSpeedObject.AddComponent<Text>();
+        moveSpeedText.font = pieceShow.font;
+        moveSpeedText.fontSize = 23;
         Vector3 loc8 = new Vector3(-100, -135, 0);
-        gameObjectText8.transform.localPosition = loc8;
-        text8.text = $"<color=#C36D31FF>{"移速"}</color>";
-        Debug.Log(gameObjectText8.transform.localPosition + "我的位置");
+        moveSpeedObject.transform.localPosition = loc8;
+        moveSpeedText.text = $"<color=#C36D31FF>{"移速"}</color>";
+        Debug.Log(moveSpeedObject.transform.localPosition + "我的位置");
 
-        GameObject gameObjectText9 = new GameObject();
-        gameObjectText9.transform.parent = statusTextGB.transform;
-        Text text9 = gameObjectText9.AddComponent<Text>();
-        text9.font = pieceShow.font;
-        text9.fontSize = 23;
+        GameObject recoveryTimeObject = new GameObject();
+        recoveryTimeObject.transform.parent = statusTextGB.transform;
+        Text recoveryTimeText = recoveryTimeObject.AddComponent<Text>();
+        recoveryTimeText.font = pieceShow.font;
+        recoveryTimeText.fontSize = 23;
         Vector3 loc9 = new Vector3(120, -135, 0);
-        gameObjectText9.transform.localPosition = loc9;
-        text9.text = $"<color=#C36D31FF>{"恢复时间"}</color>";
-        Debug.Log(gameObjectText9.transform.localPosition + "我的位置");
+        recoveryTimeObject.transform.localPosition = loc9;
+        recoveryTimeText.text = $"<color=#C36D31FF>{"恢复时间"}</color>";
+        Debug.Log(recoveryTimeObject.transform.localPosition + "我的位置");
 
     }
 }
