@@ -444,8 +444,7 @@ public class UpgradeView : MonoBehaviour
         Text manaCostText = manaCostObject.AddComponent<Text>();
         manaCostText.font = pieceShow.font;
         manaCostText.fontSize = 23;
-        Vector3 loc = new Vector3(-100, 60, 0);
-        manaCostObject.transform.localPosition = loc;
+        manaCostObject.transform.localPosition = new Vector3(-100, 60, 0);
         manaCostText.text = $"<color=#C36D31FF>{"法力消耗"}</color>";
         Debug.Log(manaCostObject.transform.localPosition + "我的位置");
 
@@ -455,8 +454,7 @@ public class UpgradeView : MonoBehaviour
         Text attackRangeText = attackRangeObject.AddComponent<Text>();
         attackRangeText.font = pieceShow.font;
         attackRangeText.fontSize = 23;
-        Vector3 loc1 = new Vector3(120, 60, 0);
-        attackRangeObject.transform.localPosition = loc1;
+        attackRangeObject.transform.localPosition = new Vector3(120, 60, 0);
         attackRangeText.text = $"<color=#C36D31FF>{"攻击范围"}</color>";
         Debug.Log(attackRangeObject.transform.localPosition + "我的位置");
 
@@ -466,8 +464,7 @@ public class UpgradeView : MonoBehaviour
         Text attackTypeText = attackTypeObject.AddComponent<Text>();
         attackTypeText.font = pieceShow.font;
         attackTypeText.fontSize = 23;
-        Vector3 loc2 = new Vector3(-100, 10, 0);
-        attackTypeObject.transform.localPosition = loc2;
+        attackTypeObject.transform.localPosition = new Vector3(-100, 10, 0);
         attackTypeText.text = $"<color=#C36D31FF>{"攻击类型"}</color>";
         Debug.Log(attackTypeObject.transform.localPosition + "我的位置");
 
@@ -476,8 +473,7 @@ public class UpgradeView : MonoBehaviour
         Text skill1Text = skill1Object.AddComponent<Text>();
         skill1Text.font = pieceShow.font;
         skill1Text.fontSize = 23;
-        Vector3 loc3 = new Vector3(120, 10, 0);
-        skill1Object.transform.localPosition = loc3;
+        skill1Object.transform.localPosition = new Vector3(120, 10, 0);
         skill1Text.text = $"<color=#C36D31FF>{"技能一"}</color>";
         Debug.Log(skill1Object.transform.localPosition + "我的位置");
 
@@ -487,8 +483,7 @@ public class UpgradeView : MonoBehaviour
         Text cooldownText = cooldownObject.AddComponent<Text>();
         cooldownText.font = pieceShow.font;
         cooldownText.fontSize = 23;
-        Vector3 loc4 = new Vector3(-100, -40, 0);
-        cooldownObject.transform.localPosition = loc4;
+        cooldownObject.transform.localPosition = new Vector3(-100, -40, 0);
         cooldownText.text = $"<color=#C36D31FF>{"冷却时间"}</color>";
         Debug.Log(cooldownObject.transform.localPosition + "我的位置");
 
@@ -497,8 +492,7 @@ public class UpgradeView : MonoBehaviour
         Text skill2Text = skill2Object.AddComponent<Text>();
         skill2Text.font = pieceShow.font;
         skill2Text.fontSize = 23;
-        Vector3 loc5 = new Vector3(120, -40, 0);
-        skill2Object.transform.localPosition = loc5;
+        skill2Object.transform.localPosition = new Vector3(120, -40, 0);
         skill2Text.text = $"<color=#C36D31FF>{"技能二"}</color>";
         Debug.Log(skill2Object.transform.localPosition + "我的位置");
 
@@ -509,8 +503,7 @@ public class UpgradeView : MonoBehaviour
         Text hpText = hpObject.AddComponent<Text>();
         hpText.font = pieceShow.font;
         hpText.fontSize = 23;
-        Vector3 loc6 = new Vector3(-100, -85, 0);
-        hpObject.transform.localPosition = loc6;
+        hpObject.transform.localPosition = new Vector3(-100, -85, 0);
         hpText.text = $"<color=#C36D31FF>{"生命值"}</color>";
         Debug.Log(hpObject.transform.localPosition + "我的位置");
 
@@ -519,8 +512,7 @@ public class UpgradeView : MonoBehaviour
         Text specialSkillText = specialSkillObject.AddComponent<Text>();
         specialSkillText.font = pieceShow.font;
         specialSkillText.fontSize = 23;
-        Vector3 loc7 = new Vector3(120, -85, 0);
-        specialSkillObject.transform.localPosition = loc7;
+        specialSkillObject.transform.localPosition = new Vector3(120, -85, 0);
         specialSkillText.text = $"<color=#C36D31FF>{"特殊技"}</color>";
         Debug.Log(specialSkillObject.transform.localPosition + "我的位置");
 
@@ -529,8 +521,7 @@ public class UpgradeView : MonoBehaviour
         Text moveSpeedText = moveSpeedObject.AddComponent<Text>();
         moveSpeedText.font = pieceShow.font;
         moveSpeedText.fontSize = 23;
-        Vector3 loc8 = new Vector3(-100, -135, 0);
-        moveSpeedObject.transform.localPosition = loc8;
+        moveSpeedObject.transform.localPosition = new Vector3(-100, -135, 0);
         moveSpeedText.text = $"<color=#C36D31FF>{"移速"}</color>";
         Debug.Log(moveSpeedObject.transform.localPosition + "我的位置");
 
@@ -539,8 +530,7 @@ public class UpgradeView : MonoBehaviour
         Text recoveryTimeText = recoveryTimeObject.AddComponent<Text>();
         recoveryTimeText.font = pieceShow.font;
         recoveryTimeText.fontSize = 23;
-        Vector3 loc9 = new Vector3(120, -135, 0);
-        recoveryTimeObject.transform.localPosition = loc9;
+        recoveryTimeObject.transform.localPosition = new Vector3(120, -135, 0);
         recoveryTimeText.text = $"<color=#C36D31FF>{"恢复时间"}</color>";
         Debug.Log(recoveryTimeObject.transform.localPosition + "我的位置");
 
