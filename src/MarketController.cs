@@ -301,19 +301,19 @@ public class MarketController : MonoBehaviour
         int countError = 0;
 
         // Keys 0 and 1 double as slot numbers 0 and 1.
-        Dictionary<int, List<ShopDataCard>> dictData_1 = new Dictionary<int, List<ShopDataCard>>
+        Dictionary<int, List<ShopDataCard>> cardPools = new Dictionary<int, List<ShopDataCard>>
         {
             { 0, listDataCardCommon },
             { 1, listDataCardNormal }
         };
 
-        for (int i = 0; i < dictData_1.Count; i++)
+        for (int i = 0; i < cardPools.Count; i++)
         {
             // An empty pool leaves its slot untouched.
-            if (dictData_1[i].Count != 0)
+            if (cardPools[i].Count != 0)
             {
-                int indexSelect = UnityEngine.Random.Range(0, dictData_1[i].Count);
-                ShopDataCard shopData = dictData_1[i][indexSelect];
+                int indexSelect = UnityEngine.Random.Range(0, cardPools[i].Count);
+                ShopDataCard shopData = cardPools[i][indexSelect];
                 int idBuy = shopData.id;
                 Rarity theRarity = shopData.theStartRarity;
                 marketView.listMarketElement[i].SetData(idBuy, DataItemType.CARD_PIECE, theRarity, shopData.nameItem);
@@ -324,7 +324,7 @@ public class MarketController : MonoBehaviour
         }
 
 
-        Dictionary<int, List<ShopDataItem>> dictData_2 = new Dictionary<int, List<ShopDataItem>>
+        Dictionary<int, List<ShopDataItem>> equipPools = new Dictionary<int, List<ShopDataItem>>
         {
             { 0, listDataEquipCommon },
             { 1, listDataEquipNormal },
@@ -333,12 +333,12 @@ public class MarketController : MonoBehaviour
         };
 
         // Equipment pool i goes to slot 2 + i: common 2, normal 3, rare 4, epic 5.
-        for (int i = 0; i < dictData_2.Count; i++)
+        for (int i = 0; i < equipPools.Count; i++)
         {
-            if (dictData_2[i].Count != 0)
+            if (equipPools[i].Count != 0)
             {
-                int indexSelect = UnityEngine.Random.Range(0, dictData_2[i].Count);
-                ShopDataItem shopData = dictData_2[i][indexSelect];
+                int indexSelect = UnityEngine.Random.Range(0, equipPools[i].Count);
+                ShopDataItem shopData = equipPools[i][indexSelect];
                 int idBuy = shopData.id;
                 Rarity theRarity = shopData.theRarity;
                 marketView.listMarketElement[2 + i].SetData(idBuy, DataItemType.EQUIPMENT, theRarity, shopData.nameItem);
@@ -358,48 +358,48 @@ public class MarketController : MonoBehaviour
             int randomSelectData = UnityEngine.Random.Range(0, 2);
             if (randomSelectData == 1)
             {
-                int randomCardData = UnityEngine.Random.Range(0, dictData_1.Count);
-                if (dictData_1[randomCardData].Count == 0)
+                int randomCardData = UnityEngine.Random.Range(0, cardPools.Count);
+                if (cardPools[randomCardData].Count == 0)
                 {
                     continue;
                 }
 
-                int randomIndexSelect = UnityEngine.Random.Range(0, dictData_1[randomCardData].Count);
-                int idInLoopSomething = dictData_1[randomCardData][randomIndexSelect].id;
+                int randomIndexSelect = UnityEngine.Random.Range(0, cardPools[randomCardData].Count);
+                int pickedId = cardPools[randomCardData][randomIndexSelect].id;
 
 
                 // Rejects any id already on show, card or equipment, and retries without advancing
                 // indexItem.
-                if (listIdExist.Contains(idInLoopSomething))
+                if (listIdExist.Contains(pickedId))
                 {
                     continue;
                 }
 
 
-                ShopDataCard shopData = dictData_1[randomCardData][randomIndexSelect];
-                Rarity theRarity = dictData_1[randomCardData][randomIndexSelect].theStartRarity;
-                marketView.listMarketElement[6 + indexItem].SetData(idInLoopSomething, DataItemType.CARD_PIECE, theRarity, shopData.nameItem);
-                listIdExist.Add(idInLoopSomething);
+                ShopDataCard shopData = cardPools[randomCardData][randomIndexSelect];
+                Rarity theRarity = cardPools[randomCardData][randomIndexSelect].theStartRarity;
+                marketView.listMarketElement[6 + indexItem].SetData(pickedId, DataItemType.CARD_PIECE, theRarity, shopData.nameItem);
+                listIdExist.Add(pickedId);
                 listItemType.Add(0);
             }
             else
             {
-                int indexInDict = UnityEngine.Random.Range(0, dictData_2.Count);
-                if (dictData_2[indexInDict].Count == 0)
+                int indexInDict = UnityEngine.Random.Range(0, equipPools.Count);
+                if (equipPools[indexInDict].Count == 0)
                 {
                     continue;
                 }
-                randomSelectData = UnityEngine.Random.Range(0, dictData_2[indexInDict].Count);
-                int idInLoopSomething = dictData_2[indexInDict][randomSelectData].id;
+                randomSelectData = UnityEngine.Random.Range(0, equipPools[indexInDict].Count);
+                int pickedId = equipPools[indexInDict][randomSelectData].id;
 
-                if (listIdExist.Contains(idInLoopSomething))
+                if (listIdExist.Contains(pickedId))
                 {
                     continue;
                 }
-                ShopDataItem shopData = dictData_2[indexInDict][randomSelectData];
-                Rarity theRarity = dictData_2[indexInDict][randomSelectData].theRarity;
-                marketView.listMarketElement[6 + indexItem].SetData(idInLoopSomething, DataItemType.EQUIPMENT, theRarity, shopData.nameItem);
-                listIdExist.Add(idInLoopSomething);
+                ShopDataItem shopData = equipPools[indexInDict][randomSelectData];
+                Rarity theRarity = equipPools[indexInDict][randomSelectData].theRarity;
+                marketView.listMarketElement[6 + indexItem].SetData(pickedId, DataItemType.EQUIPMENT, theRarity, shopData.nameItem);
+                listIdExist.Add(pickedId);
                 listItemType.Add(1);
             }
 
