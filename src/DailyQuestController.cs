@@ -140,14 +140,14 @@ public class DailyQuestController : MonoBehaviour
     }
     
     /// <summary>
-    /// Grants item 1008 once, every base gift, and, for single-random quests, only today's pick,
+    /// Counts one COMPLETE_DAILY_QUEST once, every base gift, and, for single-random quests, only today's pick,
     /// else every item reward; then marks the gift received so the element hides on refresh.
     /// </summary>
     void OnClickComplete(int index)
     {
         DailyQuestData data = listQuestData[index];
         ProfileUserController userData = DataController.Instance.userController;
-        userData.AddQuantityItem(1008,1);
+        userData.AddQuantityItem((int)DailyQuestTypeId.COMPLETE_DAILY_QUEST,1);
         for (int i = 0; i < data.baseDataGift.Count; i++)
         {
             BaseItemReward reward = data.baseDataGift[i];

@@ -115,10 +115,10 @@ public class OpenChestController : MonoBehaviour
         switch (chestType)
         {
             case typeOfChest.GOLD_CHEST:
-                DataController.Instance.userController.AddQuantityItem(1002, 1);
+                DataController.Instance.userController.AddQuantityItem((int)DailyQuestTypeId.OPEN_GOLD_CHEST, 1);
                 break;
             case typeOfChest.MYSTERY_CHEST:
-                DataController.Instance.userController.AddQuantityItem(1003, 1);
+                DataController.Instance.userController.AddQuantityItem((int)DailyQuestTypeId.OPEN_MYSTERY_CHEST, 1);
                 break;
         }
 

@@ -53,9 +53,9 @@ public class TowerUpgradeController : MonoBehaviour
 
         userData.AddCoin(-coinToUpgrade);
         userData.LevelUpTowerPower(id);
-        // Each upgrade also adds one of items 1007 and 2004.
-        userData.AddQuantityItem(1007, 1);
-        userData.AddQuantityItem(2004, 1);
+        // Each upgrade also counts one toward the daily and the process UPGRADE_TOWER quests.
+        userData.AddQuantityItem((int)DailyQuestTypeId.UPGRADE_TOWER, 1);
+        userData.AddQuantityItem((int)ProcessQuestTypeId.UPGRADE_TOWER, 1);
 
         DrawAnElement(towerUpgradeData);
     }

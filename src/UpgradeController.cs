@@ -345,8 +345,8 @@ public class UpgradeController : MonoBehaviour
             }
                 userData.PowerUpCharacter(currentHeroID, toLevel, cost);
                 EventBuildUpManager.instance.delegateOnHeroLevelChange(currentHeroID, toLevel);
-                // Each level-up grants one item of id 1006.
-                userData.AddQuantityItem(1006, 1);
+                // Each level-up counts one toward the UPGRADE_TROOP daily quest.
+                userData.AddQuantityItem((int)DailyQuestTypeId.UPGRADE_TROOP, 1);
                 isShowBonus = true;
                 ReloadStatus();
     }

@@ -19,7 +19,7 @@ public class VideoDailyReward : MonoBehaviour
 
     void GetReward()
     {
-        DataController.Instance.userController.AddQuantityItem(1014,1);
+        DataController.Instance.userController.AddQuantityItem((int)DailyQuestTypeId.FREE_HERO_VIDEO,1);
         PopUpManager.instance.ShowComfirm("恭喜!", "您将获得1分来解锁免费的每日英雄。 现在检查您在每日任务中的进度!", null);
     }
 
