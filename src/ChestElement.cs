@@ -128,8 +128,8 @@ public class ChestElement : MonoBehaviour
         {
             return;
         }
-        // Item 14 counts free keys given; IsAllowFree stops at 5 for non-mystery chests.
-        DataController.Instance.userController.AddQuantityItem(14, 1);
+        // ID_USER_DATA_FREE_NORMAL_CHEST_COUNTER counts free keys given; IsAllowFree stops at 5 for non-mystery chests.
+        DataController.Instance.userController.AddQuantityItem((int)BaseDataUserID.ID_USER_DATA_FREE_NORMAL_CHEST_COUNTER, 1);
         DataController.Instance.userController.AddKeyFromChest(chestType);
         UpdateButton();
     }
@@ -140,7 +140,7 @@ public class ChestElement : MonoBehaviour
         {
             return true;
         }
-        return DataController.Instance.userController.GetQuantityItem(14) < 5;
+        return DataController.Instance.userController.GetQuantityItem((int)BaseDataUserID.ID_USER_DATA_FREE_NORMAL_CHEST_COUNTER) < 5;
     }
 
     private void UpdateButton()
