@@ -49,7 +49,7 @@ public class UpgradeController : MonoBehaviour
         EventBuildUpManager.instance.delegateClickSkillUpgradeElement += OnClickSkillUpgradeElement;
         EventBuildUpManager.instance.delegateFusionItem += DoFusion;
 
-        var fusionItemListEditor = DataController.Instance.dataResource.listIconHeroes;
+        var heroIcons = DataController.Instance.dataResource.listIconHeroes;
 
         allCharacter = DataController.Instance.shopdataController.listDataHeroes;
         userData = DataController.Instance.userController;  
@@ -368,9 +368,9 @@ public class UpgradeController : MonoBehaviour
     void OnClickElvoveAndFindButton()
     {
         int heroID = currentHeroID;
-        int idHero = DataController.Instance.IdHeroToIdCard(heroID);
+        int idCard = DataController.Instance.IdHeroToIdCard(heroID);
         // Card pieces are kept as an inventory item under the card id mapped from the hero id.
-        int amount = userData.GetQuantityItem(idHero);
+        int amount = userData.GetQuantityItem(idCard);
         int pieceRequire ;
         // Unlocked heroes need pieces for their next evolution at the current rarity. Locked
         // heroes need the unlock amount instead.
@@ -410,7 +410,7 @@ public class UpgradeController : MonoBehaviour
             // The new hero starts at the card's start rarity. LoadDataAllCard then refreshes every
             // card so the unlocked state shows in the scroll list.
             userData.AddNewHero(new HeroesInventory(currentHeroID, (int)_cardRarity));
-            userData.AddQuantityItem(idHero, -pieceRequire);
+            userData.AddQuantityItem(idCard, -pieceRequire);
             LoadDataAllCard();
             upgradeView.SetColorUnlockerHero(true);
         }
