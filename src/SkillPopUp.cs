@@ -377,8 +377,7 @@ public class SkillPopUp : MonoBehaviour
 		if (listComponent.Length > 1)
 		{
 			Vector2 sizeDelta = horizontalLine.sizeDelta;
-			float x = listFusionElement[listComponent.Length - 1].GetComponent<RectTransform>().anchoredPosition.x - listFusionElement[0].GetComponent<RectTransform>().anchoredPosition.x;
-			sizeDelta.x = x;
+			sizeDelta.x = listFusionElement[listComponent.Length - 1].GetComponent<RectTransform>().anchoredPosition.x - listFusionElement[0].GetComponent<RectTransform>().anchoredPosition.x;
 			horizontalLine.sizeDelta = sizeDelta;
 		}
 	}
