@@ -414,10 +414,10 @@ public class BattleDeckView : MonoBehaviour
     {
         for (int i = 0; i < listElement.Count; ++i)
         {
-            UICardElement aaaItem = listElement[i];
-            if (aaaItem.idHero == hero)
+            UICardElement card = listElement[i];
+            if (card.idHero == hero)
             {
-                aaaItem.OnFadeOff();
+                card.OnFadeOff();
                 return;
             }
         }
