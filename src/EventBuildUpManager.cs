@@ -184,11 +184,11 @@ public class EventBuildUpManager :MonoBehaviour{
         }
     }
 
-    public void OnClickSkillUpgradeElement(int value,int value2)
+    public void OnClickSkillUpgradeElement(int index,int price)
     {
         if (delegateClickSkillUpgradeElement != null)
         {
-            delegateClickSkillUpgradeElement(value, value2);
+            delegateClickSkillUpgradeElement(index, price);
         }
     }
 }
