@@ -102,12 +102,12 @@ public class OpenChestController : MonoBehaviour
     /// </summary>
     void ApplyThisChest(int indexChest)
     {
-        ChestItemData chest;
+        ChestItemData reward;
         for (int i = 0; i < listItemToAdd.Count; i++)
         {
-            chest = listItemToAdd[i];
-            DataController.Instance.userController.AddQuantityItem(chest.id, chest.quantity);
-            Debug.Log("we give you " + chest.quantity + " of item have id :" + chest.id);
+            reward = listItemToAdd[i];
+            DataController.Instance.userController.AddQuantityItem(reward.id, reward.quantity);
+            Debug.Log("we give you " + reward.quantity + " of item have id :" + reward.id);
         }
 
         // Relies on the chest's list index matching its typeOfChest value.
