@@ -15,7 +15,7 @@ public class HeroesUpgradeDemo : CharacterDemoItem
     /// Keys must match the keys built in IShoeBonus exactly, including the trailing space in "S1
     /// Damage "; a key missing here throws KeyNotFoundException when that bonus is shown.
     /// </summary>
-    private Dictionary<string, string> transstream = new Dictionary<string, string>()
+    private Dictionary<string, string> statLabels = new Dictionary<string, string>()
     {
         {
             "Countdown Ultimate",
@@ -172,7 +172,7 @@ public class HeroesUpgradeDemo : CharacterDemoItem
             // eleven nonzero stats the sequence lasts about 8.8 s.
             if (pair.Value != 0f)
             {
-                ScoreBubble.Bubbling(string.Format("{0} + {1}", this.transstream[pair.Key], pair.Value), base.transform.position, 1);
+                ScoreBubble.Bubbling(string.Format("{0} + {1}", this.statLabels[pair.Key], pair.Value), base.transform.position, 1);
                 yield return Yielders.Get(0.8f);
             }
         }
