@@ -26,13 +26,13 @@ public class InventoryController : MonoBehaviour
         // listDataHeroes and be at least as long.
         for (int i = 0; i < listHeroesData.Count; i++)
         {
-            int IDCard = listHeroesData[i].id;
-            isUnlocked = dataCtrl.userController.IsThisHeroUnlocked(IDCard);
+            int idHero = listHeroesData[i].id;
+            isUnlocked = dataCtrl.userController.IsThisHeroUnlocked(idHero);
             int currentCardQuantity = dataCtrl.userController.GetQuantityItem(listCard[i].id);
             int requireQuantity;
             if (isUnlocked)
             {
-                rarityCount = dataCtrl.userController.GetHeroInventory(IDCard).levelRarity;
+                rarityCount = dataCtrl.userController.GetHeroInventory(idHero).levelRarity;
                 // Unlocked heroes measure pieces toward the next evolution step; locked ones
                 // toward unlocking.
                 requireQuantity = dataCtrl.shopdataController.evolutionBoard.GetRequirePiece(rarityCount);
@@ -40,7 +40,7 @@ public class InventoryController : MonoBehaviour
             else
             {
                 rarityCount = (int) listCard[i].theStartRarity;
-                requireQuantity = dataCtrl.GetNumberCardToGetUnit(IDCard);
+                requireQuantity = dataCtrl.GetNumberCardToGetUnit(idHero);
             }
             string textString = string.Format(StringHelper.PERCENT_STRING, currentCardQuantity, requireQuantity);
             Sprite bgSprite = dataCtrl.GetSpriteCardRarityLevel(rarityCount);
@@ -55,14 +55,14 @@ public class InventoryController : MonoBehaviour
         DataController dataCtrl = DataController.Instance;
         List<ShopDataItem> listItem = dataCtrl.shopdataController.listDataItems;
 
-        bool isHa = false;
+        bool isOwned = false;
         int quantity;
         for (int i = 0; i < listItem.Count; i++)
         {
             quantity = dataCtrl.userController.GetQuantityItem(listItem[i].id);
             // Items the user has none of are hidden rather than shown with zero.
-            isHa = quantity > 0;
-            inventoryViewer.SetChangableDataItem(i,quantity.ToString(), isHa);
+            isOwned = quantity > 0;
+            inventoryViewer.SetChangableDataItem(i,quantity.ToString(), isOwned);
         }
     }
 
@@ -76,11 +76,11 @@ public class InventoryController : MonoBehaviour
         inventoryViewer.FillElementCard(listHeroes.Count);
 
         Sprite avatar, boarder = null;
-        int IDCard;
+        int id;
         for (int i = 0; i < listHeroes.Count; i++)
         {
-            IDCard = listHeroes[i].id;
-            avatar = dataCtrl.GetAvatarHeroesByIDHeroes(IDCard);
+            id = listHeroes[i].id;
+            avatar = dataCtrl.GetAvatarHeroesByIDHeroes(id);
             inventoryViewer.SetUnChangableDataCard(i, avatar);
         }
 
@@ -90,9 +90,9 @@ public class InventoryController : MonoBehaviour
         for (int i = 0; i < listItem.Count; i++)
         {
             ShopDataItem shopDataItemEach = listItem[i];
-            IDCard = shopDataItemEach.id;
-            avatar = dataCtrl.GetItemAvatar(IDCard);
-            boarder = dataCtrl.GetNewBoarderItemOrCard(IDCard,DataItemType.EQUIPMENT);
+            id = shopDataItemEach.id;
+            avatar = dataCtrl.GetItemAvatar(id);
+            boarder = dataCtrl.GetNewBoarderItemOrCard(id,DataItemType.EQUIPMENT);
             inventoryViewer.SetUnChangableDataItem(i, avatar,boarder);
         }
         // Set before Redraw so any later OnEnable redraws; the first OnEnable runs after Awake, so
