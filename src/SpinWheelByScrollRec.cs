@@ -7,7 +7,7 @@ public class SpinWheelByScrollRec : MonoBehaviour
     RectTransform contentSlide;
     [SerializeField]
     Transform wheelObject;
-    float zPos;
+    float contentX;
     Vector3 Angle;
 
     void Awake()
@@ -19,11 +19,11 @@ public class SpinWheelByScrollRec : MonoBehaviour
 
     void OnValueChangeToWheel(Vector2 vectorChange)
     {
-        zPos = contentSlide.anchoredPosition.x;
+        contentX = contentSlide.anchoredPosition.x;
         Angle = wheelObject.eulerAngles;
         // The wheel turns one degree per 10 units of horizontal content offset, in reverse; x =
         // 250 gives z = -25.
-        Angle.z = -zPos / 10;
+        Angle.z = -contentX / 10;
         wheelObject.eulerAngles = Angle;
     }
 }
