@@ -30,12 +30,12 @@ public class ChestData : ScriptableObject
         }
 
         float getRandom = Random.Range(0, sum);
-        float sum2 = 0;
+        float runningSum = 0;
 
         for (i = 0; i < listChestReward.Length; i++)
         {
-            sum2 += listPercent[i];
-            if (getRandom < sum2)
+            runningSum += listPercent[i];
+            if (getRandom < runningSum)
             {
                 return i;
             }
