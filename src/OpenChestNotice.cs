@@ -25,15 +25,15 @@ public class OpenChestNotice : LobbyNotification
         List<ChestData> chestData = DataController.Instance.shopdataController.listDataChest;
         foreach (var item in chestData)
         {
-            var KEY = string.Format("OpenChestCounterSave{0}", item.idChest);
+            var saveKey = string.Format("OpenChestCounterSave{0}", item.idChest);
 
-            if(!PlayerPrefs.HasKey(KEY)) return true;
+            if(!PlayerPrefs.HasKey(saveKey)) return true;
 
             // The stored string is DateTime.ToBinary output. A value that does not parse as a long
             // makes long.Parse throw.
-            var fTime = System.DateTime.FromBinary(long.Parse(PlayerPrefs.GetString(KEY))) - System.DateTime.Now;
+            var timeLeft = System.DateTime.FromBinary(long.Parse(PlayerPrefs.GetString(saveKey))) - System.DateTime.Now;
 
-            if(fTime.TotalSeconds <= 0) return true;
+            if(timeLeft.TotalSeconds <= 0) return true;
         }
 
         return false;
