@@ -21,9 +21,9 @@ public class ShopNotice : LobbyNotification
         if (!PlayerPrefs.HasKey("MarketNextTimeSave")) return true;
 
         // Shows once the saved next time is now or in the past.
-        var fTime = System.DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("MarketNextTimeSave"))) - System.DateTime.Now;
+        var timeLeft = System.DateTime.FromBinary(long.Parse(PlayerPrefs.GetString("MarketNextTimeSave"))) - System.DateTime.Now;
 
-        if (fTime.TotalSeconds <= 0) return true;
+        if (timeLeft.TotalSeconds <= 0) return true;
 
         return false;
     }
