@@ -52,9 +52,9 @@ public class RewardChestElement : MonoBehaviour
         // Looks up the first OpenChestView in the scene to use as the start point of the jump.
         chestPosition = FindObjectOfType<OpenChestView>().ChestPosition;
         // Keeps the layout position as the landing spot before the piece is moved onto the chest.
-        Vector3 vec = transCardPiece.position;
+        Vector3 landingPosition = transCardPiece.position;
         transCardPiece.position = chestPosition;
-        transCardPiece.DOJump(vec,1.5f, 1,0.5f);
+        transCardPiece.DOJump(landingPosition,1.5f, 1,0.5f);
         transCardPiece.localScale = Vector3.zero;
         transCardPiece.DOScale(Vector3.one, 0.5f);
 
