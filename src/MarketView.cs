@@ -35,11 +35,11 @@ public class MarketView : MonoBehaviour
             listMarketElement.Add(element);
         }
         // The click only raises OnClickMarketUpdate; MarketController handles the refresh request.
-        btnUpdate.onClick.AddListener(OnClickUpgrade);
+        btnUpdate.onClick.AddListener(OnClickUpdate);
         btnUpdate.GetComponentInChildren<Text>().text = "看视频刷新";
     }
 
-    void OnClickUpgrade()
+    void OnClickUpdate()
     {
         EventMainMenuManager.instance.OnClickMarketUpdate();
     }
