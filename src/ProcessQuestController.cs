@@ -37,7 +37,7 @@ public class ProcessQuestController : MonoBehaviour {
 
     private void OnCompleteQuest(int index) {
         ProcessQuestDataManager data = listProcessQuestManager[index];
-        ProcessQuestData currentData = data.GetCurrentIndex();
+        ProcessQuestData currentData = data.GetCurrentQuestData();
 
         List<BaseItemReward> listBaseGift = currentData.baseDataGift;
         ProfileUserController userController = DataController.Instance.userController;
@@ -65,7 +65,7 @@ public class ProcessQuestController : MonoBehaviour {
         for (int i= 0; i< listProcessQuestManager.Count;i++) {
             description = listProcessQuestManager[i].description;
             avatar = DataController.Instance.dataResource.listIconProcessQuest[i];
-            processQuestView.SetUnChangableDataQuest(i, avatar, description, listProcessQuestManager[i].GetCurrentIndex());
+            processQuestView.SetUnChangableDataQuest(i, avatar, description, listProcessQuestManager[i].GetCurrentQuestData());
         }
     }
 

@@ -8,7 +8,7 @@ public class ProcessQuestDataManager : ScriptableObject {
     public ProcessQuestTypeId typeQuset;
     public List<ProcessQuestData> listProcessData = new List<ProcessQuestData>();
 
-    public ProcessQuestData GetCurrentIndex() {
+    public ProcessQuestData GetCurrentQuestData() {
         int index = GameMannager.GetCurrentIndexProcessQuest(typeQuset);
         if (index < listProcessData.Count) {
             return listProcessData[index];
@@ -17,7 +17,7 @@ public class ProcessQuestDataManager : ScriptableObject {
         return null;
     }
     public string GetProcess() {
-        ProcessQuestData data = GetCurrentIndex();
+        ProcessQuestData data = GetCurrentQuestData();
         if (data == null) return string.Empty;
         int goal = data.amountGoal;
 
@@ -30,7 +30,7 @@ public class ProcessQuestDataManager : ScriptableObject {
     }
 
     public bool IsDoneThisQuest() {
-        ProcessQuestData data = GetCurrentIndex();
+        ProcessQuestData data = GetCurrentQuestData();
         if (data == null) return false;
         int goal = data.amountGoal;
 
