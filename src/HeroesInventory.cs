@@ -208,7 +208,7 @@ public class ComboSkillState
         /// </summary>
         public int IndexApply() {
             int index = -1;
-            if (star == 4) {
+            if (star == DataController.MAX_STAR) {
                 return index;
             }
             for (int i = star; i < listComboSkillState.Count; i++) {
