@@ -281,7 +281,7 @@ public class UpgradeView : MonoBehaviour
 
         // At the top rarity the button shows a fixed label and is disabled, whatever the piece
         // count.
-        if (levelRarity == 5)
+        if (levelRarity == (int)Rarity.LEGENDARY)
         {
             upgradeNFindTxt.text = "传奇";
             upgradeNFindBtn.interactable = false;
