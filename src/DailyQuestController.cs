@@ -73,9 +73,9 @@ public class DailyQuestController : MonoBehaviour
         
     }
 
-    private void OnReaward(ShowResult obj)
+    private void OnReaward(ShowResult result)
     {
-        if (obj == ShowResult.Finished)
+        if (result == ShowResult.Finished)
         {
             GetReward();
         }
