@@ -46,13 +46,13 @@ public class DailyQuestUIElement : MonoBehaviour
             newItem.transform.SetParent(transParentReward, false);
         }
 
-        List<ItemReward> list = data.listItemReward;
+        List<ItemReward> itemRewards = data.listItemReward;
         // Single-random quests show only today's pick, matching what OnClickComplete grants.
         if (!data.IsOnlyOneRandomInList)
         {
-            for (int i = 0; i < list.Count; i++)
+            for (int i = 0; i < itemRewards.Count; i++)
             {
-                ItemReward reward = list[i];
+                ItemReward reward = itemRewards[i];
                 DailyQuestItemRewarder newItem = Instantiate(itemRewarder);
                 Sprite spriteReward = DataController.Instance.GetAvatarHeroesByIDCards(reward.id);
                 newItem.SetData(spriteReward, reward.quantity, false);
