@@ -82,7 +82,7 @@ public class BattleDeckView : MonoBehaviour
         {
             UICardElement item = cardElement.Spawn();
             item.index = i;
-            item.Init((int)listHeroes[i].id);
+            item.Init(listHeroes[i].id);
             listElement.Add(item);
             item.transform.SetParent(listSlotsCollector[i], false);
         }
@@ -364,7 +364,7 @@ public class BattleDeckView : MonoBehaviour
 
             pointerLevel.text = level.ToString();
             pointerName.text = shopdata.nameItem;
-            pointerRace.sprite = getRaceSprite((int)shopdata.raceHero);
+            pointerRace.sprite = getRaceSprite(shopdata.raceHero);
 
             outterGlowRarity.sprite = outterGlow;
 
@@ -414,10 +414,10 @@ public class BattleDeckView : MonoBehaviour
     {
         for (int i = 0; i < listElement.Count; ++i)
         {
-            UICardElement aaaItem = listElement[i];
-            if (aaaItem.idHero == hero)
+            UICardElement card = listElement[i];
+            if (card.idHero == hero)
             {
-                aaaItem.OnFadeOff();
+                card.OnFadeOff();
                 return;
             }
         }

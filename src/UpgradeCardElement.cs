@@ -47,7 +47,7 @@ public class UpgradeCardElement : MonoBehaviour
 
 	private void Awake()
 	{
-		((UnityEvent)GetComponent<Button>().onClick).AddListener(OnClicked);
+		GetComponent<Button>().onClick.AddListener(OnClicked);
 		originalVector = childObj.localScale;
 	}
 
@@ -99,14 +99,13 @@ public class UpgradeCardElement : MonoBehaviour
 		int idCard = DataController.Instance.IdHeroToIdCard(heroID);
 		int quantityItem = DataController.Instance.userController.GetQuantityItem(idCard);
 		int requirePiece = DataController.Instance.shopdataController.evolutionBoard.GetRequirePiece(theRarity);
-		float num = (float)quantityItem / (float)requirePiece;
-		imgFillerAmount.DOFillAmount(num, 0.5f);
+		imgFillerAmount.DOFillAmount(quantityItem / (float)requirePiece, 0.5f);
 		UpgradeSolution(quantityItem >= requirePiece);
 	}
 
 	private void UpgradeSolution(bool isAllow)
 	{
-		((Behaviour)upgradeAnimation).enabled = isAllow;
+		upgradeAnimation.enabled = isAllow;
 		imgFillerAmount.sprite = DataController.Instance.GetFillCardUpgradeImage(isAllow);
 	}
 
@@ -116,9 +115,9 @@ public class UpgradeCardElement : MonoBehaviour
 	/// </summary>
 	public void OnPageChanged(int pageNo)
 	{
-		bool flag = pageNo == index;
-		childObj.localScale = ((!flag) ? originalVector : maxVector);
-		if (flag)
+		bool isCurrentPage = pageNo == index;
+		childObj.localScale = ((!isCurrentPage) ? originalVector : maxVector);
+		if (isCurrentPage)
 		{
 			AudioAssistant.Shot(StringHelper.SOUND_SCROLL_SNAP);
 		}
@@ -141,15 +140,14 @@ public class UpgradeCardElement : MonoBehaviour
 	{
 		// Locked heroes measure progress against the cards needed to unlock. Unlocked heroes
 		// measure it against the pieces needed for the next rarity.
-		int num = ((!isUnlocked) ? DataController.Instance.GetNumberCardToGetUnit(heroID) : DataController.Instance.shopdataController.evolutionBoard.GetRequirePiece(levelRarity));
+		int requirePiece = ((!isUnlocked) ? DataController.Instance.GetNumberCardToGetUnit(heroID) : DataController.Instance.shopdataController.evolutionBoard.GetRequirePiece(levelRarity));
 		level.text = ((!isUnlocked) ? "未解锁" : string.Format(StringHelper.LEVEL_SHOW_STRING, inputLevel));
 		int idCard = DataController.Instance.IdHeroToIdCard(heroID);
 		int quantityItem = DataController.Instance.userController.GetQuantityItem(idCard);
 		// Fill is set instantly here, unlike the tween in OnChangeRarity. Values above 1 are
 		// clamped by Image.fillAmount.
-		float num2 = (float)quantityItem / (float)num;
-		imgFillerAmount.fillAmount = num2;
-		UpgradeSolution(quantityItem >= num);
+		imgFillerAmount.fillAmount = quantityItem / (float)requirePiece;
+		UpgradeSolution(quantityItem >= requirePiece);
 		outterGlow.sprite = DataController.Instance.GetSpriteCardRarityLevel(levelRarity);
 		outterGlowMini.sprite = DataController.Instance.GetSpriteCardRarityMiniOutterLevel(levelRarity);
 		SetUnlocked(isUnlocked);
@@ -161,18 +159,18 @@ public class UpgradeCardElement : MonoBehaviour
 	/// </summary>
 	public void SetUnlocked(bool isUnlocked)
 	{
-		((Graphic)avatar).color = ((!isUnlocked) ? FadedColor : Color.white);
+		avatar.color = ((!isUnlocked) ? FadedColor : Color.white);
 		if (isUnlocked)
 		{
 			for (int i = 0; i < listShouldBeGrayScale.Length; i++)
 			{
-				((Graphic)listShouldBeGrayScale[i]).material = null;
+				listShouldBeGrayScale[i].material = null;
 			}
 			return;
 		}
 		for (int j = 0; j < listShouldBeGrayScale.Length; j++)
 		{
-			((Graphic)listShouldBeGrayScale[j]).material = grayScaleMaterial;
+			listShouldBeGrayScale[j].material = grayScaleMaterial;
 		}
 	}
 }
