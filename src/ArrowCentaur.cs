@@ -60,7 +60,7 @@ public class ArrowCentaur : BaseWeaponController
         this.dirArrow.x = Mathf.Cos(Mathf.Deg2Rad * engle);
         this.dirArrow.y = Mathf.Sin(Mathf.Deg2Rad * engle);
         this.dirArrow.z = 0;
-        if (dir == -1)
+        if (dir == DirectionCharacter.LEFT)
         {
             if (this.dirArrow.x < 0)
             {
@@ -76,7 +76,7 @@ public class ArrowCentaur : BaseWeaponController
         }
         rig2d.velocity = this.dirArrow * currentSpeed;
 
-        if (dir == -1)
+        if (dir == DirectionCharacter.LEFT)
         {
             tempVector3.x = 1.0f;
             tempVector3.y = 1.0f;

@@ -162,7 +162,7 @@ public class AttackChampionState : AttackCharacterState {
         }
 
         // Moves toward the target with a speed set so the jump covers it in timeAniJump seconds.
-        if (characterController.direction == -1) {
+        if (characterController.direction == DirectionCharacter.LEFT) {
             tempVelocity.x = speedMoveS3;
         }
         else {
@@ -198,7 +198,7 @@ public class AttackChampionState : AttackCharacterState {
             float distFromTower = rangerTakeDamageS3 - 0.5f;
 
             posTarget = characterController.mtrans.position;
-            if (characterController.directionTower == -1) {
+            if (characterController.directionTower == DirectionCharacter.LEFT) {
                 posTarget.x += characterController.infoParameter.rangerAttackSpecial;
                 if (posTarget.x > characterController.towerControllerOther.mtrans.position.x - distFromTower) {
                     posTarget.x = characterController.towerControllerOther.mtrans.position.x - distFromTower;
@@ -223,7 +223,7 @@ public class AttackChampionState : AttackCharacterState {
         else {
             FunctionHelper.ShowDebugColor("target");
             posTarget = characterController.infoParameter.posTarget;
-            if (characterController.directionTower == -1) {
+            if (characterController.directionTower == DirectionCharacter.LEFT) {
                 // Otherwise the landing point is the decided target, offset by the body range.
                 posTarget.x -= characterController.publicInfo.rangerBody;
             }

@@ -183,7 +183,7 @@ public class AttackCharacterDecide : BaseCharaterDecision
         else {
             this.distInterpolateAttack = this.distInterpolateAttackDefault;
         }
-        if (mine.directionTower == -1)
+        if (mine.directionTower == DirectionCharacter.LEFT)
         {
             if (mine.mtrans.position.x < other.mtrans.position.x)
             {
@@ -254,7 +254,7 @@ public class AttackCharacterDecide : BaseCharaterDecision
         BaseCharacterController other)
     {
         bool isOvercommin = false;
-        if(mine.directionTower==-1)
+        if(mine.directionTower==DirectionCharacter.LEFT)
         {
             if(mine.mtrans.position.x > other.mtrans.position.x){
                 isOvercommin = true;

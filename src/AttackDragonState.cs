@@ -105,7 +105,7 @@ public class AttackDragonState : AttackCharacterState
     protected void MoveActiveSkill3()
     {
         // Direction -1 moves toward +x, the same sign rule as knockback.
-        if (characterController.direction == -1)
+        if (characterController.direction == DirectionCharacter.LEFT)
         {
             velocity.x = characterController.infoParameter.speed;
         }
@@ -159,7 +159,7 @@ public class AttackDragonState : AttackCharacterState
         // comes from direction.
         velocity.x = disPassed / timeReturnPos;
 
-        if (characterController.direction == -1)
+        if (characterController.direction == DirectionCharacter.LEFT)
         {
             velocity.x = Mathf.Abs(velocity.x) * -1f;
         }
@@ -235,7 +235,7 @@ public class AttackDragonState : AttackCharacterState
 
     void GetEnglesNow()
     {
-        if (characterController.direction == -1)
+        if (characterController.direction == DirectionCharacter.LEFT)
         {
             for (int i = 0; i < engles.Length; i++)
             {

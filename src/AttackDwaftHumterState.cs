@@ -74,7 +74,7 @@ public class AttackDwaftHumterState : AttackCharacterState
         this.rangerBoxSpecial = this.characterController.publicInfo.rangeBoxAttack1;
         // Example: with rangerAttackSpecial 6, the centre moves 3 units and the box becomes 6
         // wide. Facing -1 shifts the centre toward +x; any other direction shifts it toward -x.
-        if (this.characterController.direction == -1)
+        if (this.characterController.direction == DirectionCharacter.LEFT)
         {
             this.posAttackSpecial.x += this.characterController.infoParameter.rangerAttackSpecial / 2;
         }

@@ -214,7 +214,7 @@ public class AttackIronManState : AttackCharacterState
     void GetPosTargetRequest()
     {
         posTarget = characterController.mtrans.position; ;
-        if (characterController.directionTower == -1)
+        if (characterController.directionTower == DirectionCharacter.LEFT)
         {
             // directionTower -1 means forward is +x; e.g. x 2, range 4, tower at 5: 2+4=6 is
             // clamped to 5-1.5=3.5.
@@ -249,7 +249,7 @@ public class AttackIronManState : AttackCharacterState
             {
                 FunctionHelper.ShowDebugColorRed("Target Tower");
                 posTarget = target.mtrans.position;
-                if (characterController.directionTower == -1)
+                if (characterController.directionTower == DirectionCharacter.LEFT)
                 {
                     // The dash stops rangerColliderS3 before the tower; if that point is behind
                     // the unit, the unit dashes in place instead.
@@ -292,7 +292,7 @@ public class AttackIronManState : AttackCharacterState
                 {
                     add = 0;
                 }
-                if (characterController.directionTower == -1)
+                if (characterController.directionTower == DirectionCharacter.LEFT)
                 {
 
                     posTarget.x = target.mtrans.position.x -

@@ -35,7 +35,7 @@ public class AttackMiniThorState : AttackCharacterState
         // that type.
         RocketMiniThorController weapon = (RocketMiniThorController)ObjectPoolManager.instance.SpawnWeapon(characterController.idCharacter);
 
-        if (characterController.direction == -1)
+        if (characterController.direction == DirectionCharacter.LEFT)
         {
             // Each later rocket in the volley tilts its fall angle by 7 degrees: 300, 293, 286
             // when direction is -1.

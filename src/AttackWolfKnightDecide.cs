@@ -34,10 +34,10 @@ public class AttackWolfKnightDecide : AttackCharacterDecide
             // The sign of dis says which side the enemy is on; with direction -1 only enemies at
             // larger x count, with 1 only those at smaller x.
             dis = characterController.mtrans.position.x - characterController.playerControllerOther.listCharacter[i].mtrans.position.x;
-            if (characterController.direction == -1 && dis > 0)
+            if (characterController.direction == DirectionCharacter.LEFT && dis > 0)
                 continue;
 
-            if (characterController.direction == 1 && dis < 0)
+            if (characterController.direction == DirectionCharacter.RIGHT && dis < 0)
                 continue;
 
             dis = Mathf.Abs(dis);
@@ -95,10 +95,10 @@ public class AttackWolfKnightDecide : AttackCharacterDecide
         {
             var controller = characterController.playerControllerOther.listCharacter[i];
             dis = characterController.mtrans.position.x - characterController.playerControllerOther.listCharacter[i].mtrans.position.x;
-            if (characterController.direction == -1 && dis > 0)
+            if (characterController.direction == DirectionCharacter.LEFT && dis > 0)
                 continue;
 
-            if (characterController.direction == 1 && dis < 0)
+            if (characterController.direction == DirectionCharacter.RIGHT && dis < 0)
                 continue;
 
             dis = Mathf.Abs(dis);

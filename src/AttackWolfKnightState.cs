@@ -65,7 +65,7 @@ public class AttackWolfKnightState : AttackCharacterState
         var pos = characterController.mtrans.position;
         // The knight moves opposite its facing by distaceS1, the same distance it knocks the enemy
         // back.
-        if (characterController.direction == -1)
+        if (characterController.direction == DirectionCharacter.LEFT)
         {
             pos.x -= distaceS1;
         }
@@ -113,7 +113,7 @@ public class AttackWolfKnightState : AttackCharacterState
 
         // Direction -1 gives positive x velocity, so the slide goes toward the side enemies are
         // looked for on.
-        if (characterController.direction == -1)
+        if (characterController.direction == DirectionCharacter.LEFT)
         {
             tempVelocity.x = characterController.infoParameter.speed;
         }

@@ -21,7 +21,7 @@ public class BallFireMage : BaseWeaponController
             //Dir att 
             int dir = -1;
             // The knockback direction is the opposite of directionTower.
-            if (characterController.directionTower == -1)
+            if (characterController.directionTower == DirectionCharacter.LEFT)
             {
                 dir = 1;
             }

@@ -148,7 +148,7 @@ public class BaseWeaponController : MonoBehaviour
         dirArrow.y = Mathf.Sin(Mathf.PI / 180 * currentEngle);
         dirArrow.z = 0;
 
-        if (dir == -1)
+        if (dir == DirectionCharacter.LEFT)
         {
             if (dirArrow.x < 0)
             {
@@ -182,7 +182,7 @@ public class BaseWeaponController : MonoBehaviour
         dirArrow.y = Mathf.Sin(Mathf.PI / 180 * engle);
         dirArrow.z = 0;
 
-        if (dir == -1)
+        if (dir == DirectionCharacter.LEFT)
         {
             if (dirArrow.x < 0)
             {
@@ -201,7 +201,7 @@ public class BaseWeaponController : MonoBehaviour
 
         // For dir == -1 the scale is reset to (1, 1); other dir values, which the forcing above
         // sends toward -x, flip it to -1.
-        if (dir == -1)
+        if (dir == DirectionCharacter.LEFT)
         {
             tempVector3.x = 1;
             tempVector3.y = 1;

@@ -36,7 +36,7 @@ public class BulletSpiderGreen : BaseWeaponController
         this.dirArrow.z = 0;
         // Forces the horizontal sign to face the shooter's direction: dir -1 flies +x and any
         // other value flies -x.
-        if (dir == -1)
+        if (dir == DirectionCharacter.LEFT)
         {
             if (this.dirArrow.x < 0)
             {
@@ -52,7 +52,7 @@ public class BulletSpiderGreen : BaseWeaponController
         }
         rig2d.velocity = this.dirArrow * currentSpeed;
 
-        if (dir == -1)
+        if (dir == DirectionCharacter.LEFT)
         {
             tempVector3.x = 1.0f;
             tempVector3.y = 1.0f;

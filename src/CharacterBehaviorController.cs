@@ -114,7 +114,7 @@ public class CharacterBehaviorController : MonoBehaviour
 
         // Knockback moves the unit away from its facing: direction -1 pushes toward +x, any other
         // value toward -x. Resistant units never move.
-        if (dir == -1)
+        if (dir == DirectionCharacter.LEFT)
         {
             posX = characterController.mtrans.position.x + disKnockBack;
         }

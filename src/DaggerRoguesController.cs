@@ -13,7 +13,7 @@ public class DaggerRoguesController : BaseWeaponController {
         base.StartFireWithEngleAndSpeed(pos, dir, engle, speed, characterController, damage);
         // Facing -1 keeps normal scale; otherwise the sprite is mirrored when the flight heads
         // left.
-        if(dir == -1)
+        if(dir == DirectionCharacter.LEFT)
         {
             tempVector3.x = 1;
             tempVector3.y = 1;

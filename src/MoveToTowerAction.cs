@@ -18,7 +18,7 @@ public class MoveToTowerAction : BaseCharacterAction
         this.characterController.aniController.SetAniMove();
         // direction is -1 when the enemy tower lies at a larger x, so the unit moves toward +x;
         // any other value moves it toward -x.
-        if (this.characterController.direction == -1)
+        if (this.characterController.direction == DirectionCharacter.LEFT)
         {
             this.velocity.x = this.characterController.infoParameter.speed;
         }

@@ -95,7 +95,7 @@ public class RocketMiniThorController : BaseWeaponController
         {
             int direction = -1;
             // Knocks the target back the opposite way to the owner's directionTower.
-            if (characterController.directionTower == -1) direction = 1;
+            if (characterController.directionTower == DirectionCharacter.LEFT) direction = 1;
             else direction = -1;
             charCollider.characterBehaviorController.KnockedBack(distanceKnockBack, direction);
         }

@@ -44,7 +44,7 @@ public class WeaponArcherController : BaseWeaponController
 		dirArrow.z = 0;
 		// Forces the horizontal sign from the direction: dir -1 flies toward +x, any other value
 		// toward -x.
-		if (dir == -1) {
+		if (dir == DirectionCharacter.LEFT) {
 			if (dirArrow.x < 0) {
 				dirArrow.x *= -1;
 			}

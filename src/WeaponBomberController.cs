@@ -39,7 +39,7 @@ public class WeaponBomberController : BaseWeaponController
   {
     this.posNext = this.mTrans.position;
     // Hops go opposite to the owner's direction value: +x when direction is -1, -x otherwise.
-    if (this.characterController.direction == -1)
+    if (this.characterController.direction == DirectionCharacter.LEFT)
       this.posNext.x += this.distJump;
     else
       this.posNext.x -= this.distJump;

@@ -10,7 +10,7 @@ public class WeaponChampoin : BaseWeaponController {
 
     public override void StartFireWithEngleAndSpeed(Vector3 pos, int dir, float engle, float speed, BaseCharacterController characterController, float damage) {
         // Scale is set before base firing so the projectile appears already facing the right way.
-        if (dir == -1) {
+        if (dir == DirectionCharacter.LEFT) {
             tempVector3 = Vector3.one;
             tempVector3.x = -1;
             mTrans.localScale = tempVector3;

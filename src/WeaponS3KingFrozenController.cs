@@ -82,7 +82,7 @@ public class WeaponS3KingFrozenController : BaseWeaponController
         tempVector3 = mTrans.localScale;
 
         // Only the x scale is flipped to face the blast; y and z keep their prefab values.
-        if (dir == -1)
+        if (dir == DirectionCharacter.LEFT)
         {
             tempVector3.x = -1;
         }

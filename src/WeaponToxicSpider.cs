@@ -34,7 +34,7 @@ public class WeaponToxicSpider : BaseWeaponController
         this.characterController = characterController;
         // Scale x is positive when dir is -1 and negative otherwise, and the effect child is
         // flipped the same way.
-        if (dir == -1)
+        if (dir == DirectionCharacter.LEFT)
         {
             if (dirArrow.x < 0)
             {
