@@ -326,8 +326,8 @@ public class TutorialGamePlayState : StateFsm {
 			uiTutorialLevel0.SetActiveHand (true);
 			int indexElementCard = 0;
 			for (int i = 0; i < listCanvasElementCards.Count; i++) {
-				// Points the hand at the Rogue card, or at card 0 if none matches.
-				if (uiBatttleController.listElementCardBattle [i].idHero == (int)IDHeroes.ID_ROGUE) {
+				// Points the hand at the tutorial hero's card, or at card 0 if none matches.
+				if (uiBatttleController.listElementCardBattle [i].idHero == ProfileUserController.ID_HERO_TUTORIAL) {
 					indexElementCard = i;
 				}
 			}
