@@ -198,7 +198,7 @@ public class UpgradeView : MonoBehaviour
             skill.init();
         }
 
-        scrollRect.OnSelectionPageChangedEvent.AddListener(new UnityAction<int>(PageScrollChange));
+        scrollRect.OnSelectionPageChangedEvent.AddListener(PageScrollChange);
         // The next and previous buttons are handed to the scroll snap so it can show or hide them
         // itself.
         scrollRect.StartingScreen = 0;
@@ -210,8 +210,8 @@ public class UpgradeView : MonoBehaviour
         // in step, because their SetActive is wired to the toggle value.
         toggleStatus.onValueChanged.AddListener(statusGameobject.SetActive);
         toggleStatus.onValueChanged.AddListener(powerUpBtn.gameObject.SetActive);
-        powerUpBtn.onClick.AddListener(new UnityAction(OnClickPowerUpBtn));
-        upgradeNFindBtn.onClick.AddListener(new UnityAction(OnClickUpgradeAndFindBtn));
+        powerUpBtn.onClick.AddListener(OnClickPowerUpBtn);
+        upgradeNFindBtn.onClick.AddListener(OnClickUpgradeAndFindBtn);
 
         toggleSkill.onValueChanged.AddListener(skillRec.gameObject.SetActive);
         toggleSkill.onValueChanged.AddListener(skillDotObj.SetActive);

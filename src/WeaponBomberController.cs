@@ -48,7 +48,7 @@ public class WeaponBomberController : BaseWeaponController
     this.forceJump -= this.forceJump / 4f;
     this.distJump -= this.distJump / 4f;
     this.timeJump -= this.timeJump / 6f;
-    this.moveWeapon = this.transform.DOJump(this.posNext, this.forceJump, this.numberJump, this.timeJump).OnComplete(new TweenCallback(this.NextJump)).SetEase(Ease.Linear);
+    this.moveWeapon = this.transform.DOJump(this.posNext, this.forceJump, this.numberJump, this.timeJump).OnComplete(this.NextJump).SetEase(Ease.Linear);
     // The counter rises after the tween starts; NextJump ends the bomb once it reaches 3.
     ++this.countJump;
   }
