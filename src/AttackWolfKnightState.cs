@@ -160,7 +160,6 @@ public class AttackWolfKnightState : AttackCharacterState
         {
             switch (typeAttack)
             {
-                // Numbers 0, 1 and 2 mean short, long and special attack.
                 case (int)TypeAttack.ATTACK_SHORT: AttackShortEnforce(); break;
                 case (int)TypeAttack.ATTACK_LONG: AttackLongEnforce(); break;
                 case (int)TypeAttack.ATTACK_SPECIAL: AttackSpecialEnforce(); break;

@@ -140,7 +140,7 @@ public class DailyQuestController : MonoBehaviour
     }
     
     /// <summary>
-    /// Counts one COMPLETE_DAILY_QUEST once, every base gift, and, for single-random quests, only today's pick,
+    /// Grants one COMPLETE_DAILY_QUEST, every base gift and, for single-random quests, only today's pick,
     /// else every item reward; then marks the gift received so the element hides on refresh.
     /// </summary>
     void OnClickComplete(int index)
