@@ -115,8 +115,6 @@ public class AttackDragonState : AttackCharacterState
         }
 
         characterController.rig2d.velocity = velocity;
-
-        float disPassed = characterController.mtrans.position.x - posStartS3.x;
     }
 
     protected override IEnumerator CountDownEndAniAttack(WaitForSeconds timeCountDown)

@@ -258,8 +258,6 @@ public class DataController : MonoBehaviour
     public void ShowSpeciallOffer()
     {
         SpecialPack.SetActive(true);
-        UnityEngine.UI.Text[] texts = SpecialPack.GetComponentsInChildren<UnityEngine.UI.Text>();
-
     }
     public int GetCoinToPowerUpCharacter(int idCharacter, int lvlTo)
     {
