@@ -46,10 +46,8 @@ public class ProcessQuestElement : MonoBehaviour {
         if (totalReward > listRewards.Count) {
             fillAmountReward(totalReward-listRewards.Count);
         }
-        if (totalReward <= listRewards.Count) {
-            for (int i = 0; i < listRewards.Count; i++) {
-                listRewards[i].gameObject.SetActive(i < totalReward);
-            }
+        for (int i = 0; i < listRewards.Count; i++) {
+            listRewards[i].gameObject.SetActive(i < totalReward);
         }
 
         BaseItemReward baseItem;
