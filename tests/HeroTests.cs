@@ -325,8 +325,8 @@ public class HeroTests
         second.mtrans.position = king.mtrans.position - new Vector3(3f, 0f, 0f);
         Assert.True(NextHit(second, 0.3f) < 0f);
         // A short-attack shard that meets the ground on its way goes back to its pool.
-        var shard = ObjectPoolManager.instance.SpawnObjInGame(2, DataController.Instance.dataResourceIngame).GetComponent<WeaponS2KingFrozenController>();
-        shard.InitConstant(2);
+        var shard = ObjectPoolManager.instance.SpawnObjInGame((int)PropertiesInGameEnumFx.OBJ_WEAPON_S2_FROZEN_KING, DataController.Instance.dataResourceIngame).GetComponent<WeaponS2KingFrozenController>();
+        shard.InitConstant((int)PropertiesInGameEnumFx.OBJ_WEAPON_S2_FROZEN_KING);
         shard.mTrans.position = king.mtrans.position + new Vector3(0f, 2.4f, 0f);
         shard.mGameObj.SetActive(true);
         shard.Fire(king.mtrans.position - new Vector3(10f, 0f, 0f), 0.25f, 0f, king.direction, king);
